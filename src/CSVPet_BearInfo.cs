@@ -1,0 +1,89 @@
+using UnityEngine;
+
+public class CSVPet_BearInfo
+{
+	public int			Info_Row;
+	public int			Info_Col;
+	public string[]		strInfo_Col;
+	
+	public bool			isregister = false;
+	
+	tagPetInfo[]		data;
+
+
+	public CSVPet_BearInfo()
+	{
+		// Bear stats are loaded from a fixed, non-localized table.
+		string _LoadTableDataFullPath	= "CSV/CSVPet_BearInfo";
+		
+		TextAsset _LoadData = Resources.Load(_LoadTableDataFullPath, typeof(TextAsset)) as TextAsset;
+		
+		register(_LoadData.text);
+		
+	}
+	
+	public tagPetInfo this[int in_Index]
+	{
+		get {
+			
+			// Slot 0 is never filled, so valid levels run from 1 to data.Length - 1. The access
+			// still runs after the log.
+			if( in_Index <= 0 || data.Length <= in_Index )
+			{
+				UnityEngine.Debug.LogError("CSVPetInfo"+in_Index+"data.Length:"+data.Length);
+				UnityEngine.Debug.Break ();
+			}
+
+			
+			return data[in_Index];
+		}	
+	}
+	
+	public void register(string in_LoadData)
+	{
+		DHCSVParser			loaderRow = new DHCSVParser('\t');
+		bool ret;
+		
+		loaderRow.readTextString(in_LoadData);
+		ret = loaderRow.getFileRowCol(ref Info_Row, ref Info_Col);
+		
+		// On failure, isregister stays false and data is left unallocated.
+		if( false == ret )
+		{
+			return;
+		}
+
+		isregister = true;
+		data = new tagPetInfo[Info_Row];
+		strInfo_Col = new string[ Info_Col];
+		
+		// Header names are read first. Each value is followed by one discarded token.
+		for (int i = 0; i < Info_Col;i++ ) 
+		{
+			strInfo_Col[i] = loaderRow.getTok(0);
+			loaderRow.getTok(0);
+		}
+		
+		// Read order must match the file's columns exactly: Lv, Atk, Def, Hp, Critical as a float,
+		// Sell_Gold, Up_NeedGold, Up_NeedST. A misplaced column makes the parse throw or shifts
+		// values.
+		for (int i=1; i<Info_Row;++i )
+		{
+			data[i].Lv			= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Atk			= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Def			= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Hp			= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Critical	= float.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Sell_Gold	= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Up_NeedGold	= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			
+			data[i].Up_NeedST	= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+		}
+	}
+}

@@ -1,0 +1,339 @@
+using UnityEngine;
+using System.Collections;
+
+public class DHChapter2SoundManager : DHSoundBase
+{
+	 /// <summary>
+	 /// Row 0 of the sound table is skipped, so SOUND_FX has Info_Row - 1 entries. For example, 11
+	 /// rows give 10 names, taken from rows 1 to 10 of column Snd_2. A table with 0 rows would make
+	 /// the array length negative.
+	 /// </summary>
+	 public override void Initialize()
+	{
+		m_BGMPathStart = "Sound/BGM/chapter_2";
+
+		int _Row = DHGlobal.s_ScriptCSVPool.SoundTableInfo.Info_Row;
+		SOUND_FX = new string[_Row-1];
+
+		for(int i=1;i<_Row;i++)
+		{
+			SOUND_FX[i-1] = DHGlobal.s_ScriptCSVPool.SoundTableInfo[i].Snd_2; 
+		}
+	}
+
+	protected override void OnSetVolum()
+	{
+		Volum = 1.0f;
+	}
+	public override void OnEventSound(GameObject go, eID IneID)
+	{
+		// One roll in 0..99 is drawn for every event, even when the event does not use it.
+		int _iRnd = GetRnd();
+
+		switch(IneID)
+		{
+			#region GOAT
+		case eID.GOAT_ATK_A:
+			PlaySoundFxCheck("goat_atk_A",1.0f);
+			break;
+		case eID.GOAT_ATK_B:
+			PlaySoundFxCheck("goat_atk_B",1.0f);
+			break;
+		case eID.GOAT_IDLE_B:
+			PlaySoundFxCheck("goat_idle02",1.0f);
+			break;
+			#endregion
+		case eID.UNLIMINTED_MODE_END:
+			PlaySoundFxCheck("super_mode_end",1.0f);
+			break;
+		case eID.SND_POTION:
+			PlaySoundFxCheck("drinking",1.0f);
+			break;
+		case eID.UNLIMITED_MODE_START:
+			PlaySoundFxCheck("super_mode",1.0f);
+			break;
+		case eID.SND_DEADMAN_BOSS_SKILL:
+			PlaySoundFxCheck("fireball",1.0f);
+			break;
+		case eID.MALE_VOICE_ATTACK:
+			PlaySoundFxCheck("MaleVoiceAttak",0.5f);
+			break;
+		case eID.VICTORY_STAGE:
+			break;
+		case eID.REVIVAL_PLAYER_INGAME:
+			ResumeAllSound();
+			break;
+		case eID.AFTER_BGM:
+			Debug.Log("m_BGM change Sound");
+			break;
+		case eID.PLAYER_SHOUT:
+			PlaySoundFxCheck("ShoutAttack",0.5f);
+			break;
+		case eID.SHIELD_COUNT_ATTACK:
+			PlaySoundFxCheck("shield_atk01",1f);
+			break;
+		case eID.ATTACK_TREMOR_SKILL:
+			PlaySoundFxCheck("jump_attack",0.6f);
+			break;
+		case eID.ATTACK_SD_DASH_SKILL:
+			PlaySoundFxCheck("shield_atk01",1f);
+			break;
+		case eID.ATTACK_SECOND_SKILL:
+			PlaySoundFxCheck("ground_effect",0.5f);
+			break;
+		case eID.ATTACK_HOR_RIGHT:
+		case eID.ATTACK_HOR_LEFT_HAND:
+			PlaySoundFxCheck("sword_atk01",0.5f);
+			break;
+		case eID.ATTACK_WHIRL_WIND:
+			StartCoroutine("IEWhilwind");
+			break;
+		case eID.ATTACK_WHIRL_WIND_END:
+			isWorkingWhirlWind = false;
+			break;
+		case eID.FX_BUTCHER_BOSS_ATK02:
+			PlaySoundFxCheck("butcher_boss_atk02",0.5f);
+			break;
+		case eID.MONSTER_HIT:
+			// The hit sound is chosen by the roll: 0–30 plays attack01 (31%), 31–70 plays attack02
+			// (40%), and 71–99 plays attack03 (29%).
+			if ( _iRnd <= 30)
+			{
+				PlaySoundFxCheck("attack01",0.5f);
+			}
+			else if ( _iRnd > 30 && _iRnd <= 70)
+			{
+				PlaySoundFxCheck("attack02",0.5f);
+			}
+			else
+			{
+				PlaySoundFxCheck("attack03",0.5f);
+			}
+			
+			break;
+		case eID.MONSTER_DIE:
+			PlaySoundFxCheck("sfx_warrior_die_smallmonster03",0.5f);
+			
+			break;
+		case eID.BOSS_ATTACK:
+			PlaySoundFxCheck("ogre_attack",0.5f);
+			break;
+		case eID.FX_THUNDER_SND:
+			PlaySoundFxCheck("distant_thunder_rumble_effect",0.5f);
+			break;
+		case eID.PLAYER_DIE:
+			StartCoroutine("OnPlayerDIE");
+			
+			break;
+		case eID.PLAYER_HITED_BY_ENEMY:
+		case eID.PLAYER_HITED_BY_MIDDLE_BOSS:
+		case eID.PLAYER_HITED_BY_FIANLCHAMP_BOSS:
+			// A roll of 50 or more picks attack01, otherwise attack02. Each is skipped while that
+			// same clip is already playing, so repeated hits don't stack sounds.
+			if ( _iRnd >= 50 )
+			{
+				if( !isPlayingSound("attack01") ) 
+					PlaySoundFxCheck("attack01",0.5f);
+			}
+			else
+			{
+				if( !isPlayingSound("attack02") ) 
+					PlaySoundFxCheck("attack02",0.5f);
+			}
+			
+			break;
+		case eID.FX_COIN:
+			if( !isPlayingSound("coin") )
+				PlaySoundFxCheck("coin",0.5f);
+			break;
+			#region SND_EF
+		case eID.FX_BG_ON_OFF:
+			// Background music follows the saved "ON_SND_BGM" flag, which is false when it has
+			// never been saved.
+			OnSoundBGM(TPlayerPrefs.GetBool("ON_SND_BGM", false) );
+			break;
+		case eID.FX_EF_ON_OFF:
+			bool bIsTemp = TPlayerPrefs.GetBool("ON_SND_EF", false);
+			if (bIsTemp)
+				ResumeAllSound();
+			else
+				StopAllSound();
+			break;
+		case eID.RAVEN_SHOUT:
+			PlaySoundFxCheck("raven_shout",0.75f);
+			break;
+		case eID.RAVEN_FLYING:
+			PlaySoundFxCheck("raven_Flying",0.75f);
+			break;
+		case eID.MONSTER_ZOMBIE_SHOUT:
+			if (_iRnd >= 50)
+			{
+				PlaySoundFxCheck("Monsterskeleton",0.45f);
+			}
+			else
+			{
+				PlaySoundFxCheck("skeleton_eat",0.45f);
+			}
+			break;
+		case eID.GET_ITEM_INGAME:
+			PlaySoundFxCheck("item_put_paper_bag",0.75f);
+
+			break;
+		case eID.PLAYER_WALK:
+			
+			if( !isPlayingSound("warrior_run"))
+				PlaySoundFxCheck("warrior_run",0.65f);
+
+			break;
+		case eID.PLAYER_WALK_STOP:
+		
+			PlayStopSound("warrior_run");
+			break;
+		
+		case eID.SND_BOBMMON:
+		
+			if( !isPlayingSound("bombmon_walk"))
+				PlaySoundFxCheck("bombmon_walk",0.65f);
+			
+			break;
+
+		case eID.SND_ARROW_BEHIT:
+		
+			PlaySoundFxCheck("arrow_behit",0.65f);
+			
+			break;
+			case eID.SND_BOW_RELEASE:
+			
+			if( !isPlayingSound("bow_release"))
+				PlaySoundFxCheck("bow_release",0.65f);
+			
+			break;
+		case eID.SND_GORDO_ATK:
+			
+			PlaySoundFxCheck("fatmon_atk01",0.65f);
+			
+			break;
+		case eID.ATTACK_BACK_TO_FRONT_COMBO:
+
+			PlaySoundFxCheck("sword_impact",1.0f);
+
+			break;
+		case eID.SOUND_STOP:
+			
+			StopAllSound();
+			BGMSoundStop();
+
+			break;
+
+		// Sound effects and background music each come back only if their saved flag is on.
+		// SOUND_STOP, by contrast, stops both without checking.
+		case eID.SOUND_REUME:
+			
+			bIsTemp = TPlayerPrefs.GetBool("ON_SND_EF", false);
+			if (bIsTemp)
+				ResumeAllSound();
+			
+			bIsTemp = TPlayerPrefs.GetBool("ON_SND_BGM", false);
+			if(bIsTemp)
+				BGMSoundPlay();
+			break;
+
+		case eID.MONSTER_ZOMBIE_ATTACK:
+			
+			PlaySoundFxCheck("deadman_atk01",0.45f);
+			
+			break;
+		case eID.SND_STAGE_CLEAR:
+			PlaySoundFxCheck("stage clear",0.85f);
+			break;
+		case eID.SND_ITEM_CONFIRM:
+			PlaySoundFxCheck("item_confirm",0.65f);
+		break;
+
+		case eID.SND_LEVEL_UP:
+			PlaySoundFxCheck("level up",0.65f);
+		break;
+		case eID.SND_BROKEN_BOX:
+			PlaySoundFxCheck("broken_box",0.65f);
+		break;
+		case eID.SND_BROKEN_JUG:
+			PlaySoundFxCheck("broken_jug1",0.25f);
+		break;
+		case eID.SND_SHOW_GOLD:
+			PlaySoundFxCheck("gold",0.65f);
+		break;
+		case eID.SND_OPEN_BOX:
+			PlaySoundFxCheck("openbox",0.65f);
+		break;
+		case eID.SND_BEAR_ATK1:
+			PlaySoundFxCheck("bear_atk01",0.65f);
+			break;
+		case eID.SND_BEAR_ATK2:
+			PlaySoundFxCheck("bear_atk02",0.65f);
+			break;
+		case eID.SND_BEAR_RUN:
+			PlaySoundFxCheck("bear_run",0.45f);
+			break;
+		case eID.SND_BEAR_RUN_STOP:
+			PlayStopSound("bear_run");
+			break;
+		case eID.FX_SOUND_MISSION_CLEAR:
+			PlaySoundFxCheck("LevelUpDone",0.65f);
+			break;
+		case eID.SND_ARACHNID_SHOUT:
+			PlaySoundFxCheck("arachnid_shout",0.65f);
+			break;
+		case eID.SND_ARACHNID_ATTACK:
+			PlaySoundFxCheck("arachnid_atk",0.65f);
+			break;
+		case eID.SND_BAT_ATATCK:
+			PlaySoundFxCheck("bat_atk",1.0f);
+			break;
+		case eID.SND_INFERNAL_D0G_ATTACK:
+			PlaySoundFxCheck("infernal_dog_atk",0.65f);
+			break;
+		case eID.SND_MASKER_ATTACK:
+			PlaySoundFxCheck("masker_atk",0.65f);
+			break;
+		case eID.SND_WIRINOM_ATTACK:
+			PlaySoundFxCheck("wirinom_atk01",0.65f);
+			break;
+		case eID.SND_WIRINOM_ATTACK2:
+			PlaySoundFxCheck("wirinom_atk02",0.65f);
+			break;
+		case eID.SND_BOSS_BAT_ATTACK:
+			PlaySoundFxCheck("bat_boss_atk",0.65f);
+			break;
+			#endregion
+		}
+	}
+
+	/// <summary>
+	/// The scream gets one second to play before all sounds stop.
+	/// </summary>
+	IEnumerator OnPlayerDIE()
+	{
+		PlaySoundFxCheck("die_scream",0.5f);
+		
+		yield return new WaitForSeconds(1.0f);
+
+		StopAllSound();
+	}
+	
+	int GetRnd()
+	{
+		// The upper bound is exclusive for integers, so the roll is 0..99.
+		return UnityEngine.Random.Range(0,100);
+	}
+	
+	IEnumerator IESwing(float fdelay)
+	{
+		yield return new WaitForSeconds(fdelay);
+	}
+
+	IEnumerator Shout(float fDelay)
+	{
+		yield return new WaitForSeconds(fDelay);
+		PlaySoundFxCheck("sfx_warrior_die02",0.5f);
+	}
+}

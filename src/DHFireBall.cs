@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DHFireBall : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+public class DHInfiteRank : DHRankListBase
+{
+    public DHInfiteRank()
+    {
+
+    }
+}

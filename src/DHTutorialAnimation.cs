@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class DHTutorialAnimation : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class DHWorldRankElement : MonoBehaviour
+{
+    public UILabel m_uiLv;
+    public UILabel m_uiName;    
+    public UILabel m_uiAtk;
+    public UILabel m_uiAtk_Value;
+    public UILabel m_uiDef;
+    public UILabel m_uiDef_Value;
+    public UILabel m_uiNum;
+    public UILabel m_uiVisit;
+    public GameObject m_objVisit;
+    public UILabel m_uiSpendTime;
+    public UILabel m_uiMaxCapter;
+    public UISprite m_sprNationCode;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses PetAIBase behaviour with nothing added.
+/// </summary>
+public class DHhiredSoldierA02 : PetAIBase {
+	
+}
