@@ -1,10 +1,23 @@
+// The start: runs the game from its first scene in the engine stand-in and reads typed commands
+// from standard input (see README).
 using System;
+using UnityEngine;
 
 public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Console.WriteLine("The start needs the engine stand-in; see README.");
+		SceneTable.RegisterAll();
+		Engine.LoadFirstScene(SceneTable.FirstScene);
+		Engine.Frame();
+		var commands = new Commands(Console.Out);
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			if (!commands.Run(line))
+				break;
+		}
+		Engine.Flush();
 		return 0;
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DungeonDLL;
 
 /// <summary>
 /// Turns the showcased character by horizontal swipe in 120 degree steps, plays a shout on double

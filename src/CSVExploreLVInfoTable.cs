@@ -8,6 +8,8 @@ public struct tagPartTimeAtkRow
 {
 	public int iSTEP;
 	public int IRewardGem;
+	// Gold reward of a time attack step (CSVTimeAtkStep only; the explore step file has no such column).
+	public int IRewardGold;
 	public int idifficult;
 } ;
 

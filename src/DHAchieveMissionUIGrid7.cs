@@ -48,7 +48,7 @@ public class DHAchieveMissionUIGrid7 : DHUIGridBase
 		else
 			nTap = TPlayerPrefs.GetInt("ms_all_" + index + "_" + PlayerIndex, 0);
 		
-		if(SingltonBase<DHGlobal>.Instance.g_eLangugage == DHGlobal.LANGUAGE.KEREAN)
+		if(SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 		{ ct.m_uilabelReward.text = "보상" + "(" + nTap + "/" + DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount + ")";}
 		else
 		{ ct.m_uilabelReward.text = "Reward" + "(" + nTap + "/" + DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount + ")";}

@@ -604,13 +604,13 @@ public class DHBoss_Champ_BigBat : EnemyAIBase
                     {
                         // Writing the state directly, not through SetNextState, ends this loop on
                         // the next check.
-                        eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.CHASING : EnemyState.IDLE;
+                        eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.FOLLOWING : EnemyState.IDLE;
                         m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                     }
                 }
                 else
                 {
-                    eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.CHASING : EnemyState.IDLE;
+                    eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.FOLLOWING : EnemyState.IDLE;
                 }
                 m_bAtkWorking = true;
                 yield return new WaitForEndOfFrame();

@@ -536,7 +536,7 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 					{
 						// This writes the state directly rather than through SetNextState. It
 						// picks TRACKING when a target exists and IDLE otherwise.
-						eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.TRACKING : EnemyState.IDLE;
+						eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
 						m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
 					}
 					yield return new WaitForEndOfFrame();

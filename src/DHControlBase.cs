@@ -217,7 +217,7 @@ public class DHControlBase : MonoBehaviour
 
 		}
 
-		string currentTime = DHGameTimer.GetFormattedTime();
+		DHGameTimer.GetFormattedTime();
 	}
 
 	/// <summary>

@@ -95,7 +95,7 @@ public class DHDayRewardManager : MonoBehaviour
 			// of 173800.
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -111,7 +111,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 4000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -127,7 +127,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 12;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -143,7 +143,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 5000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -159,7 +159,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 3;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -175,7 +175,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -191,7 +191,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 2;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -207,7 +207,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 2000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -223,7 +223,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 4000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -239,7 +239,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 12;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -255,7 +255,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 5000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -271,7 +271,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 3;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -287,7 +287,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -303,7 +303,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 1;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -319,7 +319,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 2000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -335,7 +335,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 3;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -351,7 +351,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 12;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -367,7 +367,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -383,7 +383,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 3;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -399,7 +399,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -415,7 +415,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 1;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -431,7 +431,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 2000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -447,7 +447,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 4000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -463,7 +463,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 5;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -479,7 +479,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 5000;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -495,7 +495,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}
@@ -511,7 +511,7 @@ public class DHDayRewardManager : MonoBehaviour
 			PostGift.iVlaue					= 10;
 			PostGift.iStartTime				= timestamp + lostTwoDayMinStartTimeStamp;
 			PostGift.m_bRewardFromEveryDay	= true;
-			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUGAGE_KND.KR )
+			if ( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE )
 			{
 				PostGift.Msg				= "출석 체크 보상";
 			}

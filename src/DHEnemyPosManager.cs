@@ -63,7 +63,7 @@ public class DHEnemyPosManager : MonoBehaviour
 		// since both may reach the factories.
 		for(int Index=0; Index< nEPF_M_Count ; Index++)
 		{
-			m_EnemyFactory[Index].GetComponent<DungeonDLL.EPFactory>().m_DHUIManager = m_DHUIManager;
+			m_EnemyFactory[Index].GetComponent<EPFactory>().m_DHUIManager = m_DHUIManager;
 		}
 
 		OnResourcePool();
@@ -404,7 +404,7 @@ public class DHEnemyPosManager : MonoBehaviour
 			if(m_EnemyFactory[i].activeInHierarchy)
 			{
 				Debug.Log("=============보스가 나오기 시도 한다.===================");				
-				m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().OnMakeExploreBoss();	
+				m_EnemyFactory[i].GetComponent<EPFactory>().OnMakeExploreBoss();	
 				m_bCheck_CreatBoss = true;			
 				break;
 			}//if
@@ -454,16 +454,16 @@ public class DHEnemyPosManager : MonoBehaviour
 			// its wave starts, so waves open strictly in array order.
 			for(int i=0; i<nCount ;i++)
 			{	
-				if( m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().m_bAllEnemyDie == false)
+				if( m_EnemyFactory[i].GetComponent<EPFactory>().m_bAllEnemyDie == false)
 				{
-					if( m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().m_bCreateEnemy_Collider == true &&
-					    m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().m_OpenOneTime == false )
+					if( m_EnemyFactory[i].GetComponent<EPFactory>().m_bCreateEnemy_Collider == true &&
+					    m_EnemyFactory[i].GetComponent<EPFactory>().m_OpenOneTime == false )
 					{
-						m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().OnSendMessage();
-						m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().OnMakeEnemy();
+						m_EnemyFactory[i].GetComponent<EPFactory>().OnSendMessage();
+						m_EnemyFactory[i].GetComponent<EPFactory>().OnMakeEnemy();
 						// The started factory's index is stored as the current way point and as
 						// nNext for the end check below.
-						SingltonBase<DungeonDLL.DHGlobal>.Instance.g_iWayPointNum = nNext = i;
+						SingltonBase<DHGlobal>.Instance.g_iWayPointNum = nNext = i;
 						break;
 					}//if
 					break;
@@ -487,11 +487,11 @@ public class DHEnemyPosManager : MonoBehaviour
 					// marked cleared; with 4 factories only indices 0 and 1 are set.
 					for(int i=0; i<nCompareCount - 1 ;i++)
 					{
-						m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().m_bAllEnemyDie = true;
+						m_EnemyFactory[i].GetComponent<EPFactory>().m_bAllEnemyDie = true;
 					}//for
 				
-					SingltonBase<DungeonDLL.DHGlobal>.Instance.g_iWayPointNum = nNext = nCompareCount;				
-					m_EnemyFactory[nCompareCount].GetComponent<DungeonDLL.EPFactory>().OnMakeEnemy();
+					SingltonBase<DHGlobal>.Instance.g_iWayPointNum = nNext = nCompareCount;				
+					m_EnemyFactory[nCompareCount].GetComponent<EPFactory>().OnMakeEnemy();
 				
 					yield return new WaitForEndOfFrame();
 				}//if
@@ -583,7 +583,7 @@ public class DHEnemyPosManager : MonoBehaviour
 				// posted.
 				if( m_EnemyFactory[i].activeInHierarchy)
 				{
-					if( m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().GetCountRestEnemy() > 0)
+					if( m_EnemyFactory[i].GetComponent<EPFactory>().GetCountRestEnemy() > 0)
 					{
 						DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.SOME_ENEMY_LEFT);
 					}//if
@@ -600,7 +600,7 @@ public class DHEnemyPosManager : MonoBehaviour
 	private void OnWallOff()
 	{
 		// Acts on the last factory, whatever wave is current.
-		m_EnemyFactory[nCompareCount].GetComponent<DungeonDLL.EPFactory>().OnWallOnOff(false);
+		m_EnemyFactory[nCompareCount].GetComponent<EPFactory>().OnWallOnOff(false);
 	}
 	
 	void Update()
@@ -618,7 +618,7 @@ public class DHEnemyPosManager : MonoBehaviour
 
 		for(int i=0; i<nEnemyFactory_Count; i++)
 		{
-			m_EnemyFactory[i].GetComponent<DungeonDLL.EPFactory>().SetGameOver(true);
+			m_EnemyFactory[i].GetComponent<EPFactory>().SetGameOver(true);
 		}//for
 	}
 

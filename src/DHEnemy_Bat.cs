@@ -500,12 +500,12 @@ public class DHEnemy_Bat : EnemyAIBase
                     // reset to time 0 so a leftover clip does not carry into the next state.
                     if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                     {
-                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.INITIAL;
+                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
                         m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                     }
                     else
                     {
-                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.INITIAL;
+                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
                     }
                 }
             }
@@ -513,12 +513,12 @@ public class DHEnemy_Bat : EnemyAIBase
             {
                 if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                 {
-                    eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.INITIAL;
+                    eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
                     m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                 }
                 else
                 {
-                    eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.INITIAL;
+                    eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
                 }
             }
         

@@ -633,16 +633,16 @@ public class DHGameBalance
             {
                 case 0:
                 case 1:
-                case 2: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg5;
+                case 2: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg5;
                 case 3:
-                case 4: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
+                case 4: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
                 case 5:
-                case 6: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
+                case 6: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
                 case 7:
-                case 8: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
+                case 8: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
                 case 9:
-                case 10: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
-                default: return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
+                case 10: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
+                default: return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
             }
         }
         // Example: normal chapter 5 reads monAttackDmg5, and hard chapter 5 reads monAttackDmg10.
@@ -650,42 +650,42 @@ public class DHGameBalance
         {
             case 1:
                 if (DHGlobal.Instance.m_bHardMode)
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
                 else
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg;
             case 2:
                 if (DHGlobal.Instance.m_bHardMode)
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
                 else
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg2;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg2;
             case 3:
                 if (DHGlobal.Instance.m_bHardMode)
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
                 else
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg3;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg3;
             case 4:
                 if (DHGlobal.Instance.m_bHardMode)
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
                 else
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg4;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg4;
             case 5:
                 if (DHGlobal.Instance.m_bHardMode)
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
                 else
-                    return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg5;
+                    return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg5;
             case 6:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg6;
             case 7:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg7;
             case 8:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg8;
             case 9:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg9;
             case 10:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg10;
             // Chapters outside 1 to 10 read the base attack column, with hard mode ignored.
             default:
-                return (DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg;
+                return (int)(DHGlobal.s_ScriptCSVPool.ChampBossTable[(int)InMonterType]).monAttackDmg;
         }
     }
     #endregion

@@ -14,7 +14,7 @@ public class DHGameFailPopUp_GoOut : MonoBehaviour
 	{
 		// Korean texts for Korean, English for any other language; each array needs at least two
 		// entries.
-		if( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLanguage.LANGUAGE_KOREAN)
+		if( SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 		{
 			m_uiContend.text = m_korean[0];
 			m_uiGiveBtn.text = m_korean[1];

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
+using DungeonDLL;
 
 
 public class DHInventory_Manager : DHUIManagerBase, ISoundMessage

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DungeonDLL;
 
 public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
 {

@@ -116,7 +116,7 @@ public class DHMailBoxUIGrid : MonoBehaviour
             // One day left: 100000 s gives 27 hours, shown as 1 day 3 hours.
             num3 -= 24;
         }
-        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLanguage.KO)
+        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{
@@ -177,7 +177,7 @@ public class DHMailBoxUIGrid : MonoBehaviour
         {
             num3 -= 24;
         }
-        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLanguage.KO)
+        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{

@@ -33,7 +33,7 @@ public class DHMiddleBossAnimation : EnemyAnimationBase
             }
         }
     }
-    public override DungeonDLL.EnemyAnimationBase.EnemeyAnimtionID GetCurrentAnim()
+    public override EnemeyAnimtionID GetCurrentAnim()
     {
         return m_AnimCurrentID;
     }

@@ -53,7 +53,7 @@ public class DHMonthMissionUIGrid : DHUIGridBase
         {
             num = TPlayerPrefs.GetInt("ms_all_" + index + "_" + this.PlayerIndex, 0);
         }
-        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLanguage.KO)
+        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             component.m_uilabelReward.text = string.Concat(new object[]
 			{

@@ -241,7 +241,7 @@ public class DHPlayerAIManager : MonoBehaviour
         m_ePlayerAI_Unique = InPlayerunique;
     }
 
-    public void OnGiveDemageToPlayerAI(float InDamageFromEnemy,bool m_bFalse)
+    public void OnGiveDemageToPlayerAI(float InDamageFromEnemy,bool m_bFalse = false)
     {
         // A negative result becomes 1, so every hit reports at least 1 damage; a result of exactly
         // 0 stays 0. Example: 20 incoming against 25 armor reports 1.

@@ -33,7 +33,7 @@ public class DHPoolBase : MonoBehaviour
 	/// <summary>
 	/// Rejects NONE and null. Returns true only when the object is stored.
 	/// </summary>
-	public bool AddObjectList(eID IneID, GameObject obj, GameObject parent)
+	public bool AddObjectList(eID IneID, GameObject obj, GameObject parent = null)
     {
 		if(IneID == eID.NONE || obj == null)
 		{

@@ -223,13 +223,13 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
         SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = currentClass;
         // txtNeedGems is set twice. The later call without arguments gives the text that stays on
         // screen.
-        txtNeedGems.text = DHReInforce.GetReInForceNeedGreenStone( currentClass,CurrentSelectedLv).ToString(); 
+        txtNeedGems.text = DHReInforce.GetReInforceNeedGreenStone( currentClass,CurrentSelectedLv).ToString(); 
         
         Debug.Log("  DHGlobal.Instance.fMountOfExpArr. xxxx:" + SingltonBase<DHGlobal>.Instance.fMountOfExpArr.Count); 
 
         uilabel_atk.text = DHReInforce.GetReinForceNeedGold().ToString();
         
-        txtNeedGems.text = DHReInforce.GetReInForceNeedGreenStone().ToString();
+        txtNeedGems.text = DHReInforce.GetReInforceNeedGreenStone().ToString();
 
         // The material counter is reset, so the next material update counts as an addition from
         // zero.
@@ -440,7 +440,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
         // Gold and gem costs are refreshed only after the animation, once CurrentSelectedLv has
         // settled.
         uilabel_atk.text = DHReInforce.GetReinForceNeedGold().ToString();
-        txtNeedGems.text = DHReInforce.GetReInForceNeedGreenStone().ToString();
+        txtNeedGems.text = DHReInforce.GetReInforceNeedGreenStone().ToString();
         SingltonBase<DHGlobal>.Instance.bDelayTime = false;
         OnChangeSlidebarColor( CurrentSelectedLv );
         // After the animation, the key lock is kept only if the lock was already set and the bar

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using DungeonDLL;
 
 /// <summary>
 /// Popup slot for a companion; registers for the close event on entry and unregisters on exit, so

@@ -1483,7 +1483,7 @@ public class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
 			}
 			// Only weapons whose property is NORMAL can be equipped here. Any other property shows
 			// a warning and changes nothing.
-			if (DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_WP[this.iCurrentSlot_Index].m_WEAPONE_PROPERTY != WEAPON_PROPERTY.NORMAL)
+			if (DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_WP[this.iCurrentSlot_Index].m_WEAPONE_PROPERTY != WEAPONE_PROPERTY.NORMAL)
 			{
 				base.transform.parent.GetComponent<DHInventoryPopup_Manager>().OnWarningPopUp();
 				return;

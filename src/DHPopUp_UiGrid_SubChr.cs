@@ -1,3 +1,4 @@
+using DungeonDLL;
 /// <summary>
 /// Pet-screen pop-up for one item; it stores the part it was shown for so the later equip request
 /// warns about that same part.

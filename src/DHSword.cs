@@ -81,7 +81,7 @@ public class DHSword : DHSwordBase
         }
         if (DHUIScene.DungeonManager != null)
         {
-            m_DungeonController = DHUIScene.DungeonManager.m_PlayerController;
+            m_DungeonController = (DHDungeonController)DHUIScene.DungeonManager.m_PlayerController;
             this.OnEventSound += DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         }
         

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using DungeonDLL;
 
 /// <summary>
 /// Drives the inventory tutorial as a page index (nIndexNext) over lines loaded by

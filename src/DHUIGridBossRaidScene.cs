@@ -121,7 +121,7 @@ public class DHUIGridBossRaidScene : MonoBehaviour {
             tmpGO.GetComponent<BossRaidList>().m_objButton.SetActive(true);
         }
 
-        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLanguage.KOR)
+        if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             tmpGO.GetComponent<BossRaidList>().m_uiLabeLimiLevel.text = DHGlobal.s_ScriptCSVPool.BossRaidTable[index].hangle;
         }

@@ -82,13 +82,13 @@ public class DHUIGrid_Helmet : DHUIGridBase {
 		newItemObj.GetComponent<DHItem>().m_Img.spriteName 								= item.Item_Name;
 		newItemObj.GetComponent<DHItem>().m_Img.MakePixelPerfect();
 		newItemObj.GetComponent<DHItem>().m_Lv.text 									= "Lv";
-		newItemObj.GetComponent<DHItem>().m_LvSprite.spriteName 						= DHReInforce.GetStrClass((int)item.item_Grade);
-		newItemObj.GetComponent<DHItem>().m_sprBGLV.spriteName			 				= DHReInforce.GetSprClassName((int)item.item_Grade, false);
+		newItemObj.GetComponent<DHItem>().m_LvSprite.spriteName 						= DHReInforce.GetStrClass(item.item_Grade);
+		newItemObj.GetComponent<DHItem>().m_sprBGLV.spriteName			 				= DHReInforce.GetSprClassName(item.item_Grade, false);
 		newItemObj.GetComponent<DHItem>().m_uiZone.text 								= item.iZone.ToString();
 		newItemObj.GetComponent<DHItem>().m_new.enabled 								= item.bNewOne;
 		newItemObj.GetComponent<DHItem>().m_ContentName.text 							= ContentNameByLanguage(item);
 		// Name colour follows the item grade, matching the grade badge.
-		newItemObj.GetComponent<DHItem>().m_ContentName.color 							= DHReInforce.GetLevelColor((int)item.item_Grade);
+		newItemObj.GetComponent<DHItem>().m_ContentName.color 							= DHReInforce.GetLevelColor(item.item_Grade);
 		
 		// Green when the player can equip at the current level, red otherwise.
 		if(PlayerLv >= item.iEquipLimitLV)

@@ -111,10 +111,10 @@ public class DHUIGrid_Necklare : DHUIGridBase {
 		newItemObj.GetComponent<DHItem>().m_Img.spriteName 						= item.Item_Name;
 		newItemObj.GetComponent<DHItem>().m_Img.MakePixelPerfect();
 		newItemObj.GetComponent<DHItem>().m_Lv.text 							= "Lv";
-		newItemObj.GetComponent<DHItem>().m_LvSprite.spriteName 				= DHReInforce.GetStrClass((int)item.item_Grade);
-		newItemObj.GetComponent<DHItem>().m_sprBGLV.spriteName 					= DHReInforce.GetSprClassName((int)item.item_Grade, false);
+		newItemObj.GetComponent<DHItem>().m_LvSprite.spriteName 				= DHReInforce.GetStrClass(item.item_Grade);
+		newItemObj.GetComponent<DHItem>().m_sprBGLV.spriteName 					= DHReInforce.GetSprClassName(item.item_Grade, false);
 		newItemObj.GetComponent<DHItem>().m_ContentName.text 					= ContentNameByLanguage(item);
-		newItemObj.GetComponent<DHItem>().m_ContentName.color 					= DHReInforce.GetLevelColor((int)item.item_Grade);
+		newItemObj.GetComponent<DHItem>().m_ContentName.color 					= DHReInforce.GetLevelColor(item.item_Grade);
 		
 		newItemObj.GetComponent<DHItem>().m_new.enabled 						= item.bNewOne;
 		

@@ -100,8 +100,8 @@ public class DHUIGrid_Necklare_Pet : DHUIGridPetBase {
 		newItemObj.GetComponent<DHItem_Pet>().m_Img.atlas 					= m_PetManager.GetAtals(7);
 		newItemObj.GetComponent<DHItem_Pet>().m_Img.spriteName 				= item.Item_Name;
 		newItemObj.GetComponent<DHItem_Pet>().m_Lv.text 					= "Lv";
-		newItemObj.GetComponent<DHItem_Pet>().m_LvSprite.spriteName 		= DHReInforce.GetStrClass((int)item.item_Grade);
-		newItemObj.GetComponent<DHItem_Pet>().m_sprBGLV.spriteName 			= DHReInforce.GetSprClassName((int)item.item_Grade, false);
+		newItemObj.GetComponent<DHItem_Pet>().m_LvSprite.spriteName 		= DHReInforce.GetStrClass(item.item_Grade);
+		newItemObj.GetComponent<DHItem_Pet>().m_sprBGLV.spriteName 			= DHReInforce.GetSprClassName(item.item_Grade, false);
 		newItemObj.GetComponent<DHItem_Pet>().m_ContentName.text 			= DHGlobal.s_ScriptCSVPool.ItemNecklareNameInfo[item.Item_Index].strContentName;
 
 		newItemObj.GetComponent<DHItem_Pet>().m_new.enabled 				=  item.bNewOne;

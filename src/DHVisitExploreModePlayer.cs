@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 using System.Collections.Generic;
+using DungeonDLL;
 
 /// <summary>
 /// Screen that loads another player's exploration profile and shows their gear icons, grades,

@@ -8,7 +8,7 @@ public class DHWeaponType : MonoBehaviour {
 	void Start () 
 	{	
 		// Both branches of the game-mode check currently do nothing.
-		if( SingltonBase<DHGlobal>.Instance.g_eGameMode == SingltonBase<DHGlobal>.Instance.eMODE_NORMAL ){
+		if( SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.SINGLE ){
 				
 		}
 	}

@@ -60,7 +60,7 @@ public class DHWeekendMissionUIGrid: DHUIGridBase {
 		{
 			Count = TPlayerPrefs.GetInt("ms_all_" + index + "_" + PlayerIndex, 0);
 		}
-		if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLANGUAGE_TYPE.eLT_KOR)
+		if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 		{
 			Item.m_uilabelReward.text = "보상(" + Count + "/" + DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount + ")";
 		}

@@ -18,6 +18,8 @@ public enum HIT_TYPE
     eUSING_COMBO,
     eUSIG_COMBO2,
     eUSING_SCALE_OUT,
+    eUSING_NONE,
+    eUSING_TAP,
     MAX
 }
 
@@ -49,7 +51,15 @@ public enum GameState
 public enum PLAYER
 {
     FIRST,
-    MAX
+    ARCHER,
+    WARLOCK,
+    MAX,
+    // The one hero, FIRST, under the other names the screens use for it.
+    WARRIOR = FIRST,
+    TH = FIRST,
+    LION = FIRST,
+    ARTHUR = FIRST,
+    NORMAL = FIRST
 }
 
 /// <summary>
@@ -181,6 +191,7 @@ public enum EnemyType
     INFERNAL_DOG_GRAY,                                     //-- INFERNAL_DOG_GRAY.
     INFERNAL_DOG_RED,                                        //-- INFERNAL_DOG_RED.
     MASKER,                                                         //--MASKER.
+    MONSTERTYPE_SKELTON_COMMON_HIGH = SKELETON_WARRIOR,
 
     SPIDER_SCALE_CHANGE = 22,
         
@@ -305,7 +316,8 @@ public enum CONTROLTYPE
      TOUCH       ,
      AUTO_AS_JOYSTIC ,
      AUTO_AS_TOUCH   ,
-     MAX
+     MAX,
+     JOYSTICK = JOYSTIC
 }
 
 /// <summary>
@@ -478,6 +490,8 @@ public enum AnimationID
     DEFENCE2,
 
     ROLL,
+    DEFENCE_LOOP,
+    ATTACK_WHIRLWINDING_LOOP,
     MAX
 }
 

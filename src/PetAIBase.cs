@@ -5,6 +5,8 @@ using DungeonDLL;
 public enum ePetType
 {
 	BEAR,
+	CROW,
+	WOLF,
 	
 	TOTAL
 }
@@ -15,6 +17,9 @@ public enum ePetProperty
 	FIER,
 	ICE,
 	BUFF, 
+	ATK,
+	HP,
+	DEF,
 	
 	TOTAL
 }
@@ -258,7 +263,7 @@ protected bool m_bDead = false;
 		}
 	}
 	
-	protected virtual void SetNextState(PetState InNext, int id)
+	protected virtual void SetNextState(PetState InNext, int id = 0)
 	{
 		
 		

@@ -1674,7 +1674,7 @@ public class UIGameResult : MonoBehaviour
 		{
 			// Under this language the AdMob request needs a positive "s3_iads"; otherwise the Tnk
 			// interstitial is shown instead.
-			if(SingltonBase<DHGlobal>.Instance.g_eLangugage == SystemLanguage.Afrikaans)
+			if(SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 			{
 				if(iIndexAds > 0)
 				{
@@ -1689,7 +1689,7 @@ public class UIGameResult : MonoBehaviour
 		
 		while(fTime - Time.time > 0 && !m_bAds)
 		{
-			if(SingltonBase<DHGlobal>.Instance.g_eLangugage == SystemLanguage.Afrikaans)
+			if(SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 			{
 				if(!TPlayerPrefs.GetBool("noadsok", false))
 				{
@@ -1824,7 +1824,7 @@ public class UIGameResult : MonoBehaviour
 		}
 		
 		if(Application.systemLanguage == SystemLanguage.Korean || 
-		   SingltonBase<DHGlobal>.Instance.g_eLangugage  == SystemLanguage.Afrikaans )	
+		   SingltonBase<DHGlobal>.Instance.g_eLangugage  == eLangugage.HANGLE )	
 		{
 			StartCoroutine("OnAdsCheck");
 		}

@@ -1,0 +1,80 @@
+// The typed commands of the start: each one does what a player's touch, key or wait would do.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public class Commands
+{
+	readonly TextWriter output;
+
+	public Commands(TextWriter output)
+	{
+		this.output = output;
+	}
+
+	/// <summary>Runs one command line; false when the player quits.</summary>
+	public bool Run(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return true;
+		switch (words[0])
+		{
+			case "tap":
+				Input.SimulateTouch(new Vector2(Screen.width / 2f, Screen.height / 2f));
+				Engine.Frame();
+				break;
+			case "click":
+				if (words.Length < 2)
+					goto default;
+				LVEventListener.Send(words[1], words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : string.Empty);
+				Engine.Frame();
+				break;
+			case "send":
+				if (words.Length < 3)
+					goto default;
+				GameObject target = GameObject.Find(words[1]);
+				if (target == null)
+					output.WriteLine("No object named " + words[1]);
+				else if (words.Length > 3)
+					target.SendMessage(words[2], words[3]);
+				else
+					target.SendMessage(words[2]);
+				Engine.Frame();
+				break;
+			case "key":
+				if (words.Length < 2 || words[1] != "escape")
+					goto default;
+				Input.SimulateKeyDown(KeyCode.Escape);
+				Engine.Frame();
+				break;
+			case "wait":
+				float seconds;
+				if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					goto default;
+				Engine.RunSeconds(seconds);
+				break;
+			case "show":
+				Show();
+				break;
+			case "quit":
+				return false;
+			default:
+				output.WriteLine("Commands: tap | click NAME [PARAM] | send OBJECT METHOD [ARG] | key escape | wait SECONDS | show | quit");
+				break;
+		}
+		return !Engine.QuitRequested;
+	}
+
+	/// <summary>The scene's name and the text of every active label.</summary>
+	public void Show()
+	{
+		output.WriteLine("[" + Application.loadedLevelName + "]");
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+		{
+			if (!string.IsNullOrEmpty(label.text))
+				output.WriteLine("  " + label.text.Replace("\n", " / "));
+		}
+	}
+}

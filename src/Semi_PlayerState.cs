@@ -1,0 +1,5 @@
+// Companion controller state.
+public enum Semi_PlayerState
+{
+	SEMIAI_IDLE
+}

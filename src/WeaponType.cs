@@ -1,0 +1,5 @@
+// Weapon model.
+public enum WeaponType
+{
+	SWORD_001
+}

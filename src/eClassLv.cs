@@ -1,0 +1,5 @@
+// Grade band of a random equipment box.
+public enum eClassLv
+{
+	S_MIN
+}

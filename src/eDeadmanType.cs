@@ -1,0 +1,5 @@
+// Kind of deadman enemy.
+public enum eDeadmanType
+{
+	LONG_DISTANCE_ATTACK
+}

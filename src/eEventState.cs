@@ -1,0 +1,4 @@
+// State of a DHControl event (no state is named by the code).
+public enum eEventState
+{
+}

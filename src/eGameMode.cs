@@ -1,0 +1,26 @@
+// The mode the game is in (DHGlobal.g_eGameMode). Only compared, never stored as a number.
+public enum eGameMode
+{
+	NONE,
+	MODE_NONE,
+	NULL,
+	SINGLE,
+	SINGLE_MENU,
+	SINGLE_BOSS_RAID,
+	STAGE_BOSS,
+	BOSS,
+	DAY_DUNGEON,
+	COIN_CORE,
+	CRACK_OF_TIME,
+	EXPLORE_FOR_PET,
+	EXPLORE_LOBBY,
+	TIME_ATTACK_LOBBY,
+	GAME_SELECT,
+	INVENTORY,
+	PET_STORE,
+	SKILL_ROOM,
+	TOWN,
+	VIEW_RANK,
+	NETWORKROOM,
+	PVP
+}

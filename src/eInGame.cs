@@ -1,0 +1,30 @@
+// Line index into Language/InGame_*.txt: member order is the file's line order.
+public enum eInGame
+{
+    OK,
+    TITLE,
+    TOUCH_TO_SCREEN,
+    GOTO_WORLDMAP,
+    MISSION_TITLE,
+    STAGE_CLEAR,
+    STAGE_CLEAR_FAIL,
+    BOSSRAID_FAIL_TITLE,
+    CLEAR_EXP,
+    CLEAR_TIME,
+    MOUNT_GOLD,
+    GOLD_REWARD,
+    NEXT,
+    EXIT,
+    OPEN,
+    STAGE_REWARD,
+    ONCE_MORE,
+    YOU_CAN_CHOICE_ONE,
+    PLAY_TIME,
+    MONSTER_KILL_COUNT,
+    FAIL_TO_TRY,
+    FAIL_CONTENT,
+    REVIVAL_REWARD_ADS,
+    GIVE_UP_BTN,
+    REVAIL_BTN,
+    YOU_NEED_GEM_GO_SHOP
+}

@@ -1,0 +1,6 @@
+// World map difficulty.
+public enum eMode
+{
+	NORMAL,
+	HARD
+}

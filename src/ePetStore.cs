@@ -1,0 +1,30 @@
+// Line index into Language/PetStore_*.txt: member order is the file's line order.
+public enum ePetStore
+{
+    OK,
+    PET_TITLE,
+    SELECT_TPYE_PET_TITLE,
+    LV,
+    ATK,
+    DEF,
+    HEALTH,
+    ATK_UP,
+    DEF_UP,
+    HEALTH_UP,
+    CREATE_PET,
+    SELL_PET,
+    PARTY_JOIN,
+    PARTY_REMOVE,
+    JOIN_PARTY,
+    NOTI_DIE_PET,
+    DO_YOU_WANT_ATTACH,
+    DO_YOU_WANT_DETACHE,
+    DESTORY_TITLE,
+    ATTACK_EQUIP_TITLE,
+    FINAL_ATTACH_NOTICE,
+    SELL_TITLE,
+    DO_YOU_WANT_SELL,
+    CELEBRATE,
+    PET_TUTOR,
+    TOUCH_TO_SCREEN
+}

@@ -1,0 +1,4 @@
+// Scene to load (no value is named by the code).
+public enum eSCENE_NAME
+{
+}

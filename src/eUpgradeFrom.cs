@@ -1,0 +1,6 @@
+// Where a reinforce popup was opened from.
+public enum eUpgradeFrom
+{
+	SLOT,
+	UIGRID
+}

@@ -1,0 +1,24 @@
+// Stand-in for the CodeStage Anti-Cheat Toolkit: ObscuredPrefs (kept in UnityEngine.PlayerPrefs under the same
+// keys, as plain values, so TPlayerPrefs and PlayerPrefs read the same numbers).
+using UnityEngine;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+	public static class ObscuredPrefs
+	{
+		public static int GetInt(string key)
+		{
+			return PlayerPrefs.GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
+			return PlayerPrefs.GetInt(key, defaultValue);
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			PlayerPrefs.SetInt(key, value);
+		}
+	}
+}

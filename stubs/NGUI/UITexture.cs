@@ -1,0 +1,21 @@
+// Stand-in for NGUI: UITexture (a widget showing a texture; keeps the texture and its UV rectangle).
+using System;
+using UnityEngine;
+
+public class UITexture : UIBasicSprite
+{
+	[NonSerialized] Texture mTexture;
+	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
+
+	public Texture mainTexture
+	{
+		get { return mTexture; }
+		set { mTexture = value; }
+	}
+
+	public Rect uvRect
+	{
+		get { return mRect; }
+		set { mRect = value; }
+	}
+}

@@ -1,0 +1,116 @@
+// Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: each frame an
+// enabled agent on an active object that has a destination and is not stopped moves its transform straight
+// toward the destination at its speed, facing where it goes, until it is within stoppingDistance.
+namespace UnityEngine
+{
+	public class NavMeshAgent : Behaviour
+	{
+		internal float m_Speed = 3.5f;
+		internal float m_StoppingDistance;
+		internal float m_Radius = 0.5f;
+		internal float m_Height = 2f;
+		internal int m_AvoidancePriority = 50;
+		internal Vector3 m_Destination;
+		internal bool m_HasDestination;
+		internal bool m_Stopped;
+		internal Vector3 m_Velocity;
+
+		public float speed
+		{
+			get { return m_Speed; }
+			set { m_Speed = value; }
+		}
+
+		public float stoppingDistance
+		{
+			get { return m_StoppingDistance; }
+			set { m_StoppingDistance = value; }
+		}
+
+		public float radius
+		{
+			get { return m_Radius; }
+			set { m_Radius = value; }
+		}
+
+		public float height
+		{
+			get { return m_Height; }
+			set { m_Height = value; }
+		}
+
+		public int avoidancePriority
+		{
+			get { return m_AvoidancePriority; }
+			set { m_AvoidancePriority = value; }
+		}
+
+		public Vector3 destination
+		{
+			get { return m_HasDestination ? m_Destination : transform.position; }
+			set { SetDestination(value); }
+		}
+
+		public float remainingDistance
+		{
+			get { return m_HasDestination ? Vector3.Distance(transform.position, m_Destination) : 0f; }
+		}
+
+		public Vector3 velocity { get { return m_Velocity; } }
+
+		public bool SetDestination(Vector3 target)
+		{
+			m_Destination = target;
+			m_HasDestination = true;
+			return true;
+		}
+
+		// Unity 4: stops moving until Resume (SetDestination does not resume).
+		public void Stop()
+		{
+			m_Stopped = true;
+			m_Velocity = Vector3.zero;
+		}
+
+		public void Stop(bool stopUpdates)
+		{
+			Stop();
+		}
+
+		public void Resume()
+		{
+			m_Stopped = false;
+		}
+
+		internal void Step(float dt)
+		{
+			m_Velocity = Vector3.zero;
+			if (!m_HasDestination || m_Stopped || dt <= 0f)
+				return;
+			Transform t = transform;
+			Vector3 position = t.position;
+			Vector3 toTarget = m_Destination - position;
+			float distance = toTarget.magnitude;
+			if (distance <= m_StoppingDistance || distance < 1e-4f)
+				return;
+			float step = Mathf.Min(m_Speed * dt, distance - m_StoppingDistance);
+			Vector3 move = toTarget / distance * step;
+			t.position = position + move;
+			m_Velocity = move / dt;
+			Vector3 flat = new Vector3(toTarget.x, 0f, toTarget.z);
+			if (flat.sqrMagnitude > 1e-8f)
+				t.rotation = Quaternion.LookRotation(flat);
+		}
+
+		internal static void StepAll(float dt)
+		{
+			int n = Engine.Components.Count;
+			for (int i = 0; i < n; i++)
+			{
+				NavMeshAgent agent = Engine.Components[i] as NavMeshAgent;
+				if (agent != null && !agent.m_Destroyed && agent.m_Enabled && agent.m_GameObject.activeInHierarchy)
+					agent.Step(dt);
+			}
+		}
+	}
+}

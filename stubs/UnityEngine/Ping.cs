@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: UnityEngine.Ping. Nothing is contacted: the ping is done at once with a
+// fixed time of 10 ms.
+namespace UnityEngine
+{
+	public sealed class Ping
+	{
+		public Ping(string address)
+		{
+		}
+
+		public bool isDone { get { return true; } }
+
+		public int time { get { return 10; } }
+	}
+}

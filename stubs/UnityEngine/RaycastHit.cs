@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine: UnityEngine.RaycastHit (what Physics.Raycast found; settable here for the physics stand-in).
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Collider collider { get; set; }
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+
+		public Transform transform
+		{
+			get { return collider != null ? collider.transform : null; }
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: UnityEngine.Touch (one finger on the screen, fed by Input.SimulateTouch).
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+}
