@@ -17,8 +17,10 @@ namespace UnityEngine
 		/// empty. 16: DHTownUIManager indexes m_uiMsg up to 14, DHUIGridAbilityList uiGoldList up to 10.</summary>
 		public const int PlaceholderArrayLength = 16;
 		/// <summary>Placeholders are made for the fields of scene components (depth 0) and of placeholders
-		/// down to this depth; the components of placeholders at this depth keep their null fields.</summary>
-		public const int PlaceholderDepth = 3;
+		/// down to this depth; the scripts of placeholders at this depth keep their null fields. 5 reaches
+		/// e.g. DungeonManager/m_PlayerController/m_EnemyPosManager/m_EnemyFactory_00 (EPFactory.m_EnemyPos)
+		/// and DHPlayerEquiptment's parts; scenes stay at a few hundred objects.</summary>
+		public const int PlaceholderDepth = 5;
 		/// <summary>Length of every animation clip and audio clip (the clip data is art that is not here).</summary>
 		public const float ClipLength = 1f;
 		/// <summary>Height of the ground plane non-kinematic rigidbodies rest on (there is no level geometry).</summary>
@@ -578,7 +580,6 @@ namespace UnityEngine
 				{
 					if (c.m_Destroyed || !(c is MonoBehaviour))
 						continue;
-					Placeholders.Normalize(c, 0);
 					Placeholders.Fill(c, 0);
 				}
 			}

@@ -173,7 +173,7 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			Component found = FindInChildren(this, type);
-			if (found == null && m_IsPlaceholder && !m_Destroyed)
+			if (found == null && m_IsPlaceholder && !m_Destroyed && (m_IsAsset || activeInHierarchy) && FindComponent(type) == null)
 				found = Placeholders.AddMissing(this, type);
 			return found;
 		}

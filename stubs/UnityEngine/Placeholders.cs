@@ -6,11 +6,12 @@
 // component type. A single field typed as one of the project's scripts gets the scene's existing instance
 // when there is one. Arrays and lists of such types that are null or empty get
 // Engine.PlaceholderArrayLength placeholders. Fields are filled down to Engine.PlaceholderDepth.
-// The other serialized fields of the scripts the scene table builds are left as Unity's loader leaves them:
-// strings "", arrays and lists empty, [Serializable] classes created (never null). Placeholder scripts keep
-// theirs null: they may stand for scripts the game adds itself (AddComponent does not do that in Unity,
-// and e.g. DHPlayerAnimation/DHEnemyAnimation fill their name arrays only when null).
-// A placeholder object answers GetComponent of a concrete component type it lacks by adding it.
+// The other serialized fields are left as Unity's loader leaves them: strings "", arrays and lists empty,
+// [Serializable] classes created (never null); except on the scripts the game adds itself with AddComponent
+// (Unity's AddComponent leaves them null, and DHPlayerAnimation fills its name array only when it is null).
+// A placeholder object (this includes the objects the scene table builds, and Resources prefabs and their
+// copies) answers GetComponent/GetComponentInChildren of a concrete component type it lacks by adding it,
+// and Transform.Find of a missing child path with blank children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +34,12 @@ namespace UnityEngine
 		};
 
 		const int MaxNesting = 7;	// Unity's serialization depth limit
+
+		// The project's scripts that src itself adds with AddComponent<T>().
+		static readonly HashSet<string> s_CodeAddedScripts = new HashSet<string>
+		{
+			"DHPlayerAnimation", "DHPlayerManager", "DHBirdFallDown", "FZProjector", "DHPlayerFadeOut",
+		};
 
 		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> s_AllFields = new Dictionary<Type, FieldInfo[]>();
@@ -260,7 +267,11 @@ namespace UnityEngine
 		// Fills the null Object fields of a script on a scene object or placeholder at that depth.
 		internal static void Fill(Component component, int depth)
 		{
-			if (depth >= Engine.PlaceholderDepth || !(component is MonoBehaviour))
+			if (!(component is MonoBehaviour))
+				return;
+			if (!s_CodeAddedScripts.Contains(component.GetType().Name))
+				Normalize(component, 0);
+			if (depth >= Engine.PlaceholderDepth)
 				return;
 			GameObject owner = component.m_GameObject;
 			foreach (FieldInfo f in ObjectFields(component.GetType()))

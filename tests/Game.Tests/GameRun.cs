@@ -1,0 +1,89 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the game as the start runs it (scene table, first scene, typed commands), in a fresh copy
+/// of the game's assemblies so that no static state leaks from one test to the next. The data folder
+/// is a new temporary folder unless a test passes one (a second start of the same player).
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+	sealed class Context : AssemblyLoadContext
+	{
+		public Context() : base(isCollectible: true) { }
+
+		protected override Assembly Load(AssemblyName name)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+			return (name.Name == "Game" || name.Name == "Player") && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+		}
+	}
+
+	readonly Context context = new Context();
+	readonly Assembly game;
+	readonly object commands;
+	readonly StringWriter screen = new StringWriter();
+	public readonly string DataDir;
+
+	public GameRun(string dataDir = null, params (string name, string value)[] settings)
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game-test-").FullName;
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS" })
+			Environment.SetEnvironmentVariable(setting, settings.FirstOrDefault(s => s.name == setting).value);
+		game = context.LoadFromAssemblyName(new AssemblyName("Game"));
+		Assembly player = context.LoadFromAssemblyName(new AssemblyName("Player"));
+		commands = Activator.CreateInstance(player.GetType("Commands"), screen);
+		player.GetType("SceneTable").GetMethod("RegisterAll").Invoke(null, null);
+		Call("UnityEngine.Engine", "LoadFirstScene", player.GetType("SceneTable").GetField("FirstScene").GetValue(null));
+		Call("UnityEngine.Engine", "Frame");
+	}
+
+	/// <summary>Types the commands and returns what the `show` commands among them printed.</summary>
+	public string Type(params string[] lines)
+	{
+		screen.GetStringBuilder().Clear();
+		MethodInfo run = commands.GetType().GetMethod("Run");
+		foreach (string line in lines)
+			run.Invoke(commands, new object[] { line });
+		return screen.ToString();
+	}
+
+	/// <summary>Calls a static method of the game (or its stand-ins) by type and method name.</summary>
+	public object Call(string typeName, string method, params object[] args)
+	{
+		Type type = game.GetType(typeName, true);
+		MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+			.First(x => x.Name == method && x.GetParameters().Length == args.Length
+				&& x.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(ok => ok));
+		try
+		{
+			return m.Invoke(null, args);
+		}
+		catch (TargetInvocationException e)
+		{
+			throw e.InnerException;
+		}
+	}
+
+	public int Int(string key, int fallback = 0) => (int)Call("TPlayerPrefs", "GetInt", key, fallback);
+	public string Str(string key) => (string)Call("TPlayerPrefs", "GetString", key, string.Empty);
+	public void SetInt(string key, int value) => Call("TPlayerPrefs", "SetInt", key, value);
+	public void SetStr(string key, string value) => Call("TPlayerPrefs", "SetString", key, value);
+	public string Scene => (string)Call("UnityEngine.Application", "get_loadedLevelName");
+
+	/// <summary>Quits as the start does: scripts are told and the PlayerPrefs are written to the data folder.</summary>
+	public void Dispose()
+	{
+		Call("UnityEngine.Engine", "Flush");
+		context.Unload();
+	}
+}
