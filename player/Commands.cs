@@ -43,6 +43,17 @@ public class Commands
 					target.SendMessage(words[2]);
 				Engine.Frame();
 				break;
+			case "type":
+				if (words.Length < 3)
+					goto default;
+				GameObject field = GameObject.Find(words[1]);
+				UIInput input = field != null ? field.GetComponent<UIInput>() : null;
+				if (input == null)
+					output.WriteLine("No text field named " + words[1]);
+				else
+					input.value = words.Length > 3 ? words[2] + " " + words[3] : words[2];
+				Engine.Frame();
+				break;
 			case "key":
 				if (words.Length < 2 || words[1] != "escape")
 					goto default;
@@ -61,7 +72,7 @@ public class Commands
 			case "quit":
 				return false;
 			default:
-				output.WriteLine("Commands: tap | click NAME [PARAM] | send OBJECT METHOD [ARG] | key escape | wait SECONDS | show | quit");
+				output.WriteLine("Commands: tap | click NAME [PARAM] | send OBJECT METHOD [ARG] | type FIELD TEXT | key escape | wait SECONDS | show | quit");
 				break;
 		}
 		return !Engine.QuitRequested;
