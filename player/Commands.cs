@@ -8,6 +8,9 @@ public class Commands
 {
 	readonly TextWriter output;
 
+	// Frames a drag takes (half a second).
+	const int DragFrames = 15;
+
 	public Commands(TextWriter output)
 	{
 		this.output = output;
@@ -25,6 +28,16 @@ public class Commands
 				Input.SimulateTouch(new Vector2(Screen.width / 2f, Screen.height / 2f));
 				Engine.Frame();
 				break;
+			case "drag":
+				// drag X1 Y1 X2 Y2: a finger drawn across the screen (pixels from the bottom left) over half a second.
+				float[] at = new float[4];
+				string[] xy = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (xy.Length != 5 || !Array.TrueForAll(new[] { 1, 2, 3, 4 }, i => float.TryParse(xy[i], NumberStyles.Float, CultureInfo.InvariantCulture, out at[i - 1])))
+					goto default;
+				Input.SimulateDrag(new Vector2(at[0], at[1]), new Vector2(at[2], at[3]), DragFrames);
+				for (int frame = 0; frame <= DragFrames; frame++)
+					Engine.Frame();
+				break;
 			case "click":
 				if (words.Length < 2)
 					goto default;
@@ -34,7 +47,7 @@ public class Commands
 			case "send":
 				if (words.Length < 3)
 					goto default;
-				GameObject target = GameObject.Find(words[1]);
+				GameObject target = Find(words[1]);
 				if (target == null)
 					output.WriteLine("No object named " + words[1]);
 				else if (words.Length > 3)
@@ -72,19 +85,35 @@ public class Commands
 			case "quit":
 				return false;
 			default:
-				output.WriteLine("Commands: tap | click NAME [PARAM] | send OBJECT METHOD [ARG] | type FIELD TEXT | key escape | wait SECONDS | show | quit");
+				output.WriteLine("Commands: tap | drag X1 Y1 X2 Y2 | click NAME [PARAM] | send OBJECT METHOD [ARG] | type FIELD TEXT | key escape | wait SECONDS | show | quit");
 				break;
 		}
 		return !Engine.QuitRequested;
 	}
 
-	/// <summary>The scene's name and the text of every active label.</summary>
+	/// <summary>The named active object; NAME#N is the N-th (from 1) of the active objects so named,
+	/// e.g. one row of a list whose rows are all "Row(Clone)".</summary>
+	static GameObject Find(string name)
+	{
+		int hash = name.LastIndexOf('#');
+		int n;
+		if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n))
+			return GameObject.Find(name);
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
+		{
+			if (go.name == name.Substring(0, hash) && --n == 0)
+				return go;
+		}
+		return null;
+	}
+
+	/// <summary>The scene's name and the text of every active label (a disabled label is not drawn).</summary>
 	public void Show()
 	{
 		output.WriteLine("[" + Application.loadedLevelName + "]");
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 		{
-			if (!string.IsNullOrEmpty(label.text))
+			if (label.enabled && !string.IsNullOrEmpty(label.text))
 				output.WriteLine("  " + label.text.Replace("\n", " / "));
 		}
 	}

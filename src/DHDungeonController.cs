@@ -66,6 +66,8 @@ public class DHDungeonController : DHControlBase
 	{
 		m_playerManager = (DHPlayerManager)FindObjectOfType(typeof(DHPlayerManager));
 		Target_CurrentPlayer = m_playerManager.transform;
+		// The hero prefab's collider: trigger zones (town places, pickups, gates) see him by it.
+		controller = Target_CurrentPlayer.GetComponent<CharacterController>();
 		m_playerManager.AddRender();
 
 		m_PlayerAnimation = m_playerManager.AnimPlayer.GetComponent<DHPlayerAnimation>();
@@ -98,7 +100,9 @@ public class DHDungeonController : DHControlBase
 
 		SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING = false;
 
-		// The stage clock read by the result screen.
+		// The stage's EXP and gold totals and its clock, read by the result screen.
+		SingltonBase<DHGlobal>.Instance.InGameTempExp = 0;
+		SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin = 0;
 		DHGameTimer.ResetTimer();
 		DHGameTimer.StartTimer();
 
@@ -298,6 +302,18 @@ public class DHDungeonController : DHControlBase
 				OnResume();
 			}
 			break;
+		case eID.FX_BG_ON_OFF:
+		case eID.FX_EF_ON_OFF:
+			// The pause menu's music and sound switches: the setting flips, then the sound manager
+			// and the UI read it.
+			if (e.m_press)
+			{
+				string key = e.m_eID == eID.FX_BG_ON_OFF ? "ON_SND_BGM" : "ON_SND_EF";
+				TPlayerPrefs.SetBool(key, !TPlayerPrefs.GetBool(key, false));
+				OnEventSound(gameObject, e.m_eID);
+				OnEventBtnToUIManager(gameObject, e.m_eID);
+			}
+			break;
 		case eID.GAME_TO_PAUSE:
 		case eID.SELECTED_CONTROLER:
 		case eID.CONTROL_TO_PUASE_MENU:
@@ -305,10 +321,18 @@ public class DHDungeonController : DHControlBase
 		case eID.SELECTED_TOUCH:
 		case eID.SHOW_MYBAG:
 		case eID.LESS_DIAMOND:
-		case eID.GOTO_CRACK_OF_TIME_LOBBY:
 			if (e.m_press)
 			{
 				OnEventBtnToUIManager(gameObject, e.m_eID);
+			}
+			break;
+		case eID.GOTO_CRACK_OF_TIME_LOBBY:
+			// The OK of the time attack's result popup: the UI shows the loading circle and the time
+			// attack's enemy manager counts the run, keeps the record and leaves for town.
+			if (e.m_press)
+			{
+				OnEventBtnToUIManager(gameObject, e.m_eID);
+				DHNotificationCenter.instance.PostNotification("CractOfTimeState", eID.GOTO_CRACK_OF_TIME_LOBBY);
 			}
 			break;
 		}
@@ -352,6 +376,10 @@ public class DHDungeonController : DHControlBase
 		switch (IneID)
 		{
 		case eID.MONSTER_DIE:
+			// The enemy's EXP goes to the hero before the UI tests it for a level-up, and to the stage's total.
+			int iExp = go.GetComponent<EnemyAIBase>().iEnemyExpToPlayer;
+			SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP += iExp;
+			SingltonBase<DHGlobal>.Instance.InGameTempExp += iExp;
 			OnEventGauge(go, eID.MONSTER_DIE);
 			break;
 		case eID.PLAYER_HITED_BY_ENEMY:
@@ -550,10 +578,34 @@ public class DHDungeonController : DHControlBase
 			m_playerManager.OnStartUnlimodeShader(false);
 			OnEventSound(gameObject, IneID);
 			break;
+		// The asset labels, and the town places: their zones and the town's buttons tell the hero, the UI
+		// opens or closes the place's popup.
 		case eID.UPDATEA_MYASSET:
-			OnEventBtnToUIManager(gameObject, eID.UPDATEA_MYASSET);
+		case eID.WANT_TO_SHOP:
+		case eID.WANT_TO_INVENTORY:
+		case eID.WANT_TO_INVENTORY_OUTSIDE:
+		case eID.MAIL_BOX_OPEN:
+		case eID.MAIL_BOX_CLOSE:
+		case eID.MISSSION_OPEN:
+		case eID.MISSIONT_CLOSE:
+		case eID.PORTAL_GAME_OPEN:
+		case eID.PROTAL_GAME_CLOSE:
+		case eID.WORLDMAP_POPUP_OPEN:
+		case eID.CHAT_OPEN:
+			OnEventBtnToUIManager(gameObject, IneID);
 			break;
 		}
+	}
+
+	/// <summary>
+	/// "OnUseNavTown": the hero walks to the town place tapped on the navigation bar; its trigger zone
+	/// opens the place on arrival.
+	/// </summary>
+	protected override void OnUseNavTown(System.Object obj)
+	{
+		NavMeshAgent agent = Target_CurrentPlayer.GetComponent<NavMeshAgent>();
+		agent.enabled = true;
+		agent.SetDestination(((Transform)obj).position);
 	}
 
 	/// <summary>
@@ -628,6 +680,8 @@ public class DHDungeonController : DHControlBase
 		isControllable = false;
 		ResetBool();
 		StopMoving();
+		// The stage's gold is saved once the result screen has had time for the gold x2 ad.
+		DHNotificationCenter.instance.PostNotification("OnPlayerGoldCoin", -100);
 		OnEventBtnToUIManager(gameObject, eID.ALL_GAME_END);
 	}
 

@@ -946,8 +946,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_h_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_h_zone" + i, 0);
                     
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_h_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_h_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_h_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_h_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_h_cn_gachar" + i, 0);
                     
                     g_Aquired_SlotList[index].SlotPartItem_Helmet.Add(partsItem);
@@ -992,8 +992,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_sh_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_sh_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_sh_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_sh_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_sh_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_sh_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_sh_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_Soulder.Add(partsItem);
@@ -1036,8 +1036,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_a_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_a_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_a_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_a_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_a_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_a_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_a_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_Pants.Add(partsItem);
@@ -1080,8 +1080,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_w_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_w_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_w_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_w_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_w_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_w_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_w_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_WP.Add(partsItem);
@@ -1124,8 +1124,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_sd_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_sd_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_sd_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_sd_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_sd_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_sd_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_sd_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_Shield.Add(partsItem);
@@ -1168,8 +1168,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_ft_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_ft_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_ft_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_ft_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_ft_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_ft_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_ft_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_Foot.Add(partsItem);
@@ -1212,8 +1212,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_rg_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_rg_zone" + i, 0);
                     
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_rg_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_rg_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_rg_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_rg_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_rg_cn_gachar" + i, 0);
 
                     g_Aquired_SlotList[index].SlotPartItem_Ring.Add(partsItem);
@@ -1256,8 +1256,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_wg_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_wg_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_wg_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_wg_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_wg_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_wg_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_wg_cn_gachar" + i, 0);
                     g_Aquired_SlotList[index].SlotPartItem_Wing.Add(partsItem);
                 }
@@ -1299,8 +1299,8 @@ public class DHGlobal : SingltonBase<DHGlobal>
                     partsItem.fMoveSpeed = TPlayerPrefs.GetFloat("s_" + index + "_nk_move_spd" + i, 0f);
                     partsItem.iZone = TPlayerPrefs.GetInt("s_" + index + "_nk_zone" + i, 0);
 
-                    partsItem.fAtk_GY = TPlayerPrefs.GetInt("s_" + index + "_nk_atk_gachar" + i, 0);
-                    partsItem.fDef_GY = TPlayerPrefs.GetInt("s_" + index + "_nk_def_gachar" + i, 0);
+                    partsItem.fAtk_GY = TPlayerPrefs.GetFloat("s_" + index + "_nk_atk_gachar" + i, 0f);
+                    partsItem.fDef_GY = TPlayerPrefs.GetFloat("s_" + index + "_nk_def_gachar" + i, 0f);
                     partsItem.iCN_GY = TPlayerPrefs.GetInt("s_" + index + "_nk_cn_gachar" + i, 0);
                     g_Aquired_SlotList[index].SlotPartItem_Necklare.Add(partsItem);
                 }
@@ -1325,7 +1325,7 @@ public class DHGlobal : SingltonBase<DHGlobal>
             targetElement.RewardType = (ePostRewardType)TPlayerPrefs.GetInt("s_" + index + "reward" + i, 0);
             targetElement.iVlaue = TPlayerPrefs.GetInt("s_" + index + "value" + i, 0);
             targetElement.iStartTime = TPlayerPrefs.GetInt("s_" + index + "startTime" + i, 0);
-            targetElement.m_bRewardFromEveryDay = TPlayerPrefs.GetBool("s_" + index + "reward" + i, false);
+            targetElement.m_bRewardFromEveryDay = TPlayerPrefs.GetBool("s_" + index + "everyday" + i, false);
             g_MailBoxList[index].g_MailBoxElementList.Add(targetElement);
         }
     }
@@ -1341,7 +1341,7 @@ public class DHGlobal : SingltonBase<DHGlobal>
             TPlayerPrefs.SetInt("s_" + index + "reward" + count, (int)m_Element.RewardType);
             TPlayerPrefs.SetInt("s_" + index + "value" + count, m_Element.iVlaue);
             TPlayerPrefs.SetInt("s_" + index + "startTime" + count, m_Element.iStartTime);
-            TPlayerPrefs.SetBool("s_" + index + "reward" + count, m_Element.m_bRewardFromEveryDay);
+            TPlayerPrefs.SetBool("s_" + index + "everyday" + count, m_Element.m_bRewardFromEveryDay);
             count++;
         }
         TPlayerPrefs.SetInt("s_"+index+"missionTotal",count);
@@ -3224,6 +3224,10 @@ Debug.Log ("No image avail");
 			Debug.Log("SaveGameLoaded, success=" +status);
 			
             TPlayerPrefs.ReadValuesFromBytesByDeserialize(data);
+			// The lobby's "LOAD_DATA" reloads the player from the restored prefs; an empty (new) saved game restores
+			// nothing, and DHLoadingData reports DATA_LOAD_FAIL for it.
+			if (data != null && data.Length > 0)
+				DHNotificationCenter.instance.PostNotification("OnMessage", "LOAD_DATA");
 		} else {
 			DHNotificationCenter.instance.PostNotification("OnMessage", "DATA_LOAD_FAIL");			
 			Debug.LogWarning("Error reading game: " + status);

@@ -6,12 +6,14 @@ using DungeonDLL;
 /// <summary>
 /// Manager of the DHItemShop scene. It owns the shop texts (m_DHItemShopLoadText, read by
 /// DHItemShopPopUpManager), the asset labels, the purchases paid with gems (gold, keys, monster
-/// souls, potions, mana, stones), the gem packs and the no-ads item bought in app, and the three
-/// free rewards given after an ad (AdManager calls GiveReward_key/Gem/Gold). The gear boxes, the
-/// exit back to the previous scene and the report of this visit's purchases (SEND_TO_ITEM_SHOP)
-/// are done by DHItemShopPopUpManager, whose counters check_* on DHGlobal are raised here.
+/// souls, potions, mana, stones, no-ads) or with gold (the heal potion pack of HEALL_POSTION_10EA),
+/// the gem packs bought in app, and the three free rewards given after an ad (AdManager calls
+/// GiveReward_key/Gem/Gold). The gear boxes, the exit back to the previous scene and the report of
+/// this visit's purchases (SEND_TO_ITEM_SHOP) are done by DHItemShopPopUpManager, whose counters
+/// check_* on DHGlobal are raised here.
 ///
-/// A buy button sends its handler with the price as parameter (gems, or KRW for the gem packs);
+/// A buy button sends its handler with the price as parameter (gems, gold for the heal potion pack
+/// priced 1200, or KRW for the gem packs);
 /// the confirmation popup opens and its OK button sends OnBuyItemOk.
 /// </summary>
 public class DHItemShopManager : MonoBehaviour, ISoundMessage
@@ -83,7 +85,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 		LVEventListener.AddListener("OnBuyNoAds", this);
 		LVEventListener.AddListener("OnBuyItemOk", this);
 		LVEventListener.AddListener("OnBuyDoneExit", this);
-		LVEventListener.AddListener("OnBuyFailExit", this);
 		LVEventListener.AddListener("OnFreeKey", this);
 		LVEventListener.AddListener("OnFreeGem", this);
 		LVEventListener.AddListener("OnFreeGold", this);
@@ -103,7 +104,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 		LVEventListener.RemoveListener("OnBuyNoAds", this);
 		LVEventListener.RemoveListener("OnBuyItemOk", this);
 		LVEventListener.RemoveListener("OnBuyDoneExit", this);
-		LVEventListener.RemoveListener("OnBuyFailExit", this);
 		LVEventListener.RemoveListener("OnFreeKey", this);
 		LVEventListener.RemoveListener("OnFreeGem", this);
 		LVEventListener.RemoveListener("OnFreeGold", this);
@@ -211,7 +211,8 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 	}
 
 	/// <summary>
-	/// OK of the confirmation popup. Gem packs and no-ads go to the store; the rest is paid in gems.
+	/// OK of the confirmation popup. Gem packs go to the store; the heal potion pack priced 1200
+	/// (HEALL_POSTION_10EA) is paid in gold; the rest is paid in gems.
 	/// </summary>
 	private void OnBuyItemOk()
 	{
@@ -226,10 +227,21 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 			GoogleIAB.purchaseProduct(SingltonBase<DHGlobal>.Instance.strProductId);
 			return;
 		}
-		if (m_eBuyItem == eItemShop.NO_ADS)
+		if (m_eBuyItem == eItemShop.POTION_BUY && m_iBuyPrice == 1200)
 		{
-			SingltonBase<DHGlobal>.Instance.strProductId = "no_ads_99";
-			GoogleIAB.purchaseProduct(SingltonBase<DHGlobal>.Instance.strProductId);
+			int iMyGold = ObscuredPrefs.GetInt("mygold");
+			if (iMyGold < m_iBuyPrice)
+			{
+				m_PopUpManager.objNoLessGold.SetActive(true);
+				m_PopUpManager.objNoLessGold.GetComponent<DHCanYouBuyPopUp>().SetSendTextPopUp(m_DHItemShopLoadText.GetList(eItemShoptxt.NEED_GOLD_CONTENT).Replace("\\n", "\n"),
+					m_DHItemShopLoadText.GetList(eItemShoptxt.NEED_GOLD),
+					m_DHItemShopLoadText.GetList(eItemShoptxt.OK));
+				return;
+			}
+			ObscuredPrefs.SetInt("mygold", iMyGold - m_iBuyPrice);
+			AddPrefs("h_potion", 10);
+			SingltonBase<DHGlobal>.Instance.check_hp_10++;
+			OnBuyDone();
 			return;
 		}
 
@@ -248,6 +260,11 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 			return;
 		}
 		ObscuredPrefs.SetInt("mygem", iMyGem - m_iBuyPrice);
+		OnBuyDone();
+	}
+
+	void OnBuyDone()
+	{
 		TPlayerPrefs.Save();
 
 		UpdateUIAsset();
@@ -310,6 +327,14 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 			case 150:	AddPrefs("mystone", 50);	G.check_ston_55++;	return true;
 			}
 			break;
+		case eItemShop.NO_ADS:
+			if (iPrice == 20)
+			{
+				TPlayerPrefs.SetBool("noadsok", true);
+				m_PopUpManager.NoAdsBought();
+				return true;
+			}
+			break;
 		}
 		return false;
 	}
@@ -330,12 +355,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 		m_PopUpManager.objItemBuyDone.SetActive(false);
 	}
 
-	private void OnBuyFailExit()
-	{
-		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
-		m_PopUpManager.objItemBuyFail.SetActive(false);
-	}
-
 	#endregion
 
 	#region In-app purchase
@@ -350,17 +369,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 		if (!(bool)InSucess)
 		{
 			m_PopUpManager.BuyFailMessage();
-			return;
-		}
-
-		string strProductId = SingltonBase<DHGlobal>.Instance.strProductId;
-		if (strProductId == "no_ads_99")
-		{
-			TPlayerPrefs.SetBool("noadsok", true);
-			TPlayerPrefs.Save();
-			m_PopUpManager.NoAdsBought();
-			m_PopUpManager.objItemBuyDone.SetActive(true);
-			m_PopUpManager.BuyDoneMessage();
 			return;
 		}
 

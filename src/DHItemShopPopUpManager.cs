@@ -71,6 +71,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
 		LVEventListener.AddListener("OnCancelExit", this);
 		LVEventListener.AddListener("OnExitItemShop", this);
 		LVEventListener.AddListener("OnItemPopupExit", this);
+		LVEventListener.AddListener("OnBuyItemFailDone", this);
 		//-------------------------------------------------------
 		objCanYouBuy_PopUp.SetActive(false);
 		objNetWork_Loading.SetActive(false);
@@ -153,6 +154,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
 		LVEventListener.RemoveListener("OnCancelExit", this);
 		LVEventListener.RemoveListener("OnExitItemShop", this);
 		LVEventListener.RemoveListener("OnItemPopupExit", this);
+		LVEventListener.RemoveListener("OnBuyItemFailDone", this);
 	}
 	//--------------------------------------------------------
 	// --------------------------사운드 -----------------------------

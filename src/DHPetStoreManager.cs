@@ -307,7 +307,7 @@ public class DHPetStoreManager : DHUIManagerBase, ISoundMessage
 		}
 		
 		//LabelMaxGearCount 업데이트
-		m_iuMaxGearCount.text = "("+Chapter_Index+"/"+ DHGlobal.Instance.g_iGearTotalCount +")";
+		m_iuMaxGearCount.text = "("+Chapter_Index+"/"+ DHGlobal.Instance.g_iUIGridCount +")";
 	}
 	#endregion
 	

@@ -290,10 +290,10 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		}
 		int iGold			= ObscuredPrefs.GetInt("mygold");
 		
-		// Costs are signed amounts added to the balance, so a purchase is refused only when the
-		// sum would go below zero. For example, a cost of -300 against 200 gold gives -100 and
+		// Prices are positive amounts taken from the balance, so a purchase is refused only when
+		// the rest would go below zero. For example, a price of 300 against 200 gold gives -100 and
 		// opens the notice, while 300 gold leaves 0 and goes through.
-		if( m_iNeedGold + iGold  < 0)
+		if( iGold - m_iNeedGold  < 0)
 		{
 			m_PopUp.SetActive(true);
 			m_PopUp.GetComponent<DHSkillNoticePopUp>().OnNoticePopUp(m_skilltext.GetList(eSkillTxt.NOTICE_TITLE), m_skilltext.GetList(eSkillTxt.LESS_GOLD).Replace("\\n","\n"), 
@@ -301,9 +301,9 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		}
 		else
 		{
-			// Adding the signed cost is the deduction. Gold is stored before the level-up is
+			// The price is deducted. Gold is stored before the level-up is
 			// written.
-			iGold += m_iNeedGold;
+			iGold -= m_iNeedGold;
 			ObscuredPrefs.SetInt("mygold"	, iGold);	
 			OnSkillLevelUp(m_eCurrentSkill);	
 			UpdateUI();	
@@ -356,9 +356,9 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 
 		int iGem			= ObscuredPrefs.GetInt("mygem");
 		
-		// This uses the same signed-sum rule as the gold check. A result of exactly zero is
+		// This uses the same rule as the gold check. A result of exactly zero is
 		// accepted.
-		if (m_iNeedGem + iGem  < 0)
+		if (iGem - m_iNeedGem  < 0)
 		{
 			m_PopUp.SetActive(true);
 			m_PopUp.GetComponent<DHSkillNoticePopUp>().OnNoticePopUp(m_skilltext.GetList(eSkillTxt.NOTICE_TITLE), m_skilltext.GetList(eSkillTxt.LESS_GEM).Replace("\\n","\n"), 
@@ -368,7 +368,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 			// In the gem path the level-up is written before the gem balance is stored, which is
 			// the reverse of the gold path.
 			OnSkillLevelUp(m_eCurrentSkill);
-			iGem += m_iNeedGem;
+			iGem -= m_iNeedGem;
 			ObscuredPrefs.SetInt("mygem", iGem);
 			UpdateUI();	
 			UpdateCurrentInfo();

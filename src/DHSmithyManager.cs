@@ -66,12 +66,11 @@ public class DHSmithyManager : MonoBehaviour
     private eParts m_ePartsSelected;
 
     /// <summary>
-    /// Last price computed by UpdateWorkingPrice. IEStartUpgrade deducts this value, not
-    /// iUpgradePrice.
+    /// Last price computed by UpdateWorkingPrice, the one its label shows.
     /// </summary>
     private float fFinalPrice;
     /// <summary>
-    /// Price checked against gold in Ok_StartStrong. It keeps its value between calls.
+    /// Price checked against gold in Ok_StartStrong and paid in IEStartUpgrade.
     /// </summary>
     private int iUpgradePrice;
     public UILabel m_uiResultMes;
@@ -392,9 +391,8 @@ public class DHSmithyManager : MonoBehaviour
         int mygold = ObscuredPrefs.GetInt("mygold");
         int myupgrade_stone = TPlayerPrefs.GetInt("mystone", 0);
 
-        // Gold is not clamped, so the result follows whatever fFinalPrice held when this line
-        // runs.
-        mygold = mygold - (int)fFinalPrice;
+        // The price checked in Ok_StartStrong is the one paid.
+        mygold = mygold - iUpgradePrice;
         ObscuredPrefs.SetInt("mygold", mygold);
 
         // Same level rule as the stone check: only above 10 is a stone spent.

@@ -201,6 +201,7 @@ public class DHTownUIManager : BWUIManagerBase
 		DungeonDLL.DHNotificationCenter.instance.RemoveObserver(this, "MissionComplete");
 
 		LVEventListener.RemoveListener("MoveToItemShop",this);
+		LVEventListener.RemoveListener("MoveDirectScene",this);
         LVEventListener.RemoveListener("SaveData",this);
         LVEventListener.RemoveListener("LoadData",this);
 
@@ -315,6 +316,8 @@ public class DHTownUIManager : BWUIManagerBase
 		LVEventListener.AddListener("OnShare",this);
 		LVEventListener.AddListener("OnShareExit",this);
 		LVEventListener.AddListener("MoveToItemShop",this);
+		// The OK of the inventory, world-map and pet-store popups: its parameter names the scene.
+		LVEventListener.AddListener("MoveDirectScene",this);
 		LVEventListener.AddListener("OnAtkUp",this);
 		LVEventListener.AddListener("OnDefUp",this);
 		LVEventListener.AddListener("OnExpx2",this);
@@ -420,6 +423,7 @@ public class DHTownUIManager : BWUIManagerBase
 
 			if( DHMissionManager.NewDayJoinGameCheck() )
 			{
+				m_DayRewardPopUp.SetActive(true);
 				m_ShowMessage.SetActive(true);
 				int index = TPlayerPrefs.GetInt("DayMsg",0);
 				

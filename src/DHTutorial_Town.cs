@@ -429,6 +429,7 @@ public class DHTutorial_Town : MonoBehaviour
 					m_sprSara.enabled 	= false;
 					m_BG.SetActive(false);
 					m_sprPressAniKey.enabled = false; 
+					TPlayerPrefs.SetBool("tutor_town", true);
 					m_DhuiTutorialManger.OnGotoWorldMap();
 				}
 			}	

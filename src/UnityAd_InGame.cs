@@ -73,8 +73,9 @@ public class UnityAd_InGame : AdManagerBase
 
     /// <summary>
     /// Only Finished grants a reward, and the reward depends on m_eid: revive for
-    /// REVIVAL_PLAYER_INGAME, double gold for ADS_GOLD_TWICE_REWARD. Skipped and Failed only record
-    /// a message.
+    /// REVIVAL_PLAYER_INGAME, double gold for ADS_GOLD_TWICE_REWARD, the town's free boosts for
+    /// ADS_TWON_REWARD, the world map's free boosts for ADS_WORLMAP_REWARD. Skipped and Failed only
+    /// record a message.
     /// </summary>
     protected override void AdCallbackhandler(ShowResult result)
     {
@@ -91,6 +92,14 @@ public class UnityAd_InGame : AdManagerBase
             else if (m_eid == eID.ADS_GOLD_TWICE_REWARD)
             {
                 DHNotificationCenter.instance.PostNotification("OnSwitchWinLose", eGameResult.REWARD_GOLD_TWICE);
+            }
+            else if (m_eid == eID.ADS_TWON_REWARD)
+            {
+                ((DHTownUIManager)FindObjectOfType(typeof(DHTownUIManager))).OnRewardGive();
+            }
+            else if (m_eid == eID.ADS_WORLMAP_REWARD)
+            {
+                ((DHWorldMapManager)FindObjectOfType(typeof(DHWorldMapManager))).OnReward();
             }
             break;
 

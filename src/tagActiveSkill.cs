@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the active skill table (loaded, never read).
+/// One row of the active skill table (read by DHSkill).
 /// A struct, because the tables fill rows in place (data[row].field = ...).
 /// </summary>
 public struct tagActiveSkill

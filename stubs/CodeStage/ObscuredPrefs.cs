@@ -1,5 +1,6 @@
 // Stand-in for the CodeStage Anti-Cheat Toolkit: ObscuredPrefs (kept in UnityEngine.PlayerPrefs under the same
-// keys, as plain values, so TPlayerPrefs and PlayerPrefs read the same numbers).
+// keys, as plain values, so TPlayerPrefs and PlayerPrefs read the same numbers; written through TPlayerPrefs so
+// that its key index, and so the cloud save, holds them).
 using UnityEngine;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
@@ -18,7 +19,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static void SetInt(string key, int value)
 		{
-			PlayerPrefs.SetInt(key, value);
+			TPlayerPrefs.SetInt(key, value);
 		}
 	}
 }

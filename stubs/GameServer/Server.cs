@@ -1,7 +1,7 @@
 // Stand-in for the game's PHP server (the db_bloodwarrior/*.php endpoints that DHGlobal.GetURL names).
 // The engine stand-in's WWW hands it every request for the server host, in-process. It keeps what the game
 // sends in memory and answers each endpoint in the format its caller parses. Nobody is black-listed, no
-// coupon, gift, mail or account restore exists and no purchase is valid unless a setting or a test puts it here.
+// coupon, gift, mail, master key or account restore exists and no purchase is valid unless a setting or a test puts it here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,7 @@ namespace GameServer
 		public static readonly Dictionary<string, int> ServerMails = new Dictionary<string, int>();	// name -> gems (Check_ServerMailBox)
 		public static readonly Dictionary<string, int> Refunds = new Dictionary<string, int>();		// name -> gems
 		public static readonly Dictionary<string, string> Restores = new Dictionary<string, string>();	// name + "/" + password -> reply
+		public static readonly Dictionary<string, string> MasterKeys = new Dictionary<string, string>();	// name + "/" + key -> reply ("1", "2=N", ...)
 		public static readonly Dictionary<string, string> MissionStatus = new Dictionary<string, string>(); // name -> "d=N&w=N&m=N"
 		public static bool PurchasesValid;			// only a test sets it: verify_market_in_app answers 1
 
@@ -39,7 +40,7 @@ namespace GameServer
 		/// <summary>Forgets everything the game sent and reads the settings again.</summary>
 		public static void Reset()
 		{
-			foreach (var store in new System.Collections.IDictionary[] { Coupons, Gifts, ServerMails, Refunds, Restores, MissionStatus, WorldRanks, ExploreRanks, TimeAttackRanks })
+			foreach (var store in new System.Collections.IDictionary[] { Coupons, Gifts, ServerMails, Refunds, Restores, MasterKeys, MissionStatus, WorldRanks, ExploreRanks, TimeAttackRanks })
 				store.Clear();
 			BlackList.Clear(); UsedCoupons.Clear(); TakenNames.Clear(); Log.Clear();
 			PurchasesValid = false;
@@ -81,7 +82,7 @@ namespace GameServer
 				case "CheckBlackList.php": return BlackList.Contains(name) || BlackList.Contains(Field(form, "uuid")) ? "1" : "0";
 				case "verify_market_in_app.php": return PurchasesValid ? "1" : "0";
 				case "Receive_Member_Id.php": return (nextMemberId++).ToString();
-				case "Masterkey_Value_Check.php": return "0";
+				case "Masterkey_Value_Check.php": return MasterKeys.TryGetValue(name + "/" + Field(form, "pwd"), out string master) ? master : "0";
 				case "Check_RefundList.php": return Refunds.ContainsKey(name) ? "1" : "0";
 				case "Refund_GemStoreTable.php": return Refunds.Remove(name) ? "1" : "0";
 				case "ReceiveGiftItem.php": return Take(Gifts, name, "gem");

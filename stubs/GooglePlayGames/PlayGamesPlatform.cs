@@ -200,13 +200,17 @@ namespace GooglePlayGames
 				callback(ok);
 		}
 
-		// No Play Games UI exists here.
+		// The Play Games screens, as log lines: each achievement with its progress, each board with the best score.
 		public void ShowAchievementsUI()
 		{
+			foreach (PlayGamesAchievement achievement in mAchievements.Values)
+				Debug.Log("Achievement: " + achievement);
 		}
 
 		public void ShowLeaderboardUI()
 		{
+			foreach (KeyValuePair<string, long> score in mScores)
+				Debug.Log("Leaderboard: " + score.Key + " - " + score.Value);
 		}
 	}
 }

@@ -75,6 +75,7 @@ namespace UnityEngine
 			copy.m_Tag = source.m_Tag;
 			copy.m_Layer = source.m_Layer;
 			copy.m_IsPlaceholder = source.m_IsPlaceholder;
+			copy.m_IsSceneObject = source.m_IsSceneObject;
 			copy.m_PlaceholderDepth = source.m_PlaceholderDepth;
 			map[source] = copy;
 			Transform t = copy.m_Transform;

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine: the host API of the stand-in (not a Unity API). It owns the player loop
 // (Awake/OnEnable, Start, FixedUpdate, physics and triggers, Update, Invoke, coroutines, agents and
 // animations, LateUpdate, end of frame, deferred Destroy, level loads), the scene table and the lifecycle of
-// objects. The start (player/) and the tests drive it: RegisterScene, LoadFirstScene, Frame, RunSeconds,
-// Flush, Reset.
+// objects. The start (player/) and the tests drive it: RegisterScene, RegisterPrefab, LoadFirstScene, Frame,
+// RunSeconds, Flush, Reset.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action<GameObject>> s_Prefabs = new Dictionary<string, Action<GameObject>>();
 		static readonly List<GameObject> s_GameObjects = new List<GameObject>();
 		static readonly List<Component> s_Components = new List<Component>();
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
@@ -54,6 +55,21 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build)
 		{
 			s_Scenes[name] = build;
+		}
+
+		/// <summary>Adds the project's scripts a Resources prefab carries that the code never asks for by
+		/// GetComponent (a button's click handler): build(prefab) adds them to the blank prefab when it is
+		/// first loaded; copies of the prefab carry them.</summary>
+		public static void RegisterPrefab(string path, Action<GameObject> build)
+		{
+			s_Prefabs[path] = build;
+		}
+
+		internal static void BuildPrefab(string path, GameObject prefab)
+		{
+			Action<GameObject> build;
+			if (s_Prefabs.TryGetValue(path, out build))
+				build(prefab);
 		}
 
 		/// <summary>Loads a scene at once (no frame runs).</summary>
@@ -137,6 +153,7 @@ namespace UnityEngine
 			s_PendingAwake.Clear();
 			s_BuiltComponents = null;
 			s_Scenes.Clear();
+			s_Prefabs.Clear();
 			s_DeferDepth = 0;
 			s_BuildDepth = 0;
 			QuitRequested = false;

@@ -17,6 +17,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_IsAsset;			// a Resources asset (prefab): not in the scene
 		[NonSerialized] internal bool m_IsPlaceholder;
 		[NonSerialized] internal int m_PlaceholderDepth;
+		[NonSerialized] internal bool m_IsSceneObject;	// built by the scene table (not a field placeholder)
 
 		public GameObject() : this("New Game Object")
 		{
@@ -31,7 +32,7 @@ namespace UnityEngine
 			m_Name = name;
 			m_IsAsset = asset;
 			if (Engine.BuildingScene && !asset)
-				m_IsPlaceholder = true;
+				m_IsPlaceholder = m_IsSceneObject = true;
 			if (!asset)
 				Engine.Register(this);
 			m_Transform = new Transform();
@@ -140,7 +141,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component found = FindComponent(type);
-			if (found == null && m_IsPlaceholder && !m_Destroyed)
+			if (found == null && m_IsPlaceholder && !m_Destroyed && !(m_IsSceneObject && Placeholders.IsSceneManager(type)))
 				found = Placeholders.AddMissing(this, type);
 			return found;
 		}

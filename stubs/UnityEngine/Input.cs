@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.Input. Nothing is read from a device: the start and the tests
 // feed a touch (Input.SimulateTouch) or a key (Input.SimulateKeyDown) for the next frame. A touch is a finger
-// (and mouse button 0) going down on that frame and up on the frame after. Axes are 0.
+// (and mouse button 0) going down on that frame and up on the frame after; a drag (Input.SimulateDrag) is a finger
+// going down, moving over the next frames and going up where it ends. Axes are 0.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,6 +18,8 @@ namespace UnityEngine
 		static bool s_MouseHeld, s_MouseDown, s_MouseUp;
 		static bool s_TouchBeganLastFrame;
 		static Vector2 s_LastTouch;
+		static readonly Queue<Vector2> s_DragPath = new Queue<Vector2>();
+		static bool s_Dragging;
 
 		// ---- feeding (stand-in host API) ----
 
@@ -26,6 +29,14 @@ namespace UnityEngine
 		{
 			s_HasPendingTouch = true;
 			s_PendingTouch = screenPosition;
+		}
+
+		/// <summary>A drag over the next frames + 1 frames: the finger and mouse button 0 go down at from (Began), move
+		/// in equal steps (Moved) and go up at to (Ended).</summary>
+		public static void SimulateDrag(Vector2 from, Vector2 to, int frames)
+		{
+			for (int i = 0; i <= frames; i++)
+				s_DragPath.Enqueue(Vector2.Lerp(from, to, i / (float)frames));
 		}
 
 		/// <summary>The key is pressed on the next frame only (GetKeyDown and GetKey true then).</summary>
@@ -46,6 +57,17 @@ namespace UnityEngine
 				s_MouseUp = true;
 				s_Touches = new[] { new Touch { fingerId = 0, position = s_LastTouch, phase = TouchPhase.Ended } };
 			}
+			if (s_DragPath.Count > 0)
+			{
+				Vector2 at = s_DragPath.Dequeue();
+				TouchPhase phase = !s_Dragging ? TouchPhase.Began : s_DragPath.Count == 0 ? TouchPhase.Ended : TouchPhase.Moved;
+				s_Dragging = s_DragPath.Count > 0;
+				s_MousePosition = new Vector3(at.x, at.y, 0f);
+				s_MouseHeld = phase != TouchPhase.Ended;
+				s_MouseDown = phase == TouchPhase.Began;
+				s_MouseUp = phase == TouchPhase.Ended;
+				s_Touches = new[] { new Touch { fingerId = 0, position = at, phase = phase } };
+			}
 			if (s_HasPendingTouch)
 			{
 				s_HasPendingTouch = false;
@@ -65,6 +87,8 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_HasPendingTouch = false;
+			s_DragPath.Clear();
+			s_Dragging = false;
 			s_PendingKeys.Clear();
 			s_KeysDown.Clear();
 			s_Touches = new Touch[0];

@@ -4,14 +4,15 @@
 // [SerializeField]; not static, readonly or [NonSerialized]) of a UnityEngine.Object type that is null gets a
 // blank placeholder: a GameObject named after the field, parented under the owner, carrying the field's
 // component type. A single field typed as one of the project's scripts gets the scene's existing instance
-// when there is one. Arrays and lists of such types that are null or empty get
+// when there is one (a scene manager the scene lacks stays null, see IsSceneManager). Arrays and lists of such types that are null or empty get
 // Engine.PlaceholderArrayLength placeholders. Fields are filled down to Engine.PlaceholderDepth.
 // The other serialized fields are left as Unity's loader leaves them: strings "", arrays and lists empty,
 // [Serializable] classes created (never null); except on the scripts the game adds itself with AddComponent
 // (Unity's AddComponent leaves them null, and DHPlayerAnimation fills its name array only when it is null).
 // A placeholder object (this includes the objects the scene table builds, and Resources prefabs and their
-// copies) answers GetComponent/GetComponentInChildren of a concrete component type it lacks by adding it,
-// and Transform.Find of a missing child path with blank children.
+// copies) answers GetComponent/GetComponentInChildren of a concrete component type it lacks by adding it
+// (but an object the table builds is never given a scene manager, see IsSceneManager), and Transform.Find
+// of a missing child path with blank children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +52,7 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(name, owner != null && owner.m_IsAsset);
 			go.m_IsPlaceholder = true;
+			go.m_IsSceneObject = false;
 			go.m_PlaceholderDepth = depth;
 			if (owner != null)
 			{
@@ -136,6 +138,20 @@ namespace UnityEngine
 					return false;
 			}
 			return true;
+		}
+
+		// A scene's managers (DHUIManagerBase) are where the scene table puts them: neither a field of a
+		// scene that lacks one nor an object the table builds is given one (Unity leaves the field None and
+		// GetComponent answers null; DHPopUpBase has an inventory manager field and asks the scene's
+		// "UIManager" object for one, which in the pet store is the pet store manager).
+		internal static bool IsSceneManager(Type type)
+		{
+			for (Type t = type; t != null; t = t.BaseType)
+			{
+				if (t.Name == "DHUIManagerBase")
+					return true;
+			}
+			return false;
 		}
 
 		// ---- fields ----
@@ -344,6 +360,8 @@ namespace UnityEngine
 					Component existing = Engine.FindAnyComponent(type);
 					if (existing != null)
 						return existing;
+					if (IsSceneManager(type))
+						return null;
 				}
 				Type concrete = ConcreteComponent(type);
 				if (concrete == null)

@@ -75,6 +75,7 @@ namespace UnityEngine
 				return (GameObject)cached;
 			GameObject prefab = Placeholders.NewPrefab(LastPart(path));
 			s_Cache[key] = prefab;
+			Engine.BuildPrefab(path, prefab);
 			return prefab;
 		}
 

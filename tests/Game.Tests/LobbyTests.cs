@@ -1,0 +1,202 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+
+/// <summary>The start of the game: title, lobby (login, name, country, slot, options, event sale), intro, way into town.</summary>
+public class LobbyTests
+{
+	// A new player from the first scene: warning, title, lobby.
+	static string NewPlayerToLobby(GameRun run) => run.Type("wait 4", "tap", "wait 4", "tap", "wait 6", "show");
+
+	static string GuestNamed(GameRun run, string name) =>
+		run.Type("click OnGuestLogin", "type m_objlLoginName " + name, "click GetLogInNameOK", "wait 1", "show");
+
+	// An object is on screen when GameObject.Find (active objects only) finds it.
+	static bool Showing(GameRun run, string name) => run.Call("UnityEngine.GameObject", "Find", name) != null;
+
+	// A static field of the game-server stand-in of this run's copy of the game.
+	static FieldInfo ServerField(GameRun run, string field) =>
+		run.Call("UnityEngine.GameObject", "Find", "LobbyManager").GetType().Assembly.GetType("GameServer.Server").GetField(field);
+
+	[Theory]
+	[InlineData(false, "DHLobby")]
+	[InlineData(true, "FraudScene")]
+	public void TitleChecksTheEventAndTheBlackListThenATapGoesOn(bool blackListed, string next)
+	{
+		using (var run = new GameRun(null, ("GAME_SERVER_BLACKLIST", blackListed ? "Bob" : "")))
+		{
+			run.Type("wait 4");
+			run.SetStr("PlayerName", "Bob");
+			Assert.Contains("Press to Continue", run.Type("tap", "wait 4", "show"));
+			Assert.Equal(0, run.Int("s3_ievent"));
+			Assert.Equal("12", run.Str("s2m2"));
+			Assert.Equal(blackListed ? 1 : 0, run.Int("black_list"));
+			run.Type("tap", "wait 6");
+			Assert.Equal(next, run.Scene);
+		}
+	}
+
+	[Fact]
+	public void GuestLoginWithAFreeNameSavesIt()
+	{
+		using (var run = new GameRun())
+		{
+			Assert.Contains("Please log in to continue.", NewPlayerToLobby(run));
+			Assert.Contains("This name is available.", GuestNamed(run, "Bob"));
+			Assert.Contains("Bob", run.Type("click SuccessLogin", "show"));
+			Assert.Equal("Bob", run.Str("PlayerName"));
+			Assert.Equal(0, run.Int("UseLogin"));
+		}
+	}
+
+	[Fact]
+	public void NamesOutside3To12OrNotAsciiInEnglishGetTheWrongNamePopup()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			run.Type("click OnGuestLogin");
+			foreach (string name in new[] { "Bo", "Abcdefghijklm", "Bøb" })
+			{
+				run.Type("type m_objlLoginName " + name, "click GetLogInNameOK", "wait 1");
+				Assert.True(Showing(run, "m_objWrongCharacterPopup"), name);
+				Assert.False(Showing(run, "m_objLoginCheckPopup"), name);
+				run.Type("click WrongCharecterOK");
+				Assert.True(Showing(run, "m_objLogInPopuP"), name);
+			}
+			Assert.Contains("This name is available.", run.Type("type m_objlLoginName Abcdefghijkl", "click GetLogInNameOK", "wait 1", "show"));
+			Assert.Equal("", run.Str("PlayerName"));
+		}
+	}
+
+	[Theory]
+	[InlineData("taken", "This name is already in use.", "")]
+	[InlineData("offline", "You are playing as a guest.", "Bob")]
+	public void ATakenNameIsRefusedAndANetworkErrorGoesOnAsGuest(string server, string message, string saved)
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			if (server == "taken")
+				((HashSet<string>)ServerField(run, "TakenNames").GetValue(null)).Add("Bob");
+			else
+				ServerField(run, "Host").SetValue(null, "offline.example");
+			Assert.Contains(message, GuestNamed(run, "Bob"));
+			run.Type("click SuccessLogin");
+			Assert.Equal(saved, run.Str("PlayerName"));
+			Assert.Equal(saved == "", Showing(run, "m_objLogInPopuP"));
+		}
+	}
+
+	[Fact]
+	public void TheChosenCountryIsShownAndStored()
+	{
+		using (var run = new GameRun())
+		{
+			Assert.Contains("United States", NewPlayerToLobby(run));
+			Assert.Contains("France", run.Type("click SelectCountryBtn", "wait 4", "show"));
+			string lobby = run.Type("click SelectCountry FRA", "click OnExit_NationPP", "show");
+			Assert.Contains("France", lobby);
+			Assert.DoesNotContain("United States", lobby);
+			Assert.Equal("FRA", run.Str("countrycode"));
+		}
+	}
+
+	[Fact]
+	public void DeletingTheSlotClearsTheSave()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			GuestNamed(run, "Bob");
+			run.Type("click SuccessLogin");
+			run.SetInt("tutor_Intro", 1);
+			Assert.Contains("Empty", run.Type("click BTN_DeleteSlot", "click DeleteCheckedSlot", "show"));
+			Assert.Equal("", run.Str("PlayerName"));
+			Assert.Equal(0, run.Int("tutor_Intro"));
+			Assert.Equal(3, run.Int("mygem"));
+		}
+	}
+
+	[Fact]
+	public void GoogleLoginSignsInThenTheSlotAsksForAName()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			Assert.Contains("Welcome LocalPlayer", run.Type("click OnGoogleLogin", "wait 3", "show"));
+			Assert.Equal(1, run.Int("UseLogin"));
+			Assert.Equal("LocalPlayer", run.Str("MyName"));
+			run.Type("click OnTouchSlot1");
+			Assert.True(Showing(run, "m_objLogInPopuP"));
+		}
+	}
+
+	[Fact]
+	public void LobbyOptionTogglesAreStored()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			run.Type("send m_BGSound OnClick", "click OnSettinfBGSnd", "send m_FXSound OnClick", "click OnSettinfFXSnd",
+				"send m_Vibration OnClick", "click ON_VIB_ON");
+			Assert.Equal(0, run.Int("ON_SND_BGM"));
+			Assert.Equal(0, run.Int("ON_SND_EF"));
+			Assert.Equal(1, run.Int("ON_VIB_ON"));
+		}
+	}
+
+	[Fact]
+	public void ANewPlayerGoesThroughTheIntroToTown_AReturningOneStraightToTown()
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			NewPlayerToLobby(run);
+			GuestNamed(run, "Bob");
+			Assert.Contains("Long ago", run.Type("click SuccessLogin", "click GotoVilleage", "wait 4", "show"));
+			Assert.Equal("DHIntroScene", run.Scene);
+			run.Type("tap", "wait 1", "tap", "wait 2", "click OnSkip", "wait 1", "click OnSkip", "wait 2", "tap", "wait 1", "tap", "wait 6");
+			Assert.Contains("Hero... can you hear me?", run.Type("show"));
+			run.Type("tap", "wait 1", "tap", "wait 1");
+			Assert.Contains("Sara: Bob, you have finally woken up!", run.Type("show"));
+			// Each tap cuts a line of the dialogue short; after the last one the intro asks for a touch.
+			int taps = 0;
+			while (!run.Type("tap", "wait 2", "show").Contains("Touch to Screen") && ++taps < 11)
+				Assert.Equal("DHIntroScene", run.Scene);
+			Assert.Equal(0, run.Int("tutor_Intro"));
+			run.Type("tap", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.Equal(1, run.Int("tutor_Intro"));
+		}
+		using (var again = new GameRun(data))
+		{
+			again.Type("wait 4", "tap", "wait 6", "click GotoVilleage", "wait 4");
+			Assert.Equal("DHTown_", again.Scene);
+		}
+	}
+
+	[Theory]
+	[InlineData(false, 3)]
+	[InlineData(true, 2003)]
+	public void TheEventGemSaleAddsGemsOnlyWhenPaidAndVerified(bool paid, int gems)
+	{
+		using (var run = new GameRun())
+		{
+			run.Type("wait 4", "tap", "wait 4");
+			run.SetStr("PlayerName", "Bob");
+			run.SetInt("s3_ievent", 1);
+			Assert.Contains("Grand opening event is on now!", run.Type("tap", "wait 6", "show"));
+			Assert.True(Showing(run, "m_objSellGemEventPopup"));
+			if (paid)
+			{
+				run.Call("GoogleIAB", "TestMakeNextPurchasePaid");
+				ServerField(run, "PurchasesValid").SetValue(null, true);
+			}
+			run.Type("click OnBuyItem_Ads1", "wait 1");
+			Assert.Equal(gems, run.Int("mygem"));
+			Assert.Equal(paid ? 1 : 0, run.Int("event2000"));
+		}
+	}
+}

@@ -1,0 +1,345 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+/// <summary>Rankings (J24), boss raid (J25), explore mode (J26), time attack (J27).</summary>
+public class ModesTests
+{
+	static Assembly Game(GameRun run) =>
+		(Assembly)typeof(GameRun).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run);
+
+	static dynamic G(GameRun run)
+	{
+		Assembly game = Game(run);
+		return game.GetType("SingltonBase`1").MakeGenericType(game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
+	}
+
+	static object Enum(GameRun run, string type, string name) => System.Enum.Parse(Game(run).GetType(type), name);
+
+	/// <summary>What the game's own parts post (a boss's death, the end of a run), posted as they post it.</summary>
+	static void Post(GameRun run, string name, object payload)
+	{
+		object center = Game(run).GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null);
+		center.GetType().GetMethod("PostNotification").Invoke(center, new[] { name, payload });
+	}
+
+	static Dictionary<string, IDictionary<string, string>> Store(GameRun run, string field) =>
+		(Dictionary<string, IDictionary<string, string>>)Game(run).GetType("GameServer.Server").GetField(field).GetValue(null);
+
+	/// <summary>Another player's record on the server, as the game's own upload form would put it there.</summary>
+	static void Record(GameRun run, string store, string name, params (string key, int value)[] fields)
+	{
+		var form = new Dictionary<string, string> { { "name", name }, { "country_code", "KOR" } };
+		foreach (var (key, value) in fields)
+			form[key] = value.ToString();
+		Store(run, store)[name] = form;
+	}
+
+	/// <summary>A player Hero who has cleared chapter 1 (boss raid, time attack) and 5 (explore), and the
+	/// town tutorial, comes back: title, lobby, Play, the town.</summary>
+	static void ToTown(GameRun run, params string[] prefs)
+	{
+		run.Type("wait 4", "tap", "wait 4");
+		run.SetStr("PlayerName", "Hero");
+		foreach (string key in new[] { "tutor_Intro", "tutor_town", "curr_normal_score1_9", "curr_normal_score5_9", "max_normal_score1_9" }.Concat(prefs))
+			run.SetInt(key, 1);
+		run.Type("tap", "wait 6", "click GotoVilleage", "wait 8");
+		Assert.Equal("DHTown_", run.Scene);
+	}
+
+	// ---------------- J24 rankings ----------------
+
+	[Fact]
+	public void RankListFromTheServerMyRankPagingAndAVisit()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			Record(run, "WorldRanks", "Alice", ("best_chp", 34), ("best_second", 125), ("player_lv", 20), ("atk_score", 500), ("def_score", 300), ("wp_lv", 12));
+			foreach (string name in new[] { "Bob", "Carl", "Dora", "Emil" })
+				Record(run, "WorldRanks", name, ("best_chp", 11), ("atk_score", 10));
+			// Leaving the list for town saves the player's own rank (SaveScoreWorldRank); the second visit lists both.
+			run.Type("click OnGotoFriend", "wait 6", "click onExitRankView", "wait 6", "click OnGotoFriend", "wait 6");
+			string list = run.Type("show");
+			Assert.Contains("[DHRankScene]", list);
+			Assert.Contains("Alice", list);
+			Assert.Contains("Max Chapter    3-4", list);
+			Assert.Contains("02 : 05", list);
+			Assert.Contains("Hero", list);
+			Assert.Equal("6", run.Str("rank_me"));
+			Assert.Contains("(1/2)", list);
+			Assert.Contains("(2/2)", run.Type("click OnRightArrow", "click OnRightArrow", "show"));
+			Assert.Contains("(1/2)", run.Type("click OnLeftArrow", "show"));
+			string visit = run.Type("click OnVisit 0", "click OnSlot_WP", "show");
+			Assert.DoesNotContain("Visit", visit);
+			Assert.Contains("Lv.[ffffff]   20", visit);
+			Assert.Contains("Bronze Sword", visit);
+			run.Type("click OnExitFriendView", "click onExitRankView", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+		}
+	}
+
+	[Fact]
+	public void OfflineTheRankListComesFromTheCacheWithoutPlayersOfNoAttack()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			Record(run, "WorldRanks", "Alice", ("best_chp", 34), ("atk_score", 500));
+			Record(run, "WorldRanks", "Bob", ("best_chp", 21), ("atk_score", 0));
+			string online = run.Type("click OnGotoFriend", "wait 6", "show");
+			Assert.Contains("Alice", online);
+			Assert.Contains("Bob", online);
+			run.Type("click onExitRankView", "wait 6");
+			Game(run).GetType("GameServer.Server").GetField("Host").SetValue(null, "unreachable.example");
+			string offline = run.Type("click OnGotoFriend", "wait 8", "show");
+			Assert.Contains("Alice", offline);
+			Assert.DoesNotContain("Bob", offline);
+		}
+	}
+
+	// ---------------- J25 boss raid ----------------
+
+	static bool Showing(GameRun run, string name) => run.Call("UnityEngine.GameObject", "Find", name) != null;
+
+	static int Count(GameRun run, string name) =>
+		((IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", Game(run).GetType("UnityEngine.GameObject")))
+			.Cast<object>().Count(go => ((dynamic)go).name == name);
+
+	[Fact]
+	public void RaidPicksAStageAndTwoAlliesWinsItsRewardsAndWaitsOutTheCooldown()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run, "max_normal_score2_9");
+			string stages = run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "show");
+			Assert.Equal("DHBossRaidLobby", run.Scene);
+			Assert.Contains("Armor /  (C~B)Reward", stages);
+			string allies = run.Type("send m_objButton#2 OnClick", "wait 1", "show");
+			Assert.Equal(2, G(run).g_BossStageIndex);
+			Assert.Contains("(10)", allies);
+			Assert.Contains("Not enough party members", run.Type("send BossRaidElement(Clone)#1 OnClick", "click OnGotoBossRaid", "show"));
+			run.Type("click OnExiPopup", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
+			Assert.Equal("DHBossRaid1_2", run.Scene);
+			Assert.Equal(18, G(run).m_iGameLevel);
+			Assert.Equal(2, G(run).PlayerLists.Count);
+
+			// The boss's death ends the raid with a win: two table rewards (armour, grade B, +100 for stage 2), three consumables.
+			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "WIN"));
+			var rewards = ((IEnumerable)G(run).fMountOfExpArr).Cast<dynamic>().ToList();
+			Assert.Equal(5, rewards.Count);
+			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, 126, 150));
+			Assert.Equal(3, run.Int("h_potion") + run.Int("m_potion") + run.Int("mystone"));
+			Assert.Equal(600, run.Int("BossRaidLimitTime"));
+			int bag = BagCount(run);
+			run.Type("click OnNextStep", "wait 6");
+			Assert.Equal(bag + 2, BagCount(run));
+			Assert.Equal("DHTown_", run.Scene);
+
+			run.Type("wait 10", "click OnBossRaid");
+			Assert.False(Showing(run, "TownJoinGame"));
+			Assert.InRange(run.Int("BossRaidLimitTime"), 570, 595);
+		}
+	}
+
+	static int BagCount(GameRun run)
+	{
+		dynamic slot = G(run).g_Aquired_SlotList[0];
+		return new IList[] { slot.SlotPartItem_Helmet, slot.SlotPartItem_Soulder, slot.SlotPartItem_Pants, slot.SlotPartItem_WP,
+			slot.SlotPartItem_Shield, slot.SlotPartItem_Foot, slot.SlotPartItem_Ring, slot.SlotPartItem_Necklare, slot.SlotPartItem_Wing }
+			.Sum(list => list.Count);
+	}
+
+	[Fact]
+	public void OnlyStagesWhoseChapterBossIsBeatenCanBeAttacked()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run, "max_normal_score3_9");
+			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6");
+			Assert.Equal(10, Count(run, "BossRaid_Element(Clone)"));
+			Assert.Equal(2, Count(run, "m_objButton"));
+			Assert.Equal(8, Count(run, "m_objLock"));
+			run.Type("send m_objButton#2 OnClick");
+			Assert.Equal(3, G(run).g_BossStageIndex);
+		}
+	}
+
+	// ---------------- J26 explore mode ----------------
+
+	/// <summary>From town to the explore lobby, its step list, step 4, and into the run.</summary>
+	static void ExploreStep4(GameRun run)
+	{
+		run.Type("click OnExpore", "click OnJoinGame", "wait 6", "click OnGotoExploreList", "wait 1");
+		Assert.Contains("Select Level", run.Type("click OnSelectLv 4", "show"));
+		run.Type("click OnGotoExplore", "wait 6");
+	}
+
+	[Fact]
+	public void ExploreLobbyListsRanksVisitsAPlayerAndARunOnStep4SendsItsRecord()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			Record(run, "ExploreRanks", "Alice", ("hm_lv", 10), ("player_lv", 25), ("cleartime", 3725), ("chpter", 7), ("wp_lv", 12));
+			string lobby = run.Type("click OnExpore", "click OnJoinGame", "wait 6", "show");
+			Assert.Contains("[ExploreModeLobby]", lobby);
+			Assert.Contains("Alice", lobby);
+			Assert.Contains("01:02:05", lobby);
+			Assert.Contains("Lv.25", lobby);
+			string visit = run.Type("click OnShowPlayer Alice", "wait 2", "show");
+			Assert.DoesNotContain("01:02:05", visit);
+			Assert.Contains("Alice", visit);
+			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
+
+			ExploreStep4(run);
+			Assert.StartsWith("DHChapter", run.Scene);
+			Assert.Equal(4, run.Int("ExploreLv"));
+			Assert.Equal(56, G(run).m_iGameLevel);
+			Assert.Equal(1, run.Int("ExplodeWorking"));
+			// The last boss of the run falls: the explore win, its record and rewards, then town.
+			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "EXPLORE_MODE_WIN"));
+			run.Type("wait 1", "click OnNextStep", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.Equal("4", Store(run, "ExploreRanks")["Hero"]["chpter"]);
+			Assert.Equal(4, run.Int("ExploreLv_Last"));
+			string again = run.Type("click OnExpore", "click OnJoinGame", "wait 6", "show");
+			Assert.Contains("Hero", again);
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 0, 0, 701, 750, true)]        // first run: grade C weapon and shield, record sent
+	[InlineData(2, 4, 999999, 726, 775, true)]   // third run: grade A; same step, shorter time: sent
+	[InlineData(5, 4, 0, 726, 799, false)]       // sixth run: grade S; same step, longer time: not sent
+	[InlineData(0, 5, 0, 701, 750, false)]       // a lower step than the best: not sent
+	public void ExploreRewardsGrowWithRunsAndOnlyABetterRecordIsSent(int runs, int lastStep, int lastTime, int min, int max, bool sent)
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			run.SetInt("adven_cnt", runs);
+			run.SetInt("ExploreLv_Last", lastStep);
+			run.SetInt("ExClearTime", lastTime);
+			ExploreStep4(run);
+			Assert.Equal(runs + 1, run.Int("adven_cnt"));
+			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "EXPLORE_MODE_WIN"));
+			run.Type("wait 1");
+			var rewards = ((IEnumerable)G(run).fMountOfExpArr).Cast<dynamic>().ToList();
+			Assert.Equal(new[] { "WEAPON", "SHIELD" }, rewards.Take(2).Select(item => (string)item.InPart.ToString()));
+			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, min, max));
+			Assert.Equal(sent, Store(run, "ExploreRanks").ContainsKey("Hero"));
+		}
+	}
+
+	// ---------------- J27 time attack ----------------
+
+	/// <summary>What an enemy's death tells the in-game UI.</summary>
+	static void Kill(GameRun run, int count)
+	{
+		dynamic ui = ((dynamic)run.Call("UnityEngine.GameObject", "Find", "UIRoot_UIManager")).GetComponent("DHUIManager");
+		object die = Enum(run, "eID", "MONSTER_DIE");
+		for (int i = 0; i < count; i++)
+			ui.GetType().GetMethod("OnEventGauge").Invoke(ui, new object[] { null, die });
+		run.Type("wait 0.1");
+	}
+
+	static int Accessories(GameRun run)
+	{
+		dynamic slot = G(run).g_Aquired_SlotList[0];
+		return slot.SlotPartItem_Ring.Count + slot.SlotPartItem_Necklare.Count;
+	}
+
+	/// <summary>From town to the time attack's lobby, level 3, and the run's 4-second count.</summary>
+	static void TimeAttackLevel3(GameRun run)
+	{
+		run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6", "click OnGotoCrackOfTime", "wait 1");
+		Assert.Contains("Time Attack", run.Type("show"));
+		run.Type("click OnSelectLv 3", "click OnGotoCrackOfTime", "wait 6", "wait 5");
+	}
+
+	[Fact]
+	public void TimeAttackLobbyVisitsAPlayerThenARunCountsDownRewardsKillsAndSendsItsRecord()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			Record(run, "TimeAttackRanks", "Alice", ("player_lv", 30), ("kill_count", 80), ("wp_lv", 12));
+			run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6");
+			Assert.Equal("DHCrackOfTimeLobby", run.Scene);
+			Assert.Contains("Alice", run.Type("click OnShowPlayer Alice", "wait 2", "show"));
+			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
+
+			TimeAttackLevel3(run);
+			Assert.Equal("CrackOfTime_Scene", run.Scene);
+			Assert.Matches(@"01:2\d  Sec", run.Type("show"));
+			Kill(run, 30);
+			Assert.Contains("Kill Count:30", run.Type("wait 1", "show"));
+			string end = run.Type("wait 90", "show");
+			Assert.Contains("Monsters defeated: 30", end);
+			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.Equal("30", Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
+			Assert.Equal("3", Store(run, "TimeAttackRanks")["Hero"]["chpter"]);
+			Assert.Equal(1, run.Int("m_iJoinTimeAttackCount"));
+		}
+	}
+
+	[Fact]
+	public void EveryTwentyFiveKillsGiveAnAccessoryAndGemsOrGoldAndHarderEnemies()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			TimeAttackLevel3(run);
+			int accessories = Accessories(run);
+			Kill(run, 24);
+			Assert.Equal(0, run.Int("tt_cr_gem") + run.Int("tt_cr_gold"));
+			Assert.Equal(accessories, Accessories(run));
+			Assert.Equal(15, G(run).m_iGameLevel);
+			Kill(run, 1);
+			Assert.True(run.Int("tt_cr_gem") == 3 ^ run.Int("tt_cr_gold") == 300);
+			Assert.Equal(accessories + 1, Accessories(run));
+			Assert.Equal(17, G(run).m_iGameLevel);
+		}
+	}
+
+	[Theory]
+	[InlineData(5, 0, 0, false)]    // five kills or fewer are never sent
+	[InlineData(6, 0, 0, true)]     // a higher level than the last record
+	[InlineData(10, 3, 20, false)]  // the same level with fewer kills
+	[InlineData(20, 3, 20, true)]   // the same level with as many kills
+	[InlineData(50, 4, 0, false)]   // a lower level than the last record
+	public void TimeAttackRecordIsSentOnlyForABetterRun(int kills, int lastLevel, int lastKills, bool sent)
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			run.SetInt("TimeAtkLv_Last", lastLevel);
+			run.SetInt("tm_killcount", lastKills);
+			TimeAttackLevel3(run);
+			Kill(run, kills);
+			run.Type("wait 90", "send CrackOfTimeOK OnPress True", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.Equal(sent, Store(run, "TimeAttackRanks").ContainsKey("Hero"));
+		}
+	}
+
+	[Theory]
+	[InlineData("", "Enemy_Deadman", "E_Skeleton_Warrior")]             // InfiniteNote1: da:ud:sw
+	[InlineData("chap_normal_3_9", "E_Spider_Black", "E_Spider_Red")]   // InfiniteNote3: s1:s2:s3
+	[InlineData("chap_normal_5_9", "E_MaskMonster", "E_Spider_Purple")] // InfiniteNote5: mm:d4:es
+	public void TheWavesFollowThePatternOfTheFurthestChapterCleared(string cleared, string first, string third)
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run, cleared.Length > 0 ? new[] { cleared } : new string[0]);
+			TimeAttackLevel3(run);
+			dynamic manager = ((dynamic)run.Call("UnityEngine.GameObject", "Find", "CrackOfTimeEnemyManager")).GetComponent("CrackOfTimeEnemyManager");
+			Assert.Equal(first + "(Clone)", (string)manager.m_EnemyStore[0].name);
+			Assert.Equal(third + "(Clone)", (string)manager.m_EnemyStore[2].name);
+		}
+	}
+}

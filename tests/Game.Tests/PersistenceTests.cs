@@ -1,0 +1,295 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+/// <summary>Saving (J35), cloud save and Play Games (J31), fraud checks (J32), network check (J34).</summary>
+public class PersistenceTests
+{
+	// A new player: warning, title, lobby, a guest named Hero, the intro tapped through, the town.
+	static readonly string[] NewPlayerToTown = new[]
+	{
+		"wait 4", "tap", "wait 4", "tap", "wait 6", "click OnGuestLogin", "type m_objlLoginName Hero",
+		"click GetLogInNameOK", "wait 2", "click SuccessLogin", "click GotoVilleage", "wait 8",
+	}.Concat(Enumerable.Repeat(new[] { "tap", "wait 2" }, 30).SelectMany(x => x)).Concat(new[] { "wait 6" }).ToArray();
+
+	// A returning player: title, lobby, Play.
+	static readonly string[] ReturningToTown = { "wait 4", "tap", "wait 6", "click GotoVilleage", "wait 8" };
+
+	static Assembly Game(GameRun run) =>
+		(Assembly)typeof(GameRun).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run);
+
+	static dynamic G(GameRun run)
+	{
+		Assembly game = Game(run);
+		return game.GetType("SingltonBase`1").MakeGenericType(game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
+	}
+
+	static object Enum(GameRun run, string type, string name) => System.Enum.Parse(Game(run).GetType(type), name);
+
+	static List<string> ServerLog(GameRun run) => (List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
+
+	static void Obscured(GameRun run, string key, int value) => run.Call("CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs", "SetInt", key, value);
+
+	/// <summary>The log lines (Debug.Log, standard output) the commands print.</summary>
+	static string LogOf(GameRun run, params string[] commands)
+	{
+		TextWriter output = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			run.Type(commands);
+		}
+		finally
+		{
+			Console.SetOut(output);
+		}
+		return log.ToString();
+	}
+
+	static string[] With(string[] commands, params string[] more) => commands.Concat(more).ToArray();
+
+	/// <summary>Every public field of the objects, one "index.field=value" line each.</summary>
+	static string Fields(IEnumerable items)
+	{
+		var lines = new List<string>();
+		int i = 0;
+		foreach (object item in items)
+		{
+			foreach (FieldInfo f in item.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				lines.Add(i + "." + f.Name + "=" + f.GetValue(item));
+			i++;
+		}
+		return string.Join("\n", lines);
+	}
+
+	static string Bag(GameRun run)
+	{
+		dynamic slot = G(run).g_Aquired_SlotList[0];
+		return string.Join("\n", new IEnumerable[] { slot.SlotPartItem_Helmet, slot.SlotPartItem_Soulder, slot.SlotPartItem_Pants,
+			slot.SlotPartItem_WP, slot.SlotPartItem_Shield, slot.SlotPartItem_Foot, slot.SlotPartItem_Ring,
+			slot.SlotPartItem_Necklare, slot.SlotPartItem_Wing }.Select(Fields));
+	}
+
+	[Fact]
+	public void Persistence_WhatThePlayerGainedSurvivesQuittingAndStartingAgain()
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			Assert.Contains("[DHTown_]", run.Type(With(NewPlayerToTown, "show")));
+			// What stages, shops and gifts hand the player: gold, gems, a level, a helmet, the gift pets (a crow and a wolf), a mail.
+			Obscured(run, "mygold", 4321);
+			Obscured(run, "mygem", 77);
+			Obscured(run, "p_lv_0", 5);
+			run.Call("DHUtilityItem", "AddItemToPlayer", Enum(run, "eParts", "HELMET"), 2);
+			G(run).SetGiftPet();
+			dynamic mail = Activator.CreateInstance(Game(run).GetType("MailBox_Element"));
+			mail.iStartTime = int.MaxValue;
+			G(run).g_MailBoxList[0].g_MailBoxElementList.Add(mail);
+		}
+		using (var again = new GameRun(data))
+		{
+			string town = again.Type(With(ReturningToTown, "show"));
+			Assert.Contains("[DHTown_]", town);
+			Assert.Contains("Hero", town);
+			Assert.Equal(4321, again.Int("mygold"));
+			Assert.Equal(77, again.Int("mygem"));
+			Assert.Equal(5, again.Int("p_lv_0"));
+			Assert.Equal(1, G(again).g_Aquired_SlotList[0].SlotPartItem_Helmet.Count);
+			Assert.Equal(3, G(again).PetStoreSlot.Count);
+			Assert.Equal(1, G(again).g_MailBoxList[0].g_MailBoxElementList.Count);
+		}
+	}
+
+	[Fact]
+	public void CloudSave_SavedFromTown_SlotDeleted_SigningInLoadsItBack_AchievementsAndScoresShown()
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			string[] signInAndName = { "wait 4", "tap", "wait 4", "tap", "wait 6", "click OnGoogleLogin", "wait 3", "click GotoVilleage",
+				"type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin" };
+			Assert.Contains("[DHTown_]", run.Type(With(signInAndName.Concat(NewPlayerToTown.Skip(10)).ToArray(), "show")));
+			Obscured(run, "mygold", 4321);
+			run.SetInt("ExplpreModeOpen", 1);
+			string shown = LogOf(run, "click SaveData", "click OnAchieve", "click OnLeaderBoard");
+			Assert.True(File.Exists(Path.Combine(data, "SavedGames", "Autosaved.data")));
+			Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_EXPLORE_MODE - 100 - True", shown);
+			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_ATTACK - ", shown);
+			Assert.Equal(0, run.Int("ExplpreModeOpen"));	// the flag is cleared once the achievement is posted
+		}
+		using (var again = new GameRun(data))
+		{
+			again.Type("wait 4", "tap", "wait 6");
+			string deleted = again.Type("click GooglePlus", "click BTN_DeleteSlot", "click DeleteCheckedSlot", "wait 1", "show");
+			Assert.DoesNotContain("Hero", deleted);
+			Assert.Equal(0, again.Int("mygold"));
+			Assert.Contains("Hero", again.Type("click OnGoogleLogin", "wait 3", "show"));
+			Assert.Equal(4321, again.Int("mygold"));
+			Assert.Contains("[DHTown_]", again.Type("click GotoVilleage", "wait 8", "show"));
+			Assert.Equal(1, G(again).PetStoreSlot.Count);
+		}
+	}
+
+	[Fact]
+	public void Fraud_BlackListedPlayerGoesToFraudScene_WhichReportsAndQuits()
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			run.Type(NewPlayerToTown.Take(10).ToArray());
+		}
+		using (var again = new GameRun(data, ("GAME_SERVER_BLACKLIST", "Hero")))
+		{
+			string screen = again.Type("wait 4", "tap", "wait 6", "show");
+			Assert.Contains("[FraudScene]", screen);
+			Assert.Contains("Unusual activity was found on this account.", screen);
+			Assert.Contains(ServerLog(again), line => line.StartsWith("AddBlackListCountTable.php") && line.Contains("name=Hero"));
+			again.Type("click OnExitGame");
+			Assert.True((bool)again.Call("UnityEngine.Engine", "get_QuitRequested"));
+		}
+	}
+
+	[Fact]
+	public void NetworkCheck_LobbyShowsNoWifiPopup_BossRaidLobbyPingsAndHidesTheNoWifiSprite()
+	{
+		using (var run = new GameRun())
+		{
+			string lobby = run.Type("wait 4", "tap", "wait 4", "tap", "wait 6", "show");
+			Assert.DoesNotContain("The network is not connected.", lobby);
+			dynamic check = run.Call("UnityEngine.GameObject", "Find", "NetWorkCheck");
+			Assert.False(check.transform.Find("m_objPopUpWifi").gameObject.activeSelf);
+			run.Type(NewPlayerToTown.Skip(5).ToArray());
+			run.SetInt("curr_normal_score1_9", 100);	// chapter 1's boss stage cleared: the boss raid is open
+			string log = LogOf(run, "click OnBossRaid", "click OnJoinGame", "wait 8");
+			Assert.Equal("DHBossRaidLobby", run.Scene);
+			Assert.Contains("Internet is available!", log);
+			dynamic lobbyManager = run.Call("UnityEngine.GameObject", "Find", "BossRaidLobbyManager");
+			Assert.False(lobbyManager.transform.Find("m_sprNoWifi").GetComponent("UISprite").enabled);
+		}
+	}
+
+	[Theory]
+	[InlineData(null, "DHLobby")]					// the server no longer lists the player: the title's check clears the flag
+	[InlineData("offline.example", "FraudScene")]	// the server cannot be reached: the flag stands
+	public void BlackListFlag_TitleCheckClearsItOnlyWhenTheServerAnswers(string host, string scene)
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			run.Type(NewPlayerToTown.Take(10).ToArray());
+			run.SetInt("black_list", 1);
+		}
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host);
+		try
+		{
+			using (var again = new GameRun(data))
+			{
+				again.Type("wait 4", "tap", "wait 6");
+				Assert.Equal(scene, again.Scene);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", null);
+		}
+	}
+
+	[Fact]
+	public void BlackListFlag_SetAfterTheTitle_LobbyPlaySendsToFraudScene()
+	{
+		using (var run = new GameRun())
+		{
+			run.Type(NewPlayerToTown.Take(10).ToArray());
+			run.SetInt("black_list", 1);	// as a stage result's check sets it
+			run.Type("click GotoVilleage", "wait 2");
+			Assert.Equal("FraudScene", run.Scene);
+		}
+	}
+
+	[Theory]
+	[InlineData(5000, false)]
+	[InlineData(5001, true)]
+	public void LobbyCheatHeuristic_ReportsANewCharacterWithMoreThan5000Gems_SkillTablesPassTheCheck(int gems, bool reported)
+	{
+		using (var run = new GameRun())
+		{
+			run.Type("wait 4", "tap", "wait 4", "tap", "wait 6");
+			Obscured(run, "mygem", gems);
+			run.Type("click OnGuestLogin", "type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 3");
+			// DHCheckHackingApp's skill-table check ran when the lobby started: on the shipped tables it reports nothing.
+			List<string> reports = ServerLog(run).Where(line => line.StartsWith("Skill_Cheat_Detect.php")).ToList();
+			Assert.Equal(reported ? 1 : 0, reports.Count);
+			if (reported)
+				Assert.Contains("mygem=" + gems, reports[0]);
+		}
+	}
+
+	[Fact]
+	public void BlackListedDuringPlay_StageResultSendsToFraudScene()
+	{
+		using (var run = new GameRun())
+		{
+			run.Type(With(NewPlayerToTown, "click MoveDirectScene DHWorldMap", "wait 3", "click MoveStartPopUp 1_1", "click OnJoinGame", "wait 6"));
+			Assert.Equal("DHChapter1_1", run.Scene);
+			((HashSet<string>)Game(run).GetType("GameServer.Server").GetField("BlackList").GetValue(null)).Add("Hero");
+			// The stage ends (what its last enemy posts); the won result checks the black list, then its steps lead out.
+			Type center = Game(run).GetType("DungeonDLL.DHNotificationCenter");
+			dynamic instance = center.GetField("instance").GetValue(null);
+			instance.PostNotification("OnMessageToPlayer", Enum(run, "eID", "VICTORY_STAGE"));
+			for (int i = 0; i < 20 && run.Call("UnityEngine.GameObject", "Find", "m_WinPopUp") == null; i++)
+				run.Type("tap", "wait 1");
+			run.Type("wait 1", "click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 1", "wait 2",
+				"click OnExitStageClearRewarBox", "wait 6");
+			Assert.Equal("FraudScene", run.Scene);
+		}
+	}
+
+	[Fact]
+	public void BagPetsAndMailComeBackFieldForField()
+	{
+		string data, bag, pets, mails;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			run.Type("wait 4", "tap", "wait 4");
+			foreach (string part in new[] { "HELMET", "SHOULDER", "ARMOR", "WEAPON", "SHIELD", "FOOT", "RING", "NECKLARE", "WING" })
+			{
+				run.Call("DHUtilityItem", "AddItemToPlayer", Enum(run, "eParts", part), 3);
+			}
+			foreach (IEnumerable list in new IEnumerable[] { G(run).g_Aquired_SlotList[0].SlotPartItem_Helmet, G(run).g_Aquired_SlotList[0].SlotPartItem_Wing })
+			{
+				foreach (dynamic item in list)
+				{
+					item.Item_StrongLv = 4; item.fAtk_GY = 2.5f; item.fDef_GY = 1.5f; item.iCN_GY = 3; item.PowerUp = 0.75f;
+				}
+			}
+			dynamic mail = Activator.CreateInstance(Game(run).GetType("MailBox_Element"));
+			mail.RewardType = (dynamic)Enum(run, "ePostRewardType", "GEM");
+			mail.iVlaue = 50;
+			mail.iStartTime = int.MaxValue;
+			G(run).g_MailBoxList[0].g_MailBoxElementList.Add(mail);
+			G(run).SetGiftPet();
+			G(run).PetStoreSlot[1].LV = 7;
+			bag = Bag(run);
+			pets = Fields(G(run).PetStoreSlot);
+			mails = Fields(G(run).g_MailBoxList[0].g_MailBoxElementList);
+		}
+		using (var again = new GameRun(data))
+		{
+			again.Type("wait 4", "tap", "wait 4");
+			Assert.Equal(bag, Bag(again));
+			Assert.Equal(pets, Fields(G(again).PetStoreSlot));
+			Assert.Equal(mails, Fields(G(again).g_MailBoxList[0].g_MailBoxElementList));
+		}
+	}
+}

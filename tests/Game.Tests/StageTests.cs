@@ -1,0 +1,408 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+
+/// <summary>
+/// The world map, a dungeon stage, its result and the progress it opens (J7, J8, J9, J28 stage tutorial, J30 in-game ads).
+/// The engine stand-in plays no animation events and the enemy prefabs are blank, so nothing dies by play: where a
+/// test needs a boss's death, an enemy's kill or hit, it posts or calls what that enemy's code would.
+/// </summary>
+public class StageTests
+{
+	// A new player from the first scene: warning, title, lobby (guest "Hero"), intro, town, then the town's world-map
+	// popup. Flags given are set in town, as the progress of a player who got that far.
+	static string NewPlayerToWorldMap(GameRun run, params string[] flags)
+	{
+		run.Type("wait 4", "tap", "wait 4", "tap", "wait 6", "click OnGuestLogin", "type m_objlLoginName Hero",
+			"click GetLogInNameOK", "wait 1", "click SuccessLogin", "click GotoVilleage", "wait 3");
+		for (int i = 0; i < 60 && run.Scene != "DHTown_"; i++)
+			run.Type("click OnSkip", "tap", "wait 1");
+		foreach (string flag in flags)
+			SetBool(run, flag, true);
+		return run.Type("wait 2", "click MoveDirectScene DHWorldMap", "wait 3", "show");
+	}
+
+	// From the world map into a stage: its start popup, the start, the loader.
+	static string Enter(GameRun run, string stage) => run.Type("click MoveStartPopUp " + stage, "click OnJoinGame", "wait 6", "show");
+
+	static Assembly Game(GameRun run) => run.Call("UnityEngine.Vector3", "get_zero").GetType().Assembly;
+
+	static object Find(GameRun run, string type) => run.Call("UnityEngine.Object", "FindObjectOfType", Game(run).GetType(type));
+
+	static object Component(GameRun run, string objectName, string type)
+	{
+		object go = run.Call("UnityEngine.GameObject", "Find", objectName);
+		return go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { Game(run).GetType(type) });
+	}
+
+	static object Global(GameRun run) =>
+		Game(run).GetType("SingltonBase`1").MakeGenericType(Game(run).GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
+
+	static object Get(object o, string name)
+	{
+		for (Type t = o.GetType(); t != null; t = t.BaseType)
+		{
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			FieldInfo f = t.GetField(name, all);
+			if (f != null)
+				return f.GetValue(o);
+			PropertyInfo p = t.GetProperty(name, all);
+			if (p != null)
+				return p.GetValue(o);
+		}
+		throw new MissingMemberException(name);
+	}
+
+	static void Set(object o, string name, object value)
+	{
+		FieldInfo f = o.GetType().GetField(name);
+		MethodInfo cast = f.FieldType.GetMethod("op_Implicit", new[] { value.GetType() });
+		f.SetValue(o, cast != null ? cast.Invoke(null, new[] { value }) : value);
+	}
+
+	static object Invoke(object o, string method, params object[] args) =>
+		o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
+
+	// What a script posts through DHNotificationCenter, e.g. a boss's death: Post(run, "OnMessageToPlayer", "eID", "VICTORY_STAGE").
+	static void Post(GameRun run, string name, string enumType, string value) => Post(run, name, Enum.Parse(Game(run).GetType(enumType), value));
+
+	static void Post(GameRun run, string name, object payload)
+	{
+		Invoke(Game(run).GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null), "PostNotification", name, payload);
+		run.Type("wait 0.1");
+	}
+
+	static object Controller(GameRun run) => Get(Game(run).GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PlayerController");
+
+	// A monster (kept inactive: its AI would need the art), worth that much EXP.
+	static object Enemy(GameRun run, int exp)
+	{
+		Type goType = Game(run).GetType("UnityEngine.GameObject");
+		object enemy = Activator.CreateInstance(goType, "Enemy");
+		Invoke(enemy, "SetActive", false);
+		object ai = goType.GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(enemy, new object[] { Game(run).GetType("DHEnemy_Skeleton_Warrior") });
+		Set(ai, "iEnemyExpToPlayer", exp);
+		return enemy;
+	}
+
+	// A monster dying: its script tells the controller (EnemyAIBase.GetHitedMessage) before it is destroyed.
+	static void Kill(GameRun run, int exp)
+	{
+		object enemy = Enemy(run, exp);
+		Invoke(Controller(run), "GetHitedMessage", enemy, Enum.Parse(Game(run).GetType("eID"), "MONSTER_DIE"));
+		run.Call("UnityEngine.Object", "Destroy", enemy);
+		run.Type("wait 0.1");
+	}
+
+	// A monster's hit on the hero (DHPlayerManager.GetMessageFromEnemy, as the enemies call it).
+	static void Hit(GameRun run, float damage)
+	{
+		object enemy = Enemy(run, 0);
+		Invoke(Find(run, "DHPlayerManager"), "GetMessageFromEnemy", Get(enemy, "transform"), damage);
+		run.Call("UnityEngine.Object", "Destroy", enemy);
+		run.Type("wait 0.1");
+	}
+
+	// The boss's death ends the stage (the boss posts VICTORY_STAGE); then the controller's count-down, and on a
+	// boss stage the closing talk, tapped through.
+	static string Win(GameRun run)
+	{
+		Post(run, "OnMessageToPlayer", "eID", "VICTORY_STAGE");
+		for (int i = 0; i < 20 && run.Call("UnityEngine.GameObject", "Find", "m_WinPopUp") == null; i++)
+			run.Type("tap", "wait 1");
+		return run.Type("wait 1", "show");
+	}
+
+	// The result's steps: open the bag, next, the chest's second pocket, leave.
+	static string Collect(GameRun run) =>
+		run.Type("click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 1", "wait 2", "click OnExitStageClearRewarBox", "wait 6", "show");
+
+	static void SetBool(GameRun run, string key, bool value) => run.Call("TPlayerPrefs", "SetBool", key, value);
+
+	static bool Bool(GameRun run, string key) => (bool)run.Call("TPlayerPrefs", "GetBool", key, false);
+
+	[Fact]
+	public void WorldMapOpensTheStartPopupOfAnOpenStageAndJoiningSpendsAKeyAndLoadsTheStage()
+	{
+		using (var run = new GameRun())
+		{
+			string map = NewPlayerToWorldMap(run);
+			Assert.Contains("[DHWorldMap]", map);
+			Assert.Contains("15/15", map);
+			Assert.DoesNotContain("Stage Start", run.Type("click MoveStartPopUp 1_2", "show"));
+			string popup = run.Type("click MoveStartPopUp 1_1", "show");
+			Assert.Contains("Monsters have broken through the old town gate. Drive them back!", popup);
+			Assert.Contains("Stage Start", popup);
+			string loader = run.Type("click OnJoinGame", "wait 0.5", "show");
+			Assert.Contains("[DHLoaderScene]", loader);
+			Assert.Contains("Drag the joystick to move and tap the attack button to fight.", loader);
+			Assert.Equal("oldtown_loading", Get(Get(Component(run, "m_LoaderBg", "UITexture"), "mainTexture"), "name"));
+			run.Type("wait 5");
+			Assert.Equal("DHChapter1_1", run.Scene);
+			Assert.Equal(14, run.Int("enterkey"));
+			Assert.Equal("DHChapter1_1", run.Str("LastStage"));
+			Assert.Equal(1, Get(Global(run), "m_iGameLevel"));
+		}
+	}
+
+	[Fact]
+	public void StageBuildsHeroAndHudTakesTheButtonsPausesAndADeathOffersTheReviveAdOrTheWayBack()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			string hud = Enter(run, "1_1");
+			Assert.Contains("300/300", hud);
+			Assert.Contains("100/100", hud);
+			Assert.Contains("0/110", hud);
+			Assert.DoesNotContain("Stage Clear", hud);
+			object dungeon = Game(run).GetType("DHUIScene").GetField("DungeonManager").GetValue(null);
+			Assert.Equal("DHChapter1PoolManager", Get(dungeon, "m_PoolManager").GetType().Name);
+			Assert.Equal("DHChapter1SoundManager", Get(dungeon, "m_SoundManager").GetType().Name);
+			Assert.NotNull(((IList)Get(dungeon, "m_PlayerList"))[0]);
+
+			object hero = Get(Find(run, "DHPlayerManager"), "transform");
+			object start = Get(hero, "position");
+			run.Type("drag 200 200 300 200");
+			Assert.NotEqual(start, Get(hero, "position"));
+			run.Type("send m_Attack_Basic OnPress true");
+			Assert.Equal("ATTACK_RND", Get(Get(Controller(run), "m_PlayerAnimation"), "m_StateAnim").ToString());
+			run.Type("send m_Attack_Basic OnPress false");
+
+			Assert.Contains("Do you want to leave the stage and go back to the world map?", run.Type("key escape", "wait 2", "show"));
+			Assert.Equal(0f, run.Call("UnityEngine.Time", "get_timeScale"));
+			Assert.DoesNotContain("Do you want to leave", run.Type("key escape", "wait 1", "show"));
+			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
+
+			Hit(run, 100000f);
+			string lost = run.Type("wait 4", "show");
+			Assert.Contains("You have fallen in battle. Do you want to revive?", lost);
+			Assert.Contains("0/300", lost);
+			Assert.Equal(1, run.Int("PlayerDie"));
+			string revived = run.Type("click OnRewardAds_Button", "wait 3", "show");
+			Assert.Contains("300/300", revived);
+			Assert.DoesNotContain("You have fallen", revived);
+
+			Hit(run, 100000f);
+			Assert.Contains("300/300", run.Type("show"));
+			run.Type("wait 5");
+			Hit(run, 100000f);
+			Assert.Contains("You have fallen in battle.", run.Type("wait 4", "show"));
+			Assert.Contains("[DHWorldMap]", run.Type("click GotoTown", "wait 6", "show"));
+			Assert.Equal(2, run.Int("PlayerDie"));
+		}
+	}
+
+	[Fact]
+	public void WinShowsTimeExpAndGoldThenTheBagAndChestGoToTheInventoryAndTheNextStageOpens()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			Enter(run, "1_1");
+			// A gold pickup (DHGoldCoin posts its amount).
+			Post(run, "OnPlayerGoldCoin", 25);
+			Kill(run, 40);
+			string result = Win(run);
+			Assert.Contains("Stage Clear\n  Clear Time\n  0 : 5\n  EXP\n  40\n  Gold\n  25\n", result);
+			Assert.Equal("score_s", Get(Get(Find(run, "UIGameResult"), "m_LevelOfClear"), "spriteName"));
+			Assert.Equal(4, run.Int("max_normal_score1_1"));
+			Assert.Equal(11, run.Int("Reachchpter"));
+
+			Assert.Contains("Gold Reward", run.Type("click OnOpenBag", "wait 3", "show"));
+			Assert.Contains("Gold\n  50\n", run.Type("click OnGoldReward", "wait 3", "show"));
+			int bag = (int)Invoke(Global(run), "GetTotlaSlotCount");
+			Assert.Contains("Choose one treasure chest!", run.Type("click OnNextStep", "wait 1", "show"));
+			run.Type("click OnTouchItem 1", "wait 2");
+			Assert.Equal(bag + 1, (int)Invoke(Global(run), "GetTotlaSlotCount"));
+			Assert.Equal(50, run.Int("mygold"));
+			Assert.Contains("[DHWorldMap]", run.Type("click OnExitStageClearRewarBox", "wait 6", "show"));
+			Assert.True(Bool(run, "chap_normal_1_2"));
+			Assert.False(Bool(run, "chap_normal_1_3"));
+			Assert.Contains("Stage Start", run.Type("click MoveStartPopUp 1_2", "show"));
+		}
+	}
+
+	[Fact]
+	public void ClearingStage5_9GoesToModeClearWhichOpensHardMode()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_5_9");
+			Enter(run, "5_9");
+			Assert.Equal("DHChapter5_9", run.Scene);
+			Assert.Contains("Stage Clear", Win(run));
+			Assert.Contains("TouchScreen", Collect(run));
+			Assert.Equal("ModeClearScene", run.Scene);
+			Assert.True(Bool(run, "hardmode_open"));
+			run.Type("wait 1", "tap", "wait 4");
+			Assert.Equal("DHWorldMap", run.Scene);
+			Assert.NotNull(run.Call("UnityEngine.GameObject", "Find", "m_HARDMODE_CHECK_BOX"));
+			Assert.True(Bool(run, "chap_hard_1_1"));
+		}
+	}
+
+	[Fact]
+	public void StageOneTutorialRunsForANewPlayerAndIsMarkedDoneAtItsEnd()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run);
+			Assert.Contains("Sara: Welcome to the dungeon, hero.", Enter(run, "1_1"));
+			run.Type("tap", "wait 1");
+			// The camera clip's last key frame, then the lines up to the joystick.
+			run.Type("send TutorCameraAnim OnNextFrame", "tap", "wait 1", "tap", "wait 1");
+			Assert.Contains("Drag the joystick", run.Type("show"));
+			Assert.Contains("Touch the attack button", run.Type("drag 200 200 300 200", "wait 1", "tap", "wait 1", "show"));
+			Assert.Contains("The wall has opened.", run.Type("click OnBaseAttak", "wait 1", "show"));
+			Assert.Contains("Defeat the monsters ahead of you!", run.Type("tap", "wait 1", "show"));
+			// No monster comes near: what reaching one and its tremor hit would post.
+			Post(run, "OnInGameTalk", "InGameTalk", "OPEN_TREMOR_SKILL_BUTTON");
+			Post(run, "OnInGameTalk", "InGameTalk", "PRESS_TREMOR_SKILL_BUTTON");
+			for (int i = 0; i < 4; i++)
+				run.Type("tap", "wait 1");
+			Assert.False(Bool(run, "tutor_stage1"));
+			// The rage gauge filled by kills, then the touches of the unlimited mode.
+			Post(run, "OnInGameTalk", "InGameTalk", "EXPLAIN_UNLIMIT_START_MODE");
+			run.Type("wait 1");
+			for (int i = 0; i < 6; i++)
+				run.Type("tap", "wait 1");
+			Assert.Contains("Touch the glowing button", run.Type("show"));
+			Post(run, "OnInGameTalk", "InGameTalk", "EXPLAIN_UNLIMIT_TOUCH_END_MODE");
+			Assert.Contains("That is all you need to know.", run.Type("wait 1", "tap", "wait 1", "show"));
+			run.Type("tap", "wait 1");
+			Assert.True(Bool(run, "tutor_stage1"));
+		}
+	}
+
+	[Fact]
+	public void WorldMapAdGivesTheFreeBoostsAndReportsIt()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run);
+			run.Type("click MoveStartPopUp 1_1", "click OnRewardAds_Button", "wait 3");
+			foreach (string boost in new[] { "g_bCheckAtk10Up", "g_bCheckDef10Up", "g_bCheckExpx2" })
+				Assert.True((bool)Get(Global(run), boost), boost);
+			Assert.Equal(0, run.Int("mygold"));
+			var log = (List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
+			Assert.Contains(log, line => line.StartsWith("AddFreeItem_Ads.php") && line.Contains("ads_number=4"));
+		}
+	}
+
+	[Fact]
+	public void ClearTimeGivesTheGradeAndOnlyABetterGradeOrTimeIsKept()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			var cases = new[] { (136, "score_c", 1, 1), (135, "score_b", 2, 2), (76, "score_b", 2, 2), (75, "score_a", 3, 3),
+				(46, "score_a", 3, 3), (45, "score_s", 4, 4), (136, "score_c", 1, 4) };
+			foreach ((int seconds, string grade, int score, int best) in cases)
+			{
+				Enter(run, "1_1");
+				while ((int)run.Call("DHGameTimer", "GetTotalTime") < seconds)
+					run.Type("wait 0.1");
+				Win(run);
+				Assert.Equal(grade, Get(Get(Find(run, "UIGameResult"), "m_LevelOfClear"), "spriteName"));
+				Assert.Equal(score, run.Int("curr_normal_score1_1"));
+				Assert.Equal(best, run.Int("max_normal_score1_1"));
+				Collect(run);
+			}
+			Assert.Equal(45, run.Int("best_second"));
+		}
+	}
+
+	[Fact]
+	public void KillsAddTheirExpAndLevelUpOnlyPastTheNeedCarryingTheRestAndOneMoreCostsFiveGems()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			Enter(run, "1_1");
+			// The hero's stats are a struct in an array: set the copy, put it back.
+			var heroes = (Array)Get(Global(run), "g_CharactorInfo");
+			object hero = heroes.GetValue(0);
+			Set(hero, "iEXP", 70);
+			heroes.SetValue(hero, 0);
+			Kill(run, 40);
+			Assert.Contains("110/110", run.Type("show"));
+			Kill(run, 1);
+			string levelled = run.Type("show");
+			Assert.Contains("1/240", levelled);
+			Assert.DoesNotContain("300/300", levelled);
+			Assert.Equal(2, run.Int("p_lv_0"));
+			Assert.Contains("EXP\n  41\n", Win(run));
+
+			run.Type("click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 0", "wait 2");
+			Assert.Contains("You do not have enough gems. / Go to the item shop?", run.Type("click OnOneMore", "show"));
+			Assert.Equal(3, run.Int("mygem"));
+			run.SetInt("mygem", 6);
+			Assert.Contains("Choose one treasure chest!", run.Type("click OnCancelToGoShop", "click OnOneMore", "show"));
+			Assert.Equal(1, run.Int("mygem"));
+		}
+	}
+
+	[Theory]
+	[InlineData("1_2", "chap_normal_1_2", "chap_normal_1_3")]
+	[InlineData("1_9", "chap_normal_1_9", "chap_normal_2_1")]
+	[InlineData("1_1", "chap_hard_1_1 hardmode", "chap_hard_1_2")]
+	public void WinningAStageOpensTheNextOneOfItsMode(string stage, string open, string next)
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, ("tutor_stage1 " + open).Split(' '));
+			Enter(run, stage);
+			Assert.False(Bool(run, next));
+			Win(run);
+			Assert.True(Bool(run, next));
+			Collect(run);
+			Assert.Contains("Stage Start", run.Type("click MoveStartPopUp " + next.Substring(next.Length - 3), "show"));
+		}
+	}
+
+	[Theory]
+	[InlineData("DHChapter1_1", false, 1, 1, "chap_normal_1_2", "SINGLE")]
+	[InlineData("DHChapter1_1", true, 46, 6, "chap_hard_1_2", "SINGLE")]
+	[InlineData("DHChapter3_4", true, 67, 8, "chap_hard_3_5", "SINGLE")]
+	[InlineData("DHChapter5_9", false, 45, 5, "chap_hard_1_1", "STAGE_BOSS")]
+	[InlineData("DHChapter5_9", true, 90, 10, "chap_hard_6_10", "STAGE_BOSS")]
+	public void StageLevelsAndSavedChaptersOfHardModeCountOnFromNormal(string scene, bool hard, int level, int chapter, string next, string mode)
+	{
+		using (var run = new GameRun())
+		{
+			Set(Global(run), "m_bHardMode", hard);
+			run.Call("DHGameLevelInfo", "SetGameMode", scene);
+			Assert.Equal(level, Get(Global(run), "m_iGameLevel"));
+			Assert.Equal(chapter, run.Int("cur_chap_normal"));
+			Assert.Equal(scene[scene.Length - 1] - '0', run.Int("cur_stag_normal"));
+			Assert.Equal(next, Get(Global(run), "m_NextChapterOpenName"));
+			Assert.Equal(mode, Get(Global(run), "g_eGameMode").ToString());
+		}
+	}
+
+	[Theory]
+	[InlineData("key", "You have no soul keys. / Go to the item shop?")]
+	[InlineData("bag", "Your inventory is full. / Sell some equipment first.")]
+	public void WithoutAKeyOrWithAFullBagTheStageDoesNotStartButPrompts(string lack, string prompt)
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run);
+			if (lack == "key")
+				run.SetInt("enterkey", 0);
+			else
+			{
+				var weapons = (IList)Get(((Array)Get(Global(run), "g_Aquired_SlotList")).GetValue(0), "SlotPartItem_WP");
+				while ((int)Invoke(Global(run), "GetTotlaSlotCount") < 25)
+					weapons.Add(run.Call("DHUtility", "OnCreateBasicPartsItem", 1, Enum.Parse(Game(run).GetType("eParts"), "WEAPON"), false, false));
+			}
+			string map = run.Type("click MoveStartPopUp 1_1", "show");
+			Assert.Contains(prompt, map);
+			Assert.DoesNotContain("Stage Start", map);
+			run.Type("click OnJoinGame", "wait 1");
+		}
+	}
+}

@@ -1,0 +1,455 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The town (DHTown_) and its services, each reached from the start as a player would: a new player
+/// (lobby, intro, town tutorial) or a returning one, whose save is the one a new player leaves after
+/// the town tutorial.
+/// </summary>
+public class TownTests
+{
+	// A new player: guest login, a name, the intro skipped to its end; arrives in the town tutorial.
+	static readonly string[] NewPlayer = new[] { "wait 4", "tap", "wait 4", "tap", "wait 6", "click OnGuestLogin", "wait 1",
+		"type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 1", "click GotoVilleage", "wait 5" }
+		.Concat(Enumerable.Range(0, 40).SelectMany(i => new[] { "click OnSkip", "wait 1" })).Concat(new[] { "wait 5" }).ToArray();
+
+	// The town tutorial: pages advance by taps, and by walking to the place each page names.
+	static readonly string[] Tutorial = { "tap", "wait 1", "click GotoItemShopNav", "wait 8", "tap", "wait 1", "click GotoPortalNav", "wait 10",
+		"tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1",
+		"click GotoPetStoreNav", "wait 10", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "click GotoPostOfficeNav", "wait 10",
+		"tap", "wait 1", "click GotoInvetoryNav", "wait 10", "tap", "wait 1", "tap", "wait 1", "click GotoMissionNav", "wait 10",
+		"tap", "wait 1", "tap", "wait 1", "click GotoWorldMapNav", "wait 10", "tap", "wait 1", "tap", "wait 1" };
+
+	// The save of a player who has done the town tutorial and left for the world map.
+	static readonly Lazy<string> Veteran = new Lazy<string>(() =>
+	{
+		using (var run = new GameRun())
+		{
+			run.Type(NewPlayer);
+			run.Type(Tutorial);
+			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
+			return run.DataDir;
+		}
+	});
+
+	/// <summary>The returning player starts the game again; prefs are what the save holds; ends in the town.</summary>
+	static GameRun Returning(params (string key, int value)[] prefs)
+	{
+		return Returning(new (string, string)[0], prefs);
+	}
+
+	static GameRun Returning((string name, string value)[] settings, params (string key, int value)[] prefs)
+	{
+		string data = Directory.CreateTempSubdirectory("town-test-").FullName;
+		foreach (string file in Directory.GetFiles(Veteran.Value))
+			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+		var run = new GameRun(data, settings);
+		foreach ((string key, int value) in prefs)
+			run.SetInt(key, value);
+		return run;
+	}
+
+	static string ToTown(GameRun run, params string[] more)
+	{
+		return run.Type(new[] { "wait 4", "tap", "wait 4", "tap", "wait 6", "click GotoVilleage", "wait 6" }.Concat(more).ToArray());
+	}
+
+	static bool Open(GameRun run, string name)
+	{
+		return run.Call("UnityEngine.GameObject", "Find", name) != null;
+	}
+
+	static Type GameType(GameRun run, string name)
+	{
+		return run.Call("UnityEngine.Resources", "Load", "CSV/CSVMissionTable").GetType().Assembly.GetType(name, true);
+	}
+
+	static object Server(GameRun run, string field)
+	{
+		return GameType(run, "GameServer.Server").GetField(field).GetValue(null);
+	}
+
+	static object Global(GameRun run, string field)
+	{
+		object global = GameType(run, "SingltonBase`1").MakeGenericType(GameType(run, "DHGlobal")).GetProperty("Instance").GetValue(null);
+		return global.GetType().GetField(field).GetValue(global);
+	}
+
+	static bool Logged(GameRun run, string request)
+	{
+		return ((IEnumerable<string>)Server(run, "Log")).Any(line => line.StartsWith(request));
+	}
+
+	// ---- the jobs ----
+
+	[Fact]
+	public void NewPlayer_TownTutorialWalksTheTown_EndSetsTutorTownAndOpensTheWorldMap()
+	{
+		using (var run = new GameRun())
+		{
+			Assert.Contains("Sara: Welcome to the town, Hero!", run.Type(NewPlayer.Concat(new[] { "show" }).ToArray()));
+			Assert.Equal(0, run.Int("tutor_town"));
+			string end = run.Type(Tutorial.Concat(new[] { "show" }).ToArray());
+			Assert.Contains("Sara: That is the town, Hero. Good luck on your journey!", end);
+			Assert.Equal(1, run.Int("tutor_town"));
+			Assert.True(Open(run, "m_objWorldMap"));
+			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
+			Assert.Equal("DHWorldMap", run.Scene);
+		}
+	}
+
+	[Fact]
+	public void Hub_ShowsTheSave_AndTheNextVisitFetchesTheMemberId()
+	{
+		using (var run = Returning(("mygold", 1234), ("mygem", 56), ("mystone", 7), ("h_potion", 8), ("m_potion", 9), ("enterkey", 11)))
+		{
+			Assert.Equal(0, run.Int("mem_id"));
+			string town = ToTown(run, "show");
+			Assert.Contains("[DHTown_]", town);
+			foreach (string shown in new[] { "1234", "56", "7", "8", "9", "11/15" })
+				Assert.Contains("\n  " + shown + "\n", town);
+			Assert.Contains("member_id:1001", town);
+			Assert.True(run.Int("mem_id") > 0);
+		}
+	}
+
+	[Theory]
+	[InlineData("GotoItemShopNav", "m_GotoItemShop", "MoveToItemShop", "DHItemShop")]
+	[InlineData("GotoInvetoryNav", "m_GotoInventory", "MoveDirectScene DHInventoryScene", "DHInventoryScene")]
+	[InlineData("GotoPetStoreNav", "m_objPetStorePupup", "MoveDirectScene BWPetStoreScene", "BWPetStoreScene")]
+	[InlineData("GotoWorldMapNav", "m_objWorldMap", "MoveDirectScene DHWorldMap", "DHWorldMap")]
+	[InlineData("GotoPostOfficeNav", "MailBoxList", "OnExitMailBoxList", "DHTown_")]
+	[InlineData("GotoMissionNav", "MissionList", "OnExitMissionList", "DHTown_")]
+	[InlineData("GotoPortalNav", "JoinWorldMode", "OnExitPortalPopup", "DHTown_")]
+	[InlineData("OnGotoSmith", "m_objSmithy", "EXIT_StartStrong", "DHTown_")]
+	public void NavigationWalksToThePlace_ItsZoneOpensThePopup_OkLeads(string nav, string popup, string ok, string scene)
+	{
+		using (var run = Returning())
+		{
+			ToTown(run);
+			Assert.False(Open(run, popup));
+			run.Type("click " + nav, "wait 10");
+			Assert.True(Open(run, popup));
+			run.Type("click " + ok, "wait 6");
+			Assert.Equal(scene, run.Scene);
+			if (scene == "DHTown_")
+				Assert.False(Open(run, popup));
+		}
+	}
+
+	[Fact]
+	public void PreRunBoosts_ArePaidAndRefunded_NotEnoughGoldPromptsTheShop_PotionsGoIntoTheRun()
+	{
+		using (var run = Returning(("mygold", 1000), ("h_potion", 2), ("curr_normal_score1_9", 1)))
+		{
+			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1");
+			Assert.True(Open(run, "TownJoinGame"));
+			run.Type("click OnAtkUp", "click OnDefUp");
+			Assert.Equal(0, run.Int("mygold"));
+			Assert.Contains("You do not have enough gold. / Go to the item shop?", run.Type("click OnExpx2", "show"));
+			run.Type("click OnExitGotoShop", "click OnDefUp", "click OnAutoSkill");
+			Assert.Equal(250, run.Int("mygold"));
+			Assert.Contains("(1/5)", run.Type("click OnPotionUp", "show"));
+			Assert.Equal(1, run.Int("h_potion"));
+			run.Type("click Exit_GamePopup");
+			Assert.Equal(1000, run.Int("mygold"));
+			Assert.Equal(2, run.Int("h_potion"));
+		}
+	}
+
+	[Fact]
+	public void Portal_SpendsAKeyToEnterAMode_NoKeyPromptsTheShop()
+	{
+		using (var run = Returning(("curr_normal_score1_9", 1), ("enterkey", 0)))
+		{
+			string prompt = ToTown(run, "click GotoPortalNav", "wait 10", "click OnBossRaid", "wait 1", "click OnJoinGame", "wait 1", "show");
+			Assert.Contains("You have no soul keys. / Go to the item shop?", prompt);
+			Assert.Equal("DHTown_", run.Scene);
+			run.SetInt("enterkey", 15);
+			run.Type("click OnExitGotoShop", "click OnJoinGame", "wait 6");
+			Assert.Equal("DHBossRaidLobby", run.Scene);
+			Assert.Equal(14, run.Int("enterkey"));
+		}
+	}
+
+	[Fact]
+	public void Smithy_PaysTheShownPrice_RollsAndAppliesTheBonus()
+	{
+		using (var run = Returning(("mygold", 1000)))
+		{
+			string slot = ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "show");
+			Assert.Contains("x 106", slot);
+			string rolled = run.Type("click Ok_StartStrong", "wait 2", "show");
+			Assert.Equal(1000 - 106, run.Int("mygold"));
+			Assert.Equal(2, run.Int("CN_WP_GY"));
+			Assert.Contains("x 162", rolled);
+			run.Type("click Ok_StartApply");
+			float atk = (float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk", 0f);
+			float bonus = (float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk_GY", 0f);
+			Assert.InRange(bonus, atk * 0.01f - 0.001f, atk * 0.2f + 0.001f);
+		}
+	}
+
+	[Fact]
+	public void Missions_ShowProgress_ACompletedPeriodPostsItsRewardMail()
+	{
+		using (var run = Returning(("ms_all_1_0", 1), ("ms_all_2_0", 10), ("ms_all_3_0", 3)))
+		{
+			string list = ToTown(run, "click GotoMissionNav", "wait 10", "show");
+			Assert.Contains("Reward(10/10)", list);
+			Assert.Contains("Reward(3/3)", list);
+			Assert.Equal(3, run.Int("ms_all_4_0"));
+			string mail = run.Type("click OnExitMissionList", "click GotoPostOfficeNav", "wait 10", "show");
+			Assert.Contains("Complete all daily missions", mail);
+			Assert.True(Logged(run, "AddMissionDone.php"));
+		}
+	}
+
+	[Fact]
+	public void Attendance_FirstVisitOfTheDayMailsTheDaysRewardAndAdvancesTheDay()
+	{
+		using (var run = Returning())
+		{
+			Assert.Equal(0, run.Int("JoinDayCount"));
+			ToTown(run, "wait 8");
+			Assert.Equal(1, run.Int("JoinDayCount"));
+			string mail = run.Type("click GotoPostOfficeNav", "wait 10", "show");
+			Assert.Contains("Reward for Join Game", mail);
+			Assert.Contains("2000", mail);
+		}
+	}
+
+	[Fact]
+	public void MailBox_ListsWithTimeLeft_ReceivesOneThenAll()
+	{
+		using (var run = Returning(("mygold", 0)))
+		{
+			string list = ToTown(run, "wait 8", "click GotoPostOfficeNav", "wait 10", "show");
+			Assert.Contains("Log in to the game today", list);
+			Assert.Equal(2, Regex.Matches(list, @"Leave(2Day0|1Day23)Hours\.").Count);
+			string one = run.Type("click OnReceiveItem JoinCount", "show");
+			Assert.Equal(100, run.Int("mygold"));
+			Assert.DoesNotContain("Log in to the game today", one);
+			Assert.Contains("Reward for Join Game", one);
+			string all = run.Type("click OnReciveAll", "show");
+			Assert.Equal(2100, run.Int("mygold"));
+			Assert.DoesNotContain("Reward for Join Game", all);
+		}
+	}
+
+	[Fact]
+	public void Coupon_ServerCouponBecomesAGemMail_UsedTwiceIsRefused_UnknownDoesNotExist()
+	{
+		using (var run = Returning(new[] { ("GAME_SERVER_COUPONS", "NOR12345=nor:100") }, ("mygem", 3)))
+		{
+			string unknown = ToTown(run, "type CouponInput NOPE0000", "click OnCouponNum", "wait 1", "show");
+			Assert.Contains("This coupon number does not exist.", unknown);
+			Assert.Contains("Gems have been sent to your mailbox.", run.Type("type CouponInput NOR12345", "click OnCouponNum", "wait 1", "show"));
+			Assert.Contains("This coupon number has already been used.", run.Type("click OnCouponNum", "wait 1", "show"));
+			run.Type("click GotoPostOfficeNav", "wait 10", "click OnReceiveItem COUPONE_REWARD_FACEBOOK", "wait 1");
+			Assert.Equal(103, run.Int("mygem"));
+			Assert.True(Logged(run, "AddTotalGem.php"));
+		}
+	}
+
+	[Fact]
+	public void AccountRestore_MasterKey_GemTransfer_AsTheServerAnswers()
+	{
+		using (var run = Returning(("mygold", 0), ("mygem", 300)))
+		{
+			((IDictionary)Server(run, "Restores"))["Hero/secret"] = "lv=10&gem=100&gold=5000&max_stage=23&hm_lv=0&sh_lv=0&pt_lv=0&sd_lv=0"
+				+ "&ft_lv=0&rg_lv=0&nk_lv=0&wp_lv=0&pet_lv=0&pet=0&pet_rnd=0&noadsok=0";
+			((IDictionary)Server(run, "MasterKeys"))["Hero/gm-key"] = "2=500";
+			((IDictionary)Server(run, "Refunds"))["Hero"] = 100;
+			Assert.Contains("Connect Error", ToTown(run, "type RestoreInput wrong", "click OnGiftBtn", "wait 1", "show"));
+			Assert.Equal(300, run.Int("mygem"));
+			Assert.Contains("SUCCESS ,Goto Inventory and check it !", run.Type("type RestoreInput secret", "click OnGiftBtn", "wait 1", "show"));
+			Assert.Equal(10, run.Int("p_lv_0"));
+			Assert.Equal(400, run.Int("mygem"));
+			Assert.Equal(1, run.Int("chap_normal_2_2"));
+			run.Type("type MasterKeyInput gm-key", "click OnMasterkey", "wait 1");
+			Assert.Equal(5500, run.Int("mygold"));
+			Assert.Contains("The gems have been sent.", run.Type("click OnGemUp", "click OnRefundOK", "wait 1", "show"));
+			Assert.Equal(300, run.Int("mygem"));
+			Assert.Contains("The refund could not be processed.", run.Type("click OnGemUp", "click OnRefundOK", "wait 1", "show"));
+			Assert.Equal(300, run.Int("mygem"));
+		}
+	}
+
+	[Fact]
+	public void Options_SoundSwitches_Language_Controller_Graphics()
+	{
+		using (var run = Returning())
+		{
+			ToTown(run, "send PauseButton OnPress True", "send MusicButton OnPress True", "send SoundButton OnPress True");
+			Assert.Equal(0, run.Int("ON_SND_BGM", 1));
+			Assert.Equal(0, run.Int("ON_SND_EF", 1));
+			run.Type("send TouchButton OnPress True", "send ResumeButton OnPress True");
+			Assert.Equal("TOUCH", Global(run, "g_SelectedControler").ToString());
+			Assert.False(Open(run, "m_Joystic"));
+			Assert.Contains("보상(", run.Type("click OnLanguage_Hangle", "click GotoMissionNav", "wait 10", "show"));
+			Assert.Equal(0, run.Int("language", 1));
+			Assert.Contains("Restart the game to apply the new settings.", run.Type("click SetQaulity 2", "show"));
+			run.Type("click OnGameExit", "wait 1");
+			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
+		}
+	}
+
+	[Fact]
+	public void TownAd_FinishedAdGivesTheFreeBoost_LeavingRefundsNothing()
+	{
+		using (var run = Returning(("mygold", 0), ("curr_normal_score1_9", 1)))
+		{
+			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click OnReward_Button", "wait 3");
+			Assert.True((bool)Global(run, "g_bCheckAtk10Up"));
+			Assert.True((bool)Global(run, "g_bCheckDef10Up"));
+			Assert.True(Logged(run, "AddFreeItem_Ads.php"));
+			run.Type("click Exit_GamePopup");
+			Assert.Equal(0, run.Int("mygold"));
+		}
+	}
+
+	// ---- the rules they rest on ----
+
+	[Theory]
+	[InlineData(1, 1, 106)]	// base 50 + floor(1.12 * 50) per try
+	[InlineData(1, 3, 218)]
+	[InlineData(10, 1, 169)]	// level 10: base 80
+	[InlineData(30, 2, 972)]	// level 30: base 300
+	public void SmithyPrice_GrowsWithTriesFromALevelBase(int level, int tries, int price)
+	{
+		using (var run = Returning(("p_lv_0", level), ("CN_WP_GY", tries)))
+			Assert.Contains("x " + price + "\n", ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "show"));
+	}
+
+	[Theory]
+	[InlineData("OnTimeAttack", "curr_normal_score1_9")]
+	[InlineData("OnBossRaid", "curr_normal_score1_9")]
+	[InlineData("OnExpore", "curr_normal_score5_9")]
+	public void PortalModes_OpenOnlyOnceTheirChapterIsCleared(string mode, string cleared)
+	{
+		using (var run = Returning())
+		{
+			ToTown(run, "click GotoPortalNav", "wait 10", "click " + mode, "wait 1");
+			Assert.False(Open(run, "TownJoinGame"));
+			run.SetInt(cleared, 1);
+			run.Type("click " + mode, "wait 1");
+			Assert.True(Open(run, "TownJoinGame"));
+		}
+	}
+
+	[Fact]
+	public void SmithyAboveLevel10_NeedsAStone_NotEnoughGoldChargesNothing()
+	{
+		using (var run = Returning(("p_lv_0", 11), ("mygold", 50000), ("mystone", 0)))
+		{
+			Assert.Contains("You do not have enough upgrade stones.", ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "click Ok_StartStrong", "wait 2", "show"));
+			Assert.Equal(50000, run.Int("mygold"));
+			run.SetInt("mystone", 1);
+			run.Type("click Ok_StartStrong", "wait 2");
+			Assert.Equal(0, run.Int("mystone"));
+			run.SetInt("mygold", 10);
+			Assert.Contains("You do not have enough gold.", run.Type("click Ok_StartStrong", "wait 2", "show"));
+			Assert.Equal(10, run.Int("mygold"));
+		}
+	}
+
+	[Fact]
+	public void SmithyFirstTries_RollAtMost20Percent()
+	{
+		using (var run = Returning(("mygold", 50000)))
+		{
+			ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP");
+			float atk = (float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk", 0f);
+			for (int i = 0; i < 10; i++)
+			{
+				run.SetInt("CN_WP_GY", 1);
+				run.Type("click Ok_StartStrong", "wait 2", "click Ok_StartApply");
+				Assert.InRange((float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk_GY", 0f), atk * 0.01f - 0.001f, atk * 0.2f + 0.001f);
+			}
+		}
+	}
+
+	[Theory]
+	[InlineData("SP000001=sp:50", "Gems have been sent to your mailbox.", 1)]
+	[InlineData("P2000001=p2:30", "You received a pet! Check the pet shop.", 3)]	// a crow and a wolf beside the bear
+	[InlineData("BAD00000=x:-3", "Please enter a valid coupon number.", 1)]
+	public void CouponReplies(string coupon, string message, int pets)
+	{
+		using (var run = Returning(new[] { ("GAME_SERVER_COUPONS", coupon) }))
+		{
+			string number = coupon.Substring(0, coupon.IndexOf('='));
+			Assert.Contains(message, ToTown(run, "type CouponInput " + number, "click OnCouponNum", "wait 1", "show"));
+			Assert.Equal(pets, ((ICollection)Global(run, "PetStoreSlot")).Count);
+		}
+	}
+
+	[Fact]
+	public void MissionPeriods_ADayPassedWhilePausedResetsTheDayOnly()
+	{
+		using (var run = Returning(("ms_all_1_0", 1), ("ms_all_2_0", 5), ("ms_all_5_0", 7)))
+		{
+			ToTown(run);
+			run.Call("DHMissionManager", "OnMissionPauseTimer", true);
+			run.Call("TPlayerPrefs", "SetFloat", "dm_time", 10f);
+			run.Call("TPlayerPrefs", "SetFloat", "paused_daymt", (float)run.Call("TPlayerPrefs", "GetFloat", "paused_daymt", 0f) - 100f);
+			run.Call("DHMissionManager", "OnMissionPauseTimer", false);
+			Assert.Equal(0, run.Int("ms_all_2_0"));
+			Assert.Equal(7, run.Int("ms_all_5_0"));
+			Assert.True((float)run.Call("TPlayerPrefs", "GetFloat", "dm_time", 0f) > 86000f);
+		}
+	}
+
+	[Theory]
+	[InlineData("ClearTimeAttackMode", 79, "TimeAttack1Clear")]
+	[InlineData("ClearSingleBossMode", 95, "Bossraid1Clear")]
+	[InlineData("ClearExploreMode", 111, "ExploreMode1Clear")]
+	public void MissionTargets_TheTenThousandthClearOfAModeSetsItsClearFlag(string clear, int slot, string flag)
+	{
+		using (var run = Returning(("ms_all_" + slot + "_0", 9999)))
+		{
+			ToTown(run);
+			run.Call("DHMissionManager", clear);
+			Assert.Equal(10000, run.Int("ms_all_" + slot + "_0"));
+			Assert.Equal(1, run.Int(flag));
+		}
+	}
+
+	[Fact]
+	public void MailExpiry_AnExpiredMailIsDroppedUnpaid()
+	{
+		string data;
+		using (var first = Returning())
+		{
+			ToTown(first, "wait 8");
+			data = first.DataDir;
+		}
+		using (var run = new GameRun(data))
+		{
+			run.SetInt("s_0startTime0", 1);
+			run.SetInt("mygold", 0);
+			string list = ToTown(run, "click GotoPostOfficeNav", "wait 10", "show");
+			Assert.DoesNotContain("Log in to the game today", list);
+			Assert.Contains("Reward for Join Game", list);
+			run.Type("click OnReciveAll");
+			Assert.Equal(2000, run.Int("mygold"));
+		}
+	}
+
+	[Fact]
+	public void Stamina_OneKeyEvery600Seconds_UpTo15()
+	{
+		using (var run = Returning(("enterkey", 13)))
+		{
+			Assert.Contains("13/15", ToTown(run, "show"));
+			Assert.Contains("14/15", run.Type("wait 601", "show"));
+			Assert.Contains("15/15", run.Type("wait 1200", "show"));
+			Assert.Equal(15, run.Int("enterkey"));
+		}
+	}
+}
