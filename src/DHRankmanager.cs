@@ -323,7 +323,7 @@ public class DHRankmanager : MonoBehaviour {
 
         WWWForm webForm = new WWWForm();
         string name = TPlayerPrefs.GetString("PlayerName", string.Empty);
-        string mem_id = TPlayerPrefs.GetString("member_id", string.Empty);
+        string mem_id = TPlayerPrefs.GetInt("mem_id", 0).ToString();
 
         // Sent to the server with each rank request as the "version" field.
         int version = 115;

@@ -155,7 +155,7 @@ public class DHVisitTimeAttackPlayer : MonoBehaviour {
 
 		string[] strReceveData = null;
 		WWWForm form = new WWWForm();
-		string mem_id = TPlayerPrefs.GetString("member_id", string.Empty);
+		string mem_id = TPlayerPrefs.GetInt("mem_id", 0).ToString();
 		string uuid = TPlayerPrefs.GetString("uuid", string.Empty);
 		form.AddField("name",name);
 		form.AddField("mem_id",mem_id);
