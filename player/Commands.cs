@@ -30,18 +30,18 @@ public class Commands
 				break;
 			case "drag":
 				// drag X1 Y1 X2 Y2: a finger drawn across the screen (pixels from the bottom left) over half a second.
-				float[] at = new float[4];
 				string[] xy = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (xy.Length != 5 || !Array.TrueForAll(new[] { 1, 2, 3, 4 }, i => float.TryParse(xy[i], NumberStyles.Float, CultureInfo.InvariantCulture, out at[i - 1])))
+				float x1, y1, x2, y2;
+				if (xy.Length != 5 || !Number(xy[1], out x1) || !Number(xy[2], out y1) || !Number(xy[3], out x2) || !Number(xy[4], out y2))
 					goto default;
-				Input.SimulateDrag(new Vector2(at[0], at[1]), new Vector2(at[2], at[3]), DragFrames);
+				Input.SimulateDrag(new Vector2(x1, y1), new Vector2(x2, y2), DragFrames);
 				for (int frame = 0; frame <= DragFrames; frame++)
 					Engine.Frame();
 				break;
 			case "click":
 				if (words.Length < 2)
 					goto default;
-				LVEventListener.Send(words[1], words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : string.Empty);
+				LVEventListener.Send(words[1], string.Join(" ", words, 2, words.Length - 2));
 				Engine.Frame();
 				break;
 			case "send":
@@ -64,7 +64,7 @@ public class Commands
 				if (input == null)
 					output.WriteLine("No text field named " + words[1]);
 				else
-					input.value = words.Length > 3 ? words[2] + " " + words[3] : words[2];
+					input.value = string.Join(" ", words, 2, words.Length - 2);
 				Engine.Frame();
 				break;
 			case "key":
@@ -75,7 +75,7 @@ public class Commands
 				break;
 			case "wait":
 				float seconds;
-				if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				if (words.Length < 2 || !Number(words[1], out seconds))
 					goto default;
 				Engine.RunSeconds(seconds);
 				break;
@@ -89,6 +89,11 @@ public class Commands
 				break;
 		}
 		return !Engine.QuitRequested;
+	}
+
+	static bool Number(string word, out float value)
+	{
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	/// <summary>The named active object; NAME#N is the N-th (from 1) of the active objects so named,

@@ -535,7 +535,7 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 					if(!m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) && !m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK02))
 					{
 						// This writes the state directly rather than through SetNextState. It
-						// picks TRACKING when a target exists and IDLE otherwise.
+						// picks FOLLOWING when a target exists and IDLE otherwise.
 						eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
 						m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
 					}

@@ -71,7 +71,6 @@ public class DHDungeonController : DHControlBase
 		m_playerManager.AddRender();
 
 		m_PlayerAnimation = m_playerManager.AnimPlayer.GetComponent<DHPlayerAnimation>();
-		m_AnimationPlay = new DHPlayerAnimation[] { m_PlayerAnimation };
 
 		m_UIManager = (BWUIManagerBase)FindObjectOfType(typeof(BWUIManagerBase));
 		OnEventBtnToUIManager += m_UIManager.OnEventBtn;
@@ -766,7 +765,6 @@ public class DHDungeonController : DHControlBase
 		}
 		Target_CurrentPlayer.rotation = Quaternion.LookRotation(InDir);
 		Target_CurrentPlayer.position += InDir * m_fSpeed * m_fSpeedRate * Time.deltaTime;
-		vecPrev3Delta = InDir;
 
 		if (m_PlayerAnimation.m_StateAnim != StateAnim.RUN)
 		{
@@ -776,7 +774,6 @@ public class DHDungeonController : DHControlBase
 
 	void StopMoving()
 	{
-		vecPrev3Delta = Vector3.zero;
 		if (m_PlayerAnimation.m_StateAnim == StateAnim.RUN)
 		{
 			m_PlayerAnimation.SetDirectState(StateAnim.IDLE, AnimationID.IDLE, false);

@@ -478,7 +478,7 @@ public class DHEnemy_Bat : EnemyAIBase
                 - m_Transform.position).sqrMagnitude;
 
         // Each pass either keeps attacking while the target is within
-        // _minAttackEffectRangeSquared, or rewrites eCurrentState directly. It becomes INITIAL
+        // _minAttackEffectRangeSquared, or rewrites eCurrentState directly. It becomes IDLE
         // when OnFocusTransform returns nothing, which ends the loop.
         while (eCurrentState == EnemyState.ATTACKING)
         {

@@ -65,14 +65,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 
 	private float m_fFreeTime = 0f;
 
-	void Awake()
-	{
-		if (m_DHItemShopLoadText == null)
-		{
-			m_DHItemShopLoadText = GetComponent<DHItemShopLoadText>();
-		}
-	}
-
 	void OnEnable()
 	{
 		LVEventListener.AddListener("OnBuyGold", this);

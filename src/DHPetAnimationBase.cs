@@ -11,8 +11,6 @@ public class DHPetAnimationBase : MonoBehaviour
 	protected GameObject m_objAnimatonClip;
 	protected string[] m_strPetAnimName;
 
-	protected PetAnimatoin m_AnimCurrent = PetAnimatoin.IDLE;
-
 	void Start()
 	{
 		if (m_objAnimatonClip == null)
@@ -37,7 +35,6 @@ public class DHPetAnimationBase : MonoBehaviour
 			Initilize();
 		}
 
-		m_AnimCurrent = InAnim;
 		string strName = m_strPetAnimName[(int)InAnim];
 
 		if (!m_objAnimatonClip.animation.IsPlaying(strName))

@@ -1,17 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// On an NGUI button: a click sends the handler name with m_OnClickParam through LVEventListener.
-/// The handler name is m_OnClickName, or the button's GameObject name when that is empty.
+/// On an NGUI button: a click sends the button's GameObject name, as the handler name, with
+/// m_OnClickParam through LVEventListener.
 /// </summary>
 public class LVUIEventListener : MonoBehaviour
 {
-	public string m_OnClickName;
 	public string m_OnClickParam;
 
 	public void OnClick()
 	{
-		string handler = string.IsNullOrEmpty(m_OnClickName) ? gameObject.name : m_OnClickName;
-		LVEventListener.Send(handler, m_OnClickParam);
+		LVEventListener.Send(gameObject.name, m_OnClickParam);
 	}
 }

@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredFloat : IEquatable<ObscuredFloat>
+	public struct ObscuredFloat
 	{
 		float hiddenValue;
 
@@ -21,31 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator float(ObscuredFloat value)
 		{
 			return value.hiddenValue;
-		}
-
-		public static ObscuredFloat operator ++(ObscuredFloat input)
-		{
-			return new ObscuredFloat(input.hiddenValue + 1f);
-		}
-
-		public static ObscuredFloat operator --(ObscuredFloat input)
-		{
-			return new ObscuredFloat(input.hiddenValue - 1f);
-		}
-
-		public bool Equals(ObscuredFloat other)
-		{
-			return hiddenValue.Equals(other.hiddenValue);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredFloat && Equals((ObscuredFloat)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return hiddenValue.GetHashCode();
 		}
 
 		public override string ToString()

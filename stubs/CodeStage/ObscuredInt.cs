@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>
+	public struct ObscuredInt
 	{
 		int hiddenValue;
 
@@ -21,31 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator int(ObscuredInt value)
 		{
 			return value.hiddenValue;
-		}
-
-		public static ObscuredInt operator ++(ObscuredInt input)
-		{
-			return new ObscuredInt(input.hiddenValue + 1);
-		}
-
-		public static ObscuredInt operator --(ObscuredInt input)
-		{
-			return new ObscuredInt(input.hiddenValue - 1);
-		}
-
-		public bool Equals(ObscuredInt other)
-		{
-			return hiddenValue == other.hiddenValue;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredInt && Equals((ObscuredInt)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return hiddenValue.GetHashCode();
 		}
 
 		public override string ToString()

@@ -1,7 +1,8 @@
 // Stand-in for the game's PHP server (the db_bloodwarrior/*.php endpoints that DHGlobal.GetURL names).
 // The engine stand-in's WWW hands it every request for the server host, in-process. It keeps what the game
 // sends in memory and answers each endpoint in the format its caller parses. Nobody is black-listed, no
-// coupon, gift, mail, master key or account restore exists and no purchase is valid unless a setting or a test puts it here.
+// coupon, refund, master key or account restore exists and no purchase is valid unless a setting or a test puts
+// it here; there are no gifts or server mails, and no mission is done.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,12 +18,9 @@ namespace GameServer
 		public static readonly HashSet<string> BlackList = new HashSet<string>();
 		public static readonly Dictionary<string, string> Coupons = new Dictionary<string, string>();	// number -> "key=value"
 		public static readonly HashSet<string> UsedCoupons = new HashSet<string>();						// name + "/" + number
-		public static readonly Dictionary<string, int> Gifts = new Dictionary<string, int>();			// name -> gems (ReceiveGiftItem)
-		public static readonly Dictionary<string, int> ServerMails = new Dictionary<string, int>();	// name -> gems (Check_ServerMailBox)
 		public static readonly Dictionary<string, int> Refunds = new Dictionary<string, int>();		// name -> gems
 		public static readonly Dictionary<string, string> Restores = new Dictionary<string, string>();	// name + "/" + password -> reply
 		public static readonly Dictionary<string, string> MasterKeys = new Dictionary<string, string>();	// name + "/" + key -> reply ("1", "2=N", ...)
-		public static readonly Dictionary<string, string> MissionStatus = new Dictionary<string, string>(); // name -> "d=N&w=N&m=N"
 		public static bool PurchasesValid;			// only a test sets it: verify_market_in_app answers 1
 
 		public static readonly HashSet<string> TakenNames = new HashSet<string>();
@@ -32,19 +30,9 @@ namespace GameServer
 		public static readonly List<string> Log = new List<string>();
 		static int nextMemberId = 1001;
 
+		// Reads the settings.
 		static Server()
 		{
-			Reset();
-		}
-
-		/// <summary>Forgets everything the game sent and reads the settings again.</summary>
-		public static void Reset()
-		{
-			foreach (var store in new System.Collections.IDictionary[] { Coupons, Gifts, ServerMails, Refunds, Restores, MasterKeys, MissionStatus, WorldRanks, ExploreRanks, TimeAttackRanks })
-				store.Clear();
-			BlackList.Clear(); UsedCoupons.Clear(); TakenNames.Clear(); Log.Clear();
-			PurchasesValid = false;
-			nextMemberId = 1001;
 			foreach (string entry in Setting("GAME_SERVER_BLACKLIST"))
 				BlackList.Add(entry);
 			foreach (string entry in Setting("GAME_SERVER_COUPONS"))
@@ -85,10 +73,8 @@ namespace GameServer
 				case "Masterkey_Value_Check.php": return MasterKeys.TryGetValue(name + "/" + Field(form, "pwd"), out string master) ? master : "0";
 				case "Check_RefundList.php": return Refunds.ContainsKey(name) ? "1" : "0";
 				case "Refund_GemStoreTable.php": return Refunds.Remove(name) ? "1" : "0";
-				case "ReceiveGiftItem.php": return Take(Gifts, name, "gem");
-				case "Check_ServerMailBox.php": return Take(ServerMails, name, "gem");
-				case "check_push_event.php": return string.Empty;
-				case "Check_Mission_Status.php": return MissionStatus.TryGetValue(name, out string status) ? status : "d=0&w=0&m=0";
+				case "ReceiveGiftItem.php": case "Check_ServerMailBox.php": case "check_push_event.php": return string.Empty;
+				case "Check_Mission_Status.php": return "d=0&w=0&m=0";
 				case "Check_Coupon_Number.php": return Coupon(name, Field(form, "coupon_num"));
 				case "Reset_MyConditoin.php": return Restores.TryGetValue(name + "/" + Field(form, "pass_word"), out string restore) ? restore : "error=0";
 				case "update_urls.json": return "{\"update_ios_url\":\"http://" + Host + "/update\",\"update_aos_url\":\"http://" + Host + "/update\"}";
@@ -113,14 +99,6 @@ namespace GameServer
 		static string Field(IDictionary<string, string> form, string key)
 		{
 			return form.TryGetValue(key, out string value) ? value : string.Empty;
-		}
-
-		static string Take(Dictionary<string, int> store, string name, string key)
-		{
-			if (!store.TryGetValue(name, out int gems))
-				return string.Empty;
-			store.Remove(name);
-			return key + "=" + gems;
 		}
 
 		// Unknown: -1; already used by this player: -2; else the coupon's "key=value".

@@ -4,12 +4,10 @@ namespace GoogleMobileAds.Api
 {
 	public class InterstitialAd
 	{
-		readonly string mAdUnitId;
 		bool mLoaded = false;
 
 		public InterstitialAd(string adUnitId)
 		{
-			mAdUnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request)

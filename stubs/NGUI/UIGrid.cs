@@ -4,17 +4,9 @@ using UnityEngine;
 
 public class UIGrid : UIWidgetContainer
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool hideInactive = true;
 
 	bool mReposition = false;
 
@@ -43,8 +35,8 @@ public class UIGrid : UIWidgetContainer
 		enabled = false;
 	}
 
-	// Cell (x, y) of the n-th laid-out child goes to (cellWidth*x, -cellHeight*y) for Horizontal and
-	// (cellWidth*y, -cellHeight*x) for Vertical; a line holds maxPerLine children (0: no limit). z is kept.
+	// Cell (x, y) of the n-th laid-out child goes to (cellWidth*x, -cellHeight*y) (NGUI's Horizontal
+	// arrangement, the one the game's grids use); a line holds maxPerLine children (0: no limit). z is kept.
 	public virtual void Reposition()
 	{
 		mReposition = false;
@@ -54,12 +46,10 @@ public class UIGrid : UIWidgetContainer
 		for (int i = 0; i < myTrans.childCount; ++i)
 		{
 			Transform t = myTrans.GetChild(i);
-			if (hideInactive && !t.gameObject.activeSelf)
+			if (!t.gameObject.activeSelf)
 				continue;
 			float depth = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal)
-				? new Vector3(cellWidth * x, -cellHeight * y, depth)
-				: new Vector3(cellWidth * y, -cellHeight * x, depth);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

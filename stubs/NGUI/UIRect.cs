@@ -3,8 +3,6 @@ using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
-	public abstract float alpha { get; set; }
-
 	// The nearest UIRect on an ancestor of this object (null when there is none), as NGUI finds it.
 	public UIRect parent
 	{

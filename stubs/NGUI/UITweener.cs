@@ -1,5 +1,6 @@
-// Stand-in for NGUI: UITweener (base of the tweens: runs a 0..1 factor over `duration` seconds in Update and
-// hands the eased value to the tween; a Once tween disables itself when it reaches the end).
+// Stand-in for NGUI: UITweener (base of the tweens: runs a 0..1 factor over `duration` seconds of real time in
+// Update, as NGUI does with ignoreTimeScale, and hands the eased value to the tween; a tween plays once and
+// disables itself when it reaches the end).
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -7,52 +8,15 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
 		EaseOut,
-		EaseInOut,
-		BounceIn,
 		BounceOut,
 	}
 
-	public enum Style
-	{
-		Once,
-		Loop,
-		PingPong,
-	}
-
 	public Method method = Method.Linear;
-	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
-	public float delay = 0f;
 	public float duration = 1f;
 
 	bool mStarted = false;
-	float mStartTime = 0f;
-	float mDuration = 0f;
-	float mAmountPerDelta = 1000f;
 	float mFactor = 0f;
-
-	public float amountPerDelta
-	{
-		get
-		{
-			if (duration == 0f)
-				return 1000f;
-			if (mDuration != duration)
-			{
-				mDuration = duration;
-				mAmountPerDelta = Mathf.Abs(1f / duration) * Mathf.Sign(mAmountPerDelta);
-			}
-			return mAmountPerDelta;
-		}
-	}
-
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
 
 	protected virtual void Start()
 	{
@@ -61,41 +25,13 @@ public abstract class UITweener : MonoBehaviour
 
 	protected virtual void Update()
 	{
-		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-		float time = ignoreTimeScale ? RealTime.time : Time.time;
+		// The first Update after a (re)start counts no time.
+		float delta = mStarted ? RealTime.deltaTime : 0f;
+		mStarted = true;
 
-		if (!mStarted)
-		{
-			delta = 0f;
-			mStarted = true;
-			mStartTime = time + delay;
-		}
-		if (time < mStartTime)
-			return;
+		mFactor += (duration == 0f) ? 1f : Mathf.Abs(1f / duration) * delta;
 
-		mFactor += (duration == 0f) ? 1f : amountPerDelta * delta;
-
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f)
-				mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= Mathf.Floor(mFactor);
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+		if (duration == 0f || mFactor > 1f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
@@ -112,17 +48,8 @@ public abstract class UITweener : MonoBehaviour
 		float val = Mathf.Clamp01(factor);
 		switch (method)
 		{
-			case Method.EaseIn:
-				val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-				break;
 			case Method.EaseOut:
 				val = Mathf.Sin(0.5f * Mathf.PI * val);
-				break;
-			case Method.EaseInOut:
-				val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
-				break;
-			case Method.BounceIn:
-				val = BounceLogic(val);
 				break;
 			case Method.BounceOut:
 				val = 1f - BounceLogic(1f - val);
@@ -149,11 +76,11 @@ public abstract class UITweener : MonoBehaviour
 		return 7.5625f * val * val + 0.984375f;
 	}
 
-	// Back to the start of the current direction; the next Update starts the tween again.
+	// Back to the start; the next Update starts the tween again.
 	public void ResetToBeginning()
 	{
 		mStarted = false;
-		mFactor = (amountPerDelta < 0f) ? 1f : 0f;
+		mFactor = 0f;
 		Sample(mFactor, false);
 	}
 
@@ -168,8 +95,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.mStarted = false;
 		comp.duration = duration;
 		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.style = Style.Once;
 		comp.enabled = true;
 		return comp;
 	}

@@ -13,7 +13,7 @@ public class UIWidget : UIRect
 		set { mColor = value; }
 	}
 
-	public override float alpha
+	public float alpha
 	{
 		get { return mColor.a; }
 		set { mColor.a = value; }

@@ -1,4 +1,4 @@
-// Stand-in for the RevMob SDK: RevMob (banner ads; no ad content, the banner only keeps whether it shows).
+// Stand-in for the RevMob SDK: RevMob (banner ads; no ad content: creating, showing and hiding the banner do nothing).
 using System.Collections.Generic;
 
 public class RevMob
@@ -9,9 +9,6 @@ public class RevMob
 		TOP = 1,
 	}
 
-	bool mBannerCreated = false;
-	bool mBannerShown = false;
-
 	RevMob()
 	{
 	}
@@ -21,21 +18,15 @@ public class RevMob
 		return new RevMob();
 	}
 
-	// A created banner shows at once, as RevMob's does.
 	public void CreateBanner(Position position, int x, int y, int w, int h)
 	{
-		mBannerCreated = true;
-		mBannerShown = true;
 	}
 
 	public void ShowBanner(Position position, int x, int y, int w, int h)
 	{
-		mBannerCreated = true;
-		mBannerShown = true;
 	}
 
 	public void HideBanner()
 	{
-		mBannerShown = false;
 	}
 }

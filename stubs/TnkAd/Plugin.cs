@@ -1,11 +1,9 @@
-// Stand-in for the Tnk Factory ad SDK: TnkAd.Plugin (interstitial ads; plain: preparing succeeds, showing shows nothing).
+// Stand-in for the Tnk Factory ad SDK: TnkAd.Plugin (interstitial ads; plain: preparing and showing do nothing).
 namespace TnkAd
 {
 	public class Plugin
 	{
 		static Plugin sInstance = null;
-
-		bool mPrepared = false;
 
 		public static Plugin Instance
 		{
@@ -19,12 +17,10 @@ namespace TnkAd
 
 		public void prepareInterstitialAdForCPC()
 		{
-			mPrepared = true;
 		}
 
 		public void showInterstitialAd()
 		{
-			mPrepared = false;
 		}
 	}
 }

@@ -13,11 +13,6 @@ namespace UnityEngine
 		{
 		}
 
-		public ReturnType Call<ReturnType>(string methodName, params object[] args)
-		{
-			return default(ReturnType);
-		}
-
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			return default(FieldType);

@@ -18,15 +18,7 @@ namespace UnityEngine
 			m_Clip.name = name;
 		}
 
-		public string name { get { return m_Name; } }
-
 		public AnimationClip clip { get { return m_Clip; } }
-
-		public bool enabled
-		{
-			get { return m_Playing; }
-			set { m_Playing = value; }
-		}
 
 		public float length { get { return m_Clip.length; } }
 

@@ -35,15 +35,6 @@ namespace UnityEngine
 				Engine.QueueLoad(name, true, null);
 		}
 
-		public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
-		{
-			if (!Engine.SceneExists(levelName))
-				return null;
-			AsyncOperation operation = new AsyncOperation();
-			Engine.QueueLoad(levelName, true, operation);
-			return operation;
-		}
-
 		public static NetworkReachability internetReachability
 		{
 			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
@@ -93,11 +84,6 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Engine.QuitRequested = true;
-		}
-
-		internal static void Reset()
-		{
-			s_LoadedLevelName = string.Empty;
 		}
 	}
 }

@@ -11,7 +11,5 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return m_IsDone; } }
-
-		public float progress { get { return m_IsDone ? 1f : 0f; } }
 	}
 }

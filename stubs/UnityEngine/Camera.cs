@@ -1,14 +1,12 @@
 // Stand-in for the Unity engine: UnityEngine.Camera (nothing is rendered; keeps its settings and maps points
-// between world, viewport and screen with its transform, field of view or orthographic size, and the
-// Screen size). Camera.main is the first enabled camera on an active object tagged MainCamera, else the first
-// enabled camera.
+// between world, viewport and screen with its transform, field of view and the Screen size). Camera.main is
+// the first enabled camera on an active object tagged MainCamera, else the first enabled camera.
 namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
 		internal float m_FieldOfView = 60f;
 		internal float m_OrthographicSize = 5f;
-		internal bool m_Orthographic;
 		internal float m_Depth;
 		internal Color m_BackgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
 		internal int m_CullingMask = -1;
@@ -44,12 +42,6 @@ namespace UnityEngine
 			set { m_OrthographicSize = value; }
 		}
 
-		public bool orthographic
-		{
-			get { return m_Orthographic; }
-			set { m_Orthographic = value; }
-		}
-
 		public float depth
 		{
 			get { return m_Depth; }
@@ -73,8 +65,6 @@ namespace UnityEngine
 		// Half the view height at distance z from the camera.
 		float HalfHeight(float z)
 		{
-			if (m_Orthographic)
-				return m_OrthographicSize;
 			return Mathf.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad) * z;
 		}
 
@@ -110,11 +100,6 @@ namespace UnityEngine
 		{
 			Transform t = transform;
 			Vector3 viewport = ScreenToViewportPoint(position);
-			if (m_Orthographic)
-			{
-				Vector3 offset = new Vector3((viewport.x - 0.5f) * 2f * m_OrthographicSize * aspect, (viewport.y - 0.5f) * 2f * m_OrthographicSize, 0f);
-				return new Ray(t.position + t.rotation * offset, t.forward);
-			}
 			float half = HalfHeight(1f);
 			Vector3 direction = new Vector3((viewport.x - 0.5f) * 2f * half * aspect, (viewport.y - 0.5f) * 2f * half, 1f);
 			return new Ray(t.position, t.rotation * direction);

@@ -8,24 +8,6 @@ namespace UnityEngine
 		internal float m_Radius = 0.5f;
 		internal float m_Height = 2f;
 
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
-		public float radius
-		{
-			get { return m_Radius; }
-			set { m_Radius = value; }
-		}
-
-		public float height
-		{
-			get { return m_Height; }
-			set { m_Height = value; }
-		}
-
 		internal override Vector3 LocalCenter { get { return m_Center; } }
 
 		internal override Vector3 LocalSize

@@ -6,14 +6,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
 	internal static class Cloner
 	{
 		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		const int MaxDepth = 7;
 
 		static readonly Dictionary<Type, FieldInfo[]> s_CopiedFields = new Dictionary<Type, FieldInfo[]>();
 
@@ -156,7 +154,7 @@ namespace UnityEngine
 				return obj;
 			}
 			Type type = value.GetType();
-			if (type.IsValueType || value is string || depth >= MaxDepth)
+			if (type.IsValueType || value is string || depth >= Placeholders.MaxNesting)
 				return value;
 			Array array = value as Array;
 			if (array != null)
@@ -166,7 +164,7 @@ namespace UnityEngine
 					copy.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
 				return copy;
 			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			if (Placeholders.ListElement(type) != null)
 			{
 				IList list = (IList)Activator.CreateInstance(type);
 				foreach (object item in (IList)value)
@@ -175,9 +173,7 @@ namespace UnityEngine
 			}
 			if (Placeholders.IsSerializableType(type))
 			{
-				object copy = type.GetConstructor(Declared, null, Type.EmptyTypes, null) != null
-					? Activator.CreateInstance(type, true)
-					: RuntimeHelpers.GetUninitializedObject(type);
+				object copy = Placeholders.NewSerializable(type);
 				foreach (FieldInfo f in FieldsToCopy(type))
 					f.SetValue(copy, CopyValue(f.GetValue(value), map, depth + 1));
 				return copy;

@@ -18,11 +18,6 @@ namespace UnityEngine
 			set { m_GameObject.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return m_GameObject.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return m_GameObject.GetComponent<T>();
@@ -43,24 +38,9 @@ namespace UnityEngine
 			return m_GameObject.GetComponentInChildren<T>();
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return m_GameObject.GetComponentInChildren(type);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return m_GameObject.GetComponentsInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_GameObject.GetComponents<T>();
 		}
 
 		// Unity 4 shortcuts.
@@ -69,26 +49,5 @@ namespace UnityEngine
 		public Animation animation { get { return m_GameObject.animation; } }
 		public Rigidbody rigidbody { get { return m_GameObject.rigidbody; } }
 		public Camera camera { get { return m_GameObject.camera; } }
-		public AudioSource audio { get { return m_GameObject.audio; } }
-
-		public void SendMessage(string methodName)
-		{
-			m_GameObject.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			m_GameObject.SendMessage(methodName, value);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			m_GameObject.BroadcastMessage(methodName);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			m_GameObject.BroadcastMessage(methodName, value);
-		}
 	}
 }

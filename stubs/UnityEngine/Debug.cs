@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Debug (log lines go to standard output; Break and drawing do nothing).
+// Stand-in for the Unity engine: UnityEngine.Debug (log lines go to standard output; Break does nothing).
 using System;
 
 namespace UnityEngine
@@ -15,19 +15,9 @@ namespace UnityEngine
 			Console.WriteLine("Log: " + Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + Text(message));
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
 		}
 
 		public static void LogError(object message)
@@ -40,36 +30,7 @@ namespace UnityEngine
 			LogError(message);
 		}
 
-		public static void LogException(Exception exception)
-		{
-			Console.WriteLine("Error: " + Text(exception));
-		}
-
 		public static void Break()
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
 		{
 		}
 	}

@@ -2,7 +2,7 @@
 // (Awake/OnEnable, Start, FixedUpdate, physics and triggers, Update, Invoke, coroutines, agents and
 // animations, LateUpdate, end of frame, deferred Destroy, level loads), the scene table and the lifecycle of
 // objects. The start (player/) and the tests drive it: RegisterScene, RegisterPrefab, LoadFirstScene, Frame,
-// RunSeconds, Flush, Reset.
+// RunSeconds, Flush.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -36,9 +36,8 @@ namespace UnityEngine
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
 		static readonly List<PendingLoad> s_PendingLoads = new List<PendingLoad>();
 		static List<Component> s_PendingAwake = new List<Component>();
-		static List<Component> s_BuiltComponents;
+		static List<Component> s_BuiltComponents;	// while the scene table builds a scene: the components it adds
 		static int s_DeferDepth;
-		static int s_BuildDepth;
 
 		sealed class PendingLoad
 		{
@@ -89,18 +88,18 @@ namespace UnityEngine
 			{
 				Time.s_InFixedStep = true;
 				RunStarts();
-				CallAll(MessageTable.FixedUpdateIndex);
+				CallAll(t => t.FixedUpdate);
 				Physics.Step(Time.fixedDeltaTime);
 				Scheduler.ResumeFixed();
 				Time.s_InFixedStep = false;
 			}
 			RunStarts();
-			CallAll(MessageTable.UpdateIndex);
+			CallAll(t => t.Update);
 			Scheduler.RunInvokes();
 			Scheduler.ResumeUpdate();
 			NavMeshAgent.StepAll(Time.deltaTime);
 			Animation.StepAll(Time.deltaTime);
-			CallAll(MessageTable.LateUpdateIndex);
+			CallAll(t => t.LateUpdate);
 			Scheduler.ResumeEndOfFrame();
 			ProcessDestroyQueue();
 			ProcessPendingLoads();
@@ -128,50 +127,14 @@ namespace UnityEngine
 				MonoBehaviour mb = s_Components[i] as MonoBehaviour;
 				if (mb == null || mb.m_Destroyed || !mb.m_Awoken)
 					continue;
-				MethodInfo m = MessageTable.For(mb.GetType()).OnApplicationQuit;
-				if (m != null)
-					Messages.Invoke(m, mb, null);
+				Messages.CallMessage(mb, t => t.OnApplicationQuit, null);
 			}
 			PlayerPrefs.Save();
 		}
 
-		/// <summary>For tests: forgets every object (no messages), the scene table, pending loads, coroutines,
-		/// input, loaded resources and the in-memory PlayerPrefs (read again from the data folder on next use);
-		/// time goes back to 0.</summary>
-		public static void Reset()
-		{
-			foreach (GameObject go in s_GameObjects)
-			{
-				go.m_Destroyed = true;
-				foreach (Component c in go.m_Components)
-					c.m_Destroyed = true;
-			}
-			s_GameObjects.Clear();
-			s_Components.Clear();
-			s_DestroyQueue.Clear();
-			s_PendingLoads.Clear();
-			s_PendingAwake.Clear();
-			s_BuiltComponents = null;
-			s_Scenes.Clear();
-			s_Prefabs.Clear();
-			s_DeferDepth = 0;
-			s_BuildDepth = 0;
-			QuitRequested = false;
-			Scheduler.Reset();
-			Time.Reset();
-			Input.Reset();
-			Resources.Reset();
-			Shader.Reset();
-			Physics.Reset();
-			PlayerPrefs.Reset();
-			Application.Reset();
-			AudioListener.pause = false;
-			AudioListener.volume = 1f;
-		}
-
 		// ================= registry =================
 
-		internal static bool BuildingScene { get { return s_BuildDepth > 0; } }
+		internal static bool BuildingScene { get { return s_BuiltComponents != null; } }
 
 		internal static List<Component> Components { get { return s_Components; } }
 
@@ -266,7 +229,7 @@ namespace UnityEngine
 			try
 			{
 				go.Attach(c);
-				if (s_BuildDepth > 0 && s_BuiltComponents != null)
+				if (s_BuiltComponents != null)
 					s_BuiltComponents.Add(c);
 				if (fillFields)
 					Placeholders.Fill(c, go.m_PlaceholderDepth);
@@ -314,11 +277,9 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null)
 				return;
-			MessageTable table = MessageTable.For(mb.GetType());
-			if (table.Awake != null)
-				Messages.Invoke(table.Awake, mb, null);
-			if (mb.m_Enabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy && table.OnEnable != null)
-				Messages.Invoke(table.OnEnable, mb, null);
+			Messages.CallMessage(mb, t => t.Awake, null);
+			if (mb.m_Enabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
+				Messages.CallMessage(mb, t => t.OnEnable, null);
 		}
 
 		internal static void ActiveChanged(GameObject root, bool nowActive)
@@ -337,20 +298,12 @@ namespace UnityEngine
 					if (!c.m_Awoken)
 						QueueAwake(c);
 					else if (mb != null && mb.m_Enabled && mb.m_GameObject.activeInHierarchy)
-					{
-						MethodInfo m = MessageTable.For(mb.GetType()).OnEnable;
-						if (m != null)
-							Messages.Invoke(m, mb, null);
-					}
+						Messages.CallMessage(mb, t => t.OnEnable, null);
 				}
 				else if (mb != null)
 				{
 					if (mb.m_Awoken && mb.m_Enabled)
-					{
-						MethodInfo m = MessageTable.For(mb.GetType()).OnDisable;
-						if (m != null)
-							Messages.Invoke(m, mb, null);
-					}
+						Messages.CallMessage(mb, t => t.OnDisable, null);
 					Scheduler.StopAll(mb);
 				}
 			}
@@ -371,10 +324,10 @@ namespace UnityEngine
 			MonoBehaviour mb = behaviour as MonoBehaviour;
 			if (mb == null || mb.m_Destroyed || !mb.m_Awoken || mb.m_GameObject == null || !mb.m_GameObject.activeInHierarchy)
 				return;
-			MessageTable table = MessageTable.For(mb.GetType());
-			MethodInfo m = enabled ? table.OnEnable : table.OnDisable;
-			if (m != null)
-				Messages.Invoke(m, mb, null);
+			if (enabled)
+				Messages.CallMessage(mb, t => t.OnEnable, null);
+			else
+				Messages.CallMessage(mb, t => t.OnDisable, null);
 		}
 
 		// ================= player loop =================
@@ -388,16 +341,13 @@ namespace UnityEngine
 				if (mb == null || mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
 					continue;
 				mb.m_Started = true;
-				MethodInfo start = MessageTable.For(mb.GetType()).Start;
-				if (start == null)
-					continue;
-				System.Collections.IEnumerator routine = Messages.Invoke(start, mb, null) as System.Collections.IEnumerator;
+				System.Collections.IEnumerator routine = Messages.CallMessage(mb, t => t.Start, null) as System.Collections.IEnumerator;
 				if (routine != null && !mb.m_Destroyed)
 					mb.StartCoroutine(routine);
 			}
 		}
 
-		static void CallAll(int message)
+		static void CallAll(Func<MessageTable, MethodInfo> message)
 		{
 			int n = s_Components.Count;
 			for (int i = 0; i < n; i++)
@@ -405,9 +355,7 @@ namespace UnityEngine
 				MonoBehaviour mb = s_Components[i] as MonoBehaviour;
 				if (mb == null || !mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
 					continue;
-				MethodInfo m = MessageTable.For(mb.GetType()).Get(message);
-				if (m != null)
-					Messages.Invoke(m, mb, null);
+				Messages.CallMessage(mb, message, null);
 			}
 		}
 
@@ -464,9 +412,7 @@ namespace UnityEngine
 						MonoBehaviour mb = c as MonoBehaviour;
 						if (mb == null || mb.m_Destroyed || !mb.m_Awoken || !mb.m_Enabled)
 							continue;
-						MethodInfo m = MessageTable.For(mb.GetType()).OnDisable;
-						if (m != null)
-							Messages.Invoke(m, mb, null);
+						Messages.CallMessage(mb, t => t.OnDisable, null);
 					}
 				}
 			}
@@ -477,9 +423,7 @@ namespace UnityEngine
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb == null || mb.m_Destroyed || !mb.m_Awoken)
 						continue;
-					MethodInfo m = MessageTable.For(mb.GetType()).OnDestroy;
-					if (m != null)
-						Messages.Invoke(m, mb, null);
+					Messages.CallMessage(mb, t => t.OnDestroy, null);
 				}
 			}
 			Transform parent = go.m_Transform.m_Parent;
@@ -496,7 +440,7 @@ namespace UnityEngine
 					c.m_Destroyed = true;
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null)
-						Scheduler.RemoveOwner(mb);
+						Scheduler.StopAll(mb);
 				}
 			}
 		}
@@ -513,12 +457,11 @@ namespace UnityEngine
 			MonoBehaviour mb = component as MonoBehaviour;
 			if (mb != null)
 			{
-				MessageTable table = MessageTable.For(mb.GetType());
-				if (mb.m_Awoken && mb.m_Enabled && mb.m_GameObject.activeInHierarchy && table.OnDisable != null)
-					Messages.Invoke(table.OnDisable, mb, null);
-				if (mb.m_Awoken && !mb.m_Destroyed && table.OnDestroy != null)
-					Messages.Invoke(table.OnDestroy, mb, null);
-				Scheduler.RemoveOwner(mb);
+				if (mb.m_Awoken && mb.m_Enabled && mb.m_GameObject.activeInHierarchy)
+					Messages.CallMessage(mb, t => t.OnDisable, null);
+				if (mb.m_Awoken && !mb.m_Destroyed)
+					Messages.CallMessage(mb, t => t.OnDestroy, null);
+				Scheduler.StopAll(mb);
 			}
 			if (component.m_GameObject != null)
 				component.m_GameObject.m_Components.Remove(component);
@@ -573,13 +516,11 @@ namespace UnityEngine
 				Application.s_LoadedLevelName = name;
 				Time.LevelLoaded();
 			}
-			List<Component> outer = s_BuiltComponents;
 			List<Component> built = new List<Component>();
-			s_BuiltComponents = built;
 			BeginDefer();
 			try
 			{
-				s_BuildDepth++;
+				s_BuiltComponents = built;
 				try
 				{
 					s_Scenes[name]();
@@ -590,8 +531,7 @@ namespace UnityEngine
 				}
 				finally
 				{
-					s_BuildDepth--;
-					s_BuiltComponents = outer;
+					s_BuiltComponents = null;
 				}
 				foreach (Component c in built)
 				{

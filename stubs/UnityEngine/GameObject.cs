@@ -98,13 +98,6 @@ namespace UnityEngine
 				Engine.ActiveChanged(this, nowActive);
 		}
 
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-				child.m_GameObject.SetActiveRecursively(state);
-			SetActive(state);
-		}
-
 		public bool CompareTag(string tag)
 		{
 			return m_Tag == tag;
@@ -174,7 +167,7 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			Component found = FindInChildren(this, type);
-			if (found == null && m_IsPlaceholder && !m_Destroyed && (m_IsAsset || activeInHierarchy) && FindComponent(type) == null)
+			if (found == null && m_IsPlaceholder && !m_Destroyed && (m_IsAsset || activeInHierarchy))
 				found = Placeholders.AddMissing(this, type);
 			return found;
 		}
@@ -207,18 +200,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(this, type, includeInactive, list);
-			return list.ToArray();
-		}
-
 		static void CollectInChildren<T>(GameObject go, Type type, bool includeInactive, List<T> list)
 		{
 			if (!includeInactive && !go.m_IsAsset && !go.activeInHierarchy)
@@ -232,24 +213,12 @@ namespace UnityEngine
 				CollectInChildren(child.m_GameObject, type, includeInactive, list);
 		}
 
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in m_Components)
-			{
-				if (!c.m_Destroyed && c is T)
-					list.Add((T)(object)c);
-			}
-			return list.ToArray();
-		}
-
 		// ---- Unity 4 shortcuts ----
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		// ---- messages ----
 
@@ -261,16 +230,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			Messages.Send(this, methodName, value, true);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			Messages.Broadcast(this, methodName, null, false);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			Messages.Broadcast(this, methodName, value, true);
 		}
 
 		// ---- finding ----

@@ -84,19 +84,6 @@ namespace UnityEngine
 			s_PendingKeys.Clear();
 		}
 
-		internal static void Reset()
-		{
-			s_HasPendingTouch = false;
-			s_DragPath.Clear();
-			s_Dragging = false;
-			s_PendingKeys.Clear();
-			s_KeysDown.Clear();
-			s_Touches = new Touch[0];
-			s_MousePosition = Vector3.zero;
-			s_MouseHeld = s_MouseDown = s_MouseUp = false;
-			s_TouchBeganLastFrame = false;
-		}
-
 		// ---- Unity API ----
 
 		public static int touchCount { get { return s_Touches.Length; } }
@@ -124,11 +111,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key)
-		{
-			return s_KeysDown.Contains(key);
-		}
-
-		public static bool GetKey(KeyCode key)
 		{
 			return s_KeysDown.Contains(key);
 		}

@@ -11,21 +11,6 @@ namespace UnityEngine
 		public float m02, m12, m22, m32;
 		public float m03, m13, m23, m33;
 
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
-		public static Matrix4x4 identity
-		{
-			get
-			{
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f;
-				m.m11 = 1f;
-				m.m22 = 1f;
-				m.m33 = 1f;
-				return m;
-			}
-		}
-
 		public float this[int row, int column]
 		{
 			get { return this[row + column * 4]; }
@@ -149,21 +134,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		// Full projective transform of a point (divides by w).
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			Vector3 res;
-			res.x = m00 * v.x + m01 * v.y + m02 * v.z + m03;
-			res.y = m10 * v.x + m11 * v.y + m12 * v.z + m13;
-			res.z = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-			float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-			w = 1f / w;
-			res.x *= w;
-			res.y *= w;
-			res.z *= w;
-			return res;
-		}
-
 		// Affine transform of a point (ignores the projective row).
 		public Vector3 MultiplyPoint3x4(Vector3 v)
 		{
@@ -171,16 +141,6 @@ namespace UnityEngine
 			res.x = m00 * v.x + m01 * v.y + m02 * v.z + m03;
 			res.y = m10 * v.x + m11 * v.y + m12 * v.z + m13;
 			res.z = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-			return res;
-		}
-
-		// Transforms a direction (no translation).
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			Vector3 res;
-			res.x = m00 * v.x + m01 * v.y + m02 * v.z;
-			res.y = m10 * v.x + m11 * v.y + m12 * v.z;
-			res.z = m20 * v.x + m21 * v.y + m22 * v.z;
 			return res;
 		}
 

@@ -8,10 +8,6 @@ namespace UnityEngine
 {
 	internal sealed class MessageTable
 	{
-		public const int UpdateIndex = 0;
-		public const int LateUpdateIndex = 1;
-		public const int FixedUpdateIndex = 2;
-
 		static readonly Dictionary<Type, MessageTable> s_Tables = new Dictionary<Type, MessageTable>();
 
 		public MethodInfo Awake, Start, Update, LateUpdate, FixedUpdate, OnEnable, OnDisable, OnDestroy;
@@ -38,16 +34,6 @@ namespace UnityEngine
 				s_Tables[type] = table;
 			}
 			return table;
-		}
-
-		public MethodInfo Get(int index)
-		{
-			switch (index)
-			{
-				case UpdateIndex: return Update;
-				case LateUpdateIndex: return LateUpdate;
-				default: return FixedUpdate;
-			}
 		}
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: calling script methods by name (messages, SendMessage, BroadcastMessage,
-// coroutines and Invoke by name). Private methods declared in base classes are found too. An exception thrown
-// by a script is logged with its stack (Debug.LogError) and the caller goes on, as in Unity.
+// Stand-in for the Unity engine: calling script methods by name (messages, SendMessage, coroutines and Invoke
+// by name). Private methods declared in base classes are found too. An exception thrown by a script is logged
+// with its stack (Debug.LogError) and the caller goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,6 +85,13 @@ namespace UnityEngine
 			return null;
 		}
 
+		// Calls the message (Awake, Update, OnTriggerEnter, ...) of the script when its type declares it.
+		internal static object CallMessage(MonoBehaviour mb, Func<MessageTable, MethodInfo> message, object[] args)
+		{
+			MethodInfo m = message(MessageTable.For(mb.GetType()));
+			return m != null ? Invoke(m, mb, args) : null;
+		}
+
 		internal static void LogException(object target, string where, Exception e)
 		{
 			Debug.LogError("Exception in " + target.GetType().Name + "." + where + ": " + e);
@@ -148,25 +155,8 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		internal static void Broadcast(GameObject go, string methodName, object value, bool hasValue)
-		{
-			if (!BroadcastTo(go, methodName, value, hasValue))
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		static bool BroadcastTo(GameObject go, string methodName, object value, bool hasValue)
-		{
-			bool received = SendTo(go, methodName, value, hasValue);
-			foreach (Transform child in go.m_Transform.m_Children.ToArray())
-			{
-				if (BroadcastTo(child.m_GameObject, methodName, value, hasValue))
-					received = true;
-			}
-			return received;
-		}
-
 		// Sends a physics message (OnTriggerEnter/Stay/Exit) to the object's scripts (disabled ones too, as Unity).
-		internal static void SendTrigger(GameObject go, int kind, Collider other)
+		internal static void SendTrigger(GameObject go, Func<MessageTable, MethodInfo> message, Collider other)
 		{
 			object[] args = { other };
 			foreach (Component c in go.m_Components.ToArray())
@@ -174,10 +164,7 @@ namespace UnityEngine
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || mb.m_Destroyed || !mb.m_Awoken)
 					continue;
-				MessageTable table = MessageTable.For(mb.GetType());
-				MethodInfo m = kind == 0 ? table.OnTriggerEnter : kind == 1 ? table.OnTriggerStay : table.OnTriggerExit;
-				if (m != null)
-					Invoke(m, mb, args);
+				CallMessage(mb, message, args);
 			}
 		}
 

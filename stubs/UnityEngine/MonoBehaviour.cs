@@ -39,16 +39,6 @@ namespace UnityEngine
 			Scheduler.StopByName(this, methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Scheduler.StopByRoutine(this, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Scheduler.StopCoroutine(routine);
-		}
-
 		public void StopAllCoroutines()
 		{
 			Scheduler.StopAll(this);
@@ -58,32 +48,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Scheduler.Invoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Scheduler.Invoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Scheduler.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Scheduler.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Scheduler.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Scheduler.IsInvoking(this, methodName);
+			Scheduler.Invoke(this, methodName, time);
 		}
 	}
 }

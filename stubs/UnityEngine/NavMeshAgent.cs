@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal Vector3 m_Destination;
 		internal bool m_HasDestination;
 		internal bool m_Stopped;
-		internal Vector3 m_Velocity;
 
 		public float speed
 		{
@@ -45,19 +44,6 @@ namespace UnityEngine
 			set { m_AvoidancePriority = value; }
 		}
 
-		public Vector3 destination
-		{
-			get { return m_HasDestination ? m_Destination : transform.position; }
-			set { SetDestination(value); }
-		}
-
-		public float remainingDistance
-		{
-			get { return m_HasDestination ? Vector3.Distance(transform.position, m_Destination) : 0f; }
-		}
-
-		public Vector3 velocity { get { return m_Velocity; } }
-
 		public bool SetDestination(Vector3 target)
 		{
 			m_Destination = target;
@@ -69,7 +55,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			m_Stopped = true;
-			m_Velocity = Vector3.zero;
 		}
 
 		public void Stop(bool stopUpdates)
@@ -84,7 +69,6 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			m_Velocity = Vector3.zero;
 			if (!m_HasDestination || m_Stopped || dt <= 0f)
 				return;
 			Transform t = transform;
@@ -96,7 +80,6 @@ namespace UnityEngine
 			float step = Mathf.Min(m_Speed * dt, distance - m_StoppingDistance);
 			Vector3 move = toTarget / distance * step;
 			t.position = position + move;
-			m_Velocity = move / dt;
 			Vector3 flat = new Vector3(toTarget.x, 0f, toTarget.z);
 			if (flat.sqrMagnitude > 1e-8f)
 				t.rotation = Quaternion.LookRotation(flat);

@@ -5,6 +5,7 @@
 // test the same bounds (triggers included, as Unity 4).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -137,14 +138,14 @@ namespace UnityEngine
 			}
 			s_Touching = touching;
 			foreach (Collider[] pair in entered)
-				Notify(pair, 0);
+				Notify(pair, t => t.OnTriggerEnter);
 			foreach (Collider[] pair in stayed)
-				Notify(pair, 1);
+				Notify(pair, t => t.OnTriggerStay);
 			foreach (Collider[] pair in exited)
 			{
 				// A collider that was disabled, deactivated or destroyed gets no exit message (as Unity 4).
 				if (Usable(pair[0]) && Usable(pair[1]))
-					Notify(pair, 2);
+					Notify(pair, t => t.OnTriggerExit);
 			}
 		}
 
@@ -153,26 +154,20 @@ namespace UnityEngine
 			return !c.m_Destroyed && c.m_Enabled && c.m_GameObject.activeInHierarchy;
 		}
 
-		static void Notify(Collider[] pair, int kind)
+		static void Notify(Collider[] pair, Func<MessageTable, MethodInfo> message)
 		{
-			Send(pair[0], pair[1], kind);
-			Send(pair[1], pair[0], kind);
+			Send(pair[0], pair[1], message);
+			Send(pair[1], pair[0], message);
 		}
 
-		static void Send(Collider self, Collider other, int kind)
+		static void Send(Collider self, Collider other, Func<MessageTable, MethodInfo> message)
 		{
 			if (self.m_Destroyed || other.m_Destroyed)
 				return;
-			Messages.SendTrigger(self.m_GameObject, kind, other);
+			Messages.SendTrigger(self.m_GameObject, message, other);
 			Rigidbody body = self.attachedRigidbody;
 			if (body != null && !ReferenceEquals(body.m_GameObject, self.m_GameObject))
-				Messages.SendTrigger(body.m_GameObject, kind, other);
-		}
-
-		internal static void Reset()
-		{
-			s_Ignored.Clear();
-			s_Touching.Clear();
+				Messages.SendTrigger(body.m_GameObject, message, other);
 		}
 	}
 }

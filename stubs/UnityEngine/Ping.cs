@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Ping. Nothing is contacted: the ping is done at once with a
-// fixed time of 10 ms.
+// Stand-in for the Unity engine: UnityEngine.Ping. Nothing is contacted: the ping is done at once.
 namespace UnityEngine
 {
 	public sealed class Ping
@@ -9,7 +8,5 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return true; } }
-
-		public int time { get { return 10; } }
 	}
 }

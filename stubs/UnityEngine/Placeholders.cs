@@ -34,17 +34,15 @@ namespace UnityEngine
 			"UIAtlas", "UIFont", "SpringPanel", "UIRoot", "UICamera", "UIDragScrollView", "UIPlayTween", "GrayscaleEffect",
 		};
 
-		const int MaxNesting = 7;	// Unity's serialization depth limit
-
-		// The project's scripts that src itself adds with AddComponent<T>().
-		static readonly HashSet<string> s_CodeAddedScripts = new HashSet<string>
-		{
-			"DHPlayerAnimation", "DHPlayerManager", "DHBirdFallDown", "FZProjector", "DHPlayerFadeOut",
-		};
+		internal const int MaxNesting = 7;	// Unity's serialization depth limit
 
 		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> s_AllFields = new Dictionary<Type, FieldInfo[]>();
 		static Dictionary<string, Type> s_ComponentTypes;
+		static readonly HashSet<string> s_CodeAddedScripts = new HashSet<string>
+		{
+			"DHPlayerAnimation", "DHPlayerManager", "DHBirdFallDown", "FZProjector", "DHPlayerFadeOut",
+		};
 
 		// ---- objects ----
 
@@ -140,6 +138,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		// The project's scripts that the game's code adds itself with AddComponent<T>() (grep src for
+		// "AddComponent<"): Unity leaves their fields at the values the script's own code gives them.
+		static bool IsCodeAdded(Type type)
+		{
+			return s_CodeAddedScripts.Contains(type.Name);
+		}
+
 		// A scene's managers (DHUIManagerBase) are where the scene table puts them: neither a field of a
 		// scene that lacks one nor an object the table builds is given one (Unity leaves the field None and
 		// GetComponent answers null; DHPopUpBase has an inventory manager field and asks the scene's
@@ -161,7 +166,7 @@ namespace UnityEngine
 			return typeof(Object).IsAssignableFrom(t);
 		}
 
-		static Type ListElement(Type t)
+		internal static Type ListElement(Type t)
 		{
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 				return t.GetGenericArguments()[0];
@@ -270,9 +275,7 @@ namespace UnityEngine
 				{
 					if (value == null)
 					{
-						value = ft.GetConstructor(Declared, null, Type.EmptyTypes, null) != null
-							? Activator.CreateInstance(ft, true)
-							: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
+						value = NewSerializable(ft);
 						f.SetValue(target, value);
 					}
 					Normalize(value, depth + 1);
@@ -280,12 +283,20 @@ namespace UnityEngine
 			}
 		}
 
+		// A [Serializable] class as Unity's loader makes one: by its parameterless constructor, or blank without one.
+		internal static object NewSerializable(Type type)
+		{
+			return type.GetConstructor(Declared, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true)
+				: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+		}
+
 		// Fills the null Object fields of a script on a scene object or placeholder at that depth.
 		internal static void Fill(Component component, int depth)
 		{
 			if (!(component is MonoBehaviour))
 				return;
-			if (!s_CodeAddedScripts.Contains(component.GetType().Name))
+			if (!IsCodeAdded(component.GetType()))
 				Normalize(component, 0);
 			if (depth >= Engine.PlaceholderDepth)
 				return;

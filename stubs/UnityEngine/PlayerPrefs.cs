@@ -33,11 +33,6 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			object value;
@@ -47,11 +42,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value)
 		{
 			Values[key] = value;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
 		}
 
 		public static float GetFloat(string key, float defaultValue)
@@ -65,11 +55,6 @@ namespace UnityEngine
 			Values[key] = value ?? string.Empty;
 		}
 
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
-		}
-
 		public static string GetString(string key, string defaultValue)
 		{
 			object value;
@@ -79,11 +64,6 @@ namespace UnityEngine
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
 		}
 
 		public static void DeleteAll()
@@ -145,12 +125,6 @@ namespace UnityEngine
 						break;
 				}
 			}
-		}
-
-		// Forgets the in-memory values; they are read from the data folder again on next use.
-		internal static void Reset()
-		{
-			s_Values = null;
 		}
 
 		static string Escape(string s)

@@ -10,11 +10,6 @@ namespace UnityEngine
 			return s_Level;
 		}
 
-		public static void SetQualityLevel(int index)
-		{
-			s_Level = index;
-		}
-
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{
 			s_Level = index;

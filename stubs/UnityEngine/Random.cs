@@ -7,8 +7,7 @@ namespace UnityEngine
 	{
 		public const int DefaultSeed = 12345;
 
-		static int s_Seed = InitialSeed();
-		static System.Random s_Rng = new System.Random(s_Seed);
+		static readonly System.Random s_Rng = new System.Random(InitialSeed());
 
 		static int InitialSeed()
 		{
@@ -17,17 +16,6 @@ namespace UnityEngine
 			if (!string.IsNullOrEmpty(env) && int.TryParse(env.Trim(), out seed))
 				return seed;
 			return DefaultSeed;
-		}
-
-		// Setting the seed restarts the sequence.
-		public static int seed
-		{
-			get { return s_Seed; }
-			set
-			{
-				s_Seed = value;
-				s_Rng = new System.Random(value);
-			}
 		}
 
 		// 0..1, both ends included.

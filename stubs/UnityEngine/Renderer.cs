@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Renderer (nothing is drawn; keeps enabled and its materials).
-// As in Unity, material/materials give this renderer its own copies the first time they are read, while
-// sharedMaterial is the material shared with copies of the object.
+// As in Unity, material/materials give this renderer its own copies the first time they are read.
 using System;
 
 namespace UnityEngine
@@ -71,20 +70,6 @@ namespace UnityEngine
 			{
 				m_Materials = value != null ? (Material[])value.Clone() : null;
 				m_Instanced = true;
-			}
-		}
-
-		public Material sharedMaterial
-		{
-			get
-			{
-				EnsureMaterials();
-				return m_Materials[0];
-			}
-			set
-			{
-				EnsureMaterials();
-				m_Materials[0] = value;
 			}
 		}
 	}

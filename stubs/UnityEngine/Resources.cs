@@ -18,11 +18,6 @@ namespace UnityEngine
 			return Load(path, typeof(Object));
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);
@@ -95,11 +90,6 @@ namespace UnityEngine
 		{
 			int slash = path.LastIndexOf('/');
 			return slash < 0 ? path : path.Substring(slash + 1);
-		}
-
-		internal static void Reset()
-		{
-			s_Cache.Clear();
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal sealed class Routine
 		{
 			public MonoBehaviour Owner;
-			public IEnumerator Root;
 			public string MethodName;
 			public readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
 			public int Wait;
@@ -33,7 +32,6 @@ namespace UnityEngine
 			public MonoBehaviour Owner;
 			public string Name;
 			public double Due;
-			public float Repeat;
 			public int SinceFrame;
 			public bool Cancelled;
 		}
@@ -41,13 +39,6 @@ namespace UnityEngine
 		static readonly List<Routine> s_Routines = new List<Routine>();
 		static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static bool s_InEndOfFrame;
-
-		internal static void Reset()
-		{
-			s_Routines.Clear();
-			s_Invokes.Clear();
-			s_InEndOfFrame = false;
-		}
 
 		// ================= coroutines =================
 
@@ -60,7 +51,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Routine r = new Routine { Owner = owner, Root = routine, MethodName = methodName };
+			Routine r = new Routine { Owner = owner, MethodName = methodName };
 			r.Stack.Push(routine);
 			s_Routines.Add(r);
 			Coroutine handle = new Coroutine(r);
@@ -252,21 +243,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopByRoutine(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Routine r in s_Routines)
-			{
-				if (ReferenceEquals(r.Owner, owner) && r.Root == routine)
-					r.Done = true;
-			}
-		}
-
-		internal static void StopCoroutine(Coroutine coroutine)
-		{
-			if (coroutine != null && coroutine.m_Routine != null)
-				coroutine.m_Routine.Done = true;
-		}
-
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Routine r in s_Routines)
@@ -276,23 +252,15 @@ namespace UnityEngine
 			}
 		}
 
-		// The owner is destroyed: its coroutines and Invokes end.
-		internal static void RemoveOwner(MonoBehaviour owner)
-		{
-			StopAll(owner);
-			CancelInvoke(owner, null);
-		}
-
 		// ================= Invoke =================
 
-		internal static void Invoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void Invoke(MonoBehaviour owner, string methodName, float time)
 		{
 			s_Invokes.Add(new InvokeEntry
 			{
 				Owner = owner,
 				Name = methodName,
 				Due = Time.s_Time + time,
-				Repeat = repeatRate,
 				SinceFrame = Time.s_FrameCount,
 			});
 		}
@@ -312,31 +280,9 @@ namespace UnityEngine
 				}
 				if (Time.s_FrameCount <= e.SinceFrame || Time.s_Time + 1e-6 < e.Due)
 					continue;
-				if (e.Repeat > 0f)
-					e.Due += e.Repeat;
-				else
-					e.Cancelled = true;
+				e.Cancelled = true;
 				Messages.CallByName(e.Owner, e.Name);
 			}
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-			{
-				if (ReferenceEquals(e.Owner, owner) && (methodName == null || e.Name == methodName))
-					e.Cancelled = true;
-			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-			{
-				if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && (methodName == null || e.Name == methodName))
-					return true;
-			}
-			return false;
 		}
 
 		internal static void Compact()

@@ -24,10 +24,5 @@ namespace UnityEngine
 			}
 			return shader;
 		}
-
-		internal static void Reset()
-		{
-			s_Shaders.Clear();
-		}
 	}
 }

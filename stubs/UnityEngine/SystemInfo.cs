@@ -19,9 +19,7 @@ namespace UnityEngine
 			{
 				if (s_DeviceId == null)
 				{
-					string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-					if (string.IsNullOrEmpty(dir))
-						dir = Path.Combine(Directory.GetCurrentDirectory(), "GameData");
+					string dir = Application.DataFolder;
 					string path = Path.Combine(dir, DeviceIdFile);
 					string id = File.Exists(path) ? File.ReadAllText(path).Trim() : "";
 					if (id.Length == 0)

@@ -40,8 +40,6 @@ namespace UnityEngine
 
 		public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
 
-		public static int frameCount { get { return s_FrameCount; } }
-
 		internal static void BeginFrame()
 		{
 			s_FrameCount++;
@@ -64,21 +62,6 @@ namespace UnityEngine
 		internal static void LevelLoaded()
 		{
 			s_LevelLoadTime = s_Time;
-		}
-
-		internal static void Reset()
-		{
-			s_Time = 0;
-			s_FixedTime = 0;
-			s_Realtime = 0;
-			s_LevelLoadTime = 0;
-			s_DeltaTime = 0f;
-			s_UnscaledDeltaTime = 0f;
-			s_TimeScale = 1f;
-			s_FixedDeltaTime = Engine.FrameStep;
-			s_FrameCount = 0;
-			s_FixedStepCount = 0;
-			s_InFixedStep = false;
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Xft XWeaponTrail asset: Xft.XWeaponTrail (a weapon swing trail; nothing is drawn, it only
-// keeps its on/off state and colour).
+// Stand-in for the Xft XWeaponTrail asset: Xft.XWeaponTrail (a weapon swing trail; nothing is drawn, so switching
+// it on and off does nothing; it keeps its colour).
 using UnityEngine;
 
 namespace Xft
@@ -8,26 +8,20 @@ namespace Xft
 	{
 		public Color MyColor = Color.white;
 
-		bool mActive = false;
-		bool mRender = true;
-
 		public void InitTest(string caller)
 		{
 		}
 
 		public void Activate()
 		{
-			mActive = true;
 		}
 
 		public void Deactivate()
 		{
-			mActive = false;
 		}
 
 		public void OnRenderOnOff(bool on)
 		{
-			mRender = on;
 		}
 	}
 }

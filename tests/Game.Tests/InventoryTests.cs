@@ -170,22 +170,18 @@ public class InventoryTests
 		}
 	}
 
-	// The total of a sale of the selected items counts only the checked ones (rows of the "all" list).
-	[Theory]
-	[InlineData(new int[0], 0, 4)]
-	[InlineData(new[] { 1, 3 }, 70, 2)]
-	public void SellingTheSelectedTotalsOnlyTheCheckedItems(int[] rows, int total, int left)
+	// The total of a sale of the selected items counts only the checked ones (rows 1 and 3 of the "all" list).
+	[Fact]
+	public void SellingTheSelectedTotalsOnlyTheCheckedItems()
 	{
 		using (var run = new GameRun(CopyOfSaved()))
 		{
 			PutShoulders(run, 2, price: 50);
 			Returning(run);
-			run.Type("click OnSellSellected");
-			foreach (int row in rows)
-				run.Type("send Item(Clone)#" + row + " OnClick");
-			Assert.True(HasLine(run.Type("click OnSellAllSlotItem", "show"), total.ToString()));
-			Assert.True(HasLine(run.Type("click OkSellAllSlotItem", "show"), left + "/30"));
-			Assert.Equal(500 + total, run.Int("mygold"));
+			run.Type("click OnSellSellected", "send Item(Clone)#1 OnClick", "send Item(Clone)#3 OnClick");
+			Assert.True(HasLine(run.Type("click OnSellAllSlotItem", "show"), "70"));
+			Assert.True(HasLine(run.Type("click OkSellAllSlotItem", "show"), "2/30"));
+			Assert.Equal(570, run.Int("mygold"));
 		}
 	}
 

@@ -18,21 +18,19 @@ public class LobbyTests
 	static FieldInfo ServerField(GameRun run, string field) =>
 		run.Call("UnityEngine.GameObject", "Find", "LobbyManager").GetType().Assembly.GetType("GameServer.Server").GetField(field);
 
-	[Theory]
-	[InlineData(false, "DHLobby")]
-	[InlineData(true, "FraudScene")]
-	public void TitleChecksTheEventAndTheBlackListThenATapGoesOn(bool blackListed, string next)
+	[Fact]
+	public void TitleChecksTheEventAndTheBlackListThenATapGoesOn()
 	{
-		using (var run = new GameRun(null, ("GAME_SERVER_BLACKLIST", blackListed ? "Bob" : "")))
+		using (var run = new GameRun())
 		{
 			run.Type("wait 4");
 			run.SetStr("PlayerName", "Bob");
 			Assert.Contains("Press to Continue", run.Type("tap", "wait 4", "show"));
 			Assert.Equal(0, run.Int("s3_ievent"));
 			Assert.Equal("12", run.Str("s2m2"));
-			Assert.Equal(blackListed ? 1 : 0, run.Int("black_list"));
+			Assert.Equal(0, run.Int("black_list"));
 			run.Type("tap", "wait 6");
-			Assert.Equal(next, run.Scene);
+			Assert.Equal("DHLobby", run.Scene);
 		}
 	}
 

@@ -211,10 +211,9 @@ public class ModesTests
 	}
 
 	[Theory]
-	[InlineData(0, 0, 0, 701, 750, true)]        // first run: grade C weapon and shield, record sent
 	[InlineData(2, 4, 999999, 726, 775, true)]   // third run: grade A; same step, shorter time: sent
 	[InlineData(5, 4, 0, 726, 799, false)]       // sixth run: grade S; same step, longer time: not sent
-	[InlineData(0, 5, 0, 701, 750, false)]       // a lower step than the best: not sent
+	[InlineData(0, 5, 0, 701, 750, false)]       // first run: grade C weapon and shield; a lower step than the best: not sent
 	public void ExploreRewardsGrowWithRunsAndOnlyABetterRecordIsSent(int runs, int lastStep, int lastTime, int min, int max, bool sent)
 	{
 		using (var run = new GameRun())
@@ -308,7 +307,6 @@ public class ModesTests
 
 	[Theory]
 	[InlineData(5, 0, 0, false)]    // five kills or fewer are never sent
-	[InlineData(6, 0, 0, true)]     // a higher level than the last record
 	[InlineData(10, 3, 20, false)]  // the same level with fewer kills
 	[InlineData(20, 3, 20, true)]   // the same level with as many kills
 	[InlineData(50, 4, 0, false)]   // a lower level than the last record

@@ -32,8 +32,6 @@ public class PersistenceTests
 
 	static List<string> ServerLog(GameRun run) => (List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
 
-	static void Obscured(GameRun run, string key, int value) => run.Call("CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs", "SetInt", key, value);
-
 	/// <summary>The log lines (Debug.Log, standard output) the commands print.</summary>
 	static string LogOf(GameRun run, params string[] commands)
 	{
@@ -84,9 +82,9 @@ public class PersistenceTests
 			data = run.DataDir;
 			Assert.Contains("[DHTown_]", run.Type(With(NewPlayerToTown, "show")));
 			// What stages, shops and gifts hand the player: gold, gems, a level, a helmet, the gift pets (a crow and a wolf), a mail.
-			Obscured(run, "mygold", 4321);
-			Obscured(run, "mygem", 77);
-			Obscured(run, "p_lv_0", 5);
+			run.SetInt("mygold", 4321);
+			run.SetInt("mygem", 77);
+			run.SetInt("p_lv_0", 5);
 			run.Call("DHUtilityItem", "AddItemToPlayer", Enum(run, "eParts", "HELMET"), 2);
 			G(run).SetGiftPet();
 			dynamic mail = Activator.CreateInstance(Game(run).GetType("MailBox_Element"));
@@ -117,7 +115,7 @@ public class PersistenceTests
 			string[] signInAndName = { "wait 4", "tap", "wait 4", "tap", "wait 6", "click OnGoogleLogin", "wait 3", "click GotoVilleage",
 				"type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin" };
 			Assert.Contains("[DHTown_]", run.Type(With(signInAndName.Concat(NewPlayerToTown.Skip(10)).ToArray(), "show")));
-			Obscured(run, "mygold", 4321);
+			run.SetInt("mygold", 4321);
 			run.SetInt("ExplpreModeOpen", 1);
 			string shown = LogOf(run, "click SaveData", "click OnAchieve", "click OnLeaderBoard");
 			Assert.True(File.Exists(Path.Combine(data, "SavedGames", "Autosaved.data")));
@@ -224,7 +222,7 @@ public class PersistenceTests
 		using (var run = new GameRun())
 		{
 			run.Type("wait 4", "tap", "wait 4", "tap", "wait 6");
-			Obscured(run, "mygem", gems);
+			run.SetInt("mygem", gems);
 			run.Type("click OnGuestLogin", "type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 3");
 			// DHCheckHackingApp's skill-table check ran when the lobby started: on the shipped tables it reports nothing.
 			List<string> reports = ServerLog(run).Where(line => line.StartsWith("Skill_Cheat_Detect.php")).ToList();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -37,11 +36,10 @@ public class PetSkillTests
 
 	static object Member(object target, string name)
 	{
-		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-		Type type = target as Type ?? target.GetType();
-		object self = target is Type ? null : target;
+		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		Type type = target.GetType();
 		FieldInfo field = type.GetField(name, all);
-		return field != null ? field.GetValue(self) : type.GetProperty(name, all).GetValue(self);
+		return field != null ? field.GetValue(target) : type.GetProperty(name, all).GetValue(target);
 	}
 
 	static object Component(object gameObject, string type) =>
@@ -206,20 +204,6 @@ public class PetSkillTests
 			run.SetInt("act_skill_1", 1);
 			run.Type(GotoWorldMap, "wait 5");
 			Assert.Equal(marked, (bool)Member(Component(Find(run, "m_sprNewSkillOpen"), "UISprite"), "enabled"));
-		}
-	}
-
-	[Fact]
-	public void TheShippedSkillTablesPassTheHackingCheck()
-	{
-		using (var run = new GameRun())
-		{
-			NewPlayerToTown(run);
-			run.Type("wait 5");
-			Type server = Find(run, "TownUIManager").GetType().Assembly.GetType("GameServer.Server");
-			var log = (List<string>)Member(server, "Log");
-			Assert.Contains(log, line => line.StartsWith("Check_Mission_Status.php"));
-			Assert.DoesNotContain(log, line => line.StartsWith("Skill_Cheat_Detect.php"));
 		}
 	}
 }

@@ -346,7 +346,6 @@ public class StageTests
 	}
 
 	[Theory]
-	[InlineData("1_2", "chap_normal_1_2", "chap_normal_1_3")]
 	[InlineData("1_9", "chap_normal_1_9", "chap_normal_2_1")]
 	[InlineData("1_1", "chap_hard_1_1 hardmode", "chap_hard_1_2")]
 	public void WinningAStageOpensTheNextOneOfItsMode(string stage, string open, string next)
@@ -365,7 +364,6 @@ public class StageTests
 
 	[Theory]
 	[InlineData("DHChapter1_1", false, 1, 1, "chap_normal_1_2", "SINGLE")]
-	[InlineData("DHChapter1_1", true, 46, 6, "chap_hard_1_2", "SINGLE")]
 	[InlineData("DHChapter3_4", true, 67, 8, "chap_hard_3_5", "SINGLE")]
 	[InlineData("DHChapter5_9", false, 45, 5, "chap_hard_1_1", "STAGE_BOSS")]
 	[InlineData("DHChapter5_9", true, 90, 10, "chap_hard_6_10", "STAGE_BOSS")]

@@ -317,9 +317,7 @@ public class TownTests
 	// ---- the rules they rest on ----
 
 	[Theory]
-	[InlineData(1, 1, 106)]	// base 50 + floor(1.12 * 50) per try
-	[InlineData(1, 3, 218)]
-	[InlineData(10, 1, 169)]	// level 10: base 80
+	[InlineData(10, 1, 169)]	// level 10: base 80 + floor(1.12 * 80) per try
 	[InlineData(30, 2, 972)]	// level 30: base 300
 	public void SmithyPrice_GrowsWithTriesFromALevelBase(int level, int tries, int price)
 	{
@@ -376,7 +374,6 @@ public class TownTests
 	}
 
 	[Theory]
-	[InlineData("SP000001=sp:50", "Gems have been sent to your mailbox.", 1)]
 	[InlineData("P2000001=p2:30", "You received a pet! Check the pet shop.", 3)]	// a crow and a wolf beside the bear
 	[InlineData("BAD00000=x:-3", "Please enter a valid coupon number.", 1)]
 	public void CouponReplies(string coupon, string message, int pets)

@@ -8,23 +8,17 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		readonly bool mDescriptionUpdated;
 		readonly string mNewDescription;
-		readonly bool mCoverImageUpdated;
-		readonly byte[] mNewPngCoverImage;
 		readonly TimeSpan? mNewPlayedTime;
 
 		SavedGameMetadataUpdate(Builder builder)
 		{
 			mDescriptionUpdated = builder.mDescriptionUpdated;
 			mNewDescription = builder.mNewDescription;
-			mCoverImageUpdated = builder.mCoverImageUpdated;
-			mNewPngCoverImage = builder.mNewPngCoverImage;
 			mNewPlayedTime = builder.mNewPlayedTime;
 		}
 
 		public bool IsDescriptionUpdated { get { return mDescriptionUpdated; } }
 		public string UpdatedDescription { get { return mNewDescription; } }
-		public bool IsCoverImageUpdated { get { return mCoverImageUpdated; } }
-		public byte[] UpdatedPngCoverImage { get { return mNewPngCoverImage; } }
 		public bool IsPlayedTimeUpdated { get { return mNewPlayedTime.HasValue; } }
 		public TimeSpan? UpdatedPlayedTime { get { return mNewPlayedTime; } }
 
@@ -32,8 +26,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 		{
 			internal bool mDescriptionUpdated;
 			internal string mNewDescription;
-			internal bool mCoverImageUpdated;
-			internal byte[] mNewPngCoverImage;
 			internal TimeSpan? mNewPlayedTime;
 
 			public Builder WithUpdatedDescription(string description)
@@ -43,10 +35,9 @@ namespace GooglePlayGames.BasicApi.SavedGame
 				return this;
 			}
 
+			// A saved game here has no cover image; the picture is dropped.
 			public Builder WithUpdatedPngCoverImage(byte[] newPngCoverImage)
 			{
-				mCoverImageUpdated = true;
-				mNewPngCoverImage = newPngCoverImage;
 				return this;
 			}
 
