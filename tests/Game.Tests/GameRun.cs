@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -27,10 +28,14 @@ public sealed class GameRun : IDisposable
 	}
 
 	readonly Context context = new Context();
-	readonly Assembly game;
 	readonly object commands;
 	readonly StringWriter screen = new StringWriter();
 	public readonly string DataDir;
+	/// <summary>This run's copy of the game's assembly (the game's scripts and the stand-ins).</summary>
+	public readonly Assembly Game;
+
+	// A returning player: title, lobby, Play.
+	public static readonly string[] ReturningToTown = { "wait 4", "tap", "wait 6", "click GotoVilleage", "wait 8" };
 
 	public GameRun(string dataDir = null, params (string name, string value)[] settings)
 	{
@@ -39,7 +44,7 @@ public sealed class GameRun : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
 		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS" })
 			Environment.SetEnvironmentVariable(setting, settings.FirstOrDefault(s => s.name == setting).value);
-		game = context.LoadFromAssemblyName(new AssemblyName("Game"));
+		Game = context.LoadFromAssemblyName(new AssemblyName("Game"));
 		Assembly player = context.LoadFromAssemblyName(new AssemblyName("Player"));
 		commands = Activator.CreateInstance(player.GetType("Commands"), screen);
 		player.GetType("SceneTable").GetMethod("RegisterAll").Invoke(null, null);
@@ -60,7 +65,7 @@ public sealed class GameRun : IDisposable
 	/// <summary>Calls a static method of the game (or its stand-ins) by type and method name.</summary>
 	public object Call(string typeName, string method, params object[] args)
 	{
-		Type type = game.GetType(typeName, true);
+		Type type = Game.GetType(typeName, true);
 		MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
 			.First(x => x.Name == method && x.GetParameters().Length == args.Length
 				&& x.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(ok => ok));
@@ -79,6 +84,31 @@ public sealed class GameRun : IDisposable
 	public void SetInt(string key, int value) => Call("TPlayerPrefs", "SetInt", key, value);
 	public void SetStr(string key, string value) => Call("TPlayerPrefs", "SetString", key, value);
 	public string Scene => (string)Call("UnityEngine.Application", "get_loadedLevelName");
+
+	/// <summary>The game's DHGlobal (SingltonBase&lt;DHGlobal&gt;.Instance).</summary>
+	public dynamic Global => Game.GetType("SingltonBase`1").MakeGenericType(Game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
+
+	/// <summary>A value of one of the game's enums.</summary>
+	public object Enum(string type, string name) => System.Enum.Parse(Game.GetType(type), name);
+
+	/// <summary>A static field of the game-server stand-in (GameServer.Server).</summary>
+	public FieldInfo ServerField(string field) => Game.GetType("GameServer.Server").GetField(field);
+
+	/// <summary>The requests the server stand-in received (page and form fields).</summary>
+	public List<string> ServerLog => (List<string>)ServerField("Log").GetValue(null);
+
+	/// <summary>The active object of that name (GameObject.Find skips inactive ones), or null.</summary>
+	public object Find(string name) => Call("UnityEngine.GameObject", "Find", name);
+
+	/// <summary>An object is on screen when GameObject.Find (active objects only) finds it.</summary>
+	public bool Showing(string name) => Find(name) != null;
+
+	/// <summary>What the game's own parts post through DHNotificationCenter (a boss's death, the end of a run), posted as they post it.</summary>
+	public void Post(string name, object payload)
+	{
+		object center = Game.GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null);
+		center.GetType().GetMethod("PostNotification").Invoke(center, new[] { name, payload });
+	}
 
 	/// <summary>Quits as the start does: scripts are told and the PlayerPrefs are written to the data folder.</summary>
 	public void Dispose()

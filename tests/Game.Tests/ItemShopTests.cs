@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -27,18 +26,10 @@ public class ItemShopTests
 		return run;
 	}
 
-	static Assembly Game(GameRun run) =>
-		(Assembly)typeof(GameRun).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run);
-
-	/// <summary>The requests the server stand-in received (page and form fields).</summary>
-	static List<string> ServerLog(GameRun run) =>
-		(List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
-
 	/// <summary>Grades of the items of one part (a SlotPartItem_* list) in the player's bag (G.g_Aquired_SlotList[0]), in the order added.</summary>
 	static List<string> Bag(GameRun run, string part = "SlotPartItem_WP")
 	{
-		Assembly game = Game(run);
-		object g = game.GetType("SingltonBase`1").MakeGenericType(game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
+		object g = run.Global;
 		object slots = ((IList)g.GetType().GetField("g_Aquired_SlotList").GetValue(g))[0];
 		var items = (IList)slots.GetType().GetField(part).GetValue(slots);
 		return items.Cast<object>().Select(item => item.GetType().GetField("item_Grade").GetValue(item).ToString()).ToList();
@@ -86,7 +77,7 @@ public class ItemShopTests
 			Assert.Contains("Would you like to buy 30 gems? / First purchase bonus: +20 gems", run.Type("click OnBuyGem 1000", "show"));
 			Assert.Contains("Purchase Failed", run.Type("click OnBuyItemOk", "wait 1", "show"));
 			Assert.Equal(3, run.Int("mygem"));
-			Assert.DoesNotContain(ServerLog(run), r => r.StartsWith("AddItembuy_gem.php"));
+			Assert.DoesNotContain(run.ServerLog, r => r.StartsWith("AddItembuy_gem.php"));
 			Assert.DoesNotContain("Purchase Failed", run.Type("click OnBuyItemFailDone", "show"));
 		}
 	}
@@ -101,7 +92,7 @@ public class ItemShopTests
 			Assert.Contains("Your free reward has been added!", screen);
 			Assert.Contains("30:00", screen);
 			Assert.Equal(keys + 1, run.Int("enterkey"));
-			Assert.Contains(ServerLog(run), r => r.StartsWith("AddFreeItem_Ads.php") && r.Contains("ads_number=1"));
+			Assert.Contains(run.ServerLog, r => r.StartsWith("AddFreeItem_Ads.php") && r.Contains("ads_number=1"));
 
 			run.Type("click OnBuyItemFailDone", "click OnFreeKey", "wait 1");
 			Assert.Equal(keys + 1, run.Int("enterkey"));
@@ -118,7 +109,7 @@ public class ItemShopTests
 		{
 			run.Type("click OnBuyPotion 3", "click OnBuyItemOk", "click OnBuyDoneExit", "click OnExitItemShop", "wait 4");
 			Assert.Equal("DHTown_", run.Scene);
-			string report = Assert.Single(ServerLog(run), r => r.StartsWith("AddItemShop.php"));
+			string report = Assert.Single(run.ServerLog, r => r.StartsWith("AddItemShop.php"));
 			Assert.Contains("&k=1&", report);
 		}
 	}
@@ -218,7 +209,7 @@ public class ItemShopTests
 		using (var run = Shop())
 		{
 			run.Call("GoogleIAB", "TestMakeNextPurchasePaid");
-			Game(run).GetType("GameServer.Server").GetField("PurchasesValid").SetValue(null, valid);
+			run.ServerField("PurchasesValid").SetValue(null, valid);
 			string screen = run.Type("click OnBuyGem 1000", "click OnBuyItemOk", "wait 1", "show");
 			Assert.Equal(gems, run.Int("mygem"));
 			Assert.Contains(valid ? "Thank you for your purchase!" : "Purchase Failed", screen);
@@ -232,7 +223,7 @@ public class ItemShopTests
 		{
 			run.Type("click OnFreeGold", "click OnBuyItemFailDone", "click OnExitItemShop", "wait 4");
 			Assert.Equal("DHTown_", run.Scene);
-			Assert.DoesNotContain(ServerLog(run), r => r.StartsWith("AddItemShop.php"));
+			Assert.DoesNotContain(run.ServerLog, r => r.StartsWith("AddItemShop.php"));
 		}
 	}
 }

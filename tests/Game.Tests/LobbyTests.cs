@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 
 /// <summary>The start of the game: title, lobby (login, name, country, slot, options, event sale), intro, way into town.</summary>
@@ -10,13 +9,6 @@ public class LobbyTests
 
 	static string GuestNamed(GameRun run, string name) =>
 		run.Type("click OnGuestLogin", "type m_objlLoginName " + name, "click GetLogInNameOK", "wait 1", "show");
-
-	// An object is on screen when GameObject.Find (active objects only) finds it.
-	static bool Showing(GameRun run, string name) => run.Call("UnityEngine.GameObject", "Find", name) != null;
-
-	// A static field of the game-server stand-in of this run's copy of the game.
-	static FieldInfo ServerField(GameRun run, string field) =>
-		run.Call("UnityEngine.GameObject", "Find", "LobbyManager").GetType().Assembly.GetType("GameServer.Server").GetField(field);
 
 	[Fact]
 	public void TitleChecksTheEventAndTheBlackListThenATapGoesOn()
@@ -57,10 +49,10 @@ public class LobbyTests
 			foreach (string name in new[] { "Bo", "Abcdefghijklm", "Bøb" })
 			{
 				run.Type("type m_objlLoginName " + name, "click GetLogInNameOK", "wait 1");
-				Assert.True(Showing(run, "m_objWrongCharacterPopup"), name);
-				Assert.False(Showing(run, "m_objLoginCheckPopup"), name);
+				Assert.True(run.Showing("m_objWrongCharacterPopup"), name);
+				Assert.False(run.Showing("m_objLoginCheckPopup"), name);
 				run.Type("click WrongCharecterOK");
-				Assert.True(Showing(run, "m_objLogInPopuP"), name);
+				Assert.True(run.Showing("m_objLogInPopuP"), name);
 			}
 			Assert.Contains("This name is available.", run.Type("type m_objlLoginName Abcdefghijkl", "click GetLogInNameOK", "wait 1", "show"));
 			Assert.Equal("", run.Str("PlayerName"));
@@ -76,13 +68,13 @@ public class LobbyTests
 		{
 			NewPlayerToLobby(run);
 			if (server == "taken")
-				((HashSet<string>)ServerField(run, "TakenNames").GetValue(null)).Add("Bob");
+				((HashSet<string>)run.ServerField("TakenNames").GetValue(null)).Add("Bob");
 			else
-				ServerField(run, "Host").SetValue(null, "offline.example");
+				run.ServerField("Host").SetValue(null, "offline.example");
 			Assert.Contains(message, GuestNamed(run, "Bob"));
 			run.Type("click SuccessLogin");
 			Assert.Equal(saved, run.Str("PlayerName"));
-			Assert.Equal(saved == "", Showing(run, "m_objLogInPopuP"));
+			Assert.Equal(saved == "", run.Showing("m_objLogInPopuP"));
 		}
 	}
 
@@ -126,7 +118,7 @@ public class LobbyTests
 			Assert.Equal(1, run.Int("UseLogin"));
 			Assert.Equal("LocalPlayer", run.Str("MyName"));
 			run.Type("click OnTouchSlot1");
-			Assert.True(Showing(run, "m_objLogInPopuP"));
+			Assert.True(run.Showing("m_objLogInPopuP"));
 		}
 	}
 
@@ -186,11 +178,11 @@ public class LobbyTests
 			run.SetStr("PlayerName", "Bob");
 			run.SetInt("s3_ievent", 1);
 			Assert.Contains("Grand opening event is on now!", run.Type("tap", "wait 6", "show"));
-			Assert.True(Showing(run, "m_objSellGemEventPopup"));
+			Assert.True(run.Showing("m_objSellGemEventPopup"));
 			if (paid)
 			{
 				run.Call("GoogleIAB", "TestMakeNextPurchasePaid");
-				ServerField(run, "PurchasesValid").SetValue(null, true);
+				run.ServerField("PurchasesValid").SetValue(null, true);
 			}
 			run.Type("click OnBuyItem_Ads1", "wait 1");
 			Assert.Equal(gems, run.Int("mygem"));

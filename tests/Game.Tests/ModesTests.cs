@@ -1,32 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 /// <summary>Rankings (J24), boss raid (J25), explore mode (J26), time attack (J27).</summary>
 public class ModesTests
 {
-	static Assembly Game(GameRun run) =>
-		(Assembly)typeof(GameRun).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run);
-
-	static dynamic G(GameRun run)
-	{
-		Assembly game = Game(run);
-		return game.GetType("SingltonBase`1").MakeGenericType(game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
-	}
-
-	static object Enum(GameRun run, string type, string name) => System.Enum.Parse(Game(run).GetType(type), name);
-
-	/// <summary>What the game's own parts post (a boss's death, the end of a run), posted as they post it.</summary>
-	static void Post(GameRun run, string name, object payload)
-	{
-		object center = Game(run).GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null);
-		center.GetType().GetMethod("PostNotification").Invoke(center, new[] { name, payload });
-	}
-
 	static Dictionary<string, IDictionary<string, string>> Store(GameRun run, string field) =>
-		(Dictionary<string, IDictionary<string, string>>)Game(run).GetType("GameServer.Server").GetField(field).GetValue(null);
+		(Dictionary<string, IDictionary<string, string>>)run.ServerField(field).GetValue(null);
 
 	/// <summary>Another player's record on the server, as the game's own upload form would put it there.</summary>
 	static void Record(GameRun run, string store, string name, params (string key, int value)[] fields)
@@ -93,7 +74,7 @@ public class ModesTests
 			Assert.Contains("Alice", online);
 			Assert.Contains("Bob", online);
 			run.Type("click onExitRankView", "wait 6");
-			Game(run).GetType("GameServer.Server").GetField("Host").SetValue(null, "unreachable.example");
+			run.ServerField("Host").SetValue(null, "unreachable.example");
 			string offline = run.Type("click OnGotoFriend", "wait 8", "show");
 			Assert.Contains("Alice", offline);
 			Assert.DoesNotContain("Bob", offline);
@@ -102,10 +83,8 @@ public class ModesTests
 
 	// ---------------- J25 boss raid ----------------
 
-	static bool Showing(GameRun run, string name) => run.Call("UnityEngine.GameObject", "Find", name) != null;
-
 	static int Count(GameRun run, string name) =>
-		((IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", Game(run).GetType("UnityEngine.GameObject")))
+		((IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("UnityEngine.GameObject")))
 			.Cast<object>().Count(go => ((dynamic)go).name == name);
 
 	[Fact]
@@ -118,17 +97,17 @@ public class ModesTests
 			Assert.Equal("DHBossRaidLobby", run.Scene);
 			Assert.Contains("Armor /  (C~B)Reward", stages);
 			string allies = run.Type("send m_objButton#2 OnClick", "wait 1", "show");
-			Assert.Equal(2, G(run).g_BossStageIndex);
+			Assert.Equal(2, run.Global.g_BossStageIndex);
 			Assert.Contains("(10)", allies);
 			Assert.Contains("Not enough party members", run.Type("send BossRaidElement(Clone)#1 OnClick", "click OnGotoBossRaid", "show"));
 			run.Type("click OnExiPopup", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
 			Assert.Equal("DHBossRaid1_2", run.Scene);
-			Assert.Equal(18, G(run).m_iGameLevel);
-			Assert.Equal(2, G(run).PlayerLists.Count);
+			Assert.Equal(18, run.Global.m_iGameLevel);
+			Assert.Equal(2, run.Global.PlayerLists.Count);
 
 			// The boss's death ends the raid with a win: two table rewards (armour, grade B, +100 for stage 2), three consumables.
-			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "WIN"));
-			var rewards = ((IEnumerable)G(run).fMountOfExpArr).Cast<dynamic>().ToList();
+			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "WIN"));
+			var rewards = ((IEnumerable)run.Global.fMountOfExpArr).Cast<dynamic>().ToList();
 			Assert.Equal(5, rewards.Count);
 			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, 126, 150));
 			Assert.Equal(3, run.Int("h_potion") + run.Int("m_potion") + run.Int("mystone"));
@@ -139,14 +118,14 @@ public class ModesTests
 			Assert.Equal("DHTown_", run.Scene);
 
 			run.Type("wait 10", "click OnBossRaid");
-			Assert.False(Showing(run, "TownJoinGame"));
+			Assert.False(run.Showing("TownJoinGame"));
 			Assert.InRange(run.Int("BossRaidLimitTime"), 570, 595);
 		}
 	}
 
 	static int BagCount(GameRun run)
 	{
-		dynamic slot = G(run).g_Aquired_SlotList[0];
+		dynamic slot = run.Global.g_Aquired_SlotList[0];
 		return new IList[] { slot.SlotPartItem_Helmet, slot.SlotPartItem_Soulder, slot.SlotPartItem_Pants, slot.SlotPartItem_WP,
 			slot.SlotPartItem_Shield, slot.SlotPartItem_Foot, slot.SlotPartItem_Ring, slot.SlotPartItem_Necklare, slot.SlotPartItem_Wing }
 			.Sum(list => list.Count);
@@ -163,7 +142,7 @@ public class ModesTests
 			Assert.Equal(2, Count(run, "m_objButton"));
 			Assert.Equal(8, Count(run, "m_objLock"));
 			run.Type("send m_objButton#2 OnClick");
-			Assert.Equal(3, G(run).g_BossStageIndex);
+			Assert.Equal(3, run.Global.g_BossStageIndex);
 		}
 	}
 
@@ -197,10 +176,10 @@ public class ModesTests
 			ExploreStep4(run);
 			Assert.StartsWith("DHChapter", run.Scene);
 			Assert.Equal(4, run.Int("ExploreLv"));
-			Assert.Equal(56, G(run).m_iGameLevel);
+			Assert.Equal(56, run.Global.m_iGameLevel);
 			Assert.Equal(1, run.Int("ExplodeWorking"));
 			// The last boss of the run falls: the explore win, its record and rewards, then town.
-			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "EXPLORE_MODE_WIN"));
+			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "EXPLORE_MODE_WIN"));
 			run.Type("wait 1", "click OnNextStep", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
 			Assert.Equal("4", Store(run, "ExploreRanks")["Hero"]["chpter"]);
@@ -224,9 +203,9 @@ public class ModesTests
 			run.SetInt("ExClearTime", lastTime);
 			ExploreStep4(run);
 			Assert.Equal(runs + 1, run.Int("adven_cnt"));
-			Post(run, "OnSwitchWinLose", Enum(run, "eGameResult", "EXPLORE_MODE_WIN"));
+			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "EXPLORE_MODE_WIN"));
 			run.Type("wait 1");
-			var rewards = ((IEnumerable)G(run).fMountOfExpArr).Cast<dynamic>().ToList();
+			var rewards = ((IEnumerable)run.Global.fMountOfExpArr).Cast<dynamic>().ToList();
 			Assert.Equal(new[] { "WEAPON", "SHIELD" }, rewards.Take(2).Select(item => (string)item.InPart.ToString()));
 			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, min, max));
 			Assert.Equal(sent, Store(run, "ExploreRanks").ContainsKey("Hero"));
@@ -238,8 +217,8 @@ public class ModesTests
 	/// <summary>What an enemy's death tells the in-game UI.</summary>
 	static void Kill(GameRun run, int count)
 	{
-		dynamic ui = ((dynamic)run.Call("UnityEngine.GameObject", "Find", "UIRoot_UIManager")).GetComponent("DHUIManager");
-		object die = Enum(run, "eID", "MONSTER_DIE");
+		dynamic ui = ((dynamic)run.Find("UIRoot_UIManager")).GetComponent("DHUIManager");
+		object die = run.Enum("eID", "MONSTER_DIE");
 		for (int i = 0; i < count; i++)
 			ui.GetType().GetMethod("OnEventGauge").Invoke(ui, new object[] { null, die });
 		run.Type("wait 0.1");
@@ -247,7 +226,7 @@ public class ModesTests
 
 	static int Accessories(GameRun run)
 	{
-		dynamic slot = G(run).g_Aquired_SlotList[0];
+		dynamic slot = run.Global.g_Aquired_SlotList[0];
 		return slot.SlotPartItem_Ring.Count + slot.SlotPartItem_Necklare.Count;
 	}
 
@@ -297,11 +276,11 @@ public class ModesTests
 			Kill(run, 24);
 			Assert.Equal(0, run.Int("tt_cr_gem") + run.Int("tt_cr_gold"));
 			Assert.Equal(accessories, Accessories(run));
-			Assert.Equal(15, G(run).m_iGameLevel);
+			Assert.Equal(15, run.Global.m_iGameLevel);
 			Kill(run, 1);
 			Assert.True(run.Int("tt_cr_gem") == 3 ^ run.Int("tt_cr_gold") == 300);
 			Assert.Equal(accessories + 1, Accessories(run));
-			Assert.Equal(17, G(run).m_iGameLevel);
+			Assert.Equal(17, run.Global.m_iGameLevel);
 		}
 	}
 
@@ -335,7 +314,7 @@ public class ModesTests
 		{
 			ToTown(run, cleared.Length > 0 ? new[] { cleared } : new string[0]);
 			TimeAttackLevel3(run);
-			dynamic manager = ((dynamic)run.Call("UnityEngine.GameObject", "Find", "CrackOfTimeEnemyManager")).GetComponent("CrackOfTimeEnemyManager");
+			dynamic manager = ((dynamic)run.Find("CrackOfTimeEnemyManager")).GetComponent("CrackOfTimeEnemyManager");
 			Assert.Equal(first + "(Clone)", (string)manager.m_EnemyStore[0].name);
 			Assert.Equal(third + "(Clone)", (string)manager.m_EnemyStore[2].name);
 		}

@@ -16,22 +16,6 @@ public class PersistenceTests
 		"click GetLogInNameOK", "wait 2", "click SuccessLogin", "click GotoVilleage", "wait 8",
 	}.Concat(Enumerable.Repeat(new[] { "tap", "wait 2" }, 30).SelectMany(x => x)).Concat(new[] { "wait 6" }).ToArray();
 
-	// A returning player: title, lobby, Play.
-	static readonly string[] ReturningToTown = { "wait 4", "tap", "wait 6", "click GotoVilleage", "wait 8" };
-
-	static Assembly Game(GameRun run) =>
-		(Assembly)typeof(GameRun).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run);
-
-	static dynamic G(GameRun run)
-	{
-		Assembly game = Game(run);
-		return game.GetType("SingltonBase`1").MakeGenericType(game.GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
-	}
-
-	static object Enum(GameRun run, string type, string name) => System.Enum.Parse(Game(run).GetType(type), name);
-
-	static List<string> ServerLog(GameRun run) => (List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
-
 	/// <summary>The log lines (Debug.Log, standard output) the commands print.</summary>
 	static string LogOf(GameRun run, params string[] commands)
 	{
@@ -67,7 +51,7 @@ public class PersistenceTests
 
 	static string Bag(GameRun run)
 	{
-		dynamic slot = G(run).g_Aquired_SlotList[0];
+		dynamic slot = run.Global.g_Aquired_SlotList[0];
 		return string.Join("\n", new IEnumerable[] { slot.SlotPartItem_Helmet, slot.SlotPartItem_Soulder, slot.SlotPartItem_Pants,
 			slot.SlotPartItem_WP, slot.SlotPartItem_Shield, slot.SlotPartItem_Foot, slot.SlotPartItem_Ring,
 			slot.SlotPartItem_Necklare, slot.SlotPartItem_Wing }.Select(Fields));
@@ -85,23 +69,23 @@ public class PersistenceTests
 			run.SetInt("mygold", 4321);
 			run.SetInt("mygem", 77);
 			run.SetInt("p_lv_0", 5);
-			run.Call("DHUtilityItem", "AddItemToPlayer", Enum(run, "eParts", "HELMET"), 2);
-			G(run).SetGiftPet();
-			dynamic mail = Activator.CreateInstance(Game(run).GetType("MailBox_Element"));
+			run.Call("DHUtilityItem", "AddItemToPlayer", run.Enum("eParts", "HELMET"), 2);
+			run.Global.SetGiftPet();
+			dynamic mail = Activator.CreateInstance(run.Game.GetType("MailBox_Element"));
 			mail.iStartTime = int.MaxValue;
-			G(run).g_MailBoxList[0].g_MailBoxElementList.Add(mail);
+			run.Global.g_MailBoxList[0].g_MailBoxElementList.Add(mail);
 		}
 		using (var again = new GameRun(data))
 		{
-			string town = again.Type(With(ReturningToTown, "show"));
+			string town = again.Type(With(GameRun.ReturningToTown, "show"));
 			Assert.Contains("[DHTown_]", town);
 			Assert.Contains("Hero", town);
 			Assert.Equal(4321, again.Int("mygold"));
 			Assert.Equal(77, again.Int("mygem"));
 			Assert.Equal(5, again.Int("p_lv_0"));
-			Assert.Equal(1, G(again).g_Aquired_SlotList[0].SlotPartItem_Helmet.Count);
-			Assert.Equal(3, G(again).PetStoreSlot.Count);
-			Assert.Equal(1, G(again).g_MailBoxList[0].g_MailBoxElementList.Count);
+			Assert.Equal(1, again.Global.g_Aquired_SlotList[0].SlotPartItem_Helmet.Count);
+			Assert.Equal(3, again.Global.PetStoreSlot.Count);
+			Assert.Equal(1, again.Global.g_MailBoxList[0].g_MailBoxElementList.Count);
 		}
 	}
 
@@ -132,7 +116,7 @@ public class PersistenceTests
 			Assert.Contains("Hero", again.Type("click OnGoogleLogin", "wait 3", "show"));
 			Assert.Equal(4321, again.Int("mygold"));
 			Assert.Contains("[DHTown_]", again.Type("click GotoVilleage", "wait 8", "show"));
-			Assert.Equal(1, G(again).PetStoreSlot.Count);
+			Assert.Equal(1, again.Global.PetStoreSlot.Count);
 		}
 	}
 
@@ -150,7 +134,7 @@ public class PersistenceTests
 			string screen = again.Type("wait 4", "tap", "wait 6", "show");
 			Assert.Contains("[FraudScene]", screen);
 			Assert.Contains("Unusual activity was found on this account.", screen);
-			Assert.Contains(ServerLog(again), line => line.StartsWith("AddBlackListCountTable.php") && line.Contains("name=Hero"));
+			Assert.Contains(again.ServerLog, line => line.StartsWith("AddBlackListCountTable.php") && line.Contains("name=Hero"));
 			again.Type("click OnExitGame");
 			Assert.True((bool)again.Call("UnityEngine.Engine", "get_QuitRequested"));
 		}
@@ -163,14 +147,14 @@ public class PersistenceTests
 		{
 			string lobby = run.Type("wait 4", "tap", "wait 4", "tap", "wait 6", "show");
 			Assert.DoesNotContain("The network is not connected.", lobby);
-			dynamic check = run.Call("UnityEngine.GameObject", "Find", "NetWorkCheck");
+			dynamic check = run.Find("NetWorkCheck");
 			Assert.False(check.transform.Find("m_objPopUpWifi").gameObject.activeSelf);
 			run.Type(NewPlayerToTown.Skip(5).ToArray());
 			run.SetInt("curr_normal_score1_9", 100);	// chapter 1's boss stage cleared: the boss raid is open
 			string log = LogOf(run, "click OnBossRaid", "click OnJoinGame", "wait 8");
 			Assert.Equal("DHBossRaidLobby", run.Scene);
 			Assert.Contains("Internet is available!", log);
-			dynamic lobbyManager = run.Call("UnityEngine.GameObject", "Find", "BossRaidLobbyManager");
+			dynamic lobbyManager = run.Find("BossRaidLobbyManager");
 			Assert.False(lobbyManager.transform.Find("m_sprNoWifi").GetComponent("UISprite").enabled);
 		}
 	}
@@ -225,7 +209,7 @@ public class PersistenceTests
 			run.SetInt("mygem", gems);
 			run.Type("click OnGuestLogin", "type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 3");
 			// DHCheckHackingApp's skill-table check ran when the lobby started: on the shipped tables it reports nothing.
-			List<string> reports = ServerLog(run).Where(line => line.StartsWith("Skill_Cheat_Detect.php")).ToList();
+			List<string> reports = run.ServerLog.Where(line => line.StartsWith("Skill_Cheat_Detect.php")).ToList();
 			Assert.Equal(reported ? 1 : 0, reports.Count);
 			if (reported)
 				Assert.Contains("mygem=" + gems, reports[0]);
@@ -239,12 +223,10 @@ public class PersistenceTests
 		{
 			run.Type(With(NewPlayerToTown, "click MoveDirectScene DHWorldMap", "wait 3", "click MoveStartPopUp 1_1", "click OnJoinGame", "wait 6"));
 			Assert.Equal("DHChapter1_1", run.Scene);
-			((HashSet<string>)Game(run).GetType("GameServer.Server").GetField("BlackList").GetValue(null)).Add("Hero");
+			((HashSet<string>)run.ServerField("BlackList").GetValue(null)).Add("Hero");
 			// The stage ends (what its last enemy posts); the won result checks the black list, then its steps lead out.
-			Type center = Game(run).GetType("DungeonDLL.DHNotificationCenter");
-			dynamic instance = center.GetField("instance").GetValue(null);
-			instance.PostNotification("OnMessageToPlayer", Enum(run, "eID", "VICTORY_STAGE"));
-			for (int i = 0; i < 20 && run.Call("UnityEngine.GameObject", "Find", "m_WinPopUp") == null; i++)
+			run.Post("OnMessageToPlayer", run.Enum("eID", "VICTORY_STAGE"));
+			for (int i = 0; i < 20 && !run.Showing("m_WinPopUp"); i++)
 				run.Type("tap", "wait 1");
 			run.Type("wait 1", "click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 1", "wait 2",
 				"click OnExitStageClearRewarBox", "wait 6");
@@ -262,32 +244,32 @@ public class PersistenceTests
 			run.Type("wait 4", "tap", "wait 4");
 			foreach (string part in new[] { "HELMET", "SHOULDER", "ARMOR", "WEAPON", "SHIELD", "FOOT", "RING", "NECKLARE", "WING" })
 			{
-				run.Call("DHUtilityItem", "AddItemToPlayer", Enum(run, "eParts", part), 3);
+				run.Call("DHUtilityItem", "AddItemToPlayer", run.Enum("eParts", part), 3);
 			}
-			foreach (IEnumerable list in new IEnumerable[] { G(run).g_Aquired_SlotList[0].SlotPartItem_Helmet, G(run).g_Aquired_SlotList[0].SlotPartItem_Wing })
+			foreach (IEnumerable list in new IEnumerable[] { run.Global.g_Aquired_SlotList[0].SlotPartItem_Helmet, run.Global.g_Aquired_SlotList[0].SlotPartItem_Wing })
 			{
 				foreach (dynamic item in list)
 				{
 					item.Item_StrongLv = 4; item.fAtk_GY = 2.5f; item.fDef_GY = 1.5f; item.iCN_GY = 3; item.PowerUp = 0.75f;
 				}
 			}
-			dynamic mail = Activator.CreateInstance(Game(run).GetType("MailBox_Element"));
-			mail.RewardType = (dynamic)Enum(run, "ePostRewardType", "GEM");
+			dynamic mail = Activator.CreateInstance(run.Game.GetType("MailBox_Element"));
+			mail.RewardType = (dynamic)run.Enum("ePostRewardType", "GEM");
 			mail.iVlaue = 50;
 			mail.iStartTime = int.MaxValue;
-			G(run).g_MailBoxList[0].g_MailBoxElementList.Add(mail);
-			G(run).SetGiftPet();
-			G(run).PetStoreSlot[1].LV = 7;
+			run.Global.g_MailBoxList[0].g_MailBoxElementList.Add(mail);
+			run.Global.SetGiftPet();
+			run.Global.PetStoreSlot[1].LV = 7;
 			bag = Bag(run);
-			pets = Fields(G(run).PetStoreSlot);
-			mails = Fields(G(run).g_MailBoxList[0].g_MailBoxElementList);
+			pets = Fields(run.Global.PetStoreSlot);
+			mails = Fields(run.Global.g_MailBoxList[0].g_MailBoxElementList);
 		}
 		using (var again = new GameRun(data))
 		{
 			again.Type("wait 4", "tap", "wait 4");
 			Assert.Equal(bag, Bag(again));
-			Assert.Equal(pets, Fields(G(again).PetStoreSlot));
-			Assert.Equal(mails, Fields(G(again).g_MailBoxList[0].g_MailBoxElementList));
+			Assert.Equal(pets, Fields(again.Global.PetStoreSlot));
+			Assert.Equal(mails, Fields(again.Global.g_MailBoxList[0].g_MailBoxElementList));
 		}
 	}
 }

@@ -31,9 +31,6 @@ public class PetSkillTests
 		Assert.Equal("SkillScene", run.Scene);
 	}
 
-	/// <summary>The active object of that name (GameObject.Find skips inactive ones), or null.</summary>
-	static object Find(GameRun run, string name) => run.Call("UnityEngine.GameObject", "Find", name);
-
 	static object Member(object target, string name)
 	{
 		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -54,16 +51,16 @@ public class PetSkillTests
 			Assert.Contains("Bear 1", run.Type(GotoPetStore, "wait 5", "show"));
 
 			run.Type("click CreatePet", "wait 1");
-			Assert.NotNull(Find(run, "m_PopUp_LessCrackOfDia"));
-			Assert.Null(Find(run, "m_popUp_CreatePetList"));
+			Assert.NotNull(run.Find("m_PopUp_LessCrackOfDia"));
+			Assert.Null(run.Find("m_popUp_CreatePetList"));
 
 			run.Type("click OnExitLessCrackOfDia", "click PartyJoin", "wait 1");
-			Assert.True((bool)Member(Member(Component(Find(run, "PetElement(Clone)"), "DHPetItem"), "m_PartyOn"), "enabled"));
+			Assert.True((bool)Member(Member(Component(run.Find("PetElement(Clone)"), "DHPetItem"), "m_PartyOn"), "enabled"));
 			string levelled = run.Type("click LevelUp_Reinforce", "click OnReinforce_Pet", "wait 2", "show");
 			Assert.Contains("Lv.2", levelled);
 			Assert.DoesNotContain("Show All", levelled);	// the inventory's screen stays away
 			run.Type("click Pet_OnReInfoceDone", "click PartyBreak", "wait 1");
-			Assert.False((bool)Member(Member(Component(Find(run, "PetElement(Clone)"), "DHPetItem"), "m_PartyOn"), "enabled"));
+			Assert.False((bool)Member(Member(Component(run.Find("PetElement(Clone)"), "DHPetItem"), "m_PartyOn"), "enabled"));
 
 			run.Type("click SellingPet", "wait 1");
 			Assert.DoesNotContain("Bear 1", run.Type("click OnSubChrSellingDone", "wait 1", "show"));
@@ -118,14 +115,14 @@ public class PetSkillTests
 			run.SetInt("s_0_w_lv0", 2);
 			run.SetStr("s_0_w_name0", "WP_2");
 			run.Call("TPlayerPrefs", "SetFloat", "s_0_w_iatk0", 8f);
-			run.Type("wait 4", "tap", "wait 6", "click GotoVilleage", "wait 8");
+			run.Type(GameRun.ReturningToTown);
 			Assert.Equal("DHTown_", run.Scene);
 			Assert.Contains("Attack / [ffffff]+13", run.Type(GotoPetStore, "wait 5", "show"));
 
 			run.Type("click OnShowPetInventory", "wait 1", "send PetItem(Clone) OnClick", "wait 1", "click OnAttackPetEquipment", "wait 1");
 			string attached = run.Type("click OnAttachedEquipMent", "wait 1", "show");
 			Assert.Contains("Attack / [ffffff]+21", attached);
-			Assert.Null(Find(run, "PetItem(Clone)"));
+			Assert.Null(run.Find("PetItem(Clone)"));
 
 			string detached = run.Type("click OnPet_Slot_WPBTN", "wait 1", "click OnDetachSubChrPart_Slot", "wait 1", "show");
 			Assert.Contains("Attack / [ffffff]+13", detached);
@@ -187,8 +184,8 @@ public class PetSkillTests
 			NewPlayerToSkills(run, ("mygem", 100), (key, below));
 			run.Type("click " + select, "click OnBothSkillLearnByGem", "wait 1", "click " + select);
 			Assert.Equal(cap, run.Int(key));
-			Assert.Null(Find(run, "m_GemButton"));
-			Assert.Null(Find(run, "m_GoldButton"));
+			Assert.Null(run.Find("m_GemButton"));
+			Assert.Null(run.Find("m_GoldButton"));
 		}
 	}
 
@@ -203,7 +200,7 @@ public class PetSkillTests
 			run.SetInt("p_lv_0", playerLevel);
 			run.SetInt("act_skill_1", 1);
 			run.Type(GotoWorldMap, "wait 5");
-			Assert.Equal(marked, (bool)Member(Component(Find(run, "m_sprNewSkillOpen"), "UISprite"), "enabled"));
+			Assert.Equal(marked, (bool)Member(Component(run.Find("m_sprNewSkillOpen"), "UISprite"), "enabled"));
 		}
 	}
 }

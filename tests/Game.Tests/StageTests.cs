@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
@@ -27,18 +26,13 @@ public class StageTests
 	// From the world map into a stage: its start popup, the start, the loader.
 	static string Enter(GameRun run, string stage) => run.Type("click MoveStartPopUp " + stage, "click OnJoinGame", "wait 6", "show");
 
-	static Assembly Game(GameRun run) => run.Call("UnityEngine.Vector3", "get_zero").GetType().Assembly;
-
-	static object Find(GameRun run, string type) => run.Call("UnityEngine.Object", "FindObjectOfType", Game(run).GetType(type));
+	static object Find(GameRun run, string type) => run.Call("UnityEngine.Object", "FindObjectOfType", run.Game.GetType(type));
 
 	static object Component(GameRun run, string objectName, string type)
 	{
-		object go = run.Call("UnityEngine.GameObject", "Find", objectName);
-		return go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { Game(run).GetType(type) });
+		object go = run.Find(objectName);
+		return go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { run.Game.GetType(type) });
 	}
-
-	static object Global(GameRun run) =>
-		Game(run).GetType("SingltonBase`1").MakeGenericType(Game(run).GetType("DHGlobal")).GetProperty("Instance").GetValue(null);
 
 	static object Get(object o, string name)
 	{
@@ -66,23 +60,23 @@ public class StageTests
 		o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
 
 	// What a script posts through DHNotificationCenter, e.g. a boss's death: Post(run, "OnMessageToPlayer", "eID", "VICTORY_STAGE").
-	static void Post(GameRun run, string name, string enumType, string value) => Post(run, name, Enum.Parse(Game(run).GetType(enumType), value));
+	static void Post(GameRun run, string name, string enumType, string value) => Post(run, name, run.Enum(enumType, value));
 
 	static void Post(GameRun run, string name, object payload)
 	{
-		Invoke(Game(run).GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null), "PostNotification", name, payload);
+		run.Post(name, payload);
 		run.Type("wait 0.1");
 	}
 
-	static object Controller(GameRun run) => Get(Game(run).GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PlayerController");
+	static object Controller(GameRun run) => Get(run.Game.GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PlayerController");
 
 	// A monster (kept inactive: its AI would need the art), worth that much EXP.
 	static object Enemy(GameRun run, int exp)
 	{
-		Type goType = Game(run).GetType("UnityEngine.GameObject");
+		Type goType = run.Game.GetType("UnityEngine.GameObject");
 		object enemy = Activator.CreateInstance(goType, "Enemy");
 		Invoke(enemy, "SetActive", false);
-		object ai = goType.GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(enemy, new object[] { Game(run).GetType("DHEnemy_Skeleton_Warrior") });
+		object ai = goType.GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(enemy, new object[] { run.Game.GetType("DHEnemy_Skeleton_Warrior") });
 		Set(ai, "iEnemyExpToPlayer", exp);
 		return enemy;
 	}
@@ -91,7 +85,7 @@ public class StageTests
 	static void Kill(GameRun run, int exp)
 	{
 		object enemy = Enemy(run, exp);
-		Invoke(Controller(run), "GetHitedMessage", enemy, Enum.Parse(Game(run).GetType("eID"), "MONSTER_DIE"));
+		Invoke(Controller(run), "GetHitedMessage", enemy, run.Enum("eID", "MONSTER_DIE"));
 		run.Call("UnityEngine.Object", "Destroy", enemy);
 		run.Type("wait 0.1");
 	}
@@ -110,7 +104,7 @@ public class StageTests
 	static string Win(GameRun run)
 	{
 		Post(run, "OnMessageToPlayer", "eID", "VICTORY_STAGE");
-		for (int i = 0; i < 20 && run.Call("UnityEngine.GameObject", "Find", "m_WinPopUp") == null; i++)
+		for (int i = 0; i < 20 && !run.Showing("m_WinPopUp"); i++)
 			run.Type("tap", "wait 1");
 		return run.Type("wait 1", "show");
 	}
@@ -143,7 +137,7 @@ public class StageTests
 			Assert.Equal("DHChapter1_1", run.Scene);
 			Assert.Equal(14, run.Int("enterkey"));
 			Assert.Equal("DHChapter1_1", run.Str("LastStage"));
-			Assert.Equal(1, Get(Global(run), "m_iGameLevel"));
+			Assert.Equal(1, Get(run.Global, "m_iGameLevel"));
 		}
 	}
 
@@ -158,7 +152,7 @@ public class StageTests
 			Assert.Contains("100/100", hud);
 			Assert.Contains("0/110", hud);
 			Assert.DoesNotContain("Stage Clear", hud);
-			object dungeon = Game(run).GetType("DHUIScene").GetField("DungeonManager").GetValue(null);
+			object dungeon = run.Game.GetType("DHUIScene").GetField("DungeonManager").GetValue(null);
 			Assert.Equal("DHChapter1PoolManager", Get(dungeon, "m_PoolManager").GetType().Name);
 			Assert.Equal("DHChapter1SoundManager", Get(dungeon, "m_SoundManager").GetType().Name);
 			Assert.NotNull(((IList)Get(dungeon, "m_PlayerList"))[0]);
@@ -213,10 +207,10 @@ public class StageTests
 
 			Assert.Contains("Gold Reward", run.Type("click OnOpenBag", "wait 3", "show"));
 			Assert.Contains("Gold\n  50\n", run.Type("click OnGoldReward", "wait 3", "show"));
-			int bag = (int)Invoke(Global(run), "GetTotlaSlotCount");
+			int bag = (int)Invoke(run.Global, "GetTotlaSlotCount");
 			Assert.Contains("Choose one treasure chest!", run.Type("click OnNextStep", "wait 1", "show"));
 			run.Type("click OnTouchItem 1", "wait 2");
-			Assert.Equal(bag + 1, (int)Invoke(Global(run), "GetTotlaSlotCount"));
+			Assert.Equal(bag + 1, (int)Invoke(run.Global, "GetTotlaSlotCount"));
 			Assert.Equal(50, run.Int("mygold"));
 			Assert.Contains("[DHWorldMap]", run.Type("click OnExitStageClearRewarBox", "wait 6", "show"));
 			Assert.True(Bool(run, "chap_normal_1_2"));
@@ -239,7 +233,7 @@ public class StageTests
 			Assert.True(Bool(run, "hardmode_open"));
 			run.Type("wait 1", "tap", "wait 4");
 			Assert.Equal("DHWorldMap", run.Scene);
-			Assert.NotNull(run.Call("UnityEngine.GameObject", "Find", "m_HARDMODE_CHECK_BOX"));
+			Assert.NotNull(run.Find("m_HARDMODE_CHECK_BOX"));
 			Assert.True(Bool(run, "chap_hard_1_1"));
 		}
 	}
@@ -285,9 +279,9 @@ public class StageTests
 			NewPlayerToWorldMap(run);
 			run.Type("click MoveStartPopUp 1_1", "click OnRewardAds_Button", "wait 3");
 			foreach (string boost in new[] { "g_bCheckAtk10Up", "g_bCheckDef10Up", "g_bCheckExpx2" })
-				Assert.True((bool)Get(Global(run), boost), boost);
+				Assert.True((bool)Get(run.Global, boost), boost);
 			Assert.Equal(0, run.Int("mygold"));
-			var log = (List<string>)Game(run).GetType("GameServer.Server").GetField("Log").GetValue(null);
+			var log = run.ServerLog;
 			Assert.Contains(log, line => line.StartsWith("AddFreeItem_Ads.php") && line.Contains("ads_number=4"));
 		}
 	}
@@ -323,7 +317,7 @@ public class StageTests
 			NewPlayerToWorldMap(run, "tutor_stage1");
 			Enter(run, "1_1");
 			// The hero's stats are a struct in an array: set the copy, put it back.
-			var heroes = (Array)Get(Global(run), "g_CharactorInfo");
+			var heroes = (Array)Get(run.Global, "g_CharactorInfo");
 			object hero = heroes.GetValue(0);
 			Set(hero, "iEXP", 70);
 			heroes.SetValue(hero, 0);
@@ -371,13 +365,13 @@ public class StageTests
 	{
 		using (var run = new GameRun())
 		{
-			Set(Global(run), "m_bHardMode", hard);
+			Set(run.Global, "m_bHardMode", hard);
 			run.Call("DHGameLevelInfo", "SetGameMode", scene);
-			Assert.Equal(level, Get(Global(run), "m_iGameLevel"));
+			Assert.Equal(level, Get(run.Global, "m_iGameLevel"));
 			Assert.Equal(chapter, run.Int("cur_chap_normal"));
 			Assert.Equal(scene[scene.Length - 1] - '0', run.Int("cur_stag_normal"));
-			Assert.Equal(next, Get(Global(run), "m_NextChapterOpenName"));
-			Assert.Equal(mode, Get(Global(run), "g_eGameMode").ToString());
+			Assert.Equal(next, Get(run.Global, "m_NextChapterOpenName"));
+			Assert.Equal(mode, Get(run.Global, "g_eGameMode").ToString());
 		}
 	}
 
@@ -393,9 +387,9 @@ public class StageTests
 				run.SetInt("enterkey", 0);
 			else
 			{
-				var weapons = (IList)Get(((Array)Get(Global(run), "g_Aquired_SlotList")).GetValue(0), "SlotPartItem_WP");
-				while ((int)Invoke(Global(run), "GetTotlaSlotCount") < 25)
-					weapons.Add(run.Call("DHUtility", "OnCreateBasicPartsItem", 1, Enum.Parse(Game(run).GetType("eParts"), "WEAPON"), false, false));
+				var weapons = (IList)Get(((Array)Get(run.Global, "g_Aquired_SlotList")).GetValue(0), "SlotPartItem_WP");
+				while ((int)Invoke(run.Global, "GetTotlaSlotCount") < 25)
+					weapons.Add(run.Call("DHUtility", "OnCreateBasicPartsItem", 1, run.Enum("eParts", "WEAPON"), false, false));
 			}
 			string map = run.Type("click MoveStartPopUp 1_1", "show");
 			Assert.Contains(prompt, map);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -59,30 +58,14 @@ public class TownTests
 		return run.Type(new[] { "wait 4", "tap", "wait 4", "tap", "wait 6", "click GotoVilleage", "wait 6" }.Concat(more).ToArray());
 	}
 
-	static bool Open(GameRun run, string name)
-	{
-		return run.Call("UnityEngine.GameObject", "Find", name) != null;
-	}
-
-	static Type GameType(GameRun run, string name)
-	{
-		return run.Call("UnityEngine.Resources", "Load", "CSV/CSVMissionTable").GetType().Assembly.GetType(name, true);
-	}
-
 	static object Server(GameRun run, string field)
 	{
-		return GameType(run, "GameServer.Server").GetField(field).GetValue(null);
-	}
-
-	static object Global(GameRun run, string field)
-	{
-		object global = GameType(run, "SingltonBase`1").MakeGenericType(GameType(run, "DHGlobal")).GetProperty("Instance").GetValue(null);
-		return global.GetType().GetField(field).GetValue(global);
+		return run.ServerField(field).GetValue(null);
 	}
 
 	static bool Logged(GameRun run, string request)
 	{
-		return ((IEnumerable<string>)Server(run, "Log")).Any(line => line.StartsWith(request));
+		return run.ServerLog.Any(line => line.StartsWith(request));
 	}
 
 	// ---- the jobs ----
@@ -97,7 +80,7 @@ public class TownTests
 			string end = run.Type(Tutorial.Concat(new[] { "show" }).ToArray());
 			Assert.Contains("Sara: That is the town, Hero. Good luck on your journey!", end);
 			Assert.Equal(1, run.Int("tutor_town"));
-			Assert.True(Open(run, "m_objWorldMap"));
+			Assert.True(run.Showing("m_objWorldMap"));
 			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
 			Assert.Equal("DHWorldMap", run.Scene);
 		}
@@ -132,13 +115,13 @@ public class TownTests
 		using (var run = Returning())
 		{
 			ToTown(run);
-			Assert.False(Open(run, popup));
+			Assert.False(run.Showing(popup));
 			run.Type("click " + nav, "wait 10");
-			Assert.True(Open(run, popup));
+			Assert.True(run.Showing(popup));
 			run.Type("click " + ok, "wait 6");
 			Assert.Equal(scene, run.Scene);
 			if (scene == "DHTown_")
-				Assert.False(Open(run, popup));
+				Assert.False(run.Showing(popup));
 		}
 	}
 
@@ -148,7 +131,7 @@ public class TownTests
 		using (var run = Returning(("mygold", 1000), ("h_potion", 2), ("curr_normal_score1_9", 1)))
 		{
 			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1");
-			Assert.True(Open(run, "TownJoinGame"));
+			Assert.True(run.Showing("TownJoinGame"));
 			run.Type("click OnAtkUp", "click OnDefUp");
 			Assert.Equal(0, run.Int("mygold"));
 			Assert.Contains("You do not have enough gold. / Go to the item shop?", run.Type("click OnExpx2", "show"));
@@ -290,8 +273,8 @@ public class TownTests
 			Assert.Equal(0, run.Int("ON_SND_BGM", 1));
 			Assert.Equal(0, run.Int("ON_SND_EF", 1));
 			run.Type("send TouchButton OnPress True", "send ResumeButton OnPress True");
-			Assert.Equal("TOUCH", Global(run, "g_SelectedControler").ToString());
-			Assert.False(Open(run, "m_Joystic"));
+			Assert.Equal("TOUCH", run.Global.g_SelectedControler.ToString());
+			Assert.False(run.Showing("m_Joystic"));
 			Assert.Contains("보상(", run.Type("click OnLanguage_Hangle", "click GotoMissionNav", "wait 10", "show"));
 			Assert.Equal(0, run.Int("language", 1));
 			Assert.Contains("Restart the game to apply the new settings.", run.Type("click SetQaulity 2", "show"));
@@ -306,8 +289,8 @@ public class TownTests
 		using (var run = Returning(("mygold", 0), ("curr_normal_score1_9", 1)))
 		{
 			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click OnReward_Button", "wait 3");
-			Assert.True((bool)Global(run, "g_bCheckAtk10Up"));
-			Assert.True((bool)Global(run, "g_bCheckDef10Up"));
+			Assert.True((bool)run.Global.g_bCheckAtk10Up);
+			Assert.True((bool)run.Global.g_bCheckDef10Up);
 			Assert.True(Logged(run, "AddFreeItem_Ads.php"));
 			run.Type("click Exit_GamePopup");
 			Assert.Equal(0, run.Int("mygold"));
@@ -334,10 +317,10 @@ public class TownTests
 		using (var run = Returning())
 		{
 			ToTown(run, "click GotoPortalNav", "wait 10", "click " + mode, "wait 1");
-			Assert.False(Open(run, "TownJoinGame"));
+			Assert.False(run.Showing("TownJoinGame"));
 			run.SetInt(cleared, 1);
 			run.Type("click " + mode, "wait 1");
-			Assert.True(Open(run, "TownJoinGame"));
+			Assert.True(run.Showing("TownJoinGame"));
 		}
 	}
 
@@ -382,7 +365,7 @@ public class TownTests
 		{
 			string number = coupon.Substring(0, coupon.IndexOf('='));
 			Assert.Contains(message, ToTown(run, "type CouponInput " + number, "click OnCouponNum", "wait 1", "show"));
-			Assert.Equal(pets, ((ICollection)Global(run, "PetStoreSlot")).Count);
+			Assert.Equal(pets, ((ICollection)run.Global.PetStoreSlot).Count);
 		}
 	}
 
