@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, reachable
-// network, English system language, data folder).
+// network, system language from a setting, data folder).
 using System;
 using System.IO;
 
@@ -40,7 +40,18 @@ namespace UnityEngine
 			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
 		}
 
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		/// <summary>The device's language: env GAME_SYSTEM_LANGUAGE (a SystemLanguage name, e.g. Korean), default English.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				SystemLanguage language;
+				string name = Environment.GetEnvironmentVariable("GAME_SYSTEM_LANGUAGE");
+				if (!string.IsNullOrEmpty(name) && Enum.TryParse(name.Trim(), true, out language) && Enum.IsDefined(typeof(SystemLanguage), language))
+					return language;
+				return SystemLanguage.English;
+			}
+		}
 
 		/// <summary>The data folder: env GAME_DATA_DIR, default ./GameData under the working directory.</summary>
 		public static string persistentDataPath

@@ -275,9 +275,10 @@ public class TownTests
 			run.Type("send TouchButton OnPress True", "send ResumeButton OnPress True");
 			Assert.Equal("TOUCH", run.Global.g_SelectedControler.ToString());
 			Assert.False(run.Showing("m_Joystic"));
-			Assert.Contains("보상(", run.Type("click OnLanguage_Hangle", "click GotoMissionNav", "wait 10", "show"));
+			Assert.Contains("월드맵", run.Type("click OnLanguage_Hangle", "show"));
+			Assert.Contains("보상(", run.Type("click GotoMissionNav", "wait 10", "show"));
 			Assert.Equal(0, run.Int("language", 1));
-			Assert.Contains("Restart the game to apply the new settings.", run.Type("click SetQaulity 2", "show"));
+			Assert.Contains("새 설정을 적용하려면 게임을 다시 시작하세요.", run.Type("click SetQaulity 2", "show"));
 			run.Type("click OnGameExit", "wait 1");
 			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
 		}
