@@ -12,7 +12,9 @@ using Xunit;
 /// <summary>
 /// One run of the game as the start runs it (scene table, first scene, typed commands), in a fresh copy
 /// of the game's assemblies so that no static state leaks from one test to the next. The data folder
-/// is a new temporary folder unless a test passes one (a second start of the same player).
+/// is a new temporary folder unless a test passes one (a second start of the same player); so is the
+/// game-server folder unless a test passes one as the GAME_SERVER_DIR setting (a server that lasts
+/// over starts, or that two players share).
 /// </summary>
 public sealed class GameRun : IDisposable
 {
@@ -31,6 +33,7 @@ public sealed class GameRun : IDisposable
 	readonly object commands;
 	readonly StringWriter screen = new StringWriter();
 	public readonly string DataDir;
+	public readonly string ServerDir;
 	/// <summary>This run's copy of the game's assembly (the game's scripts and the stand-ins).</summary>
 	public readonly Assembly Game;
 
@@ -42,8 +45,11 @@ public sealed class GameRun : IDisposable
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game-test-").FullName;
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
-		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS" })
+		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS", "GAME_SERVER_EVENT", "GAME_SERVER_GIFTS",
+			"GAME_SERVER_MAILS", "GAME_SERVER_PUSH_GIFTS", "GAME_SERVER_REFUNDS", "GAME_SERVER_RESTORES", "GAME_SERVER_MASTER_KEYS", "GAME_RESOURCES_DIR" })
 			Environment.SetEnvironmentVariable(setting, settings.FirstOrDefault(s => s.name == setting).value);
+		ServerDir = settings.FirstOrDefault(s => s.name == "GAME_SERVER_DIR").value ?? Directory.CreateTempSubdirectory("game-server-").FullName;
+		Environment.SetEnvironmentVariable("GAME_SERVER_DIR", ServerDir);
 		Game = context.LoadFromAssemblyName(new AssemblyName("Game"));
 		Assembly player = context.LoadFromAssemblyName(new AssemblyName("Player"));
 		commands = Activator.CreateInstance(player.GetType("Commands"), screen);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 /// <summary>The start of the game: title, lobby (login, name, country, slot, options, event sale), intro, way into town.</summary>
@@ -17,9 +16,9 @@ public class LobbyTests
 		{
 			run.Type("wait 4");
 			run.SetStr("PlayerName", "Bob");
+			run.SetInt("s3_ievent", 1);		// an event seen before; the server now runs none
 			Assert.Contains("Press to Continue", run.Type("tap", "wait 4", "show"));
 			Assert.Equal(0, run.Int("s3_ievent"));
-			Assert.Equal("12", run.Str("s2m2"));
 			Assert.Equal(0, run.Int("black_list"));
 			run.Type("tap", "wait 6");
 			Assert.Equal("DHLobby", run.Scene);
@@ -27,15 +26,30 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void GuestLoginWithAFreeNameSavesIt()
+	public void TheNameCheckReservesNothing_ANameThatEnteredTheGameIsRefusedToAnotherPlayerOfTheServer()
 	{
+		string server;
 		using (var run = new GameRun())
 		{
+			server = run.ServerDir;
 			Assert.Contains("Please log in to continue.", NewPlayerToLobby(run));
+			Assert.Contains("This name is available.", GuestNamed(run, "Bob"));
+			run.Type("key escape");
 			Assert.Contains("This name is available.", GuestNamed(run, "Bob"));
 			Assert.Contains("Bob", run.Type("click SuccessLogin", "show"));
 			Assert.Equal("Bob", run.Str("PlayerName"));
 			Assert.Equal(0, run.Int("UseLogin"));
+			run.SetInt("tutor_Intro", 1);
+			run.Type("click GotoVilleage", "wait 8");
+			Assert.Equal("DHTown_", run.Scene);
+		}
+		using (var other = new GameRun(null, ("GAME_SERVER_DIR", server)))
+		{
+			NewPlayerToLobby(other);
+			Assert.Contains("This name is already in use.", GuestNamed(other, "Bob"));
+			other.Type("click SuccessLogin");
+			Assert.Equal("", other.Str("PlayerName"));
+			Assert.True(other.Showing("m_objLogInPopuP"));
 		}
 	}
 
@@ -59,22 +73,17 @@ public class LobbyTests
 		}
 	}
 
-	[Theory]
-	[InlineData("taken", "This name is already in use.", "")]
-	[InlineData("offline", "You are playing as a guest.", "Bob")]
-	public void ATakenNameIsRefusedAndANetworkErrorGoesOnAsGuest(string server, string message, string saved)
+	[Fact]
+	public void ANetworkErrorAtTheNameCheckGoesOnAsGuest()
 	{
 		using (var run = new GameRun())
 		{
 			NewPlayerToLobby(run);
-			if (server == "taken")
-				((HashSet<string>)run.ServerField("TakenNames").GetValue(null)).Add("Bob");
-			else
-				run.ServerField("Host").SetValue(null, "offline.example");
-			Assert.Contains(message, GuestNamed(run, "Bob"));
+			run.ServerField("Host").SetValue(null, "offline.example");
+			Assert.Contains("You are playing as a guest.", GuestNamed(run, "Bob"));
 			run.Type("click SuccessLogin");
-			Assert.Equal(saved, run.Str("PlayerName"));
-			Assert.Equal(saved == "", run.Showing("m_objLogInPopuP"));
+			Assert.Equal("Bob", run.Str("PlayerName"));
+			Assert.False(run.Showing("m_objLogInPopuP"));
 		}
 	}
 
@@ -172,12 +181,13 @@ public class LobbyTests
 	[InlineData(true, 2003)]
 	public void TheEventGemSaleAddsGemsOnlyWhenPaidAndVerified(bool paid, int gems)
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun(null, ("GAME_SERVER_EVENT", "1:04:01:04:30:0")))
 		{
 			run.Type("wait 4", "tap", "wait 4");
 			run.SetStr("PlayerName", "Bob");
-			run.SetInt("s3_ievent", 1);
-			Assert.Contains("Grand opening event is on now!", run.Type("tap", "wait 6", "show"));
+			string lobby = run.Type("tap", "wait 6", "show");
+			Assert.Contains("Grand opening event is on now!", lobby);
+			Assert.Contains("2016.04.01~2016.04.30", lobby);
 			Assert.True(run.Showing("m_objSellGemEventPopup"));
 			if (paid)
 			{

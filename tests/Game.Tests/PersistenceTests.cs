@@ -121,15 +121,35 @@ public class PersistenceTests
 	}
 
 	[Fact]
-	public void Fraud_BlackListedPlayerGoesToFraudScene_WhichReportsAndQuits()
+	public void Fraud_TheGamesHackCheckBlackListsThePlayer_NextTitleGoesToFraudScene_WhichReportsAndQuits()
 	{
-		string data;
-		using (var run = new GameRun())
+		// A copy of the game's tables with a passive skill's gem price set to 0 (level 1 reads the second row).
+		string source = Path.Combine(AppContext.BaseDirectory, "Resources");
+		string resources = Directory.CreateTempSubdirectory("tampered-").FullName;
+		foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(resources, Path.GetRelativePath(source, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		string table = Path.Combine(resources, "CSV", "CSVSkillPassiveTable.txt");
+		string[] rows = File.ReadAllLines(table);
+		string[] cells = rows[2].Split('\t');
+		cells[9] = "0";
+		rows[2] = string.Join("\t", cells);
+		File.WriteAllLines(table, rows);
+		string data, server;
+		using (var run = new GameRun(null, ("GAME_RESOURCES_DIR", resources)))
 		{
 			data = run.DataDir;
-			run.Type(NewPlayerToTown.Take(10).ToArray());
+			server = run.ServerDir;
+			run.Type("wait 4", "tap", "wait 4");
+			run.SetStr("PlayerName", "Hero");
+			run.Type("tap", "wait 8");
+			Assert.Equal("DHLobby", run.Scene);
+			Assert.Contains(run.ServerLog, line => line.StartsWith("AddBlackListUser.php") && line.Contains("lock_status=1"));
 		}
-		using (var again = new GameRun(data, ("GAME_SERVER_BLACKLIST", "Hero")))
+		using (var again = new GameRun(data, ("GAME_SERVER_DIR", server)))
 		{
 			string screen = again.Type("wait 4", "tap", "wait 6", "show");
 			Assert.Contains("[FraudScene]", screen);

@@ -194,6 +194,35 @@ public class TownTests
 	}
 
 	[Fact]
+	public void Missions_ANewDaySinceTheServersLastCheckResetsTheDailyMissions()
+	{
+		using (var run = Returning(("ms_all_2_0", 10)))
+		{
+			var checks = (IDictionary)Server(run, "MissionChecks");
+			checks["Hero"] = DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd");
+			ToTown(run);
+			Assert.Equal(0, run.Int("ms_all_2_0"));
+			Assert.Equal(DateTime.Now.Date.ToString("yyyy-MM-dd"), checks["Hero"]);
+			Assert.True(Logged(run, "ResetMission.php"));
+		}
+	}
+
+	[Fact]
+	public void ServerGift_ComesAsOneMail_OnlyOnce()
+	{
+		var gift = ("GAME_SERVER_GIFTS", "Hero=50");
+		string data, server;
+		using (var run = Returning(new[] { gift }, ("mem_id", 1001)))
+		{
+			Assert.Contains("Gift gems have arrived.", ToTown(run, "click GotoPostOfficeNav", "wait 10", "show"));
+			data = run.DataDir;
+			server = run.ServerDir;
+		}
+		using (var again = new GameRun(data, gift, ("GAME_SERVER_DIR", server)))
+			Assert.Single(Regex.Matches(ToTown(again, "click GotoPostOfficeNav", "wait 10", "show"), "Gift gems have arrived."));
+	}
+
+	[Fact]
 	public void Attendance_FirstVisitOfTheDayMailsTheDaysRewardAndAdvancesTheDay()
 	{
 		using (var run = Returning())
@@ -243,12 +272,15 @@ public class TownTests
 	[Fact]
 	public void AccountRestore_MasterKey_GemTransfer_AsTheServerAnswers()
 	{
-		using (var run = Returning(("mygold", 0), ("mygem", 300)))
+		var settings = new[]
 		{
-			((IDictionary)Server(run, "Restores"))["Hero/secret"] = "lv=10&gem=100&gold=5000&max_stage=23&hm_lv=0&sh_lv=0&pt_lv=0&sd_lv=0"
-				+ "&ft_lv=0&rg_lv=0&nk_lv=0&wp_lv=0&pet_lv=0&pet=0&pet_rnd=0&noadsok=0";
-			((IDictionary)Server(run, "MasterKeys"))["Hero/gm-key"] = "2=500";
-			((IDictionary)Server(run, "Refunds"))["Hero"] = 100;
+			("GAME_SERVER_RESTORES", "Hero/secret=lv:10&gem:100&gold:5000&max_stage:23&hm_lv:0&sh_lv:0&pt_lv:0&sd_lv:0"
+				+ "&ft_lv:0&rg_lv:0&nk_lv:0&wp_lv:0&pet_lv:0&pet:0&pet_rnd:0&noadsok:0"),
+			("GAME_SERVER_MASTER_KEYS", "Hero/gm-key=2:500"),
+			("GAME_SERVER_REFUNDS", "Hero=100"),
+		};
+		using (var run = Returning(settings, ("mygold", 0), ("mygem", 300)))
+		{
 			Assert.Contains("Connect Error", ToTown(run, "type RestoreInput wrong", "click OnGiftBtn", "wait 1", "show"));
 			Assert.Equal(300, run.Int("mygem"));
 			Assert.Contains("SUCCESS ,Goto Inventory and check it !", run.Type("type RestoreInput secret", "click OnGiftBtn", "wait 1", "show"));
