@@ -2519,6 +2519,9 @@ public class DHGlobal : SingltonBase<DHGlobal>
                 case SystemLanguage.Russian:
                     g_eLangugage = eLangugage.RUSIAN;
                     break;
+                case SystemLanguage.Chinese:
+                    g_eLangugage = eLangugage.CHINESE;
+                    break;
                 default:
                     g_eLangugage = eLangugage.ENGLISH;
                     break;
