@@ -626,8 +626,8 @@ public class DHDungeonController : DHControlBase
 	#region End of stage
 
 	/// <summary>
-	/// First VICTORY_STAGE only (the time-attack UI posts it back once more). In time attack the
-	/// UI and the camera finish the run themselves.
+	/// First VICTORY_STAGE only. In time attack the UI posted the win itself and, with the camera,
+	/// finishes the run, so it is not told again (its VICTORY_STAGE case would run the result twice).
 	/// </summary>
 	void OnVictory()
 	{
@@ -644,13 +644,13 @@ public class DHDungeonController : DHControlBase
 
 		SendToEnemies(eID.VICTORY_STAGE);
 		OnEventSound(gameObject, eID.VICTORY_STAGE);
-		OnEventBtnToUIManager(gameObject, eID.VICTORY_STAGE);
 
 		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 		{
 			isControllable = false;
 			return;
 		}
+		OnEventBtnToUIManager(gameObject, eID.VICTORY_STAGE);
 
 		// A story boss stage first plays its closing talk, which ends with BOSS_STAGE_TALK_LAST_END.
 		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.STAGE_BOSS)

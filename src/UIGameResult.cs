@@ -998,6 +998,7 @@ public class UIGameResult : MonoBehaviour
 			m_RewardGoldTwice.SetActive(true);
 			// Records the raid entry time when a reward is given.
 			DHStaminaTimer.SetBossRaidEnterTime();
+			DHMissionManager.ClearExploreMode();
 			break;
 		case eGameResult.WIN:
 			if(SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.EXPLORE_FOR_PET)
@@ -1096,6 +1097,7 @@ public class UIGameResult : MonoBehaviour
 				m_WinPopUp.SetActive(true);
 				m_RewardGoldTwice.SetActive(true);
 				DHStaminaTimer.SetBossRaidEnterTime();
+				DHMissionManager.ClearSingleBossMode();
 			}
 			else
 			{

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Rankings (J24), boss raid (J25), explore mode (J26), time attack (J27).</summary>
@@ -57,6 +58,7 @@ public class ModesTests
 			Assert.DoesNotContain("Visit", visit);
 			Assert.Contains("Lv.[ffffff]   20", visit);
 			Assert.Contains("Bronze Sword", visit);
+			Assert.DoesNotContain("Bronze Sword", run.Type("click OnExitPopup", "show"));
 			run.Type("click OnExitFriendView", "click onExitRankView", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
 		}
@@ -212,6 +214,37 @@ public class ModesTests
 		}
 	}
 
+	/// <summary>The boss of the run falls, as its death posts it; the stage's end delay leads to the result, then town.</summary>
+	static void BossFalls(GameRun run)
+	{
+		run.Post("OnMessageToPlayer", run.Enum("eID", "VICTORY_STAGE"));
+		run.Type("wait 8", "click OnNextStep", "wait 6");
+		Assert.Equal("DHTown_", run.Scene);
+	}
+
+	[Fact]
+	public void ARaidWinAndAnExploreWinCountOnceInTheMissionsAndTheLeaderboards()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "send m_objButton#1 OnClick", "wait 1",
+				"send BossRaidElement(Clone)#1 OnClick", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
+			Assert.DoesNotContain("Boss Raid Failed", run.Type("show"));	// the closed result popups' labels
+			BossFalls(run);
+			ExploreStep4(run);
+			BossFalls(run);
+			Assert.Equal(1, run.Int("ms_all_80_0"));
+			Assert.Equal(1, run.Int("ms_all_96_0"));
+			string missions = run.Type("click GotoMissionNav", "wait 10", "show");
+			Assert.Contains("Reward(1/10)", missions);	// explore, monthly
+			Assert.Contains("Reward(1/50)", missions);	// boss raid, monthly
+			string boards = PersistenceTests.LogOf(run, "click OnExitMissionList", "click OnLeaderBoard");
+			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_EXPLORE - 1", boards);
+			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_BOSS_RAID - 1", boards);
+		}
+	}
+
 	// ---------------- J27 time attack ----------------
 
 	/// <summary>What an enemy's death tells the in-game UI.</summary>
@@ -262,6 +295,36 @@ public class ModesTests
 			Assert.Equal("30", Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
 			Assert.Equal("3", Store(run, "TimeAttackRanks")["Hero"]["chpter"]);
 			Assert.Equal(1, run.Int("m_iJoinTimeAttackCount"));
+		}
+	}
+
+	[Fact]
+	public void TimeAttackLobbyListsTheRunsWithMyRankARowOpensItsPlayerAndARunEndsOnce()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			Record(run, "TimeAttackRanks", "Alice", ("chpter", 3), ("kill_count", 80), ("player_lv", 30));
+			Record(run, "TimeAttackRanks", "Hero", ("chpter", 3), ("kill_count", 20));
+			Record(run, "TimeAttackRanks", "Ben", ("chpter", 4), ("kill_count", 5), ("player_lv", 12));
+			string lobby = run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6", "show");
+			Assert.Contains("Alice", lobby);
+			Assert.Contains("(1/1)", lobby);
+			Assert.Equal(3, Count(run, "InfiteRankElement(Clone)"));
+			dynamic grid = ((dynamic)run.Find("TimeAttackRank")).GetComponent("UIGridInfiteRank");
+			Assert.Equal("3", (string)grid.uiMyRank.text);
+			dynamic first = ((dynamic)run.Find("InfiteRankElement(Clone)")).GetComponent("DHRankListBase");
+			Assert.Equal("1", (string)first.uirank.text);
+			string name = first.m_sprShowInfo.GetComponent("LVUIEventListener").m_OnClickParam;
+			Assert.Equal("Ben", name);
+			Assert.Contains("Lv.[ffffff]   12", run.Type("click OnShowPlayer " + name, "wait 2", "show"));
+			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
+
+			// The time runs out: the UI posts the win and the result once.
+			TimeAttackLevel3(run);
+			Assert.DoesNotContain("Stage Failed", run.Type("show"));
+			string log = PersistenceTests.LogOf(run, "wait 90");
+			Assert.Single(Regex.Matches(log, "InbGameResult"));
 		}
 	}
 

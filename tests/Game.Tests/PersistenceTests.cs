@@ -17,7 +17,7 @@ public class PersistenceTests
 	}.Concat(Enumerable.Repeat(new[] { "tap", "wait 2" }, 30).SelectMany(x => x)).Concat(new[] { "wait 6" }).ToArray();
 
 	/// <summary>The log lines (Debug.Log, standard output) the commands print.</summary>
-	static string LogOf(GameRun run, params string[] commands)
+	internal static string LogOf(GameRun run, params string[] commands)
 	{
 		TextWriter output = Console.Out;
 		var log = new StringWriter();
