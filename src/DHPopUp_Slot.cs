@@ -113,12 +113,26 @@ public class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 
 	/// <summary>
 	/// The reinforce popup reads the worn item (its OnSlotInfo) when the state says it came from a
-	/// slot.
+	/// slot, and the reinforce code reads the W_ keys when g_bAttachEquip is set. As for a bag item,
+	/// an item above iMAX is offered class-up instead. The inventory tutorial waits for this press.
 	/// </summary>
 	private void OnMakeStrong_Slot()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		if (!TPlayerPrefs.GetBool("Inventory_tutor", false))
+		{
+			DHNotificationCenter.instance.PostNotification("OnInGameTalk", InGameTalk.INVEN_TOUCH_WP_SLOT_STRONG_END);
+		}
+		DHReInforce.g_bAttachEquip = true;
 		SingltonBase<DHGlobal>.Instance.g_InventoryState = eInventoryState.REINFORCE_POPUP_FROM_SLOT_LIST;
-		transform.parent.GetComponent<DHInventoryPopup_Manager>().OnReInfocePopUpShow(eCurrentParts, iCurrentSlot_Index);
+		DHInventoryPopup_Manager popUps = transform.parent.GetComponent<DHInventoryPopup_Manager>();
+		if (DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, true) >= iMAX + 1)
+		{
+			popUps.OnWantToClassUp(eCurrentParts, iCurrentSlot_Index);
+		}
+		else
+		{
+			popUps.OnReInfocePopUpShow(eCurrentParts, iCurrentSlot_Index);
+		}
 	}
 }

@@ -277,6 +277,44 @@ public class InventoryTests
 		}
 	}
 
+	// The worn weapon is reinforced from its slot with a bag item as material; from level 5 its button offers class-up.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(5)]
+	public void TheWornWeaponIsReinforcedOrClassedUpFromItsSlot(int level)
+	{
+		using (var run = new GameRun(CopyOfSaved()))
+		{
+			run.SetInt("mygold", 1000);
+			run.SetInt("W_WP_StrongLV", level);
+			Returning(run);
+			string popup = run.Type("click OnSlot_WP", "click OnMakeStrong_Slot", "show");
+			Assert.Equal(level == 5, popup.Contains("Would you like to class up this equipment?"));
+			string done = run.Type(level == 5 ? "click OnMakeClassUp" : "send m_Check_All OnClick", "send Item(Clone) OnClick", "wait 1",
+				"click OnMakeReInfoceItem", "wait 2", "show");
+			Assert.Contains(level == 5 ? "Class up succeeded!" : "Reinforcement succeeded!", done);
+			Assert.Equal(level == 5 ? 0 : 1, run.Int("W_WP_StrongLV"));
+			Assert.Equal(level == 5 ? 1 : 0, run.Int("W_WP_Grade"));
+		}
+	}
+
+	// The inventory tutorial waits on its page "Touch the Reinforce button on the weapon" for that button.
+	[Fact]
+	public void TheTutorialGoesOnFromTheWornWeaponsReinforceButton()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToTown(run);
+			run.Type(FromTown, "wait 5", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "send Item(Clone) OnClick", "wait 1", "tap", "wait 1",
+				"click OnAttachPartsToSlot", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "click OnShowDetailInfo", "wait 1",
+				"tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "click OnSlot_WP", "wait 1", "tap", "wait 1", "tap", "wait 1");
+			Assert.Contains("Sara: Touch the Reinforce button on the weapon.", run.Type("show"));
+			string next = run.Type("click OnMakeStrong_Slot", "wait 1", "tap", "wait 1", "show");
+			Assert.Contains("Sara: To reinforce, you need other equipment as material.", next);
+			Assert.Contains("EXP 0/100", next);
+		}
+	}
+
 	// Reinforce popup of the gift pauldron with the gift necklace checked as material.
 	static string SpecialPowerUp(GameRun run) =>
 		run.Type("send Item(Clone) OnClick", "click OnMakeStrong_UIGrid", "send Item(Clone) OnClick", "wait 1", "click OnSP_PowerUpPopUp", "show");
