@@ -235,6 +235,11 @@ public class StageTests
 			Assert.Equal("DHWorldMap", run.Scene);
 			Assert.NotNull(run.Find("m_HARDMODE_CHECK_BOX"));
 			Assert.True(Bool(run, "chap_hard_1_1"));
+			// The hard tab chooses hard mode; its first stage is the sixth chapter's level.
+			run.Type("send m_HardModeObject OnClick");
+			Assert.True(Bool(run, "hardmode"));
+			Enter(run, "1_1");
+			Assert.Equal(6, run.Int("cur_chap_normal"));
 		}
 	}
 
