@@ -42,13 +42,9 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 	public UILabel m_uiFreeGemTime;
 	public UILabel m_uiFreeGoldTime;
 
-	// Seconds between two free rewards of the same kind (TPlayerPrefs Free_*_DelayTime counts them
-	// down while the shop is open).
-	const int FREE_DELAY_TIME = 1800;
-	// What each free reward gives.
-	const int FREE_KEY = 1;
-	const int FREE_GEM = 1;
-	const int FREE_GOLD = 1000;
+	// What each free reward gives and the seconds until it can be taken again (TPlayerPrefs
+	// Free_*_DelayTime, counted down by DHStaminaTimer) are row 1 of CSVRewardTable.
+	const int REWARD_ROW = 1;
 	// ads_number of the ITEM_ADS report for each free reward.
 	const int ADS_NUMBER_KEY = 1;
 	const int ADS_NUMBER_GEM = 2;
@@ -62,8 +58,6 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 	// Purchase waiting for the confirmation popup.
 	private eItemShop m_eBuyItem;
 	private int m_iBuyPrice;
-
-	private float m_fFreeTime = 0f;
 
 	void OnEnable()
 	{
@@ -115,32 +109,20 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 	}
 
 	/// <summary>
-	/// Counts the free reward delays down by whole seconds.
+	/// Lets the timer count the free reward delays down and shows them.
 	/// </summary>
 	void Update()
 	{
-		m_fFreeTime += Time.deltaTime;
-		if (m_fFreeTime < 1f)
-		{
-			return;
-		}
-		int iSeconds = (int)m_fFreeTime;
-		m_fFreeTime -= iSeconds;
-
-		CountDown("Free_Key_DelayTime", iSeconds);
-		CountDown("Free_Gem_DelayTime", iSeconds);
-		CountDown("Free_Gold_DelayTime", iSeconds);
+		DHStaminaTimer.OnUpdateTimer();
 		UpdateFreeTime();
 	}
 
-	void CountDown(string strKey, int iSeconds)
+	/// <summary>
+	/// The delays go on counting while the game is closed (the timer keeps the moment it stopped).
+	/// </summary>
+	void OnApplicationQuit()
 	{
-		int iTime = TPlayerPrefs.GetInt(strKey, 0);
-		if (iTime > 0)
-		{
-			iTime -= iSeconds;
-			TPlayerPrefs.SetInt(strKey, iTime < 0 ? 0 : iTime);
-		}
+		DHStaminaTimer.OnPauseTimer(true);
 	}
 
 	void UpdateFreeTime()
@@ -151,12 +133,13 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 	}
 
 	/// <summary>
-	/// "mm:ss" left; "00:00" when the reward is ready.
+	/// "mm:ss" left, "h:mm:ss" from an hour on; "00:00" when the reward is ready.
 	/// </summary>
 	string GetFreeTimeText(string strKey)
 	{
 		int iTime = TPlayerPrefs.GetInt(strKey, 0);
-		return (iTime / 60).ToString("00") + ":" + (iTime % 60).ToString("00");
+		string strHours = iTime >= 3600 ? (iTime / 3600) + ":" : string.Empty;
+		return strHours + (iTime / 60 % 60).ToString("00") + ":" + (iTime % 60).ToString("00");
 	}
 
 	/// <summary>
@@ -437,25 +420,28 @@ public class DHItemShopManager : MonoBehaviour, ISoundMessage
 
 	public void GiveReward_key()
 	{
-		AddPrefs("enterkey", FREE_KEY);
-		OnRewardDone("Free_Key_DelayTime", ADS_NUMBER_KEY);
+		tagRewardRow row = DHGlobal.s_ScriptCSVPool.RewardTable[REWARD_ROW];
+		AddPrefs("enterkey", row.iEnterkey_Value);
+		OnRewardDone("Free_Key_DelayTime", row.iEnterkey_DelayTime, ADS_NUMBER_KEY);
 	}
 
 	public void GiveReward_Gem()
 	{
-		ObscuredPrefs.SetInt("mygem", ObscuredPrefs.GetInt("mygem") + FREE_GEM);
-		OnRewardDone("Free_Gem_DelayTime", ADS_NUMBER_GEM);
+		tagRewardRow row = DHGlobal.s_ScriptCSVPool.RewardTable[REWARD_ROW];
+		ObscuredPrefs.SetInt("mygem", ObscuredPrefs.GetInt("mygem") + row.iGem_Value);
+		OnRewardDone("Free_Gem_DelayTime", row.iGem_DelayTime, ADS_NUMBER_GEM);
 	}
 
 	public void GiveReward_Gold()
 	{
-		AddGold(FREE_GOLD);
-		OnRewardDone("Free_Gold_DelayTime", ADS_NUMBER_GOLD);
+		tagRewardRow row = DHGlobal.s_ScriptCSVPool.RewardTable[REWARD_ROW];
+		AddGold(row.iGold_Value);
+		OnRewardDone("Free_Gold_DelayTime", row.iGold_DelayTime, ADS_NUMBER_GOLD);
 	}
 
-	void OnRewardDone(string strDelayKey, int iAdsNumber)
+	void OnRewardDone(string strDelayKey, int iDelayTime, int iAdsNumber)
 	{
-		TPlayerPrefs.SetInt(strDelayKey, FREE_DELAY_TIME);
+		TPlayerPrefs.SetInt(strDelayKey, iDelayTime);
 		TPlayerPrefs.Save();
 
 		UpdateUIAsset();

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Refills the entry keys (TPlayerPrefs "enterkey") one at a time up to MAX_COUNT_15 while fewer
 /// than that are held, and counts down the boss-raid wait (TPlayerPrefs "BossRaidLimitTime", whole
-/// seconds left). While a scene runs, time is taken from Time.realtimeSinceStartup on each
+/// seconds left) and the item shop's free reward delays (TPlayerPrefs Free_Key/Gem/Gold_DelayTime,
+/// whole seconds left, which the town, world map and inventory marks read). While a scene runs, time is taken from Time.realtimeSinceStartup on each
 /// OnUpdateTimer; while paused (scene change, app in background, app closed) the wall clock is
 /// used: OnPauseTimer(true) saves the seconds left to the next key ("key_time") and the moment
 /// ("paused_keytime", seconds since 2015-01-01 like the mail box), OnPauseTimer(false) or the next
@@ -36,6 +37,8 @@ public static class DHStaminaTimer
 	private static float	s_fLeft = KEY_CHARGE_SECONDS;
 	private static float	s_fBossLeft = 0f;
 	private static float	s_fLastTick = 0f;
+	// Part of a second not yet taken from the free reward delays.
+	private static float	s_fFreeSpent = 0f;
 
 	/// <summary>
 	/// Called when a key is spent from a full stock: the next key comes a full interval later.
@@ -181,6 +184,23 @@ public static class DHStaminaTimer
 			if (nAfter != nBefore)
 				TPlayerPrefs.SetInt("BossRaidLimitTime", nAfter);
 		}
+
+		s_fFreeSpent += InSeconds;
+		int nSeconds = (int)s_fFreeSpent;
+		if (nSeconds > 0)
+		{
+			s_fFreeSpent -= nSeconds;
+			CountDown("Free_Key_DelayTime", nSeconds);
+			CountDown("Free_Gem_DelayTime", nSeconds);
+			CountDown("Free_Gold_DelayTime", nSeconds);
+		}
+	}
+
+	private static void CountDown(string InKey, int InSeconds)
+	{
+		int nLeft = TPlayerPrefs.GetInt(InKey, 0);
+		if (nLeft > 0)
+			TPlayerPrefs.SetInt(InKey, Math.Max(0, nLeft - InSeconds));
 	}
 
 	// Whole seconds since 2015-01-01 local time, the scale the mail box uses.

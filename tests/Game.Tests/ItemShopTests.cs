@@ -82,23 +82,38 @@ public class ItemShopTests
 		}
 	}
 
+	// The free rewards give row 1 of CSVRewardTable (1 key / 500 gold / 5 gems, again after 600 / 3600 / 86400 s); the time
+	// left counts down in and out of the shop and while the game is closed.
 	[Fact]
-	public void FreeKey_ThroughTheAd_ThenWaitsItsCooldownInTheShop()
+	public void FreeRewards_ThroughTheAd_GiveTheTableRow_ThenWaitItsDelays()
 	{
+		string dir;
+		int keys, gold, gems;
 		using (var run = Shop())
 		{
-			int keys = run.Int("enterkey");
+			keys = run.Int("enterkey");
+			gold = run.Int("mygold");
+			gems = run.Int("mygem");
 			string screen = run.Type("click OnFreeKey", "show");
 			Assert.Contains("Your free reward has been added!", screen);
-			Assert.Contains("30:00", screen);
-			Assert.Equal(keys + 1, run.Int("enterkey"));
 			Assert.Contains(run.ServerLog, r => r.StartsWith("AddFreeItem_Ads.php") && r.Contains("ads_number=1"));
+			string all = run.Type("click OnBuyItemFailDone", "click OnFreeGold", "click OnBuyItemFailDone", "click OnFreeGem", "show");
+			Assert.Contains("10:00\n  24:00:00\n  1:00:00\n", all);
+			Assert.Equal((keys + 1, gold + 500, gems + 5), (run.Int("enterkey"), run.Int("mygold"), run.Int("mygem")));
 
 			run.Type("click OnBuyItemFailDone", "click OnFreeKey", "wait 1");
 			Assert.Equal(keys + 1, run.Int("enterkey"));
-
-			run.Type("wait 1800", "click OnFreeKey", "wait 1");
+			run.Type("click OnExitItemShop", "wait 600", "click MoveToItemShop", "wait 4", "click OnFreeKey", "click OnBuyItemFailDone");
 			Assert.Equal(keys + 2, run.Int("enterkey"));
+			dir = run.DataDir;
+		}
+		using (var run = new GameRun(dir))
+		{
+			// An hour passes while the game is closed.
+			run.SetInt("paused_keytime", run.Int("paused_keytime") - 3600);
+			run.Type(GameRun.ReturningToTown);
+			run.Type("click MoveToItemShop", "wait 4", "click OnFreeGold", "click OnBuyItemFailDone", "click OnFreeGem");
+			Assert.Equal((gold + 1000, gems + 5), (run.Int("mygold"), run.Int("mygem")));
 		}
 	}
 
