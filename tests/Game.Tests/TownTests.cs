@@ -83,6 +83,9 @@ public class TownTests
 			Assert.True(run.Showing("m_objWorldMap"));
 			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
 			Assert.Equal("DHWorldMap", run.Scene);
+			// Back in town, now past its tutorial, the player gets one member id, shown and kept.
+			Assert.Contains("member_id:1001", run.Type("click GotoVillege", "wait 8", "show"));
+			Assert.Equal(1001, run.Int("mem_id"));
 		}
 	}
 
