@@ -198,16 +198,27 @@ public class PersistenceTests
 		}
 	}
 
+	// A character named in the lobby, or a named save without a user id, whose report the lobby's Start posts.
 	[Theory]
-	[InlineData(5000, false)]
-	[InlineData(5001, true)]
-	public void LobbyCheatHeuristic_ReportsANewCharacterWithMoreThan5000Gems_SkillTablesPassTheCheck(int gems, bool reported)
+	[InlineData(5000, false, false)]
+	[InlineData(5001, false, true)]
+	[InlineData(5001, true, true)]
+	public void LobbyCheatHeuristic_ReportsACharacterWithMoreThan5000Gems_SkillTablesPassTheCheck(int gems, bool named, bool reported)
 	{
 		using (var run = new GameRun())
 		{
-			run.Type("wait 4", "tap", "wait 4", "tap", "wait 6");
-			run.SetInt("mygem", gems);
-			run.Type("click OnGuestLogin", "type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 3");
+			run.Type("wait 4", "tap", "wait 4");
+			if (named)
+			{
+				run.SetStr("PlayerName", "Hero");
+				run.SetInt("mygem", gems);
+			}
+			run.Type("tap", "wait 6");
+			if (!named)
+			{
+				run.SetInt("mygem", gems);
+				run.Type("click OnGuestLogin", "type m_objlLoginName Hero", "click GetLogInNameOK", "wait 2", "click SuccessLogin", "wait 3");
+			}
 			// DHCheckHackingApp's skill-table check ran when the lobby started: on the shipped tables it reports nothing.
 			List<string> reports = run.ServerLog.Where(line => line.StartsWith("Skill_Cheat_Detect.php")).ToList();
 			Assert.Equal(reported ? 1 : 0, reports.Count);
