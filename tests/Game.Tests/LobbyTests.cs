@@ -108,6 +108,7 @@ public class LobbyTests
 		}
 	}
 
+	// An empty cloud save brings no player: the lobby's wait for data ends (15 s from its start) with the failure notice.
 	[Fact]
 	public void GoogleLoginSignsInThenTheSlotAsksForAName()
 	{
@@ -117,7 +118,8 @@ public class LobbyTests
 			Assert.Contains("Welcome LocalPlayer", run.Type("click OnGoogleLogin", "wait 3", "show"));
 			Assert.Equal(1, run.Int("UseLogin"));
 			Assert.Equal("LocalPlayer", run.Str("MyName"));
-			run.Type("click OnTouchSlot1");
+			Assert.Contains("Failed to load your data.", run.Type("wait 13", "show"));
+			run.Type("click OnExitPopUp", "click OnTouchSlot1");
 			Assert.True(run.Showing("m_objLogInPopuP"));
 		}
 	}
