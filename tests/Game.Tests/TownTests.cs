@@ -291,7 +291,10 @@ public class TownTests
 	{
 		using (var run = Returning(("mygold", 0), ("curr_normal_score1_9", 1)))
 		{
-			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click OnReward_Button", "wait 3");
+			// The ad's button is on the mode panel, not on the hub.
+			Assert.DoesNotContain("Free Reward", ToTown(run, "show"));
+			Assert.Contains("Free Reward", run.Type("click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "show"));
+			run.Type("click OnReward_Button", "wait 3");
 			Assert.True((bool)run.Global.g_bCheckAtk10Up);
 			Assert.True((bool)run.Global.g_bCheckDef10Up);
 			Assert.True(Logged(run, "AddFreeItem_Ads.php"));
