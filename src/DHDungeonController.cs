@@ -313,11 +313,19 @@ public class DHDungeonController : DHControlBase
 				OnEventBtnToUIManager(gameObject, e.m_eID);
 			}
 			break;
+		case eID.SELECTED_JOYSTIC:
+		case eID.SELECTED_TOUCH:
+			// The pause menu's control type: the UI sets it, and it is kept for the next start, which
+			// reads SelectedControler.
+			if (e.m_press)
+			{
+				OnEventBtnToUIManager(gameObject, e.m_eID);
+				TPlayerPrefs.SetInt("SelectedControler", (int)SingltonBase<DHGlobal>.Instance.g_SelectedControler);
+			}
+			break;
 		case eID.GAME_TO_PAUSE:
 		case eID.SELECTED_CONTROLER:
 		case eID.CONTROL_TO_PUASE_MENU:
-		case eID.SELECTED_JOYSTIC:
-		case eID.SELECTED_TOUCH:
 		case eID.SHOW_MYBAG:
 		case eID.LESS_DIAMOND:
 			if (e.m_press)

@@ -1,9 +1,12 @@
 // Stand-in for Google Play Games (play-games-plugin-for-unity): GooglePlayGames.PlayGamesPlatform, the social
 // platform Social.Active becomes. A plain local sign-in: one local player, signed in at once. Achievements and
-// scores are kept in memory; saved games are files in the data folder (see LocalSavedGameClient). Callbacks are
-// called at once.
+// scores are kept in the data folder (<Application.persistentDataPath>/PlayGames.txt, one per line: "achievement",
+// id, percent, steps or "score", board, best, tab-separated), as are saved games (see LocalSavedGameClient).
+// Callbacks are called at once.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine;
@@ -30,6 +33,41 @@ namespace GooglePlayGames
 			mConfiguration = configuration;
 			mLocalUser = new PlayGamesLocalUser(this);
 			mSavedGameClient = new LocalSavedGameClient(this);
+			Load();
+		}
+
+		static string FilePath
+		{
+			get { return Path.Combine(Application.persistentDataPath, "PlayGames.txt"); }
+		}
+
+		void Load()
+		{
+			if (!File.Exists(FilePath))
+				return;
+			foreach (string line in File.ReadAllLines(FilePath))
+			{
+				string[] fields = line.Split('\t');
+				if (fields.Length == 4 && fields[0] == "achievement")
+				{
+					PlayGamesAchievement achievement = GetAchievement(fields[1]);
+					achievement.percentCompleted = double.Parse(fields[2], CultureInfo.InvariantCulture);
+					achievement.currentSteps = int.Parse(fields[3], CultureInfo.InvariantCulture);
+				}
+				else if (fields.Length == 3 && fields[0] == "score")
+					mScores[fields[1]] = long.Parse(fields[2], CultureInfo.InvariantCulture);
+			}
+		}
+
+		void Save()
+		{
+			List<string> lines = new List<string>();
+			foreach (PlayGamesAchievement achievement in mAchievements.Values)
+				lines.Add(string.Join("\t", "achievement", achievement.id, achievement.percentCompleted.ToString("R", CultureInfo.InvariantCulture),
+					achievement.currentSteps.ToString(CultureInfo.InvariantCulture)));
+			foreach (KeyValuePair<string, long> score in mScores)
+				lines.Add(string.Join("\t", "score", score.Key, score.Value.ToString(CultureInfo.InvariantCulture)));
+			File.WriteAllLines(FilePath, lines);
 		}
 
 		public static PlayGamesPlatform Instance
@@ -126,6 +164,7 @@ namespace GooglePlayGames
 			PlayGamesAchievement achievement = GetAchievement(achievementID);
 			if (progress > achievement.percentCompleted)
 				achievement.percentCompleted = progress;
+			Save();
 			if (callback != null)
 				callback(true);
 		}
@@ -140,6 +179,7 @@ namespace GooglePlayGames
 				return;
 			}
 			GetAchievement(achievementID).currentSteps += steps;
+			Save();
 			if (callback != null)
 				callback(true);
 		}
@@ -168,6 +208,7 @@ namespace GooglePlayGames
 			long best;
 			if (!mScores.TryGetValue(board, out best) || score > best)
 				mScores[board] = score;
+			Save();
 			if (callback != null)
 				callback(true);
 		}

@@ -1,18 +1,19 @@
-// Stand-in for the Unity engine: UnityEngine.QualitySettings (only keeps the chosen level).
+// Stand-in for the Unity engine: UnityEngine.QualitySettings (only the chosen level, kept in the player prefs
+// as Unity's player keeps it, under UnityGraphicsQuality; 3 until one is chosen).
 namespace UnityEngine
 {
 	public sealed class QualitySettings
 	{
-		static int s_Level = 3;
+		const string Key = "UnityGraphicsQuality";
 
 		public static int GetQualityLevel()
 		{
-			return s_Level;
+			return PlayerPrefs.GetInt(Key, 3);
 		}
 
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{
-			s_Level = index;
+			PlayerPrefs.SetInt(Key, index);
 		}
 	}
 }

@@ -270,6 +270,7 @@ public class TownTests
 	[Fact]
 	public void Options_SoundSwitches_Language_Controller_Graphics()
 	{
+		string data;
 		using (var run = Returning())
 		{
 			ToTown(run, "send PauseButton OnPress True", "send MusicButton OnPress True", "send SoundButton OnPress True");
@@ -282,6 +283,14 @@ public class TownTests
 			Assert.Equal(0, run.Int("language", 1));
 			Assert.Contains("Restart the game to apply the new settings.", run.Type("click SetQaulity 2", "show"));
 			run.Type("click OnGameExit", "wait 1");
+			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
+			data = run.DataDir;
+		}
+		// The next start keeps the control type and the graphics level.
+		using (var run = new GameRun(data))
+		{
+			ToTown(run);
+			Assert.Equal("TOUCH", run.Global.g_SelectedControler.ToString());
 			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
 		}
 	}
