@@ -1,5 +1,6 @@
-// Stand-in for Unity Ads: UnityEngine.Advertisements.Advertisement. Plain: an ad is always ready and showing
-// one completes at once (the result callback gets ShowResult.Finished; nothing is shown).
+// Stand-in for Unity Ads: UnityEngine.Advertisements.Advertisement. Plain: an ad is ready and showing one
+// completes at once (the result callback gets ShowResult.Finished; nothing is shown), except while the device is
+// offline (GAME_NETWORK=off): then no ad is ready and showing one fails.
 namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
@@ -15,18 +16,18 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady()
 		{
-			return true;
+			return !Application.NetworkOff;
 		}
 
 		public static bool IsReady(string placementId)
 		{
-			return true;
+			return !Application.NetworkOff;
 		}
 
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			if (showOptions != null && showOptions.resultCallback != null)
-				showOptions.resultCallback(ShowResult.Finished);
+				showOptions.resultCallback(Application.NetworkOff ? ShowResult.Failed : ShowResult.Finished);
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, reachable
-// network, English system language, data folder).
+// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, network
+// reachable unless the setting GAME_NETWORK is "off", English system language, data folder).
 using System;
 using System.IO;
 
@@ -37,7 +37,13 @@ namespace UnityEngine
 
 		public static NetworkReachability internetReachability
 		{
-			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+			get { return NetworkOff ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
+		}
+
+		/// <summary>GAME_NETWORK=off: the device is offline (not reachable, pings never answer, no ad is ready, WWW fails).</summary>
+		internal static bool NetworkOff
+		{
+			get { return string.Equals(Environment.GetEnvironmentVariable("GAME_NETWORK"), "off", StringComparison.OrdinalIgnoreCase); }
 		}
 
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.Ping. Nothing is contacted: the ping is done at once.
+// Stand-in for the Unity engine: UnityEngine.Ping. Nothing is contacted: the ping is done at once, or never
+// while the device is offline (GAME_NETWORK=off).
 namespace UnityEngine
 {
 	public sealed class Ping
@@ -7,6 +8,6 @@ namespace UnityEngine
 		{
 		}
 
-		public bool isDone { get { return true; } }
+		public bool isDone { get { return !Application.NetworkOff; } }
 	}
 }

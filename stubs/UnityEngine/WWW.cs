@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.WWW. A request to the game server's host goes to the GameServer
-// stand-in in-process (path and form fields in, text out); any other address fails as an unreachable network
-// would ("Could not resolve host"). The request is answered when it is made and the WWW is done on the next
+// stand-in in-process (path and form fields in, text out); any other address, or any while the device is
+// offline (GAME_NETWORK=off), fails as an unreachable network would ("Could not resolve host"). The request is answered when it is made and the WWW is done on the next
 // frame (a coroutine that yields it resumes then).
 using System;
 using System.Text;
@@ -20,7 +20,7 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			m_Frame = Time.s_FrameCount;
-			if (GameServer.Server.Handles(url))
+			if (!Application.NetworkOff && GameServer.Server.Handles(url))
 			{
 				string error;
 				string reply = GameServer.Server.Request(url, form != null ? form.m_Fields : null, out error);

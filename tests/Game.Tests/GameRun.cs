@@ -42,7 +42,7 @@ public sealed class GameRun : IDisposable
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game-test-").FullName;
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
-		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS" })
+		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS", "GAME_NETWORK" })
 			Environment.SetEnvironmentVariable(setting, settings.FirstOrDefault(s => s.name == setting).value);
 		Game = context.LoadFromAssemblyName(new AssemblyName("Game"));
 		Assembly player = context.LoadFromAssemblyName(new AssemblyName("Player"));
