@@ -78,7 +78,7 @@ public class InventoryTests
 			Assert.Contains("Bronze Necklace I", first);
 			Assert.True(HasLine(first, "2/30"));
 			Assert.Equal(500, run.Int("mygold"));
-			run.Type("click OnSkip", "wait 5");
+			Assert.Contains("  Town\n  Inventory\n  Item Shop\n  Skill\n", run.Type("click OnSkip", "wait 5", "show"));
 			Assert.Equal("DHWorldMap", run.Scene);
 			string necklaces = run.Type("click OnGotoInventory", "wait 5", "send m_Check_Necklare OnClick", "show");
 			Assert.Contains("Bronze Necklace I", necklaces);

@@ -81,9 +81,13 @@ public class TownTests
 			Assert.Contains("Sara: That is the town, Hero. Good luck on your journey!", end);
 			Assert.Equal(1, run.Int("tutor_town"));
 			Assert.True(run.Showing("m_objWorldMap"));
-			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
+			string map = run.Type("click MoveDirectScene DHWorldMap", "wait 6", "show");
 			Assert.Equal("DHWorldMap", run.Scene);
-			// Back in town, now past its tutorial, the player gets one member id, shown and kept.
+			// The world map's town, inventory, item shop and skill buttons, captions and all, wait for its own tutorial.
+			Assert.DoesNotContain("Item Shop", map);
+			// Its back key asks to go back to the town, which the OK does; now past the town's tutorial, the player
+			// gets one member id, shown and kept.
+			Assert.Contains("Do you want to go back to the town?", run.Type("key escape", "wait 1", "show"));
 			Assert.Contains("member_id:1001", run.Type("click GotoVillege", "wait 8", "show"));
 			Assert.Equal(1001, run.Int("mem_id"));
 		}
