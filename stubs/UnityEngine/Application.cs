@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, network
-// reachable unless the setting GAME_NETWORK is "off", English system language, data folder).
+// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, on/offline
+// network, English system language, data folder).
 using System;
 using System.IO;
 
@@ -40,12 +40,6 @@ namespace UnityEngine
 			get { return NetworkOff ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
 		}
 
-		/// <summary>GAME_NETWORK=off: the device is offline (not reachable, pings never answer, no ad is ready, WWW fails).</summary>
-		internal static bool NetworkOff
-		{
-			get { return string.Equals(Environment.GetEnvironmentVariable("GAME_NETWORK"), "off", StringComparison.OrdinalIgnoreCase); }
-		}
-
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
 		/// <summary>The data folder: env GAME_DATA_DIR, default ./GameData under the working directory.</summary>
@@ -68,6 +62,12 @@ namespace UnityEngine
 					path = Path.Combine(Directory.GetCurrentDirectory(), "GameData");
 				return Path.GetFullPath(path);
 			}
+		}
+
+		/// <summary>GAME_NETWORK=off: the device is offline (not reachable, pings never answer, no ad is ready, WWW fails).</summary>
+		internal static bool NetworkOff
+		{
+			get { return string.Equals(Environment.GetEnvironmentVariable("GAME_NETWORK"), "off", StringComparison.OrdinalIgnoreCase); }
 		}
 
 		/// <summary>Root of the Resources folder: env GAME_RESOURCES_DIR, default Resources beside the binaries.</summary>
