@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, reachable
+// Stand-in for the Unity engine: UnityEngine.Application (levels from the scene table, quit flag, on/offline
 // network, system language from a setting, data folder).
 using System;
 using System.IO;
@@ -37,7 +37,7 @@ namespace UnityEngine
 
 		public static NetworkReachability internetReachability
 		{
-			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+			get { return NetworkOff ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
 		}
 
 		/// <summary>The device's language: env GAME_SYSTEM_LANGUAGE (a SystemLanguage name, e.g. Korean), default English.</summary>
@@ -73,6 +73,12 @@ namespace UnityEngine
 					path = Path.Combine(Directory.GetCurrentDirectory(), "GameData");
 				return Path.GetFullPath(path);
 			}
+		}
+
+		/// <summary>GAME_NETWORK=off: the device is offline (not reachable, pings never answer, no ad is ready, WWW fails).</summary>
+		internal static bool NetworkOff
+		{
+			get { return string.Equals(Environment.GetEnvironmentVariable("GAME_NETWORK"), "off", StringComparison.OrdinalIgnoreCase); }
 		}
 
 		/// <summary>Root of the Resources folder: env GAME_RESOURCES_DIR, default Resources beside the binaries.</summary>

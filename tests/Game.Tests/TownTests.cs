@@ -81,8 +81,15 @@ public class TownTests
 			Assert.Contains("Sara: That is the town, Hero. Good luck on your journey!", end);
 			Assert.Equal(1, run.Int("tutor_town"));
 			Assert.True(run.Showing("m_objWorldMap"));
-			run.Type("click MoveDirectScene DHWorldMap", "wait 6");
+			string map = run.Type("click MoveDirectScene DHWorldMap", "wait 6", "show");
 			Assert.Equal("DHWorldMap", run.Scene);
+			// The world map's town, inventory, item shop and skill buttons, captions and all, wait for its own tutorial.
+			Assert.DoesNotContain("Item Shop", map);
+			// Its back key asks to go back to the town, which the OK does; now past the town's tutorial, the player
+			// gets one member id, shown and kept.
+			Assert.Contains("Do you want to go back to the town?", run.Type("key escape", "wait 1", "show"));
+			Assert.Contains("member_id:1001", run.Type("click GotoVillege", "wait 8", "show"));
+			Assert.Equal(1001, run.Int("mem_id"));
 		}
 	}
 
@@ -299,6 +306,7 @@ public class TownTests
 	[Fact]
 	public void Options_SoundSwitches_Language_Controller_Graphics()
 	{
+		string data;
 		using (var run = Returning())
 		{
 			ToTown(run, "send PauseButton OnPress True", "send MusicButton OnPress True", "send SoundButton OnPress True");
@@ -313,6 +321,29 @@ public class TownTests
 			Assert.Contains("새 설정을 적용하려면 게임을 다시 시작하세요.", run.Type("click SetQaulity 2", "show"));
 			run.Type("click OnGameExit", "wait 1");
 			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
+			data = run.DataDir;
+		}
+		// The next start keeps the control type and the graphics level.
+		using (var run = new GameRun(data))
+		{
+			ToTown(run);
+			Assert.Equal("TOUCH", run.Global.g_SelectedControler.ToString());
+			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
+		}
+	}
+
+	// Offline (GAME_NETWORK=off) no request reaches the server, and the mode panel's network check shows its notice
+	// (from the second opening: the check's Start hides what its first OnEnable showed).
+	[Fact]
+	public void Offline_TheModePanelsNetworkCheckShowsItsNotice_WhichItsOkCloses()
+	{
+		using (var run = Returning(new[] { ("GAME_NETWORK", "off") }, ("curr_normal_score1_9", 1)))
+		{
+			string panel = ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click Exit_GamePopup",
+				"click OnTimeAttack", "wait 1", "show");
+			Assert.Contains("The network is not connected. / Please check your Wi-Fi or mobile data.", panel);
+			Assert.DoesNotContain("The network is not connected.", run.Type("click OnCheckInternet", "show"));
+			Assert.Empty(run.ServerLog);
 		}
 	}
 
@@ -321,7 +352,10 @@ public class TownTests
 	{
 		using (var run = Returning(("mygold", 0), ("curr_normal_score1_9", 1)))
 		{
-			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click OnReward_Button", "wait 3");
+			// The ad's button is on the mode panel, not on the hub.
+			Assert.DoesNotContain("Free Reward", ToTown(run, "show"));
+			Assert.Contains("Free Reward", run.Type("click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "show"));
+			run.Type("click OnReward_Button", "wait 3");
 			Assert.True((bool)run.Global.g_bCheckAtk10Up);
 			Assert.True((bool)run.Global.g_bCheckDef10Up);
 			Assert.True(Logged(run, "AddFreeItem_Ads.php"));
