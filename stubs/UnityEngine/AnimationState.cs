@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.AnimationState (playback state of one named clip).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public sealed class AnimationState
@@ -11,11 +13,10 @@ namespace UnityEngine
 		internal float m_Weight;
 		internal int m_Layer;
 
-		internal AnimationState(string name)
+		internal AnimationState(string name, AnimationClip clip)
 		{
 			m_Name = name;
-			m_Clip = new AnimationClip();
-			m_Clip.name = name;
+			m_Clip = clip;
 		}
 
 		public AnimationClip clip { get { return m_Clip; } }
@@ -52,17 +53,30 @@ namespace UnityEngine
 			set { m_Layer = value; }
 		}
 
-		// Clips play once: at the end the state stops and rewinds, as Unity's default wrap mode.
-		internal void Step(float dt)
+		// Advances the time; playing forward, the clip's events whose time it passes (from the old time up to the new one, up to
+		// and including the end when it gets there) go into fired. Returns whether the clip reached its end.
+		internal bool Step(float dt, List<AnimationEvent> fired)
 		{
 			if (!m_Playing)
-				return;
+				return false;
+			float from = m_Time;
 			m_Time += dt * m_Speed;
-			if (m_Time >= length || m_Time < 0f)
+			bool end = m_Time >= length || m_Time < 0f;
+			if (m_Time <= from)
+				return end;
+			foreach (AnimationEvent e in m_Clip.m_Events)
 			{
-				m_Playing = false;
-				m_Time = 0f;
+				if (e.time >= from && (e.time < m_Time || (end && e.time <= length)))
+					fired.Add(e);
 			}
+			return end;
+		}
+
+		// Clips play once: at the end the state stops and rewinds, as Unity's default wrap mode.
+		internal void End()
+		{
+			m_Playing = false;
+			m_Time = 0f;
 		}
 	}
 }

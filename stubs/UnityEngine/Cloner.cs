@@ -74,6 +74,7 @@ namespace UnityEngine
 			copy.m_Layer = source.m_Layer;
 			copy.m_IsPlaceholder = source.m_IsPlaceholder;
 			copy.m_IsSceneObject = source.m_IsSceneObject;
+			copy.m_ScriptsListed = source.m_ScriptsListed;
 			copy.m_PlaceholderDepth = source.m_PlaceholderDepth;
 			map[source] = copy;
 			Transform t = copy.m_Transform;

@@ -56,9 +56,11 @@ namespace UnityEngine
 			s_Scenes[name] = build;
 		}
 
-		/// <summary>Adds the project's scripts a Resources prefab carries that the code never asks for by
-		/// GetComponent (a button's click handler): build(prefab) adds them to the blank prefab when it is
-		/// first loaded; copies of the prefab carry them.</summary>
+		/// <summary>Adds what a Resources prefab holds that the placeholder rule cannot make (its scripts, child
+		/// objects, colliders, tag, links, clips' events): build(prefab) fills the blank prefab when it is first
+		/// loaded; then the null fields of its scripts get placeholders, as a scene's do, and the objects given
+		/// scripts hold no other project script (GetComponent of another answers null). Copies of the prefab
+		/// carry it all.</summary>
 		public static void RegisterPrefab(string path, Action<GameObject> build)
 		{
 			s_Prefabs[path] = build;
@@ -67,8 +69,17 @@ namespace UnityEngine
 		internal static void BuildPrefab(string path, GameObject prefab)
 		{
 			Action<GameObject> build;
-			if (s_Prefabs.TryGetValue(path, out build))
-				build(prefab);
+			if (!s_Prefabs.TryGetValue(path, out build))
+				return;
+			build(prefab);
+			Component[] built = prefab.GetComponentsInChildren<Component>(true);
+			foreach (Component c in built)
+			{
+				if (c is MonoBehaviour)
+					c.m_GameObject.m_ScriptsListed = true;
+			}
+			foreach (Component c in built)
+				Placeholders.Fill(c, c.m_GameObject.m_PlaceholderDepth);
 		}
 
 		/// <summary>Loads a scene at once (no frame runs).</summary>

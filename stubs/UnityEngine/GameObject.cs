@@ -18,6 +18,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_IsPlaceholder;
 		[NonSerialized] internal int m_PlaceholderDepth;
 		[NonSerialized] internal bool m_IsSceneObject;	// built by the scene table (not a field placeholder)
+		[NonSerialized] internal bool m_ScriptsListed;	// a prefab part the start's table gives all its scripts
 
 		public GameObject() : this("New Game Object")
 		{

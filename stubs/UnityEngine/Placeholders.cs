@@ -11,8 +11,9 @@
 // (Unity's AddComponent leaves them null, and DHPlayerAnimation fills its name array only when it is null).
 // A placeholder object (this includes the objects the scene table builds, and Resources prefabs and their
 // copies) answers GetComponent/GetComponentInChildren of a concrete component type it lacks by adding it
-// (but an object the table builds is never given a scene manager, see IsSceneManager), and Transform.Find
-// of a missing child path with blank children.
+// (but an object the table builds is never given a scene manager, see IsSceneManager, and a part of a prefab
+// whose scripts the start's prefab table lists is given no other project script), and Transform.Find of a
+// missing child path with blank children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -100,11 +101,12 @@ namespace UnityEngine
 			return type;
 		}
 
-		// GetComponent on a placeholder object for a type it lacks.
+		// GetComponent on a placeholder object for a type it lacks (a project script only when the prefab table
+		// has not listed the object's scripts).
 		internal static Component AddMissing(GameObject go, Type type)
 		{
 			Type concrete = ConcreteComponent(type);
-			if (concrete == null)
+			if (concrete == null || (go.m_ScriptsListed && IsProjectScript(concrete)))
 				return null;
 			return Engine.AddComponent(go, concrete, true);
 		}

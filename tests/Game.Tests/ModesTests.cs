@@ -235,7 +235,21 @@ public class ModesTests
 	{
 		run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6", "click OnGotoCrackOfTime", "wait 1");
 		Assert.Contains("Time Attack", run.Type("show"));
-		run.Type("click OnSelectLv 3", "click OnGotoCrackOfTime", "wait 6", "wait 5");
+		run.Type("click OnSelectLv 3", "click OnGotoCrackOfTime", "wait 6");
+		// The run's waves come out at the scene's spawn points, on the hero: he takes no damage in these tests.
+		((dynamic)run.Find("Player(Clone)")).GetComponent("DHPlayerManager").m_bRevivalDelayTime = true;
+		run.Type("wait 5");
+	}
+
+	/// <summary>A test that counts the kills itself stops the waves (the monsters alive at the end of the time
+	/// would die and count too).</summary>
+	static void StopWaves(GameRun run)
+	{
+		dynamic manager = ((dynamic)run.Find("CrackOfTimeEnemyManager")).GetComponent("CrackOfTimeEnemyManager");
+		manager.StopCoroutine("OnCractOfTime");
+		foreach (object enemy in manager.m_EnemyStore)
+			run.Call("UnityEngine.Object", "Destroy", enemy);
+		run.Type("wait 0.1");
 	}
 
 	[Fact]
@@ -251,6 +265,7 @@ public class ModesTests
 			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
 
 			TimeAttackLevel3(run);
+			StopWaves(run);
 			Assert.Equal("CrackOfTime_Scene", run.Scene);
 			Assert.Matches(@"01:2\d  Sec", run.Type("show"));
 			Kill(run, 30);
@@ -272,6 +287,7 @@ public class ModesTests
 		{
 			ToTown(run);
 			TimeAttackLevel3(run);
+			StopWaves(run);
 			int accessories = Accessories(run);
 			Kill(run, 24);
 			Assert.Equal(0, run.Int("tt_cr_gem") + run.Int("tt_cr_gold"));
@@ -297,6 +313,7 @@ public class ModesTests
 			run.SetInt("TimeAtkLv_Last", lastLevel);
 			run.SetInt("tm_killcount", lastKills);
 			TimeAttackLevel3(run);
+			StopWaves(run);
 			Kill(run, kills);
 			run.Type("wait 90", "send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
