@@ -239,6 +239,9 @@ public class DHDungeonController : DHControlBase
 			if (e.m_press && isControllable)
 			{
 				StopMoving();
+				// The swing turns the hero to the nearest enemy in reach, as the auto attack does
+				// (DHUtility.TurnToEnemy, kept level).
+				TurnToCloseEnemy();
 				m_PlayerAnimation.SetDirectState(StateAnim.ATTACK_RND, AnimationID.ATK01, false);
 			}
 			break;
@@ -507,8 +510,9 @@ public class DHDungeonController : DHControlBase
 			OnEventSound(gameObject, IneID);
 			break;
 		case eID.MONSTER_PUASE:
+			// The monsters wait; the hero keeps his controls (the stage 1 tutorial pauses them, then has him
+			// press the tremor button).
 			m_bMonsterPause = true;
-			isControllable = false;
 			StopMoving();
 			SendToEnemies(eID.MONSTER_PUASE);
 			break;
@@ -769,6 +773,21 @@ public class DHDungeonController : DHControlBase
 		if (m_PlayerAnimation.m_StateAnim != StateAnim.RUN)
 		{
 			m_PlayerAnimation.SetDirectState(StateAnim.RUN, AnimationID.RUN, false);
+		}
+	}
+
+	void TurnToCloseEnemy()
+	{
+		Transform enemy = OnCloseEnemy();
+		if (enemy == null)
+		{
+			return;
+		}
+		Vector3 vDir = enemy.position - Target_CurrentPlayer.position;
+		vDir.y = 0f;
+		if (vDir.magnitude <= AUTO_ATTACK_RANGE && vDir.sqrMagnitude > 0.0001f)
+		{
+			Target_CurrentPlayer.rotation = Quaternion.LookRotation(vDir.normalized);
 		}
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: each frame an
 // enabled agent on an active object that has a destination and is not stopped moves its transform straight
-// toward the destination at its speed, facing where it goes, until it is within stoppingDistance.
+// toward the destination at its speed, facing where it goes, until it is within stoppingDistance; an agent
+// with a destination keeps its object on the ground plane (Engine.GroundHeight).
 namespace UnityEngine
 {
 	public class NavMeshAgent : Behaviour
@@ -69,10 +70,19 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (!m_HasDestination || m_Stopped || dt <= 0f)
+			if (!m_HasDestination)
 				return;
 			Transform t = transform;
 			Vector3 position = t.position;
+			// An agent that navigates stays on the ground plane, which stands for the navigation mesh (a script
+			// that moves its object, e.g. a knock-back, does not take it under or over the mesh).
+			if (position.y != Engine.GroundHeight)
+			{
+				position.y = Engine.GroundHeight;
+				t.position = position;
+			}
+			if (m_Stopped || dt <= 0f)
+				return;
 			Vector3 toTarget = m_Destination - position;
 			float distance = toTarget.magnitude;
 			if (distance <= m_StoppingDistance || distance < 1e-4f)

@@ -5,8 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The world map, a dungeon stage, its result and the progress it opens (J7, J8, J9, J28 stage tutorial, J30 in-game ads).
-/// The engine stand-in plays no animation events and the enemy prefabs are blank, so nothing dies by play: where a
-/// test needs a boss's death, an enemy's kill or hit, it posts or calls what that enemy's code would.
+/// The stages' enemy areas are blank placeholders, so no wave comes: where a test needs a boss's death, an enemy's
+/// kill or hit, it posts or calls what that enemy's code would, or puts an enemy prefab before the hero.
 /// </summary>
 public class StageTests
 {
@@ -186,6 +186,27 @@ public class StageTests
 			Assert.Contains("You have fallen in battle.", run.Type("wait 4", "show"));
 			Assert.Contains("[DHWorldMap]", run.Type("click GotoTown", "wait 6", "show"));
 			Assert.Equal(2, run.Int("PlayerDie"));
+		}
+	}
+
+	[Fact]
+	public void TheAttackButtonKillsASkeletonStandingBeforeTheHeroWhoseBlowsCostHim()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			Enter(run, "1_1");
+			// The skeleton prefab (the start's prefab table) a step ahead of the hero, on the ground.
+			object hero = Get(Find(run, "DHPlayerManager"), "transform");
+			dynamic at = Get(hero, "position"), ahead = Get(hero, "forward");
+			object spot = Activator.CreateInstance(run.Game.GetType("UnityEngine.Vector3"), (float)(at.x + 1.8f * ahead.x), 0f, (float)(at.z + 1.8f * ahead.z));
+			run.Call("UnityEngine.Object", "Instantiate", run.Call("PNGResourceLoader", "GetPrefab", "Enemy/E_Skeleton_Warrior"), spot, Get(hero, "rotation"));
+			for (int i = 0; i < 10 && run.Type("show").Contains("0/110"); i++)
+				run.Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.3");
+			string after = run.Type("wait 1", "show");
+			Assert.Contains("12/110", after);
+			Assert.DoesNotContain("300/300", after);
+			Assert.Null(run.Call("UnityEngine.Object", "FindObjectOfType", run.Game.GetType("DHEnemy_Skeleton_Warrior")));
 		}
 	}
 
