@@ -98,18 +98,19 @@ public static class Prefabs
 		return P("Enemy/" + name).Tagged("enemy").Has("", animation, ai).Set("", "m_EnemyType", type);
 	}
 
-	/// <summary>A pet: its AI script and its animation script; the attack clip's key frame deals the bite
-	/// (OnPetHitToEnemy).</summary>
+	/// <summary>A pet: its AI script, its animation script and the gear it shows (DHPetEquipment, which the pet
+	/// store dresses); the attack clip's key frame deals the bite (OnPetHitToEnemy).</summary>
 	static Prefab Pet(string name, Type ai, Type animation, string attackClip)
 	{
-		return P("Pets/" + name).Has("", animation, ai).Event("", attackClip, 0.5f, "OnPetHitToEnemy");
+		return P("Pets/" + name).Has("", animation, ai, typeof(DHPetEquipment)).Event("", attackClip, 0.5f, "OnPetHitToEnemy");
 	}
 
 	/// <summary>A pet whose model (and so its animation) is the child m_Dummy_Animation. The source holds no
 	/// script on the model that hands an attack clip's key frame on to the pet, so these pets deal no bite.</summary>
 	static Prefab Bird(string name, Type ai, Type animation)
 	{
-		return P("Pets/" + name).Has("", ai).Has("m_Dummy_Animation", animation).Link("", "m_Dummy_Animation", "m_Dummy_Animation");
+		return P("Pets/" + name).Has("", ai, typeof(DHPetEquipment)).Has("m_Dummy_Animation", animation)
+			.Link("", "m_Dummy_Animation", "m_Dummy_Animation");
 	}
 
 	// Clip names are the ones the scripts play, from the CSV animation tables: the hero's from
@@ -230,15 +231,16 @@ public static class Prefabs
 		Bird("owl_1", typeof(DHPetOwl), typeof(DHPetOwlAnimation)),
 
 		// What the fight drops and shoots, picked up or hitting by trigger: coins, purses and diamonds (the hero
-		// picks them up), the archers' arrow, the dead hands and the champion deadman's shot.
+		// picks them up), the archers' arrow, the dead hands and the champion deadman's shot (its ground burst
+		// is part of the explosion, which the shot shows when it lands).
 		P("FX/Obj_Coin").Has("", typeof(DHCoin)).Box("", 0.5f, 0.5f, 0.5f, true),
 		P("Item/Purse").Has("", typeof(DHPurse)).Box("", 1f, 1f, 1f, true),
 		P("Item/CrackOfDiamond").Has("", typeof(DHCrackOfDiamond)).Box("", 1f, 1f, 1f, true),
 		P("FX/Arrow_Enemy").Has("", typeof(DHEnemyArcherFire)).Box("", 0.3f, 0.3f, 1f, true),
 		P("FX/DeadMan_Hand").Has("", typeof(DHDeadMan_HandParent)).Has("m_transform", typeof(DHDeadManHand), typeof(Animation))
 			.Box("m_transform", 1.5f, 2f, 1.5f, true).Link("", "m_transform", "m_transform"),
-		P("FX/ShotExplor").Has("", typeof(DHFX_ShotExplpre)).Has("m_Ground", typeof(DHSaderTinColor))
-			.Box("m_Ground", 2f, 1f, 2f, true).Link("", "m_Ground", "m_Ground"),
+		P("FX/ShotExplor").Has("", typeof(DHFX_ShotExplpre)).Has("m_Explore/m_Ground", typeof(DHSaderTinColor))
+			.Box("m_Explore/m_Ground", 2f, 1f, 2f, true).Link("", "m_Explore", "m_Explore").Link("", "m_Ground", "m_Explore/m_Ground"),
 	};
 
 	static Prefab Bat(string name, EnemyType type)
