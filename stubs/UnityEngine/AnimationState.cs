@@ -53,8 +53,8 @@ namespace UnityEngine
 			set { m_Layer = value; }
 		}
 
-		// Advances the time; playing forward, the clip's events whose time it passes (from the old time up to the new one, up to
-		// and including the end when it gets there) go into fired. Returns whether the clip reached its end.
+		// Advances the time; playing forward, the clip's events whose time it passes (from the old time up to the
+		// new one, and up to the end included when it gets there) go into fired. Returns whether it reached the end.
 		internal bool Step(float dt, List<AnimationEvent> fired)
 		{
 			if (!m_Playing)
