@@ -53,7 +53,8 @@ namespace DungeonDLL
 			// A copy, because observers may add or remove observers while they are called.
 			foreach (Entry e in list.ToArray())
 			{
-				if (e.observer is UnityEngine.Object unityObject && unityObject == null)
+				UnityEngine.Object unityObject = e.observer as UnityEngine.Object;
+				if ((object)unityObject != null && unityObject == null)
 					continue;
 				e.func(payload);
 			}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 /// <summary>
 /// Button handlers by name. A screen registers itself under the name of each of its handler
@@ -40,7 +39,8 @@ public static class LVEventListener
 		// A copy, because a handler may add or remove listeners (for example by loading a scene).
 		foreach (object target in list.ToArray())
 		{
-			if (target is UnityEngine.Object unityObject && unityObject == null)
+			UnityEngine.Object unityObject = target as UnityEngine.Object;
+			if ((object)unityObject != null && unityObject == null)
 				continue;
 			MethodInfo method = FindHandler(target.GetType(), name);
 			if (method == null)
@@ -55,7 +55,7 @@ public static class LVEventListener
 			catch (TargetInvocationException ex)
 			{
 				// The handler's own exception, as a direct call would throw it.
-				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw ex.InnerException;
 			}
 		}
 	}
