@@ -17,11 +17,14 @@ public static partial class SceneTable
 	static readonly Vector3 HeroStart = new Vector3(0f, 1f, 0f);
 	// An area's trigger box: side and height; the distance between two areas' centres along the way
 	// (less than the side, so that the boxes overlap and the way has no gap between them); the first
-	// area's centre ahead of the start.
+	// area's centre ahead of the start: the start lies in it, but on the first stage the tutorial's wall
+	// (DHTutorial_Stage1) keeps the hero at the start until it opens ("Go forward and find the monsters"),
+	// so there the first area begins a few steps ahead.
 	const float AreaSide = 12f;
 	const float AreaHeight = 4f;
 	const float AreaStep = 10f;
 	const float FirstAreaAhead = 3f;
+	const float TutorialFirstAreaAhead = 10f;
 
 	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way.
 	// The first one is the boss's in the last area. A trap point stands on the way before them.
@@ -198,7 +201,7 @@ public static partial class SceneTable
 		{
 			Area area = areas[a];
 			string name = factories[a] = "EnemyArea_" + (a + 1);
-			Vector3 centre = HeroStart + ahead * (FirstAreaAhead + a * AreaStep);
+			Vector3 centre = HeroStart + ahead * ((scene == "DHChapter1_1" ? TutorialFirstAreaAhead : FirstAreaAhead) + a * AreaStep);
 			Root factory = R(name, typeof(EPFactory), typeof(BoxCollider)).Under("EnemyPosManager").At(centre.x, centre.y, centre.z)
 				.Set("m_IsTrigger", true).Set("m_Size", new Vector3(AreaSide, AreaHeight, AreaSide))
 				.Set("nRepeat", area.Waves.Length).Set("m_bThisisBossStage", area.Boss && stage == 9);
