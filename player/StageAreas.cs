@@ -26,8 +26,9 @@ public static partial class SceneTable
 	const float FirstAreaAhead = 3f;
 	const float TutorialFirstAreaAhead = 10f;
 
-	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way.
-	// The first one is the boss's in the last area. A trap point stands on the way before them.
+	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way, on
+	// the ground (Engine.GroundHeight, where the enemies walk). The first one is the boss's in the last
+	// area. A trap point stands on the way before them.
 	static readonly Vector2[] SpawnSlots =
 	{
 		new Vector2(2f, 0f), new Vector2(0f, -2.5f), new Vector2(0f, 2.5f), new Vector2(3f, -2f), new Vector2(3f, 2f),
@@ -89,10 +90,10 @@ public static partial class SceneTable
 	static readonly Dictionary<string, Area[]> StageAreas = new Dictionary<string, Area[]>
 	{
 		// Chapter 1, the old town.
-		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)),
-			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.SKELETON_WARRIOR, E.SKELETON_WARRIOR) } },
+		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)),
+			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN, E.SKELETON_WARRIOR) } },
 		{ "1_2", new[] { A(Thorn, W(E.DEADMAN, E.DEADMAN)), A(Thorn, W(E.DEADMAN, E.SKELETON_WARRIOR, E.DEADMAN), W(E.DEADMAN, E.DEADMAN, E.DEADMAN)),
-			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN, E.DEADMAN, E.DEADMAN) } },
+			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.DEADMAN, E.DEADMAN) } },
 		{ "1_3", new[] { A(Thorn, W(E.BAT, E.BAT, E.BAT)), A(Thorn, W(E.BAT, E.BAT, E.BAT), W(E.BAT_BROWN, E.BAT_BROWN, E.BAT_BROWN)),
 			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.BAT, E.BAT) } },
 		{ "1_4", new[] { A(Fire, W(E.SKELETON_WARRIOR, E.SKELETON_ARCHER, E.SKELETON_WARRIOR)),
@@ -212,7 +213,7 @@ public static partial class SceneTable
 			{
 				spawns[p] = name + "_Spawn_" + (p + 1);
 				Vector3 at = centre + ahead * SpawnSlots[p].x + right * SpawnSlots[p].y;
-				Root spawn = R(spawns[p], typeof(EFElement)).Under(name).At(at.x, at.y, at.z).None("PoolManager")
+				Root spawn = R(spawns[p], typeof(EFElement)).Under(name).At(at.x, Engine.GroundHeight, at.z).None("PoolManager")
 					.Set("m_bIamBoss", area.Boss && p == 0);
 				for (int w = 0; w < 3; w++)
 				{
@@ -224,7 +225,7 @@ public static partial class SceneTable
 			}
 			string trap = name + "_Trap";
 			Vector3 trapAt = centre + ahead * TrapSlot.x + right * TrapSlot.y;
-			roots.Add(R(trap, typeof(EFElement_Hard)).Under(name).At(trapAt.x, trapAt.y, trapAt.z).None("PoolManager").Set("m_eEquipOstacle", area.Trap));
+			roots.Add(R(trap, typeof(EFElement_Hard)).Under(name).At(trapAt.x, Engine.GroundHeight, trapAt.z).None("PoolManager").Set("m_eEquipOstacle", area.Trap));
 			factory.LinkAll("m_EnemyPos", spawns).LinkAll("m_EnemyObtaclePos", trap);
 		}
 		manager.LinkAll("m_EnemyFactory", factories);

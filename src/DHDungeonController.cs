@@ -328,6 +328,14 @@ public class DHDungeonController : DHControlBase
 				OnEventBtnToUIManager(gameObject, e.m_eID);
 			}
 			break;
+		case eID.UNLIMITED_MODE_START:
+			// The screen's background, which the UI opens to a touch when the rage gauge is full (the stage 1
+			// tutorial waits for that touch): it starts unlimited mode.
+			if (e.m_press)
+			{
+				DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.UNLIMITED_MODE_START);
+			}
+			break;
 		case eID.GOTO_CRACK_OF_TIME_LOBBY:
 			// The OK of the time attack's result popup: the UI shows the loading circle and the time
 			// attack's enemy manager counts the run, keeps the record and leaves for town.
