@@ -1,12 +1,13 @@
 // The enemy areas of the stages DHChapter1_1 .. DHChapter5_9: what each chapter scene holds under its
 // DHEnemyPosManager, as plain values where the level art would hold them. An area is an EPFactory with a
 // trigger box (the hero walking into it starts its waves) and its spawn points (EFElement children: the
-// enemy of each wave, Type_1..Type_3, and the bonus the wave's enemy gets) and, for hard mode, its trap
-// points (EFElement_Hard children; outside hard mode EPFactory removes them). The areas lie one after the
+// enemy of each wave, Type_1..Type_3) and, for hard mode, its trap point (an EFElement_Hard child;
+// outside hard mode EPFactory removes it). The areas lie one after the
 // other on the hero's way: the first holds the start point, the next ones follow ahead of him, the way
 // being the camera's forward (the stick pushed up), so standing at the start brings the first wave and
 // walking on brings the others in order. The last area holds the enemy whose death ends the stage: a
-// middle boss on stages 1 to 8, the chapter's champion on stage 9 (they post VICTORY_STAGE).
+// middle boss on stages 1 to 8, the chapter's champion on stage 9 (they post VICTORY_STAGE). A stage has
+// at least two areas: DHEnemyPosManager takes the first area for the last one reached when they are one.
 using System.Collections.Generic;
 using UnityEngine;
 using E = EnemyType;
@@ -49,12 +50,11 @@ public static partial class SceneTable
 	}
 
 	/// <summary>One area: its waves (nRepeat is their number), each wave the enemy of every spawn point in
-	/// order; the bonus (attack, armor, HP) the enemies of each wave get (EFElementBase Atk/Armor/Hp 1..3);
-	/// the trap it sets in hard mode.</summary>
+	/// order, and the trap it sets in hard mode. The spawn points' bonus attack, armor and HP (EFElementBase
+	/// Atk/Armor/Hp 1..3) stay 0: the stage's level and chapter already scale its enemies.</summary>
 	class Area
 	{
 		public E[][] Waves;
-		public Vector3 Bonus;
 		public eEquipOstacle Trap;
 		public bool Boss;
 	}
@@ -72,12 +72,6 @@ public static partial class SceneTable
 		return new Area { Waves = new[] { wave.ToArray() }, Trap = trap, Boss = true };
 	}
 
-	static Area Bonus(this Area area, float atk, float armor, float hp)
-	{
-		area.Bonus = new Vector3(atk, armor, hp);
-		return area;
-	}
-
 	static E[] W(params E[] enemies)
 	{
 		return enemies;
@@ -90,8 +84,10 @@ public static partial class SceneTable
 	static readonly Dictionary<string, Area[]> StageAreas = new Dictionary<string, Area[]>
 	{
 		// Chapter 1, the old town.
-		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)),
-			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN, E.SKELETON_WARRIOR) } },
+		// The tutorial stage: one monster at a time; the fifth kill fills the rage gauge (the tutorial's unlimited
+		// mode) before the boss.
+		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR), W(E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR), W(E.SKELETON_WARRIOR), W(E.SKELETON_WARRIOR)),
+			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN) } },
 		{ "1_2", new[] { A(Thorn, W(E.DEADMAN, E.DEADMAN)), A(Thorn, W(E.DEADMAN, E.SKELETON_WARRIOR, E.DEADMAN), W(E.DEADMAN, E.DEADMAN, E.DEADMAN)),
 			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.DEADMAN, E.DEADMAN) } },
 		{ "1_3", new[] { A(Thorn, W(E.BAT, E.BAT, E.BAT)), A(Thorn, W(E.BAT, E.BAT, E.BAT), W(E.BAT_BROWN, E.BAT_BROWN, E.BAT_BROWN)),
@@ -216,11 +212,7 @@ public static partial class SceneTable
 				Root spawn = R(spawns[p], typeof(EFElement)).Under(name).At(at.x, Engine.GroundHeight, at.z).None("PoolManager")
 					.Set("m_bIamBoss", area.Boss && p == 0);
 				for (int w = 0; w < 3; w++)
-				{
-					string n = (w + 1).ToString();
-					spawn.Set("Type_" + n, area.Waves[System.Math.Min(w, area.Waves.Length - 1)][p])
-						.Set("Atk" + n, area.Bonus.x).Set("Armor" + n, area.Bonus.y).Set("Hp" + n, area.Bonus.z);
-				}
+					spawn.Set("Type_" + (w + 1), area.Waves[System.Math.Min(w, area.Waves.Length - 1)][p]);
 				roots.Add(spawn);
 			}
 			string trap = name + "_Trap";

@@ -30,6 +30,8 @@ public class DHDungeonController : DHControlBase
 	const float DASH_SPEED = 12.0f;
 	const float ROLL_SPEED = 10.0f;
 	const float MOVE_FRONT_SPEED = 2.0f;
+	// How near a monster in front stops the attack step (the hero's and the monster's collider radii).
+	const float STEP_STOP_DISTANCE = 1.0f;
 	const float SLIP_DISTANCE = 1.0f;
 	// Stun length, the same as DHPlayerManager's slow-down.
 	const float STUN_TIME = 4.5f;
@@ -143,14 +145,18 @@ public class DHDungeonController : DHControlBase
 			return;
 		}
 
-		// Dash, roll and attack steps push the hero forward whatever the input.
+		// Dash, roll and attack steps push the hero forward whatever the input, up to a monster right in front,
+		// where the hero's collider meets its collider.
 		if (m_fDashTime > 0f)
 		{
 			m_fDashTime -= Time.deltaTime;
-			Target_CurrentPlayer.position += Target_CurrentPlayer.forward * m_fDashSpeed * Time.deltaTime;
+			if (!EnemyInFront())
+			{
+				Target_CurrentPlayer.position += Target_CurrentPlayer.forward * m_fDashSpeed * Time.deltaTime;
+			}
 			return;
 		}
-		if (m_bMoveFront)
+		if (m_bMoveFront && !EnemyInFront())
 		{
 			Target_CurrentPlayer.position += Target_CurrentPlayer.forward * MOVE_FRONT_SPEED * Time.deltaTime;
 		}
@@ -797,6 +803,18 @@ public class DHDungeonController : DHControlBase
 		{
 			Target_CurrentPlayer.rotation = Quaternion.LookRotation(vDir.normalized);
 		}
+	}
+
+	bool EnemyInFront()
+	{
+		Transform enemy = OnCloseEnemy();
+		if (enemy == null)
+		{
+			return false;
+		}
+		Vector3 vDir = enemy.position - Target_CurrentPlayer.position;
+		vDir.y = 0f;
+		return vDir.magnitude < STEP_STOP_DISTANCE && Vector3.Dot(Target_CurrentPlayer.forward, vDir) > 0f;
 	}
 
 	void StopMoving()

@@ -1,12 +1,14 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
 /// The world map, a dungeon stage, its result and the progress it opens (J7, J8, J9, J28 stage tutorial, J30 in-game ads).
-/// The stages' enemy areas are blank placeholders, so no wave comes: where a test needs a boss's death, an enemy's
-/// kill or hit, it posts or calls what that enemy's code would, or puts an enemy prefab before the hero.
+/// Fights are played with the typed commands (Play: the attack button, the joystick, taps on a talk) through the enemy
+/// areas the start builds; the tests of a stage's end as such post the boss's VICTORY_STAGE.
 /// </summary>
 public class StageTests
 {
@@ -24,7 +26,13 @@ public class StageTests
 	}
 
 	// From the world map into a stage: its start popup, the start, the loader.
-	static string Enter(GameRun run, string stage) => run.Type("click MoveStartPopUp " + stage, "click OnJoinGame", "wait 6", "show");
+	static string Enter(GameRun run, string stage)
+	{
+		run.Type("click MoveStartPopUp " + stage, "click OnJoinGame");
+		for (int i = 0; i < 20 && run.Scene != "DHChapter" + stage; i++)
+			run.Type("wait 0.5");
+		return run.Type("wait 1", "show");
+	}
 
 	static object Find(GameRun run, string type) => run.Call("UnityEngine.Object", "FindObjectOfType", run.Game.GetType(type));
 
@@ -70,39 +78,100 @@ public class StageTests
 
 	static object Controller(GameRun run) => Get(run.Game.GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PlayerController");
 
-	// A monster (kept inactive: its AI would need the art), worth that much EXP.
-	static object Enemy(GameRun run, int exp)
+	static float F(object o, string name) => (float)Get(o, name);
+
+	static object HeroPosition(GameRun run) => Get(Get(Find(run, "DHPlayerManager"), "transform"), "position");
+
+	// The living monsters of the scene.
+	static List<object> Monsters(GameRun run)
 	{
-		Type goType = run.Game.GetType("UnityEngine.GameObject");
-		object enemy = Activator.CreateInstance(goType, "Enemy");
-		Invoke(enemy, "SetActive", false);
-		object ai = goType.GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(enemy, new object[] { run.Game.GetType("DHEnemy_Skeleton_Warrior") });
-		Set(ai, "iEnemyExpToPlayer", exp);
-		return enemy;
+		var alive = new List<object>();
+		foreach (object enemy in (Array)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("EnemyAIBase")))
+		{
+			if (!(bool)Get(enemy, "isEnemyDie") && (bool)Get(Get(enemy, "gameObject"), "activeInHierarchy"))
+				alive.Add(enemy);
+		}
+		return alive;
 	}
 
-	// A monster dying: its script tells the controller (EnemyAIBase.GetHitedMessage) before it is destroyed.
-	static void Kill(GameRun run, int exp)
+	// The stick pushed that way (x, z on the ground), seen from the camera: a drag on the joystick.
+	static void Walk(GameRun run, float x, float z)
 	{
-		object enemy = Enemy(run, exp);
-		Invoke(Controller(run), "GetHitedMessage", enemy, run.Enum("eID", "MONSTER_DIE"));
-		run.Call("UnityEngine.Object", "Destroy", enemy);
-		run.Type("wait 0.1");
+		object camera = Get(run.Call("UnityEngine.Camera", "get_main"), "transform");
+		object forward = Get(camera, "forward"), right = Get(camera, "right");
+		float up = x * F(forward, "x") + z * F(forward, "z"), side = x * F(right, "x") + z * F(right, "z");
+		float length = (float)Math.Sqrt(up * up + side * side);
+		run.Type(FormattableString.Invariant($"drag 200 200 {200 + (int)(100 * side / length)} {200 + (int)(100 * up / length)}"), "wait 0.2");
 	}
 
-	// A monster's hit on the hero (DHPlayerManager.GetMessageFromEnemy, as the enemies call it).
-	static void Hit(GameRun run, float damage)
+	// A player's hands until `done` holds for the screen: a talk waiting for a touch is tapped on (its glowing-button
+	// line touched once: the rage gauge's unlimited mode), the attack button pressed while a monster stands within reach,
+	// else the stick pushed toward the nearest monster, or up (the way ahead) when none is about.
+	static string Play(GameRun run, Func<string, bool> done, int steps = 400)
 	{
-		object enemy = Enemy(run, 0);
-		Invoke(Find(run, "DHPlayerManager"), "GetMessageFromEnemy", Get(enemy, "transform"), damage);
-		run.Call("UnityEngine.Object", "Destroy", enemy);
-		run.Type("wait 0.1");
+		bool touched = false, released = true;
+		string screen = run.Type("show");
+		for (int i = 0; i < steps && !done(screen); i++, screen = run.Type("show"))
+		{
+			if (screen.Contains("glowing") && !touched)
+			{
+				touched = true;
+				run.Type("send m_BackGroundTrans OnPress true", "send m_BackGroundTrans OnPress false", "wait 1");
+				continue;
+			}
+			if (screen.Contains("Touch the screen") || !run.Showing("m_Attack_Basic"))
+			{
+				// A talk hides the attack button: a press it cut short is let go once it is back.
+				run.Type("tap", "wait 1");
+				released = false;
+				continue;
+			}
+			if (!released)
+			{
+				released = true;
+				run.Type("send m_Attack_Basic OnPress false");
+			}
+			object hero = HeroPosition(run);
+			float bestX = 0f, bestZ = 0f, best = float.MaxValue;
+			foreach (object monster in Monsters(run))
+			{
+				object at = Get(Get(monster, "transform"), "position");
+				float x = F(at, "x") - F(hero, "x"), z = F(at, "z") - F(hero, "z"), d = (float)Math.Sqrt(x * x + z * z);
+				if (d < best)
+				{
+					best = d;
+					bestX = x;
+					bestZ = z;
+				}
+			}
+			if (best < 2f)
+				run.Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
+			else if (best < float.MaxValue)
+				Walk(run, bestX, bestZ);
+			else
+				run.Type("drag 200 200 200 300", "wait 0.2");
+		}
+		return screen;
 	}
+
+	// Waits (the hero standing still) until the text shows.
+	static string Until(GameRun run, string text, int seconds)
+	{
+		string screen = run.Type("show");
+		for (int i = 0; i < seconds && !screen.Contains(text); i++)
+			screen = run.Type("wait 1", "show");
+		return screen;
+	}
+
+	// The monsters no longer hurt the hero (the flag of the revival's blink), for the tests of a stage's end as its boss
+	// posts it, where a level-1 hero stands among a later stage's monsters.
+	static void Untouchable(GameRun run) => Find(run, "DHPlayerManager").GetType().GetField("m_bRevivalDelayTime").SetValue(Find(run, "DHPlayerManager"), true);
 
 	// The boss's death ends the stage (the boss posts VICTORY_STAGE); then the controller's count-down, and on a
 	// boss stage the closing talk, tapped through.
 	static string Win(GameRun run)
 	{
+		Untouchable(run);
 		Post(run, "OnMessageToPlayer", "eID", "VICTORY_STAGE");
 		for (int i = 0; i < 20 && !run.Showing("m_WinPopUp"); i++)
 			run.Type("tap", "wait 1");
@@ -170,43 +239,21 @@ public class StageTests
 			Assert.DoesNotContain("Do you want to leave", run.Type("key escape", "wait 1", "show"));
 			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
 
-			Hit(run, 100000f);
-			string lost = run.Type("wait 4", "show");
+			// Up into the first area (past the tutorial's wall), then standing still among its monsters.
+			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300");
+			Assert.NotEmpty(Monsters(run));
+			string lost = Until(run, "You have fallen in battle. Do you want to revive?", 90);
 			Assert.Contains("You have fallen in battle. Do you want to revive?", lost);
-			Assert.Contains("0/300", lost);
+			Assert.Contains("\n  0/300\n", lost);
 			Assert.Equal(1, run.Int("PlayerDie"));
 			string revived = run.Type("click OnRewardAds_Button", "wait 3", "show");
 			Assert.Contains("300/300", revived);
 			Assert.DoesNotContain("You have fallen", revived);
 
-			Hit(run, 100000f);
-			Assert.Contains("300/300", run.Type("show"));
-			run.Type("wait 5");
-			Hit(run, 100000f);
-			Assert.Contains("You have fallen in battle.", run.Type("wait 4", "show"));
+			// The monsters come back at him; the second fall offers only the way back.
+			Assert.Contains("You have fallen in battle.", Until(run, "You have fallen in battle.", 90));
 			Assert.Contains("[DHWorldMap]", run.Type("click GotoTown", "wait 6", "show"));
 			Assert.Equal(2, run.Int("PlayerDie"));
-		}
-	}
-
-	[Fact]
-	public void TheAttackButtonKillsASkeletonStandingBeforeTheHeroWhoseBlowsCostHim()
-	{
-		using (var run = new GameRun())
-		{
-			NewPlayerToWorldMap(run, "tutor_stage1");
-			Enter(run, "1_1");
-			// The skeleton prefab (the start's prefab table) a step ahead of the hero, on the ground.
-			object hero = Get(Find(run, "DHPlayerManager"), "transform");
-			dynamic at = Get(hero, "position"), ahead = Get(hero, "forward");
-			object spot = Activator.CreateInstance(run.Game.GetType("UnityEngine.Vector3"), (float)(at.x + 1.8f * ahead.x), 0f, (float)(at.z + 1.8f * ahead.z));
-			run.Call("UnityEngine.Object", "Instantiate", run.Call("PNGResourceLoader", "GetPrefab", "Enemy/E_Skeleton_Warrior"), spot, Get(hero, "rotation"));
-			for (int i = 0; i < 10 && run.Type("show").Contains("0/110"); i++)
-				run.Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.3");
-			string after = run.Type("wait 1", "show");
-			Assert.Contains("12/110", after);
-			Assert.DoesNotContain("300/300", after);
-			Assert.Null(run.Call("UnityEngine.Object", "FindObjectOfType", run.Game.GetType("DHEnemy_Skeleton_Warrior")));
 		}
 	}
 
@@ -217,22 +264,25 @@ public class StageTests
 		{
 			NewPlayerToWorldMap(run, "tutor_stage1");
 			Enter(run, "1_1");
-			// A gold pickup (DHGoldCoin posts its amount).
-			Post(run, "OnPlayerGoldCoin", 25);
-			Kill(run, 40);
-			string result = Win(run);
-			Assert.Contains("Stage Clear\n  Clear Time\n  0 : 5\n  EXP\n  40\n  Gold\n  25\n", result);
-			Assert.Equal("score_s", Get(Get(Find(run, "UIGameResult"), "m_LevelOfClear"), "spriteName"));
-			Assert.Equal(4, run.Int("max_normal_score1_1"));
+			// Up the way through the areas, fighting what they send, to the boss's death.
+			string result = Play(run, screen => screen.Contains("Stage Clear") || screen.Contains("You have fallen"));
+			Match clear = Regex.Match(result, @"Stage Clear\n  Clear Time\n  \d+ : \d+\n  EXP\n  (\d+)\n  Gold\n  (\d+)\n");
+			Assert.True(clear.Success, result);
+			// The stage's EXP is what the kills gave the hero (level 2 now, past the 110 of level 1); its gold, the coins
+			// they dropped and he picked up.
+			int exp = int.Parse(clear.Groups[1].Value), gold = int.Parse(clear.Groups[2].Value);
+			Assert.Equal(2, run.Int("p_lv_0"));
+			Assert.Contains("\n  " + (exp - 110) + "/240\n", result);
+			Assert.True(gold > 0);
 			Assert.Equal(11, run.Int("Reachchpter"));
 
 			Assert.Contains("Gold Reward", run.Type("click OnOpenBag", "wait 3", "show"));
-			Assert.Contains("Gold\n  50\n", run.Type("click OnGoldReward", "wait 3", "show"));
-			int bag = (int)Invoke(run.Global, "GetTotlaSlotCount");
+			Assert.Contains("Gold\n  " + 2 * gold + "\n", run.Type("click OnGoldReward", "wait 3", "show"));
 			Assert.Contains("Choose one treasure chest!", run.Type("click OnNextStep", "wait 1", "show"));
+			int bag = (int)Invoke(run.Global, "GetTotlaSlotCount");
 			run.Type("click OnTouchItem 1", "wait 2");
 			Assert.Equal(bag + 1, (int)Invoke(run.Global, "GetTotlaSlotCount"));
-			Assert.Equal(50, run.Int("mygold"));
+			Assert.Equal(2 * gold, run.Int("mygold"));
 			Assert.Contains("[DHWorldMap]", run.Type("click OnExitStageClearRewarBox", "wait 6", "show"));
 			Assert.True(Bool(run, "chap_normal_1_2"));
 			Assert.False(Bool(run, "chap_normal_1_3"));
@@ -273,21 +323,16 @@ public class StageTests
 			Assert.Contains("Touch the attack button", run.Type("drag 200 200 300 200", "wait 1", "tap", "wait 1", "show"));
 			Assert.Contains("The wall has opened.", run.Type("click OnBaseAttak", "wait 1", "show"));
 			Assert.Contains("Defeat the monsters ahead of you!", run.Type("tap", "wait 1", "show"));
-			// No monster comes near: what reaching one and its tremor hit would post.
-			Post(run, "OnInGameTalk", "InGameTalk", "OPEN_TREMOR_SKILL_BUTTON");
-			Post(run, "OnInGameTalk", "InGameTalk", "PRESS_TREMOR_SKILL_BUTTON");
-			for (int i = 0; i < 4; i++)
-				run.Type("tap", "wait 1");
+			// Up to the monsters: the first to come near opens the tremor step (the monsters wait meanwhile).
+			Assert.Contains("Touch the Land Tremor button!", Play(run, screen => screen.Contains("Land Tremor button")));
+			run.Type("send m_Attack_LandTremor OnPress true", "send m_Attack_LandTremor OnPress false", "wait 1");
 			Assert.False(Bool(run, "tutor_stage1"));
-			// The rage gauge filled by kills, then the touches of the unlimited mode.
-			Post(run, "OnInGameTalk", "InGameTalk", "EXPLAIN_UNLIMIT_START_MODE");
-			run.Type("wait 1");
-			for (int i = 0; i < 6; i++)
-				run.Type("tap", "wait 1");
-			Assert.Contains("Touch the glowing button", run.Type("show"));
-			Post(run, "OnInGameTalk", "InGameTalk", "EXPLAIN_UNLIMIT_TOUCH_END_MODE");
-			Assert.Contains("That is all you need to know.", run.Type("wait 1", "tap", "wait 1", "show"));
-			run.Type("tap", "wait 1");
+			// The fifth kill fills the rage gauge: the talk of the unlimited mode, which waits for a touch of the screen.
+			Assert.Contains("Look! Your rage gauge is full.", Play(run, screen => screen.Contains("rage gauge is full")));
+			Assert.Contains("Touch the glowing button", Play(run, screen => screen.Contains("glowing")));
+			Assert.False(Bool(run, "tutor_stage1"));
+			Assert.Contains("That is all you need to know.", Play(run, screen => screen.Contains("That is all")));
+			Play(run, screen => Bool(run, "tutor_stage1"), 10);
 			Assert.True(Bool(run, "tutor_stage1"));
 		}
 	}
@@ -337,19 +382,21 @@ public class StageTests
 		{
 			NewPlayerToWorldMap(run, "tutor_stage1");
 			Enter(run, "1_1");
-			// The hero's stats are a struct in an array: set the copy, put it back.
+			// Up into the first area; the hero's EXP set just short of level 2 by what its skeleton is worth (his stats
+			// are a struct in an array: set the copy, put it back).
+			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300", "wait 1");
+			int worth = (int)Get(Monsters(run)[0], "iEnemyExpToPlayer");
 			var heroes = (Array)Get(run.Global, "g_CharactorInfo");
 			object hero = heroes.GetValue(0);
-			Set(hero, "iEXP", 70);
+			Set(hero, "iEXP", 110 - worth);
 			heroes.SetValue(hero, 0);
-			Kill(run, 40);
-			Assert.Contains("110/110", run.Type("show"));
-			Kill(run, 1);
-			string levelled = run.Type("show");
-			Assert.Contains("1/240", levelled);
-			Assert.DoesNotContain("300/300", levelled);
+			string killed = Play(run, screen => (int)Get(run.Global, "InGameTempExp") >= worth);
+			Assert.Contains("110/110", killed);
+			Assert.DoesNotContain("300/300", killed);
+			string levelled = Play(run, screen => (int)Get(run.Global, "InGameTempExp") >= 2 * worth);
+			Assert.Contains(worth + "/240", levelled);
 			Assert.Equal(2, run.Int("p_lv_0"));
-			Assert.Contains("EXP\n  41\n", Win(run));
+			Assert.Contains("EXP\n  " + 2 * worth + "\n", Win(run));
 
 			run.Type("click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 0", "wait 2");
 			Assert.Contains("You do not have enough gems. / Go to the item shop?", run.Type("click OnOneMore", "show"));
