@@ -36,6 +36,9 @@ namespace UnityEngine
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
 		static readonly List<PendingLoad> s_PendingLoads = new List<PendingLoad>();
 		static List<Component> s_PendingAwake = new List<Component>();
+		// Scripts that have come alive and not started yet, in the order they came alive: Unity calls Start in
+		// that order (so the objects a script makes in its Awake start before the scene objects awakened after it).
+		static readonly List<MonoBehaviour> s_Unstarted = new List<MonoBehaviour>();
 		static List<Component> s_BuiltComponents;	// while the scene table builds a scene: the components it adds
 		static int s_DeferDepth;
 
@@ -277,6 +280,7 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null)
 				return;
+			s_Unstarted.Add(mb);
 			Messages.CallMessage(mb, t => t.Awake, null);
 			if (mb.m_Enabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
 				Messages.CallMessage(mb, t => t.OnEnable, null);
@@ -334,11 +338,11 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
-			int n = s_Components.Count;
+			int n = s_Unstarted.Count;
 			for (int i = 0; i < n; i++)
 			{
-				MonoBehaviour mb = s_Components[i] as MonoBehaviour;
-				if (mb == null || mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
+				MonoBehaviour mb = s_Unstarted[i];
+				if (mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
 					continue;
 				mb.m_Started = true;
 				System.Collections.IEnumerator routine = Messages.CallMessage(mb, t => t.Start, null) as System.Collections.IEnumerator;
@@ -472,6 +476,7 @@ namespace UnityEngine
 		{
 			s_GameObjects.RemoveAll(go => go.m_Destroyed);
 			s_Components.RemoveAll(c => c.m_Destroyed);
+			s_Unstarted.RemoveAll(mb => mb.m_Started || mb.m_Destroyed);
 			Scheduler.Compact();
 		}
 
