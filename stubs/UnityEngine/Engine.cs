@@ -23,8 +23,9 @@ namespace UnityEngine
 		public const int PlaceholderDepth = 5;
 		/// <summary>Length of every animation clip and audio clip (the clip data is art that is not here).</summary>
 		public const float ClipLength = 1f;
-		/// <summary>Height of the ground plane non-kinematic rigidbodies rest on (there is no level geometry).</summary>
-		public const float GroundHeight = 0f;
+		/// <summary>Height of the ground plane non-kinematic rigidbodies rest on (there is no level geometry): the
+		/// floor of the scene, which the start sets as it builds the scene.</summary>
+		public static float GroundHeight { get; set; }
 
 		/// <summary>Set by Application.Quit; the start stops.</summary>
 		public static bool QuitRequested { get; internal set; }

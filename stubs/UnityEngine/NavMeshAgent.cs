@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: each frame an
-// enabled agent on an active object that has a destination and is not stopped moves its transform straight
-// toward the destination at its speed, facing where it goes, until it is within stoppingDistance.
+// Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: the mesh is the
+// scene's floor (Engine.GroundHeight), on which an enabled agent on an active object stands; each frame one that
+// has a destination and is not stopped moves its transform straight toward the destination (over the floor) at
+// its speed, facing where it goes, until it is within stoppingDistance.
 namespace UnityEngine
 {
 	public class NavMeshAgent : Behaviour
@@ -69,11 +70,13 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (!m_HasDestination || m_Stopped || dt <= 0f)
-				return;
 			Transform t = transform;
 			Vector3 position = t.position;
-			Vector3 toTarget = m_Destination - position;
+			if (position.y != Engine.GroundHeight)
+				t.position = position = new Vector3(position.x, Engine.GroundHeight, position.z);
+			if (!m_HasDestination || m_Stopped || dt <= 0f)
+				return;
+			Vector3 toTarget = new Vector3(m_Destination.x, Engine.GroundHeight, m_Destination.z) - position;
 			float distance = toTarget.magnitude;
 			if (distance <= m_StoppingDistance || distance < 1e-4f)
 				return;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +29,106 @@ public class ModesTests
 			run.SetInt(key, 1);
 		run.Type("tap", "wait 6", "click GotoVilleage", "wait 8");
 		Assert.Equal("DHTown_", run.Scene);
+	}
+
+	/// <summary>The same player coming back to the game at that level with the gear of the last zone (weapon, armour,
+	/// shield and helmet 899 of the item tables): the prefs are saved, the game started again, Play, the town (the
+	/// start reads the level and gear of a returning player).</summary>
+	static GameRun Veteran(int level, params string[] prefs)
+	{
+		string dir;
+		using (var first = new GameRun())
+		{
+			ToTown(first, prefs);
+			first.SetInt("p_lv_0", level);
+			foreach (string part in new[] { "WP", "PT", "SD", "HM" })
+				first.SetInt("W_" + part + "_Index", 899);
+			foreach (var (key, value) in new[] { ("W_WP_Atk", 454f), ("W_PT_Def", 272.4f), ("W_PT_HPAdd", 1816f), ("W_SD_Def", 272.4f),
+				("W_SD_HPAdd", 908f), ("W_HM_Def", 181.6f), ("W_HM_HPAdd", 1362f) })
+				first.Call("TPlayerPrefs", "SetFloat", key, value);
+			dir = first.DataDir;
+		}
+		var run = new GameRun(dir);
+		run.Type(GameRun.ReturningToTown);
+		Assert.Equal("DHTown_", run.Scene);
+		return run;
+	}
+
+	/// <summary>Waits (up to a limit) until the object is on screen.</summary>
+	static void WaitFor(GameRun run, string name, int seconds)
+	{
+		for (int i = 0; i < seconds && !run.Showing(name); i++)
+			run.Type("wait 1");
+	}
+
+	/// <summary>The hero's position, the nearest monster still alive (null when none) and its distance on the ground.</summary>
+	static dynamic Nearest(GameRun run, out double distance)
+	{
+		dynamic hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
+		dynamic nearest = null;
+		distance = double.MaxValue;
+		foreach (dynamic enemy in (IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("EnemyAIBase")))
+		{
+			dynamic at = enemy.transform.position;
+			double d = Math.Sqrt((at.x - hero.x) * (at.x - hero.x) + (at.z - hero.z) * (at.z - hero.z));
+			if (!enemy.isEnemyDie && d < distance)
+			{
+				distance = d;
+				nearest = at;
+			}
+		}
+		return nearest;
+	}
+
+	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
+
+	/// <summary>A drag on the joystick toward a point of the world (away from it): the stick is read against the
+	/// camera's forward and right, as a player looking at the screen pushes it. The hero runs that way for the
+	/// half second of the drag.</summary>
+	static void Drag(GameRun run, dynamic to, bool away = false)
+	{
+		dynamic hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
+		dynamic camera = ((dynamic)run.Call("UnityEngine.Camera", "get_main")).transform;
+		double dx = to.x - hero.x, dz = to.z - hero.z, sign = away ? -1 : 1;
+		double fx = camera.forward.x, fz = camera.forward.z, rx = camera.right.x, rz = camera.right.z;
+		double d = Math.Sqrt(dx * dx + dz * dz), f = Math.Sqrt(fx * fx + fz * fz), r = Math.Sqrt(rx * rx + rz * rz);
+		long x = (long)Math.Round(sign * 50 * (dx * rx + dz * rz) / (d * r)), y = (long)Math.Round(sign * 50 * (dx * fx + dz * fz) / (d * f));
+		run.Type("drag 200 200 " + (200 + x) + " " + (200 + y));
+	}
+
+	/// <summary>
+	/// Fights as a player watching the screen: runs at the nearest monster and, once it is in reach, holds the
+	/// attack button for a combo; steps back from one too close to face; with none left walks on along the way
+	/// (the stick pushed up), or, once the random portal is open, into it (out of it first if he already stands
+	/// there). Until one of the texts shows or the
+	/// steps run out (a step is about two seconds); returns what the screen shows then.
+	/// </summary>
+	static string Fight(GameRun run, int steps, params string[] until)
+	{
+		string screen = "";
+		for (int step = 0; step < steps && !until.Any(screen.Contains); step++)
+		{
+			if (run.Find("Player(Clone)") == null)
+			{
+				screen = run.Type("wait 1", "show");
+				continue;
+			}
+			double distance;
+			dynamic enemy = Nearest(run, out distance);
+			dynamic portal = run.Find("DHRndDungeonPortal");
+			if (enemy != null)
+			{
+				Drag(run, enemy, distance < 1);
+				if (distance >= 1 && distance < 4)
+					run.Type("send m_Attack_Basic OnPress true", "wait 1.5", "send m_Attack_Basic OnPress false");
+			}
+			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
+				Drag(run, portal.transform.position, Flat(portal.transform.position, ((dynamic)run.Find("Player(Clone)")).transform.position) < 2.5);
+			else
+				run.Type("drag 200 200 200 250");
+			screen = run.Type("show");
+		}
+		return screen;
 	}
 
 	// ---------------- J24 rankings ----------------
@@ -90,9 +191,8 @@ public class ModesTests
 	[Fact]
 	public void RaidPicksAStageAndTwoAlliesWinsItsRewardsAndWaitsOutTheCooldown()
 	{
-		using (var run = new GameRun())
+		using (var run = Veteran(10, "max_normal_score2_9"))
 		{
-			ToTown(run, "max_normal_score2_9");
 			string stages = run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "show");
 			Assert.Equal("DHBossRaidLobby", run.Scene);
 			Assert.Contains("Armor /  (C~B)Reward", stages);
@@ -102,11 +202,15 @@ public class ModesTests
 			Assert.Contains("Not enough party members", run.Type("send BossRaidElement(Clone)#1 OnClick", "click OnGotoBossRaid", "show"));
 			run.Type("click OnExiPopup", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
 			Assert.Equal("DHBossRaid1_2", run.Scene);
-			Assert.Equal(18, run.Global.m_iGameLevel);
+			// The boss has come out of the raid's area at the heroes' start: it sets the level of stage 2's boss.
+			Assert.Equal(502, run.Global.m_iGameLevel);
 			Assert.Equal(2, run.Global.PlayerLists.Count);
 
-			// The boss's death ends the raid with a win: two table rewards (armour, grade B, +100 for stage 2), three consumables.
-			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "WIN"));
+			// The hero fights on auto attack beside the allies; the boss's death ends the raid with a win: two table
+			// rewards (armour, grade B, +100 for stage 2), three consumables.
+			run.Type("send m_AutoAttackBtn OnPress true", "send m_AutoAttackBtn OnPress false");
+			WaitFor(run, "m_WinPopUp", 60);
+			Assert.Contains("Stage Clear", run.Type("show"));
 			var rewards = ((IEnumerable)run.Global.fMountOfExpArr).Cast<dynamic>().ToList();
 			Assert.Equal(5, rewards.Count);
 			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, 126, 150));
@@ -119,7 +223,34 @@ public class ModesTests
 
 			run.Type("wait 10", "click OnBossRaid");
 			Assert.False(run.Showing("TownJoinGame"));
-			Assert.InRange(run.Int("BossRaidLimitTime"), 570, 595);
+			Assert.InRange(run.Int("BossRaidLimitTime"), 500, 595);
+		}
+	}
+
+	[Fact]
+	public void ARaidIsLostWhenTheHeroFallsAndItsExitLeadsToTownWithTheCooldown()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "send m_objButton#1 OnClick", "wait 1",
+				"send BossRaidElement(Clone)#1 OnClick", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
+			Assert.Equal("DHBossRaid1_1", run.Scene);
+			// The hero (level 1) walks up to the boss whenever it is out of its reach, and does not fight back: it beats
+			// him down, and the camera's zoom on him posts the loss.
+			for (int i = 0; i < 60 && !run.Showing("m_LoseBossRaidPopUp"); i++)
+			{
+				double distance;
+				dynamic boss = Nearest(run, out distance);
+				if (boss != null && distance > 2)
+					Drag(run, boss);
+				run.Type("wait 1");
+			}
+			Assert.Contains("Boss Raid Failed", run.Type("show"));
+			Assert.Equal(0, run.Int("BossRaidLimitTime"));
+			run.Type("click GotoTown", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.InRange(run.Int("BossRaidLimitTime"), 500, 595);
 		}
 	}
 
@@ -148,20 +279,19 @@ public class ModesTests
 
 	// ---------------- J26 explore mode ----------------
 
-	/// <summary>From town to the explore lobby, its step list, step 4, and into the run.</summary>
-	static void ExploreStep4(GameRun run)
+	/// <summary>From town to the explore lobby, its step list, the step, and into the run.</summary>
+	static void ExploreStep(GameRun run, int step)
 	{
 		run.Type("click OnExpore", "click OnJoinGame", "wait 6", "click OnGotoExploreList", "wait 1");
-		Assert.Contains("Select Level", run.Type("click OnSelectLv 4", "show"));
+		Assert.Contains("Select Level", run.Type("click OnSelectLv " + step, "show"));
 		run.Type("click OnGotoExplore", "wait 6");
 	}
 
 	[Fact]
-	public void ExploreLobbyListsRanksVisitsAPlayerAndARunOnStep4SendsItsRecord()
+	public void ExploreLobbyListsRanksVisitsAPlayerAndARunWonByPlaySendsItsRecord()
 	{
-		using (var run = new GameRun())
+		using (var run = Veteran(40))
 		{
-			ToTown(run);
 			Record(run, "ExploreRanks", "Alice", ("hm_lv", 10), ("player_lv", 25), ("cleartime", 3725), ("chpter", 7), ("wp_lv", 12));
 			string lobby = run.Type("click OnExpore", "click OnJoinGame", "wait 6", "show");
 			Assert.Contains("[ExploreModeLobby]", lobby);
@@ -173,17 +303,21 @@ public class ModesTests
 			Assert.Contains("Alice", visit);
 			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
 
-			ExploreStep4(run);
+			ExploreStep(run, 1);
 			Assert.StartsWith("DHChapter", run.Scene);
-			Assert.Equal(4, run.Int("ExploreLv"));
-			Assert.Equal(56, run.Global.m_iGameLevel);
+			Assert.Equal(1, run.Int("ExploreLv"));
+			Assert.Equal(44, run.Global.m_iGameLevel);
 			Assert.Equal(1, run.Int("ExplodeWorking"));
-			// The last boss of the run falls: the explore win, its record and rewards, then town.
-			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "EXPLORE_MODE_WIN"));
+			Assert.Contains("/25", run.Type("show"));
+			// The hero clears the stage's areas (the stage is won: its portal opens and leads to another random
+			// stage) until 25 monsters have fallen; then the run's boss comes, and its fall wins the run.
+			string won = Fight(run, 400, "Stage Clear", "Boss Raid Failed");
+			Assert.Contains("Stage Clear", won);
+			Assert.Contains("25/25", won);
 			run.Type("wait 1", "click OnNextStep", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
-			Assert.Equal("4", Store(run, "ExploreRanks")["Hero"]["chpter"]);
-			Assert.Equal(4, run.Int("ExploreLv_Last"));
+			Assert.Equal("1", Store(run, "ExploreRanks")["Hero"]["chpter"]);
+			Assert.Equal(1, run.Int("ExploreLv_Last"));
 			string again = run.Type("click OnExpore", "click OnJoinGame", "wait 6", "show");
 			Assert.Contains("Hero", again);
 		}
@@ -201,7 +335,7 @@ public class ModesTests
 			run.SetInt("adven_cnt", runs);
 			run.SetInt("ExploreLv_Last", lastStep);
 			run.SetInt("ExClearTime", lastTime);
-			ExploreStep4(run);
+			ExploreStep(run, 4);
 			Assert.Equal(runs + 1, run.Int("adven_cnt"));
 			run.Post("OnSwitchWinLose", run.Enum("eGameResult", "EXPLORE_MODE_WIN"));
 			run.Type("wait 1");
@@ -214,16 +348,6 @@ public class ModesTests
 
 	// ---------------- J27 time attack ----------------
 
-	/// <summary>What an enemy's death tells the in-game UI.</summary>
-	static void Kill(GameRun run, int count)
-	{
-		dynamic ui = ((dynamic)run.Find("UIRoot_UIManager")).GetComponent("DHUIManager");
-		object die = run.Enum("eID", "MONSTER_DIE");
-		for (int i = 0; i < count; i++)
-			ui.GetType().GetMethod("OnEventGauge").Invoke(ui, new object[] { null, die });
-		run.Type("wait 0.1");
-	}
-
 	static int Accessories(GameRun run)
 	{
 		dynamic slot = run.Global.g_Aquired_SlotList[0];
@@ -235,29 +359,14 @@ public class ModesTests
 	{
 		run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6", "click OnGotoCrackOfTime", "wait 1");
 		Assert.Contains("Time Attack", run.Type("show"));
-		run.Type("click OnSelectLv 3", "click OnGotoCrackOfTime", "wait 6");
-		// The run's waves come out at the scene's spawn points, on the hero: he takes no damage in these tests.
-		((dynamic)run.Find("Player(Clone)")).GetComponent("DHPlayerManager").m_bRevivalDelayTime = true;
-		run.Type("wait 5");
-	}
-
-	/// <summary>A test that counts the kills itself stops the waves (the monsters alive at the end of the time
-	/// would die and count too).</summary>
-	static void StopWaves(GameRun run)
-	{
-		dynamic manager = ((dynamic)run.Find("CrackOfTimeEnemyManager")).GetComponent("CrackOfTimeEnemyManager");
-		manager.StopCoroutine("OnCractOfTime");
-		foreach (object enemy in manager.m_EnemyStore)
-			run.Call("UnityEngine.Object", "Destroy", enemy);
-		run.Type("wait 0.1");
+		run.Type("click OnSelectLv 3", "click OnGotoCrackOfTime", "wait 6", "wait 5");
 	}
 
 	[Fact]
-	public void TimeAttackLobbyVisitsAPlayerThenARunCountsDownRewardsKillsAndSendsItsRecord()
+	public void TimeAttackLobbyVisitsAPlayerThenARunFoughtToItsEndCountsTheKillsAndSendsItsRecord()
 	{
-		using (var run = new GameRun())
+		using (var run = Veteran(40))
 		{
-			ToTown(run);
 			Record(run, "TimeAttackRanks", "Alice", ("player_lv", 30), ("kill_count", 80), ("wp_lv", 12));
 			run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6");
 			Assert.Equal("DHCrackOfTimeLobby", run.Scene);
@@ -265,16 +374,16 @@ public class ModesTests
 			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
 
 			TimeAttackLevel3(run);
-			StopWaves(run);
 			Assert.Equal("CrackOfTime_Scene", run.Scene);
 			Assert.Matches(@"01:2\d  Sec", run.Type("show"));
-			Kill(run, 30);
-			Assert.Contains("Kill Count:30", run.Type("wait 1", "show"));
-			string end = run.Type("wait 90", "show");
-			Assert.Contains("Monsters defeated: 30", end);
+			// The hero fights the waves until the time is up (the monsters still standing then die and count too).
+			string end = Fight(run, 200, "Monsters defeated");
+			int kills = int.Parse(System.Text.RegularExpressions.Regex.Match(end, @"Monsters defeated: (\d+)").Groups[1].Value);
+			Assert.InRange(kills, 6, 200);
+			Assert.Contains("Kill Count:" + kills, end);
 			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
-			Assert.Equal("30", Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
+			Assert.Equal(kills.ToString(), Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
 			Assert.Equal("3", Store(run, "TimeAttackRanks")["Hero"]["chpter"]);
 			Assert.Equal(1, run.Int("m_iJoinTimeAttackCount"));
 		}
@@ -283,17 +392,17 @@ public class ModesTests
 	[Fact]
 	public void EveryTwentyFiveKillsGiveAnAccessoryAndGemsOrGoldAndHarderEnemies()
 	{
-		using (var run = new GameRun())
+		using (var run = Veteran(40))
 		{
-			ToTown(run);
 			TimeAttackLevel3(run);
-			StopWaves(run);
+			// A run that has counted 24 kills (DHGlobal's counters as the UI keeps them); the 25th is fought.
+			run.Global.m_CountOfMonsterKill = 24;
+			run.Global.m_CountOfReset = 24;
 			int accessories = Accessories(run);
-			Kill(run, 24);
 			Assert.Equal(0, run.Int("tt_cr_gem") + run.Int("tt_cr_gold"));
 			Assert.Equal(accessories, Accessories(run));
 			Assert.Equal(15, run.Global.m_iGameLevel);
-			Kill(run, 1);
+			Fight(run, 60, "Kill Count:25");
 			Assert.True(run.Int("tt_cr_gem") == 3 ^ run.Int("tt_cr_gold") == 300);
 			Assert.Equal(accessories + 1, Accessories(run));
 			Assert.Equal(17, run.Global.m_iGameLevel);
@@ -313,9 +422,10 @@ public class ModesTests
 			run.SetInt("TimeAtkLv_Last", lastLevel);
 			run.SetInt("tm_killcount", lastKills);
 			TimeAttackLevel3(run);
-			StopWaves(run);
-			Kill(run, kills);
-			run.Type("wait 90", "send CrackOfTimeOK OnPress True", "wait 6");
+			// The hero (level 1) stands in the waves until the run is over; the run's kill count is then the case's.
+			WaitFor(run, "CrackOfTimePopUp", 100);
+			run.Global.m_CountOfMonsterKill = kills;
+			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
 			Assert.Equal(sent, Store(run, "TimeAttackRanks").ContainsKey("Hero"));
 		}
