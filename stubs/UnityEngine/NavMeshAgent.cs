@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: the mesh is the
-// scene's floor (Engine.GroundHeight), on which an enabled agent on an active object stands; each frame one that
-// has a destination and is not stopped moves its transform straight toward the destination (over the floor) at
+// Stand-in for the Unity engine: UnityEngine.NavMeshAgent (Unity 4). There is no navigation mesh: the ground plane
+// (Engine.GroundHeight, the scene's floor) stands for it. An enabled agent on an active object keeps its object on
+// that plane (a script that moves the object, e.g. a knock-back, does not take it under or over the mesh); each
+// frame one that has a destination and is not stopped moves straight toward the destination, over the plane, at
 // its speed, facing where it goes, until it is within stoppingDistance.
 namespace UnityEngine
 {
@@ -73,7 +74,10 @@ namespace UnityEngine
 			Transform t = transform;
 			Vector3 position = t.position;
 			if (position.y != Engine.GroundHeight)
-				t.position = position = new Vector3(position.x, Engine.GroundHeight, position.z);
+			{
+				position.y = Engine.GroundHeight;
+				t.position = position;
+			}
 			if (!m_HasDestination || m_Stopped || dt <= 0f)
 				return;
 			Vector3 toTarget = new Vector3(m_Destination.x, Engine.GroundHeight, m_Destination.z) - position;
