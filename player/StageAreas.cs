@@ -17,14 +17,18 @@ public static partial class SceneTable
 	static readonly Vector3 HeroStart = new Vector3(0f, 1f, 0f);
 	// An area's trigger box: side and height; the distance between two areas' centres along the way
 	// (less than the side, so that the boxes overlap and the way has no gap between them); the first
-	// area's centre ahead of the start.
+	// area's centre ahead of the start: the start lies in it, but on the first stage the tutorial's wall
+	// (DHTutorial_Stage1) keeps the hero at the start until it opens ("Go forward and find the monsters"),
+	// so there the first area begins a few steps ahead.
 	const float AreaSide = 12f;
 	const float AreaHeight = 4f;
 	const float AreaStep = 10f;
 	const float FirstAreaAhead = 3f;
+	const float TutorialFirstAreaAhead = 10f;
 
-	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way.
-	// The first one is the boss's in the last area. A trap point stands on the way before them.
+	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way, on
+	// the ground (Engine.GroundHeight, where the enemies walk). The first one is the boss's in the last
+	// area. A trap point stands on the way before them.
 	static readonly Vector2[] SpawnSlots =
 	{
 		new Vector2(2f, 0f), new Vector2(0f, -2.5f), new Vector2(0f, 2.5f), new Vector2(3f, -2f), new Vector2(3f, 2f),
@@ -86,10 +90,10 @@ public static partial class SceneTable
 	static readonly Dictionary<string, Area[]> StageAreas = new Dictionary<string, Area[]>
 	{
 		// Chapter 1, the old town.
-		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)),
-			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.SKELETON_WARRIOR, E.SKELETON_WARRIOR) } },
+		{ "1_1", new[] { A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)), A(Thorn, W(E.SKELETON_WARRIOR, E.SKELETON_WARRIOR)),
+			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN, E.SKELETON_WARRIOR) } },
 		{ "1_2", new[] { A(Thorn, W(E.DEADMAN, E.DEADMAN)), A(Thorn, W(E.DEADMAN, E.SKELETON_WARRIOR, E.DEADMAN), W(E.DEADMAN, E.DEADMAN, E.DEADMAN)),
-			Boss(Thorn, E.MIDDLE_BOSS_DEADMAN, E.DEADMAN, E.DEADMAN) } },
+			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.DEADMAN, E.DEADMAN) } },
 		{ "1_3", new[] { A(Thorn, W(E.BAT, E.BAT, E.BAT)), A(Thorn, W(E.BAT, E.BAT, E.BAT), W(E.BAT_BROWN, E.BAT_BROWN, E.BAT_BROWN)),
 			Boss(Thorn, E.MIDDLE_BOSS_GORDO, E.BAT, E.BAT) } },
 		{ "1_4", new[] { A(Fire, W(E.SKELETON_WARRIOR, E.SKELETON_ARCHER, E.SKELETON_WARRIOR)),
@@ -198,7 +202,7 @@ public static partial class SceneTable
 		{
 			Area area = areas[a];
 			string name = factories[a] = "EnemyArea_" + (a + 1);
-			Vector3 centre = HeroStart + ahead * (FirstAreaAhead + a * AreaStep);
+			Vector3 centre = HeroStart + ahead * ((scene == "DHChapter1_1" ? TutorialFirstAreaAhead : FirstAreaAhead) + a * AreaStep);
 			Root factory = R(name, typeof(EPFactory), typeof(BoxCollider)).Under("EnemyPosManager").At(centre.x, centre.y, centre.z)
 				.Set("m_IsTrigger", true).Set("m_Size", new Vector3(AreaSide, AreaHeight, AreaSide))
 				.Set("nRepeat", area.Waves.Length).Set("m_bThisisBossStage", area.Boss && stage == 9);
@@ -209,7 +213,7 @@ public static partial class SceneTable
 			{
 				spawns[p] = name + "_Spawn_" + (p + 1);
 				Vector3 at = centre + ahead * SpawnSlots[p].x + right * SpawnSlots[p].y;
-				Root spawn = R(spawns[p], typeof(EFElement)).Under(name).At(at.x, at.y, at.z).None("PoolManager")
+				Root spawn = R(spawns[p], typeof(EFElement)).Under(name).At(at.x, Engine.GroundHeight, at.z).None("PoolManager")
 					.Set("m_bIamBoss", area.Boss && p == 0);
 				for (int w = 0; w < 3; w++)
 				{
@@ -221,7 +225,7 @@ public static partial class SceneTable
 			}
 			string trap = name + "_Trap";
 			Vector3 trapAt = centre + ahead * TrapSlot.x + right * TrapSlot.y;
-			roots.Add(R(trap, typeof(EFElement_Hard)).Under(name).At(trapAt.x, trapAt.y, trapAt.z).None("PoolManager").Set("m_eEquipOstacle", area.Trap));
+			roots.Add(R(trap, typeof(EFElement_Hard)).Under(name).At(trapAt.x, Engine.GroundHeight, trapAt.z).None("PoolManager").Set("m_eEquipOstacle", area.Trap));
 			factory.LinkAll("m_EnemyPos", spawns).LinkAll("m_EnemyObtaclePos", trap);
 		}
 		manager.LinkAll("m_EnemyFactory", factories);
