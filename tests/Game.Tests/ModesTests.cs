@@ -61,7 +61,10 @@ public class ModesTests
 			run.Type("wait 1");
 	}
 
-	/// <summary>The hero's position, the nearest monster still alive (null when none) and its distance on the ground.</summary>
+	/// <summary>Distance on the ground.</summary>
+	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
+
+	/// <summary>Where the monster still alive nearest to the hero stands (null when none), and its distance.</summary>
 	static dynamic Nearest(GameRun run, out double distance)
 	{
 		dynamic hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
@@ -69,18 +72,15 @@ public class ModesTests
 		distance = double.MaxValue;
 		foreach (dynamic enemy in (IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("EnemyAIBase")))
 		{
-			dynamic at = enemy.transform.position;
-			double d = Math.Sqrt((at.x - hero.x) * (at.x - hero.x) + (at.z - hero.z) * (at.z - hero.z));
+			double d = Flat(enemy.transform.position, hero);
 			if (!enemy.isEnemyDie && d < distance)
 			{
 				distance = d;
-				nearest = at;
+				nearest = enemy.transform.position;
 			}
 		}
 		return nearest;
 	}
-
-	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
 
 	/// <summary>A drag on the joystick toward a point of the world (away from it): the stick is read against the
 	/// camera's forward and right, as a player looking at the screen pushes it. The hero runs that way for the
@@ -100,8 +100,8 @@ public class ModesTests
 	/// Fights as a player watching the screen: runs at the nearest monster and, once it is in reach, holds the
 	/// attack button for a combo; steps back from one too close to face; with none left walks on along the way
 	/// (the stick pushed up), or, once the random portal is open, into it (out of it first if he already stands
-	/// there). Until one of the texts shows or the
-	/// steps run out (a step is about two seconds); returns what the screen shows then.
+	/// there). Until one of the texts shows or the steps run out (a step is up to two seconds); returns what the
+	/// screen shows then.
 	/// </summary>
 	static string Fight(GameRun run, int steps, params string[] until)
 	{
