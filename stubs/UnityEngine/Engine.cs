@@ -23,8 +23,9 @@ namespace UnityEngine
 		public const int PlaceholderDepth = 5;
 		/// <summary>Length of every animation clip and audio clip (the clip data is art that is not here).</summary>
 		public const float ClipLength = 1f;
-		/// <summary>Height of the ground plane non-kinematic rigidbodies rest on (there is no level geometry).</summary>
-		public const float GroundHeight = 0f;
+		/// <summary>Height of the ground plane non-kinematic rigidbodies rest on (there is no level geometry): the
+		/// floor of the scene, which the start sets as it builds the scene.</summary>
+		public static float GroundHeight { get; set; }
 
 		/// <summary>Set by Application.Quit; the start stops.</summary>
 		public static bool QuitRequested { get; internal set; }
@@ -36,6 +37,9 @@ namespace UnityEngine
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
 		static readonly List<PendingLoad> s_PendingLoads = new List<PendingLoad>();
 		static List<Component> s_PendingAwake = new List<Component>();
+		// Scripts that have come alive and not started yet, in the order they came alive: Unity calls Start in
+		// that order (so the objects a script makes in its Awake start before the scene objects awakened after it).
+		static readonly List<MonoBehaviour> s_Unstarted = new List<MonoBehaviour>();
 		static List<Component> s_BuiltComponents;	// while the scene table builds a scene: the components it adds
 		static int s_DeferDepth;
 
@@ -288,6 +292,7 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null)
 				return;
+			s_Unstarted.Add(mb);
 			Messages.CallMessage(mb, t => t.Awake, null);
 			if (mb.m_Enabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
 				Messages.CallMessage(mb, t => t.OnEnable, null);
@@ -345,11 +350,11 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
-			int n = s_Components.Count;
+			int n = s_Unstarted.Count;
 			for (int i = 0; i < n; i++)
 			{
-				MonoBehaviour mb = s_Components[i] as MonoBehaviour;
-				if (mb == null || mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
+				MonoBehaviour mb = s_Unstarted[i];
+				if (mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy)
 					continue;
 				mb.m_Started = true;
 				System.Collections.IEnumerator routine = Messages.CallMessage(mb, t => t.Start, null) as System.Collections.IEnumerator;
@@ -483,6 +488,7 @@ namespace UnityEngine
 		{
 			s_GameObjects.RemoveAll(go => go.m_Destroyed);
 			s_Components.RemoveAll(c => c.m_Destroyed);
+			s_Unstarted.RemoveAll(mb => mb.m_Started || mb.m_Destroyed);
 			Scheduler.Compact();
 		}
 
