@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.Animation (legacy animation). Any clip name the code asks for
-// exists, lasts Engine.ClipLength seconds and plays once; Play and CrossFade start it (without rewinding one
+// exists, lasts Engine.ClipLength seconds and plays once; the default clip (clip) plays when the object becomes
+// active, as Play Automatically does; Play and CrossFade start it (without rewinding one
 // already playing) and stop the others on its layer. The clips are assets: a copy of the object (Instantiate)
 // plays the same clips. As a playing clip's time passes one of its events (AnimationClip.AddEvent), the event's
 // function is called on the scripts of this object, as Unity does.
@@ -17,6 +18,11 @@ namespace UnityEngine
 		[NonSerialized] readonly List<AnimationState> m_States = new List<AnimationState>();
 		// The clips by name (copied to a copy of the object, as assets are shared).
 		List<AnimationClip> m_Clips = new List<AnimationClip>();
+		// Whether the object was active at the last step: the default clip plays each time it comes alive.
+		[NonSerialized] bool m_WasActive;
+
+		/// <summary>The default clip; with Play Automatically (Unity's default) it plays when the object becomes active.</summary>
+		public AnimationClip clip { get; set; }
 
 		AnimationState State(string name)
 		{
@@ -168,7 +174,13 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++)
 			{
 				Animation animation = Engine.Components[i] as Animation;
-				if (animation == null || animation.m_Destroyed || !animation.m_Enabled || !animation.m_GameObject.activeInHierarchy)
+				if (animation == null || animation.m_Destroyed)
+					continue;
+				bool active = animation.m_Enabled && animation.m_GameObject.activeInHierarchy;
+				if (active && !animation.m_WasActive && animation.clip != null)
+					animation.Play(animation.clip.name);
+				animation.m_WasActive = active;
+				if (!active)
 					continue;
 				// The events' functions may play, stop or add clips.
 				foreach (AnimationState s in animation.m_States.ToArray())

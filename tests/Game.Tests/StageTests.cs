@@ -322,8 +322,8 @@ public class StageTests
 			NewPlayerToWorldMap(run);
 			Assert.Contains("Sara: Welcome to the dungeon, hero.", Enter(run, "1_1"));
 			run.Type("tap", "wait 1");
-			// The camera clip's last key frame, then the lines up to the joystick.
-			run.Type("send TutorCameraAnim OnNextFrame", "tap", "wait 1", "tap", "wait 1");
+			// The camera's clip plays (its last key frame lets the talk go on), then the lines up to the joystick.
+			run.Type("wait 1", "tap", "wait 1", "tap", "wait 1");
 			Assert.Contains("Drag the joystick", run.Type("show"));
 			Assert.Contains("Touch the attack button", run.Type("drag 200 200 300 200", "wait 1", "tap", "wait 1", "show"));
 			Assert.Contains("The wall has opened.", run.Type("click OnBaseAttak", "wait 1", "show"));
