@@ -235,7 +235,8 @@ public static class Prefabs
 		// is part of the explosion, which the shot shows when it lands).
 		P("FX/Obj_Coin").Has("", typeof(DHCoin)).Box("", 0.5f, 0.5f, 0.5f, true),
 		P("Item/Purse").Has("", typeof(DHPurse)).Box("", 1f, 1f, 1f, true),
-		P("Item/CrackOfDiamond").Has("", typeof(DHCrackOfDiamond)).Box("", 1f, 1f, 1f, true),
+		// The diamond's script sits on a child: it lowers its parent to the floor, and hides it once picked up.
+		P("Item/CrackOfDiamond").Has("Diamond", typeof(DHCrackOfDiamond)).Box("Diamond", 1f, 1f, 1f, true),
 		P("FX/Arrow_Enemy").Has("", typeof(DHEnemyArcherFire)).Box("", 0.3f, 0.3f, 1f, true),
 		P("FX/DeadMan_Hand").Has("", typeof(DHDeadMan_HandParent)).Has("m_transform", typeof(DHDeadManHand), typeof(Animation))
 			.Box("m_transform", 1.5f, 2f, 1.5f, true).Link("", "m_transform", "m_transform"),
