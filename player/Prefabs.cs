@@ -342,29 +342,13 @@ public static class Prefabs
 		{
 			foreach (Type script in part == obj ? scripts : Type.EmptyTypes)
 			{
-				FieldInfo field = FindField(script, name);
+				FieldInfo field = SceneTable.FindField(script, name);
 				if (field == null)
 					continue;
-				GameObject target = value as GameObject;
-				if (target != null && field.FieldType == typeof(Transform))
-					value = target.transform;
-				else if (target != null && typeof(Component).IsAssignableFrom(field.FieldType))
-					value = target.GetComponent(field.FieldType);
-				field.SetValue(go.GetComponent(script), value);
+				field.SetValue(go.GetComponent(script), SceneTable.ValueFor(field.FieldType, value));
 				return;
 			}
 		}
 		throw new MissingFieldException(go.name + " has no script with " + name);
-	}
-
-	static FieldInfo FindField(Type type, string name)
-	{
-		for (; type != null; type = type.BaseType)
-		{
-			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (field != null)
-				return field;
-		}
-		return null;
 	}
 }
