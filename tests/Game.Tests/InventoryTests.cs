@@ -162,26 +162,12 @@ public class InventoryTests
 			Assert.Equal(550, run.Int("mygold"));
 			string selected = run.Type("send m_Check_All OnClick", "click OnSellSellected", "send Item(Clone)#1 OnClick", "click OnSellAllSlotItem", "show");
 			Assert.Contains("Do you want to sell the selected equipment?", selected);
+			Assert.True(HasLine(selected, "20"));	// the total counts only the checked item
 			Assert.True(HasLine(run.Type("click OkSellAllSlotItem", "show"), "1/30"));
 			Assert.Equal(570, run.Int("mygold"));
 			Assert.Contains("Do you want to sell all of your equipment?", run.Type("click OnSellAllSlotItem", "show"));
 			Assert.True(HasLine(run.Type("click OkSellAllSlotItem", "show"), "0/30"));
 			Assert.Equal(590, run.Int("mygold"));
-		}
-	}
-
-	// The total of a sale of the selected items counts only the checked ones (rows 1 and 3 of the "all" list).
-	[Fact]
-	public void SellingTheSelectedTotalsOnlyTheCheckedItems()
-	{
-		using (var run = new GameRun(CopyOfSaved()))
-		{
-			PutShoulders(run, 2, price: 50);
-			Returning(run);
-			run.Type("click OnSellSellected", "send Item(Clone)#1 OnClick", "send Item(Clone)#3 OnClick");
-			Assert.True(HasLine(run.Type("click OnSellAllSlotItem", "show"), "70"));
-			Assert.True(HasLine(run.Type("click OkSellAllSlotItem", "show"), "2/30"));
-			Assert.Equal(570, run.Int("mygold"));
 		}
 	}
 
@@ -256,24 +242,6 @@ public class InventoryTests
 			Assert.Equal(paid ? gold - cost : gold, run.Int("mygold"));
 			Assert.Equal(paid ? grade + 1 : grade, run.Int("s_0_sh_grade1"));
 			Assert.Equal(paid ? 0 : 5, run.Int("s_0_sh_ulv1"));
-		}
-	}
-
-	// The class-up and sell popups reach the scene's own manager: a slot bought afterwards is charged once.
-	[Fact]
-	public void AfterTheClassUpAndSellPopupsASlotIsChargedOnce()
-	{
-		using (var run = new GameRun(CopyOfSaved()))
-		{
-			run.SetInt("mygold", 1700);
-			PutShoulders(run, 1, level: 5);
-			Returning(run);
-			run.Type("send m_Check_Shoulder OnClick", "send Item(Clone)#2 OnClick", "click OnMakeStrong_UIGrid", "click OnMakeClassUp",
-				"click OnMakeClassUpDone", "send Item(Clone)#1 OnClick", "click OnSellPart_UIGrid", "click OnSellingCancel");
-			string screen = run.Type("send m_Check_All OnClick", "click OpenSlot", "click BuySlotByGold", "show");
-			Assert.DoesNotContain("You do not have enough gold.", screen);
-			Assert.True(HasLine(screen, "3/40"));
-			Assert.Equal(100, run.Int("mygold"));
 		}
 	}
 

@@ -60,20 +60,35 @@ public class PersistenceTests
 	[Fact]
 	public void Persistence_WhatThePlayerGainedSurvivesQuittingAndStartingAgain()
 	{
-		string data;
+		string data, bag, pets, mails;
 		using (var run = new GameRun())
 		{
 			data = run.DataDir;
 			Assert.Contains("[DHTown_]", run.Type(With(NewPlayerToTown, "show")));
-			// What stages, shops and gifts hand the player: gold, gems, a level, a helmet, the gift pets (a crow and a wolf), a mail.
+			// What stages, shops and gifts hand the player: gold, gems, a level, an item of each part (the helmet and wing
+			// reinforced), the gift pets (a crow and a wolf, one levelled), a gem mail. Each comes back field for field.
 			run.SetInt("mygold", 4321);
 			run.SetInt("mygem", 77);
 			run.SetInt("p_lv_0", 5);
-			run.Call("DHUtilityItem", "AddItemToPlayer", run.Enum("eParts", "HELMET"), 2);
+			foreach (string part in new[] { "HELMET", "SHOULDER", "ARMOR", "WEAPON", "SHIELD", "FOOT", "RING", "NECKLARE", "WING" })
+				run.Call("DHUtilityItem", "AddItemToPlayer", run.Enum("eParts", part), 3);
+			foreach (IEnumerable list in new IEnumerable[] { run.Global.g_Aquired_SlotList[0].SlotPartItem_Helmet, run.Global.g_Aquired_SlotList[0].SlotPartItem_Wing })
+			{
+				foreach (dynamic item in list)
+				{
+					item.Item_StrongLv = 4; item.fAtk_GY = 2.5f; item.fDef_GY = 1.5f; item.iCN_GY = 3; item.PowerUp = 0.75f;
+				}
+			}
 			run.Global.SetGiftPet();
+			run.Global.PetStoreSlot[1].LV = 7;
 			dynamic mail = Activator.CreateInstance(run.Game.GetType("MailBox_Element"));
+			mail.RewardType = (dynamic)run.Enum("ePostRewardType", "GEM");
+			mail.iVlaue = 50;
 			mail.iStartTime = int.MaxValue;
 			run.Global.g_MailBoxList[0].g_MailBoxElementList.Add(mail);
+			bag = Bag(run);
+			pets = Fields(run.Global.PetStoreSlot);
+			mails = Fields(run.Global.g_MailBoxList[0].g_MailBoxElementList);
 		}
 		using (var again = new GameRun(data))
 		{
@@ -86,6 +101,9 @@ public class PersistenceTests
 			Assert.Equal(1, again.Global.g_Aquired_SlotList[0].SlotPartItem_Helmet.Count);
 			Assert.Equal(3, again.Global.PetStoreSlot.Count);
 			Assert.Equal(1, again.Global.g_MailBoxList[0].g_MailBoxElementList.Count);
+			Assert.Equal(bag, Bag(again));
+			Assert.Equal(pets, Fields(again.Global.PetStoreSlot));
+			Assert.Equal(mails, Fields(again.Global.g_MailBoxList[0].g_MailBoxElementList));
 		}
 	}
 
@@ -265,45 +283,6 @@ public class PersistenceTests
 			run.Type("wait 1", "click OnOpenBag", "wait 3", "click OnNextStep", "wait 1", "click OnTouchItem 1", "wait 2",
 				"click OnExitStageClearRewarBox", "wait 6");
 			Assert.Equal("FraudScene", run.Scene);
-		}
-	}
-
-	[Fact]
-	public void BagPetsAndMailComeBackFieldForField()
-	{
-		string data, bag, pets, mails;
-		using (var run = new GameRun())
-		{
-			data = run.DataDir;
-			run.Type("wait 4", "tap", "wait 4");
-			foreach (string part in new[] { "HELMET", "SHOULDER", "ARMOR", "WEAPON", "SHIELD", "FOOT", "RING", "NECKLARE", "WING" })
-			{
-				run.Call("DHUtilityItem", "AddItemToPlayer", run.Enum("eParts", part), 3);
-			}
-			foreach (IEnumerable list in new IEnumerable[] { run.Global.g_Aquired_SlotList[0].SlotPartItem_Helmet, run.Global.g_Aquired_SlotList[0].SlotPartItem_Wing })
-			{
-				foreach (dynamic item in list)
-				{
-					item.Item_StrongLv = 4; item.fAtk_GY = 2.5f; item.fDef_GY = 1.5f; item.iCN_GY = 3; item.PowerUp = 0.75f;
-				}
-			}
-			dynamic mail = Activator.CreateInstance(run.Game.GetType("MailBox_Element"));
-			mail.RewardType = (dynamic)run.Enum("ePostRewardType", "GEM");
-			mail.iVlaue = 50;
-			mail.iStartTime = int.MaxValue;
-			run.Global.g_MailBoxList[0].g_MailBoxElementList.Add(mail);
-			run.Global.SetGiftPet();
-			run.Global.PetStoreSlot[1].LV = 7;
-			bag = Bag(run);
-			pets = Fields(run.Global.PetStoreSlot);
-			mails = Fields(run.Global.g_MailBoxList[0].g_MailBoxElementList);
-		}
-		using (var again = new GameRun(data))
-		{
-			again.Type("wait 4", "tap", "wait 4");
-			Assert.Equal(bag, Bag(again));
-			Assert.Equal(pets, Fields(again.Global.PetStoreSlot));
-			Assert.Equal(mails, Fields(again.Global.g_MailBoxList[0].g_MailBoxElementList));
 		}
 	}
 }

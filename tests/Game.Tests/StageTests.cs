@@ -467,7 +467,6 @@ public class StageTests
 			string map = run.Type("click MoveStartPopUp 1_1", "show");
 			Assert.Contains(prompt, map);
 			Assert.DoesNotContain("Stage Start", map);
-			run.Type("click OnJoinGame", "wait 1");
 		}
 	}
 }

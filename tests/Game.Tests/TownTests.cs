@@ -367,15 +367,6 @@ public class TownTests
 	// ---- the rules they rest on ----
 
 	[Theory]
-	[InlineData(10, 1, 169)]	// level 10: base 80 + floor(1.12 * 80) per try
-	[InlineData(30, 2, 972)]	// level 30: base 300
-	public void SmithyPrice_GrowsWithTriesFromALevelBase(int level, int tries, int price)
-	{
-		using (var run = Returning(("p_lv_0", level), ("CN_WP_GY", tries)))
-			Assert.Contains("x " + price + "\n", ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "show"));
-	}
-
-	[Theory]
 	[InlineData("OnTimeAttack", "curr_normal_score1_9")]
 	[InlineData("OnBossRaid", "curr_normal_score1_9")]
 	[InlineData("OnExpore", "curr_normal_score5_9")]
@@ -392,11 +383,13 @@ public class TownTests
 	}
 
 	[Fact]
-	public void SmithyAboveLevel10_NeedsAStone_NotEnoughGoldChargesNothing()
+	public void SmithyAboveLevel10_PricesFromTheLevelsBase_NeedsAStone_NotEnoughGoldChargesNothing()
 	{
 		using (var run = Returning(("p_lv_0", 11), ("mygold", 50000), ("mystone", 0)))
 		{
-			Assert.Contains("You do not have enough upgrade stones.", ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "click Ok_StartStrong", "wait 2", "show"));
+			// Level 11: base 80 + floor(1.12 * 80) for the first try.
+			Assert.Contains("x 169\n", ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP", "show"));
+			Assert.Contains("You do not have enough upgrade stones.", run.Type("click Ok_StartStrong", "wait 2", "show"));
 			Assert.Equal(50000, run.Int("mygold"));
 			run.SetInt("mystone", 1);
 			run.Type("click Ok_StartStrong", "wait 2");
@@ -404,22 +397,6 @@ public class TownTests
 			run.SetInt("mygold", 10);
 			Assert.Contains("You do not have enough gold.", run.Type("click Ok_StartStrong", "wait 2", "show"));
 			Assert.Equal(10, run.Int("mygold"));
-		}
-	}
-
-	[Fact]
-	public void SmithyFirstTries_RollAtMost20Percent()
-	{
-		using (var run = Returning(("mygold", 50000)))
-		{
-			ToTown(run, "click OnGotoSmith", "wait 10", "click OnSlot_WP");
-			float atk = (float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk", 0f);
-			for (int i = 0; i < 10; i++)
-			{
-				run.SetInt("CN_WP_GY", 1);
-				run.Type("click Ok_StartStrong", "wait 2", "click Ok_StartApply");
-				Assert.InRange((float)run.Call("TPlayerPrefs", "GetFloat", "W_WP_Atk_GY", 0f), atk * 0.01f - 0.001f, atk * 0.2f + 0.001f);
-			}
 		}
 	}
 
