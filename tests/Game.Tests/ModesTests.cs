@@ -212,7 +212,9 @@ public class ModesTests
 			// rewards (armour, grade B, +100 for stage 2), three consumables.
 			run.Type("send m_AutoAttackBtn OnPress true", "send m_AutoAttackBtn OnPress false");
 			WaitFor(run, "m_WinPopUp", 60);
-			Assert.Contains("Stage Clear", run.Type("show"));
+			string won = run.Type("show");
+			Assert.Contains("Stage Clear", won);
+			Assert.DoesNotContain("Boss Raid Failed", won);	// the closed result popup's labels
 			var rewards = ((IEnumerable)run.Global.fMountOfExpArr).Cast<dynamic>().ToList();
 			Assert.Equal(5, rewards.Count);
 			Assert.All(rewards.Take(2), item => Assert.InRange((int)item.Item_Index, 126, 150));
@@ -226,6 +228,10 @@ public class ModesTests
 			run.Type("wait 10", "click OnBossRaid");
 			Assert.False(run.Showing("TownJoinGame"));
 			Assert.InRange(run.Int("BossRaidLimitTime"), 500, 595);
+			// The win counts once in the missions (boss raid, monthly: 1/50) and the leaderboard.
+			Assert.Equal(1, run.Int("ms_all_80_0"));
+			Assert.Contains("Reward(1/50)", run.Type("click GotoMissionNav", "wait 10", "show"));
+			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_BOSS_RAID - 1", PersistenceTests.LogOf(run, "click OnExitMissionList", "click OnLeaderBoard"));
 		}
 	}
 
@@ -320,6 +326,10 @@ public class ModesTests
 			Assert.Equal("DHTown_", run.Scene);
 			Assert.Equal("1", Store(run, "ExploreRanks")["Hero"]["chpter"]);
 			Assert.Equal(1, run.Int("ExploreLv_Last"));
+			// The win counts once in the missions (explore, monthly: 1/10) and the leaderboard.
+			Assert.Equal(1, run.Int("ms_all_96_0"));
+			Assert.Contains("Reward(1/10)", run.Type("click GotoMissionNav", "wait 10", "show"));
+			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_EXPLORE - 1", PersistenceTests.LogOf(run, "click OnExitMissionList", "click OnLeaderBoard"));
 			string again = run.Type("click OnExpore", "click OnJoinGame", "wait 6", "show");
 			Assert.Contains("Hero", again);
 		}
@@ -348,37 +358,6 @@ public class ModesTests
 		}
 	}
 
-	/// <summary>The boss of the run falls, as its death posts it; the stage's end delay leads to the result, then town.</summary>
-	static void BossFalls(GameRun run)
-	{
-		run.Post("OnMessageToPlayer", run.Enum("eID", "VICTORY_STAGE"));
-		run.Type("wait 8", "click OnNextStep", "wait 6");
-		Assert.Equal("DHTown_", run.Scene);
-	}
-
-	[Fact]
-	public void ARaidWinAndAnExploreWinCountOnceInTheMissionsAndTheLeaderboards()
-	{
-		using (var run = new GameRun())
-		{
-			ToTown(run);
-			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "send m_objButton#1 OnClick", "wait 1",
-				"send BossRaidElement(Clone)#1 OnClick", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
-			Assert.DoesNotContain("Boss Raid Failed", run.Type("show"));	// the closed result popups' labels
-			BossFalls(run);
-			ExploreStep(run, 4);
-			BossFalls(run);
-			Assert.Equal(1, run.Int("ms_all_80_0"));
-			Assert.Equal(1, run.Int("ms_all_96_0"));
-			string missions = run.Type("click GotoMissionNav", "wait 10", "show");
-			Assert.Contains("Reward(1/10)", missions);	// explore, monthly
-			Assert.Contains("Reward(1/50)", missions);	// boss raid, monthly
-			string boards = PersistenceTests.LogOf(run, "click OnExitMissionList", "click OnLeaderBoard");
-			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_EXPLORE - 1", boards);
-			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_BOSS_RAID - 1", boards);
-		}
-	}
-
 	// ---------------- J27 time attack ----------------
 
 	static int Accessories(GameRun run)
@@ -396,41 +375,15 @@ public class ModesTests
 	}
 
 	[Fact]
-	public void TimeAttackLobbyVisitsAPlayerThenARunFoughtToItsEndCountsTheKillsAndSendsItsRecord()
-	{
-		using (var run = Veteran(40))
-		{
-			Record(run, "TimeAttackRanks", "Alice", ("player_lv", 30), ("kill_count", 80), ("wp_lv", 12));
-			run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6");
-			Assert.Equal("DHCrackOfTimeLobby", run.Scene);
-			Assert.Contains("Alice", run.Type("click OnShowPlayer Alice", "wait 2", "show"));
-			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
-
-			TimeAttackLevel3(run);
-			Assert.Equal("CrackOfTime_Scene", run.Scene);
-			Assert.Matches(@"01:2\d  Sec", run.Type("show"));
-			// The hero fights the waves until the time is up (the monsters still standing then die and count too).
-			string end = Fight(run, 200, "Monsters defeated");
-			int kills = int.Parse(System.Text.RegularExpressions.Regex.Match(end, @"Monsters defeated: (\d+)").Groups[1].Value);
-			Assert.InRange(kills, 6, 200);
-			Assert.Contains("Kill Count:" + kills, end);
-			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
-			Assert.Equal("DHTown_", run.Scene);
-			Assert.Equal(kills.ToString(), Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
-			Assert.Equal("3", Store(run, "TimeAttackRanks")["Hero"]["chpter"]);
-			Assert.Equal(1, run.Int("m_iJoinTimeAttackCount"));
-		}
-	}
-
-	[Fact]
-	public void TimeAttackLobbyListsTheRunsWithMyRankARowOpensItsPlayerAndARunEndsOnce()
+	public void TimeAttackLobbyRanksTheRunsAndVisitsARowsPlayer_ARunFoughtToItsEndEndsOnceCountsTheKillsAndSendsItsRecord()
 	{
 		using (var run = Veteran(40))
 		{
 			Record(run, "TimeAttackRanks", "Alice", ("chpter", 3), ("kill_count", 80), ("player_lv", 30));
-			Record(run, "TimeAttackRanks", "Hero", ("chpter", 3), ("kill_count", 20));
+			Record(run, "TimeAttackRanks", "Hero", ("chpter", 3), ("kill_count", 1));
 			Record(run, "TimeAttackRanks", "Ben", ("chpter", 4), ("kill_count", 5), ("player_lv", 12));
 			string lobby = run.Type("click OnTimeAttack", "click OnJoinGame", "wait 6", "show");
+			Assert.Equal("DHCrackOfTimeLobby", run.Scene);
 			Assert.Contains("Alice", lobby);
 			Assert.Contains("(1/1)", lobby);
 			Assert.Equal(3, Count(run, "InfiteRankElement(Clone)"));
@@ -443,11 +396,24 @@ public class ModesTests
 			Assert.Contains("Lv.[ffffff]   12", run.Type("click OnShowPlayer " + name, "wait 2", "show"));
 			run.Type("click OnExitFriendView", "click OnGotoTown", "wait 6");
 
-			// The time runs out: the UI posts the win and the result once.
 			TimeAttackLevel3(run);
-			Assert.DoesNotContain("Stage Failed", run.Type("show"));
-			string log = PersistenceTests.LogOf(run, "wait 90");
+			Assert.Equal("CrackOfTime_Scene", run.Scene);
+			string start = run.Type("show");
+			Assert.Matches(@"01:2\d  Sec", start);
+			Assert.DoesNotContain("Stage Failed", start);
+			// The hero fights the waves until the time is up (the monsters still standing then die and count too);
+			// the UI posts the win and the result once.
+			string end = null;
+			string log = PersistenceTests.LogOf(() => end = Fight(run, 200, "Monsters defeated"));
 			Assert.Single(Regex.Matches(log, "InbGameResult"));
+			int kills = int.Parse(Regex.Match(end, @"Monsters defeated: (\d+)").Groups[1].Value);
+			Assert.InRange(kills, 6, 200);
+			Assert.Contains("Kill Count:" + kills, end);
+			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
+			Assert.Equal("DHTown_", run.Scene);
+			Assert.Equal(kills.ToString(), Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);
+			Assert.Equal("3", Store(run, "TimeAttackRanks")["Hero"]["chpter"]);
+			Assert.Equal(1, run.Int("m_iJoinTimeAttackCount"));
 		}
 	}
 

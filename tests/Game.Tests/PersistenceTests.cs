@@ -17,14 +17,17 @@ public class PersistenceTests
 	}.Concat(Enumerable.Repeat(new[] { "tap", "wait 2" }, 30).SelectMany(x => x)).Concat(new[] { "wait 6" }).ToArray();
 
 	/// <summary>The log lines (Debug.Log, standard output) the commands print.</summary>
-	internal static string LogOf(GameRun run, params string[] commands)
+	internal static string LogOf(GameRun run, params string[] commands) => LogOf(() => run.Type(commands));
+
+	/// <summary>The log lines the steps print.</summary>
+	internal static string LogOf(Action steps)
 	{
 		TextWriter output = Console.Out;
 		var log = new StringWriter();
 		Console.SetOut(log);
 		try
 		{
-			run.Type(commands);
+			steps();
 		}
 		finally
 		{
