@@ -73,9 +73,11 @@ namespace UnityEngine
 			return false;
 		}
 
-		// The default clip: the first one the object holds.
+		// The default clip (clip), or when none is set the first one the object holds.
 		public bool Play()
 		{
+			if (clip != null)
+				return Play(clip.name);
 			return Play(m_Clips.Count > 0 ? m_Clips[0].name : DefaultClip);
 		}
 
