@@ -563,6 +563,7 @@ public class DHDungeonController : DHControlBase
 			m_bAutoStop = false;
 			break;
 		case eID.SET_STATND_FOR_TUTORIAL:
+			m_bPressJoystic = false;
 			StopMoving();
 			break;
 		case eID.CLEAR_ALL_AREA:

@@ -465,14 +465,14 @@ public class DHEnemy_Skeleton_Warrior : EnemyAIBase
 					// never cut short when the target steps out of range.
 					if(m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
 					{
-					eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
+					eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
 					m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
 					}
 				}
 			}
 		    else if(m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
 					{
-					eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
+					eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
 					m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
 					}
 			
