@@ -5,11 +5,11 @@ using UnityEngine;
 /// Refills the entry keys (TPlayerPrefs "enterkey") one at a time up to MAX_COUNT_15 while fewer
 /// than that are held, and counts down the boss-raid wait (TPlayerPrefs "BossRaidLimitTime", whole
 /// seconds left) and the item shop's free reward delays (TPlayerPrefs Free_Key/Gem/Gold_DelayTime,
-/// whole seconds left, which the town, world map and inventory marks read). While a scene runs, time is taken from Time.realtimeSinceStartup on each
-/// OnUpdateTimer; while paused (scene change, app in background, app closed) the wall clock is
-/// used: OnPauseTimer(true) saves the seconds left to the next key ("key_time") and the moment
-/// ("paused_keytime", seconds since 2015-01-01 like the mail box), OnPauseTimer(false) or the next
-/// OnUpdateTimer adds the time passed since.
+/// whole seconds left, which the town, world map and inventory marks read). While a scene runs,
+/// time is taken from Time.realtimeSinceStartup on each OnUpdateTimer; while paused (scene change,
+/// app in background, app closed) the wall clock is used: OnPauseTimer(true) saves the seconds
+/// left to the next key ("key_time") and the moment ("paused_keytime", seconds since 2015-01-01
+/// like the mail box), OnPauseTimer(false) or the next OnUpdateTimer adds the time passed since.
 /// </summary>
 public static class DHStaminaTimer
 {

@@ -19,9 +19,8 @@ namespace GameServer
 		// Settings: GAME_SERVER_HOST (default game-api.example), GAME_SERVER_DIR (default ./GameServer),
 		// GAME_SERVER_EVENT (the event line), GAME_SERVER_BLACKLIST ("name,uuid,..."), GAME_SERVER_COUPONS
 		// ("NUMBER=key:value,..."), and the entries taken into the stores once: GAME_SERVER_GIFTS, GAME_SERVER_MAILS
-		// ("NAME=GEMS,..."), GAME_SERVER_PUSH_GIFTS ("NAME=g:GEMS" or "NAME=e:1..4"), GAME_SERVER_REFUNDS
-		// ("NAME=GEMS"), GAME_SERVER_RESTORES ("NAME/PASSWORD=lv:10&gem:100&..."), GAME_SERVER_MASTER_KEYS
-		// ("NAME/KEY=1", "NAME/KEY=2:GOLD", ...).
+		// ("NAME=GEMS,..."), GAME_SERVER_REFUNDS ("NAME=GEMS"), GAME_SERVER_RESTORES
+		// ("NAME/PASSWORD=lv:10&gem:100&..."), GAME_SERVER_MASTER_KEYS ("NAME/KEY=1", "NAME/KEY=2:GOLD", ...).
 		public static string Host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "game-api.example";
 		static readonly string StoreFile = Path.Combine(StoreFolder(), "server.json");
 		static readonly string EventLine = Environment.GetEnvironmentVariable("GAME_SERVER_EVENT");
@@ -41,7 +40,6 @@ namespace GameServer
 		public static readonly Dictionary<string, IDictionary<string, string>> TimeAttackRanks;
 		public static readonly Dictionary<string, List<string>> Gifts;						// name -> waiting replies ("gem=N")
 		public static readonly Dictionary<string, List<string>> Mails;						// name -> waiting replies ("gem=N")
-		public static readonly Dictionary<string, List<string>> PushGifts;					// name -> waiting replies ("g=N", "e=N")
 		public static readonly Dictionary<string, int> Refunds;								// name -> gems
 		public static readonly Dictionary<string, string> Restores;							// name + "/" + password -> reply
 		public static readonly Dictionary<string, string> MasterKeys;						// name + "/" + key -> reply ("1", "2=N", ...)
@@ -61,7 +59,6 @@ namespace GameServer
 			TimeAttackRanks = Read<Dictionary<string, IDictionary<string, string>>>(root, "TimeAttackRanks");
 			Gifts = Read<Dictionary<string, List<string>>>(root, "Gifts");
 			Mails = Read<Dictionary<string, List<string>>>(root, "Mails");
-			PushGifts = Read<Dictionary<string, List<string>>>(root, "PushGifts");
 			Refunds = Read<Dictionary<string, int>>(root, "Refunds");
 			Restores = Read<Dictionary<string, string>>(root, "Restores");
 			MasterKeys = Read<Dictionary<string, string>>(root, "MasterKeys");
@@ -81,8 +78,6 @@ namespace GameServer
 				Wait(Gifts, entry.Key, "gem=" + entry.Value);
 			foreach (KeyValuePair<string, string> entry in Import("GAME_SERVER_MAILS"))
 				Wait(Mails, entry.Key, "gem=" + entry.Value);
-			foreach (KeyValuePair<string, string> entry in Import("GAME_SERVER_PUSH_GIFTS"))
-				Wait(PushGifts, entry.Key, entry.Value);
 			foreach (KeyValuePair<string, string> entry in Import("GAME_SERVER_REFUNDS"))
 				Refunds[entry.Key] = int.Parse(entry.Value);
 			foreach (KeyValuePair<string, string> entry in Import("GAME_SERVER_RESTORES"))
@@ -113,7 +108,7 @@ namespace GameServer
 			{
 				{ "Logins", Logins }, { "NextMemberId", nextMemberId }, { "BlackList", BlackList }, { "UsedCoupons", UsedCoupons },
 				{ "WorldRanks", WorldRanks }, { "ExploreRanks", ExploreRanks }, { "TimeAttackRanks", TimeAttackRanks },
-				{ "Gifts", Gifts }, { "Mails", Mails }, { "PushGifts", PushGifts }, { "Refunds", Refunds }, { "Restores", Restores },
+				{ "Gifts", Gifts }, { "Mails", Mails }, { "Refunds", Refunds }, { "Restores", Restores },
 				{ "MasterKeys", MasterKeys }, { "MissionChecks", MissionChecks }, { "Imported", Imported },
 			};
 			Directory.CreateDirectory(Path.GetDirectoryName(StoreFile));
@@ -193,10 +188,9 @@ namespace GameServer
 				case "Refund_GemStoreTable.php": return Refunds.Remove(name) ? Saved("1") : "0";
 				case "ReceiveGiftItem.php": return Give(Gifts, name);
 				case "Check_ServerMailBox.php": return Give(Mails, name);
-				case "check_push_event.php": return Give(PushGifts, name);
 				case "Check_Mission_Status.php": return MissionStatus(name);
 				case "Check_Coupon_Number.php": return Coupon(name, Field(form, "coupon_num"));
-				case "Reset_MyConditoin.php": return Restores.TryGetValue(name + "/" + Field(form, "pass_word"), out string restore) ? restore : "error=0";
+				case "Reset_MyConditoin.php": return Restores.Remove(name + "/" + Field(form, "pass_word"), out string restore) ? Saved(restore) : "error=0";
 				case "SaveScoreWorldRank_AOS.php": WorldRanks[name] = form; return Saved("OK");
 				case "SaveExploreModeRank_AOS.php": ExploreRanks[name] = form; return Saved("OK");
 				case "SaveTimeAttackRank_AOS.php": TimeAttackRanks[name] = form; return Saved("OK");

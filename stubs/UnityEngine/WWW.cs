@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.WWW. A request to the game server's host goes to the GameServer
 // stand-in in-process (path and form fields in, text out); any other address, or any while the device is
-// offline (GAME_NETWORK=off), fails as an unreachable network would ("Could not resolve host"). The request is answered when it is made and the WWW is done on the next
-// frame (a coroutine that yields it resumes then).
+// offline (GAME_NETWORK=off), fails as an unreachable network would ("Could not resolve host"). The request is
+// answered when it is made and the WWW is done on the next frame (a coroutine that yields it resumes then).
 using System;
 using System.Text;
 

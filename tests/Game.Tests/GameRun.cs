@@ -46,7 +46,7 @@ public sealed class GameRun : IDisposable
 		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game-test-").FullName;
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
 		foreach (var setting in new[] { "GAME_SERVER_BLACKLIST", "GAME_SERVER_COUPONS", "GAME_SERVER_EVENT", "GAME_SERVER_GIFTS",
-			"GAME_SERVER_MAILS", "GAME_SERVER_PUSH_GIFTS", "GAME_SERVER_REFUNDS", "GAME_SERVER_RESTORES", "GAME_SERVER_MASTER_KEYS", "GAME_RESOURCES_DIR", "GAME_SYSTEM_LANGUAGE", "GAME_NETWORK" })
+			"GAME_SERVER_MAILS", "GAME_SERVER_REFUNDS", "GAME_SERVER_RESTORES", "GAME_SERVER_MASTER_KEYS", "GAME_RESOURCES_DIR", "GAME_SYSTEM_LANGUAGE", "GAME_NETWORK" })
 			Environment.SetEnvironmentVariable(setting, settings.FirstOrDefault(s => s.name == setting).value);
 		ServerDir = settings.FirstOrDefault(s => s.name == "GAME_SERVER_DIR").value ?? Directory.CreateTempSubdirectory("game-server-").FullName;
 		Environment.SetEnvironmentVariable("GAME_SERVER_DIR", ServerDir);

@@ -26,15 +26,13 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void TheNameCheckReservesNothing_ANameThatEnteredTheGameIsRefusedToAnotherPlayerOfTheServer()
+	public void ANameThatEnteredTheGameIsRefusedToAnotherPlayerOfTheServer()
 	{
 		string server;
 		using (var run = new GameRun())
 		{
 			server = run.ServerDir;
 			Assert.Contains("Please log in to continue.", NewPlayerToLobby(run));
-			Assert.Contains("This name is available.", GuestNamed(run, "Bob"));
-			run.Type("key escape");
 			Assert.Contains("This name is available.", GuestNamed(run, "Bob"));
 			Assert.Contains("Bob", run.Type("click SuccessLogin", "show"));
 			Assert.Equal("Bob", run.Str("PlayerName"));

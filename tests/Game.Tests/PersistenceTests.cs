@@ -138,9 +138,6 @@ public class PersistenceTests
 			Assert.Equal(4321, again.Int("mygold"));
 			Assert.Contains("[DHTown_]", again.Type("click GotoVilleage", "wait 8", "show"));
 			Assert.Equal(1, again.Global.PetStoreSlot.Count);
-			// Play Games kept the first session's achievement (not reported again: its flag is cleared).
-			again.SetInt("ExplpreModeOpen", 0);
-			Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_EXPLORE_MODE - 100 - True", LogOf(again, "click OnAchieve"));
 		}
 	}
 

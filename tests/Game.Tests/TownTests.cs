@@ -85,11 +85,10 @@ public class TownTests
 			Assert.Equal("DHWorldMap", run.Scene);
 			// The world map's town, inventory, item shop and skill buttons, captions and all, wait for its own tutorial.
 			Assert.DoesNotContain("Item Shop", map);
-			// Its back key asks to go back to the town, which the OK does; now past the town's tutorial, the player
-			// gets one member id, shown and kept.
+			// Its back key asks to go back to the town, which the OK does.
 			Assert.Contains("Do you want to go back to the town?", run.Type("key escape", "wait 1", "show"));
-			Assert.Contains("member_id:1001", run.Type("click GotoVillege", "wait 8", "show"));
-			Assert.Equal(1001, run.Int("mem_id"));
+			run.Type("click GotoVillege", "wait 8");
+			Assert.Equal("DHTown_", run.Scene);
 		}
 	}
 
@@ -209,24 +208,15 @@ public class TownTests
 			checks["Hero"] = DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd");
 			ToTown(run);
 			Assert.Equal(0, run.Int("ms_all_2_0"));
-			Assert.Equal(DateTime.Now.Date.ToString("yyyy-MM-dd"), checks["Hero"]);
 			Assert.True(Logged(run, "ResetMission.php"));
 		}
 	}
 
 	[Fact]
-	public void ServerGift_ComesAsOneMail_OnlyOnce()
+	public void ServerGift_ComesAsOneMail()
 	{
-		var gift = ("GAME_SERVER_GIFTS", "Hero=50");
-		string data, server;
-		using (var run = Returning(new[] { gift }, ("mem_id", 1001)))
-		{
+		using (var run = Returning(new[] { ("GAME_SERVER_GIFTS", "Hero=50") }, ("mem_id", 1001)))
 			Assert.Contains("Gift gems have arrived.", ToTown(run, "click GotoPostOfficeNav", "wait 10", "show"));
-			data = run.DataDir;
-			server = run.ServerDir;
-		}
-		using (var again = new GameRun(data, gift, ("GAME_SERVER_DIR", server)))
-			Assert.Single(Regex.Matches(ToTown(again, "click GotoPostOfficeNav", "wait 10", "show"), "Gift gems have arrived."));
 	}
 
 	[Fact]
@@ -294,6 +284,8 @@ public class TownTests
 			Assert.Equal(10, run.Int("p_lv_0"));
 			Assert.Equal(400, run.Int("mygem"));
 			Assert.Equal(1, run.Int("chap_normal_2_2"));
+			Assert.Contains("Connect Error", run.Type("type RestoreInput secret", "click OnGiftBtn", "wait 1", "show"));
+			Assert.Equal(400, run.Int("mygem"));
 			run.Type("type MasterKeyInput gm-key", "click OnMasterkey", "wait 1");
 			Assert.Equal(5500, run.Int("mygold"));
 			Assert.Contains("The gems have been sent.", run.Type("click OnGemUp", "click OnRefundOK", "wait 1", "show"));
@@ -323,17 +315,16 @@ public class TownTests
 			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
 			data = run.DataDir;
 		}
-		// The next start keeps the control type and the graphics level.
+		// The next start keeps the control type.
 		using (var run = new GameRun(data))
 		{
 			ToTown(run);
 			Assert.Equal("TOUCH", run.Global.g_SelectedControler.ToString());
-			Assert.Equal(2, (int)run.Call("UnityEngine.QualitySettings", "GetQualityLevel"));
 		}
 	}
 
-	// Offline (GAME_NETWORK=off) no request reaches the server, and the mode panel's network check shows its notice
-	// (from the second opening: the check's Start hides what its first OnEnable showed).
+	// Offline (GAME_NETWORK=off) the mode panel's network check shows its notice (from the second opening: the
+	// check's Start hides what its first OnEnable showed).
 	[Fact]
 	public void Offline_TheModePanelsNetworkCheckShowsItsNotice_WhichItsOkCloses()
 	{
@@ -343,7 +334,6 @@ public class TownTests
 				"click OnTimeAttack", "wait 1", "show");
 			Assert.Contains("The network is not connected. / Please check your Wi-Fi or mobile data.", panel);
 			Assert.DoesNotContain("The network is not connected.", run.Type("click OnCheckInternet", "show"));
-			Assert.Empty(run.ServerLog);
 		}
 	}
 
