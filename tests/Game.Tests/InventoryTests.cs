@@ -266,7 +266,8 @@ public class InventoryTests
 		}
 	}
 
-	// The inventory tutorial waits on its page "Touch the Reinforce button on the weapon" for that button.
+	// The inventory tutorial waits on its page "Touch the Reinforce button on the weapon" for that button, and on
+	// "Touch the All button to see your items again" for the All tab.
 	[Fact]
 	public void TheTutorialGoesOnFromTheWornWeaponsReinforceButton()
 	{
@@ -280,6 +281,8 @@ public class InventoryTests
 			string next = run.Type("click OnMakeStrong_Slot", "wait 1", "tap", "wait 1", "show");
 			Assert.Contains("Sara: To reinforce, you need other equipment as material.", next);
 			Assert.Contains("EXP 0/100", next);
+			Assert.Contains("Sara: Touch the All button to see your items again.", run.Type("tap", "wait 1", "show"));
+			Assert.Contains("Sara: Choose the items you want to use as material.", run.Type("send m_Check_All OnClick", "wait 1", "tap", "wait 1", "show"));
 		}
 	}
 

@@ -84,6 +84,25 @@ public class PetSkillTests
 		}
 	}
 
+	// The party's pet comes back in the lobby beside the hero it shows, and finds him there.
+	[Fact]
+	public void APartyPetStandsBesideTheLobbysHero()
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			NewPlayerToTown(run);
+			run.Type(GotoPetStore, "wait 5", "click PartyJoin", "wait 1", "click OnExitPetStore", "wait 5");
+		}
+		using (var again = new GameRun(data))
+		{
+			string log = PersistenceTests.LogOf(again, "wait 4", "tap", "wait 6");
+			Assert.Contains("strPath>>>>>bear_1", log);
+			Assert.DoesNotContain("Exception", log);
+		}
+	}
+
 	[Fact]
 	public void APetLevelStopsAtThirty()
 	{

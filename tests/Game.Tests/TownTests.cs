@@ -85,6 +85,9 @@ public class TownTests
 			Assert.Equal("DHWorldMap", run.Scene);
 			// The world map's town, inventory, item shop and skill buttons, captions and all, wait for its own tutorial.
 			Assert.DoesNotContain("Item Shop", map);
+			// A stage's start popup shows Sara's line about the stage; closing the popup takes the line away with it.
+			Assert.Contains("Drive them back!", run.Type("click MoveStartPopUp 1_1", "show"));
+			Assert.DoesNotContain("Drive them back!", run.Type("click Exit_GamePopup", "show"));
 			// Its back key asks to go back to the town, which the OK does; now past the town's tutorial, the player
 			// gets one member id, shown and kept.
 			Assert.Contains("Do you want to go back to the town?", run.Type("key escape", "wait 1", "show"));
@@ -267,6 +270,7 @@ public class TownTests
 		using (var run = Returning(new[] { ("GAME_SERVER_COUPONS", "NOR12345=nor:100") }, ("mygem", 3)))
 		{
 			string unknown = ToTown(run, "type CouponInput NOPE0000", "click OnCouponNum", "wait 1", "show");
+			Assert.False(run.Showing("MasterKeyInput"));	// no master key on the server: its control keeps the field hidden
 			Assert.Contains("This coupon number does not exist.", unknown);
 			Assert.Contains("Gems have been sent to your mailbox.", run.Type("type CouponInput NOR12345", "click OnCouponNum", "wait 1", "show"));
 			Assert.Contains("This coupon number has already been used.", run.Type("click OnCouponNum", "wait 1", "show"));
