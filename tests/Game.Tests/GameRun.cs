@@ -116,6 +116,94 @@ public sealed class GameRun : IDisposable
 		center.GetType().GetMethod("PostNotification").Invoke(center, new[] { name, payload });
 	}
 
+	/// <summary>Waits (the hero standing still) up to that many seconds until `done` holds for the screen; returns it.</summary>
+	public string Until(Func<string, bool> done, int seconds)
+	{
+		string screen = Type("show");
+		for (int i = 0; i < seconds && !done(screen); i++)
+			screen = Type("wait 1", "show");
+		return screen;
+	}
+
+	/// <summary>Distance on the ground.</summary>
+	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
+
+	/// <summary>The living monster nearest to the hero (null when none is about), and its distance on the ground.</summary>
+	public dynamic Nearest(out double distance)
+	{
+		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position, nearest = null;
+		distance = double.MaxValue;
+		foreach (dynamic enemy in (Array)Call("UnityEngine.Object", "FindObjectsOfType", Game.GetType("EnemyAIBase")))
+		{
+			double d = Flat(enemy.transform.position, hero);
+			if (!enemy.isEnemyDie && d < distance)
+			{
+				distance = d;
+				nearest = enemy;
+			}
+		}
+		return nearest;
+	}
+
+	/// <summary>A drag on the joystick toward a point of the world (away from it): the stick is read against the
+	/// camera's forward and right, as a player looking at the screen pushes it. The hero runs that way for the
+	/// half second of the drag.</summary>
+	public void Drag(dynamic to, bool away = false)
+	{
+		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position;
+		dynamic camera = ((dynamic)Call("UnityEngine.Camera", "get_main")).transform;
+		double dx = to.x - hero.x, dz = to.z - hero.z, sign = away ? -1 : 1;
+		double fx = camera.forward.x, fz = camera.forward.z, rx = camera.right.x, rz = camera.right.z;
+		double d = Math.Sqrt(dx * dx + dz * dz), f = Math.Sqrt(fx * fx + fz * fz), r = Math.Sqrt(rx * rx + rz * rz);
+		long x = (long)Math.Round(sign * 100 * (dx * rx + dz * rz) / (d * r)), y = (long)Math.Round(sign * 100 * (dx * fx + dz * fz) / (d * f));
+		Type("drag 200 200 " + (200 + x) + " " + (200 + y), "wait 0.2");
+	}
+
+	/// <summary>
+	/// A player's hands until `done` holds for the screen (or the steps run out); returns the screen then. A talk
+	/// waiting for a touch is tapped on (its glowing-button line touched once: the rage gauge's unlimited mode), as is
+	/// the screen while the hero or the attack button is away; else the attack button is pressed while a monster stands
+	/// within reach, the stick pushed toward the nearest monster, or with none about into the random portal once it is
+	/// open (out of it first if he stands there), else up (the way ahead).
+	/// </summary>
+	public string Fight(Func<string, bool> done, int steps = 400)
+	{
+		bool touched = false, released = true;
+		string screen = Type("show");
+		for (int i = 0; i < steps && !done(screen); i++, screen = Type("show"))
+		{
+			if (screen.Contains("glowing") && !touched)
+			{
+				touched = true;
+				Type("send m_BackGroundTrans OnPress true", "send m_BackGroundTrans OnPress false", "wait 1");
+				continue;
+			}
+			if (screen.Contains("Touch the screen") || !Showing("m_Attack_Basic") || !Showing("Player(Clone)"))
+			{
+				// A talk hides the attack button: a press it cut short is let go once it is back.
+				Type("tap", "wait 1");
+				released = false;
+				continue;
+			}
+			if (!released)
+			{
+				released = true;
+				Type("send m_Attack_Basic OnPress false");
+			}
+			double distance;
+			dynamic enemy = Nearest(out distance), portal = Find("DHRndDungeonPortal");
+			if (enemy != null && distance < 2)
+				Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
+			else if (enemy != null)
+				Drag(enemy.transform.position);
+			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
+				Drag(portal.transform.position, Flat(portal.transform.position, ((dynamic)Find("Player(Clone)")).transform.position) < 2.5);
+			else
+				Type("drag 200 200 200 300", "wait 0.2");
+		}
+		return screen;
+	}
+
 	/// <summary>Quits as the start does: scripts are told and the PlayerPrefs are written to the data folder.</summary>
 	public void Dispose()
 	{

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,83 +52,6 @@ public class ModesTests
 		run.Type(GameRun.ReturningToTown);
 		Assert.Equal("DHTown_", run.Scene);
 		return run;
-	}
-
-	/// <summary>Waits (up to a limit) until the object is on screen.</summary>
-	static void WaitFor(GameRun run, string name, int seconds)
-	{
-		for (int i = 0; i < seconds && !run.Showing(name); i++)
-			run.Type("wait 1");
-	}
-
-	/// <summary>Distance on the ground.</summary>
-	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
-
-	/// <summary>Where the monster still alive nearest to the hero stands (null when none), and its distance.</summary>
-	static dynamic Nearest(GameRun run, out double distance)
-	{
-		dynamic hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
-		dynamic nearest = null;
-		distance = double.MaxValue;
-		foreach (dynamic enemy in (IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("EnemyAIBase")))
-		{
-			double d = Flat(enemy.transform.position, hero);
-			if (!enemy.isEnemyDie && d < distance)
-			{
-				distance = d;
-				nearest = enemy.transform.position;
-			}
-		}
-		return nearest;
-	}
-
-	/// <summary>A drag on the joystick toward a point of the world (away from it): the stick is read against the
-	/// camera's forward and right, as a player looking at the screen pushes it. The hero runs that way for the
-	/// half second of the drag.</summary>
-	static void Drag(GameRun run, dynamic to, bool away = false)
-	{
-		dynamic hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
-		dynamic camera = ((dynamic)run.Call("UnityEngine.Camera", "get_main")).transform;
-		double dx = to.x - hero.x, dz = to.z - hero.z, sign = away ? -1 : 1;
-		double fx = camera.forward.x, fz = camera.forward.z, rx = camera.right.x, rz = camera.right.z;
-		double d = Math.Sqrt(dx * dx + dz * dz), f = Math.Sqrt(fx * fx + fz * fz), r = Math.Sqrt(rx * rx + rz * rz);
-		long x = (long)Math.Round(sign * 50 * (dx * rx + dz * rz) / (d * r)), y = (long)Math.Round(sign * 50 * (dx * fx + dz * fz) / (d * f));
-		run.Type("drag 200 200 " + (200 + x) + " " + (200 + y));
-	}
-
-	/// <summary>
-	/// Fights as a player watching the screen: runs at the nearest monster and, once it is in reach, holds the
-	/// attack button for a combo; steps back from one too close to face; with none left walks on along the way
-	/// (the stick pushed up), or, once the random portal is open, into it (out of it first if he already stands
-	/// there). Until one of the texts shows or the steps run out (a step is up to two seconds); returns what the
-	/// screen shows then.
-	/// </summary>
-	static string Fight(GameRun run, int steps, params string[] until)
-	{
-		string screen = "";
-		for (int step = 0; step < steps && !until.Any(screen.Contains); step++)
-		{
-			if (run.Find("Player(Clone)") == null)
-			{
-				screen = run.Type("wait 1", "show");
-				continue;
-			}
-			double distance;
-			dynamic enemy = Nearest(run, out distance);
-			dynamic portal = run.Find("DHRndDungeonPortal");
-			if (enemy != null)
-			{
-				Drag(run, enemy, distance < 1);
-				if (distance >= 1 && distance < 4)
-					run.Type("send m_Attack_Basic OnPress true", "wait 1.5", "send m_Attack_Basic OnPress false");
-			}
-			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
-				Drag(run, portal.transform.position, Flat(portal.transform.position, ((dynamic)run.Find("Player(Clone)")).transform.position) < 2.5);
-			else
-				run.Type("drag 200 200 200 250");
-			screen = run.Type("show");
-		}
-		return screen;
 	}
 
 	// ---------------- J24 rankings ----------------
@@ -211,7 +133,7 @@ public class ModesTests
 			// The hero fights on auto attack beside the allies; the boss's death ends the raid with a win: two table
 			// rewards (armour, grade B, +100 for stage 2), three consumables.
 			run.Type("send m_AutoAttackBtn OnPress true", "send m_AutoAttackBtn OnPress false");
-			WaitFor(run, "m_WinPopUp", 60);
+			run.Until(screen => run.Showing("m_WinPopUp"), 60);
 			string won = run.Type("show");
 			Assert.Contains("Stage Clear", won);
 			Assert.DoesNotContain("Boss Raid Failed", won);	// the closed result popup's labels
@@ -249,9 +171,9 @@ public class ModesTests
 			for (int i = 0; i < 60 && !run.Showing("m_LoseBossRaidPopUp"); i++)
 			{
 				double distance;
-				dynamic boss = Nearest(run, out distance);
+				dynamic boss = run.Nearest(out distance);
 				if (boss != null && distance > 2)
-					Drag(run, boss);
+					run.Drag(boss.transform.position);
 				run.Type("wait 1");
 			}
 			Assert.Contains("Boss Raid Failed", run.Type("show"));
@@ -319,7 +241,7 @@ public class ModesTests
 			Assert.Contains("/25", run.Type("show"));
 			// The hero clears the stage's areas (the stage is won: its portal opens and leads to another random
 			// stage) until 25 monsters have fallen; then the run's boss comes, and its fall wins the run.
-			string won = Fight(run, 400, "Stage Clear", "Boss Raid Failed");
+			string won = run.Fight(screen => screen.Contains("Stage Clear") || screen.Contains("Boss Raid Failed"), 400);
 			Assert.Contains("Stage Clear", won);
 			Assert.Contains("25/25", won);
 			run.Type("wait 1", "click OnNextStep", "wait 6");
@@ -402,12 +324,13 @@ public class ModesTests
 			Assert.Matches(@"01:2\d  Sec", start);
 			Assert.DoesNotContain("Stage Failed", start);
 			// The hero fights the waves until the time is up (the monsters still standing then die and count too);
-			// the UI posts the win and the result once.
+			// the UI posts the win and the result once. The waves keep coming: the count passes the first wave's (its eight
+			// monsters count 13 to 16 here).
 			string end = null;
-			string log = PersistenceTests.LogOf(() => end = Fight(run, 200, "Monsters defeated"));
+			string log = PersistenceTests.LogOf(() => end = run.Fight(screen => screen.Contains("Monsters defeated"), 200));
 			Assert.Single(Regex.Matches(log, "InbGameResult"));
 			int kills = int.Parse(Regex.Match(end, @"Monsters defeated: (\d+)").Groups[1].Value);
-			Assert.InRange(kills, 6, 200);
+			Assert.InRange(kills, 17, 200);
 			Assert.Contains("Kill Count:" + kills, end);
 			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
@@ -430,7 +353,7 @@ public class ModesTests
 			Assert.Equal(0, run.Int("tt_cr_gem") + run.Int("tt_cr_gold"));
 			Assert.Equal(accessories, Accessories(run));
 			Assert.Equal(15, run.Global.m_iGameLevel);
-			Fight(run, 60, "Kill Count:25");
+			run.Fight(screen => screen.Contains("Kill Count:25"), 60);
 			Assert.True(run.Int("tt_cr_gem") == 3 ^ run.Int("tt_cr_gold") == 300);
 			Assert.Equal(accessories + 1, Accessories(run));
 			Assert.Equal(17, run.Global.m_iGameLevel);
@@ -451,7 +374,7 @@ public class ModesTests
 			run.SetInt("tm_killcount", lastKills);
 			TimeAttackLevel3(run);
 			// The hero (level 1) stands in the waves until the run is over; the run's kill count is then the case's.
-			WaitFor(run, "CrackOfTimePopUp", 100);
+			run.Until(screen => run.Showing("CrackOfTimePopUp"), 100);
 			run.Global.m_CountOfMonsterKill = kills;
 			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);

@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
 /// The world map, a dungeon stage, its result and the progress it opens (J7, J8, J9, J28 stage tutorial, J30 in-game ads).
-/// Fights are played with the typed commands (Play: the attack button, the joystick, taps on a talk) through the enemy
+/// Fights are played with the typed commands (GameRun.Fight: the attack button, the joystick, taps on a talk) through the enemy
 /// areas the start builds; the tests of a stage's end as such post the boss's VICTORY_STAGE.
 /// </summary>
 public class StageTests
@@ -77,91 +76,6 @@ public class StageTests
 	}
 
 	static object Controller(GameRun run) => Get(run.Game.GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PlayerController");
-
-	static float F(object o, string name) => (float)Get(o, name);
-
-	static object HeroPosition(GameRun run) => Get(Get(Find(run, "DHPlayerManager"), "transform"), "position");
-
-	// The living monsters of the scene.
-	static List<object> Monsters(GameRun run)
-	{
-		var alive = new List<object>();
-		foreach (object enemy in (Array)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("EnemyAIBase")))
-		{
-			if (!(bool)Get(enemy, "isEnemyDie") && (bool)Get(Get(enemy, "gameObject"), "activeInHierarchy"))
-				alive.Add(enemy);
-		}
-		return alive;
-	}
-
-	// The stick pushed that way (x, z on the ground), seen from the camera: a drag on the joystick.
-	static void Walk(GameRun run, float x, float z)
-	{
-		object camera = Get(run.Call("UnityEngine.Camera", "get_main"), "transform");
-		object forward = Get(camera, "forward"), right = Get(camera, "right");
-		float up = x * F(forward, "x") + z * F(forward, "z"), side = x * F(right, "x") + z * F(right, "z");
-		float length = (float)Math.Sqrt(up * up + side * side);
-		run.Type(FormattableString.Invariant($"drag 200 200 {200 + (int)(100 * side / length)} {200 + (int)(100 * up / length)}"), "wait 0.2");
-	}
-
-	// A player's hands until `done` holds for the screen: a talk waiting for a touch is tapped on (its glowing-button
-	// line touched once: the rage gauge's unlimited mode), the attack button pressed while a monster stands within reach,
-	// else the stick pushed toward the nearest monster, or up (the way ahead) when none is about.
-	static string Play(GameRun run, Func<string, bool> done, int steps = 400)
-	{
-		bool touched = false, released = true;
-		string screen = run.Type("show");
-		for (int i = 0; i < steps && !done(screen); i++, screen = run.Type("show"))
-		{
-			if (screen.Contains("glowing") && !touched)
-			{
-				touched = true;
-				run.Type("send m_BackGroundTrans OnPress true", "send m_BackGroundTrans OnPress false", "wait 1");
-				continue;
-			}
-			if (screen.Contains("Touch the screen") || !run.Showing("m_Attack_Basic"))
-			{
-				// A talk hides the attack button: a press it cut short is let go once it is back.
-				run.Type("tap", "wait 1");
-				released = false;
-				continue;
-			}
-			if (!released)
-			{
-				released = true;
-				run.Type("send m_Attack_Basic OnPress false");
-			}
-			object hero = HeroPosition(run);
-			float bestX = 0f, bestZ = 0f, best = float.MaxValue;
-			foreach (object monster in Monsters(run))
-			{
-				object at = Get(Get(monster, "transform"), "position");
-				float x = F(at, "x") - F(hero, "x"), z = F(at, "z") - F(hero, "z"), d = (float)Math.Sqrt(x * x + z * z);
-				if (d < best)
-				{
-					best = d;
-					bestX = x;
-					bestZ = z;
-				}
-			}
-			if (best < 2f)
-				run.Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
-			else if (best < float.MaxValue)
-				Walk(run, bestX, bestZ);
-			else
-				run.Type("drag 200 200 200 300", "wait 0.2");
-		}
-		return screen;
-	}
-
-	// Waits (the hero standing still) until the text shows.
-	static string Until(GameRun run, string text, int seconds)
-	{
-		string screen = run.Type("show");
-		for (int i = 0; i < seconds && !screen.Contains(text); i++)
-			screen = run.Type("wait 1", "show");
-		return screen;
-	}
 
 	// The monsters no longer hurt the hero (the flag of the revival's blink), for the tests of a stage's end as its boss
 	// posts it, where a level-1 hero stands among a later stage's monsters.
@@ -241,8 +155,8 @@ public class StageTests
 
 			// Up into the first area (past the tutorial's wall), then standing still among its monsters.
 			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300");
-			Assert.NotEmpty(Monsters(run));
-			string lost = Until(run, "You have fallen in battle. Do you want to revive?", 90);
+			Assert.NotNull(run.Nearest(out _));
+			string lost = run.Until(screen => screen.Contains("You have fallen in battle. Do you want to revive?"), 90);
 			Assert.Contains("You have fallen in battle. Do you want to revive?", lost);
 			Assert.Contains("\n  0/300\n", lost);
 			Assert.Equal(1, run.Int("PlayerDie"));
@@ -251,7 +165,7 @@ public class StageTests
 			Assert.DoesNotContain("You have fallen", revived);
 
 			// The monsters come back at him; the second fall offers only the way back.
-			Assert.Contains("You have fallen in battle.", Until(run, "You have fallen in battle.", 90));
+			Assert.Contains("You have fallen in battle.", run.Until(screen => screen.Contains("You have fallen in battle."), 90));
 			Assert.Contains("[DHWorldMap]", run.Type("click GotoTown", "wait 6", "show"));
 			Assert.Equal(2, run.Int("PlayerDie"));
 		}
@@ -265,7 +179,7 @@ public class StageTests
 			NewPlayerToWorldMap(run, "tutor_stage1");
 			Enter(run, "1_1");
 			// Up the way through the areas, fighting what they send, to the boss's death.
-			string result = Play(run, screen => screen.Contains("Stage Clear") || screen.Contains("You have fallen"));
+			string result = run.Fight(screen => screen.Contains("Stage Clear") || screen.Contains("You have fallen"));
 			Match clear = Regex.Match(result, @"Stage Clear\n  Clear Time\n  \d+ : \d+\n  EXP\n  (\d+)\n  Gold\n  (\d+)\n");
 			Assert.True(clear.Success, result);
 			// The stage's EXP is what the kills gave the hero (level 2 now, past the 110 of level 1); its gold, the coins
@@ -329,15 +243,15 @@ public class StageTests
 			Assert.Contains("The wall has opened.", run.Type("click OnBaseAttak", "wait 1", "show"));
 			Assert.Contains("Defeat the monsters ahead of you!", run.Type("tap", "wait 1", "show"));
 			// Up to the monsters: the first to come near opens the tremor step (the monsters wait meanwhile).
-			Assert.Contains("Touch the Land Tremor button!", Play(run, screen => screen.Contains("Land Tremor button")));
+			Assert.Contains("Touch the Land Tremor button!", run.Fight(screen => screen.Contains("Land Tremor button")));
 			run.Type("send m_Attack_LandTremor OnPress true", "send m_Attack_LandTremor OnPress false", "wait 1");
 			Assert.False(Bool(run, "tutor_stage1"));
 			// The fifth kill fills the rage gauge: the talk of the unlimited mode, which waits for a touch of the screen.
-			Assert.Contains("Look! Your rage gauge is full.", Play(run, screen => screen.Contains("rage gauge is full")));
-			Assert.Contains("Touch the glowing button", Play(run, screen => screen.Contains("glowing")));
+			Assert.Contains("Look! Your rage gauge is full.", run.Fight(screen => screen.Contains("rage gauge is full")));
+			Assert.Contains("Touch the glowing button", run.Fight(screen => screen.Contains("glowing")));
 			Assert.False(Bool(run, "tutor_stage1"));
-			Assert.Contains("That is all you need to know.", Play(run, screen => screen.Contains("That is all")));
-			Play(run, screen => Bool(run, "tutor_stage1"), 10);
+			Assert.Contains("That is all you need to know.", run.Fight(screen => screen.Contains("That is all")));
+			run.Fight(screen => Bool(run, "tutor_stage1"), 10);
 			Assert.True(Bool(run, "tutor_stage1"));
 		}
 	}
@@ -390,15 +304,15 @@ public class StageTests
 			// Up into the first area; the hero's EXP set just short of level 2 by what its skeleton is worth (his stats
 			// are a struct in an array: set the copy, put it back).
 			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300", "wait 1");
-			int worth = (int)Get(Monsters(run)[0], "iEnemyExpToPlayer");
+			int worth = (int)Get(Find(run, "EnemyAIBase"), "iEnemyExpToPlayer");
 			var heroes = (Array)Get(run.Global, "g_CharactorInfo");
 			object hero = heroes.GetValue(0);
 			Set(hero, "iEXP", 110 - worth);
 			heroes.SetValue(hero, 0);
-			string killed = Play(run, screen => (int)Get(run.Global, "InGameTempExp") >= worth);
+			string killed = run.Fight(screen => (int)Get(run.Global, "InGameTempExp") >= worth);
 			Assert.Contains("110/110", killed);
 			Assert.DoesNotContain("300/300", killed);
-			string levelled = Play(run, screen => (int)Get(run.Global, "InGameTempExp") >= 2 * worth);
+			string levelled = run.Fight(screen => (int)Get(run.Global, "InGameTempExp") >= 2 * worth);
 			Assert.Contains(worth + "/240", levelled);
 			Assert.Equal(2, run.Int("p_lv_0"));
 			Assert.Contains("EXP\n  " + 2 * worth + "\n", Win(run));
