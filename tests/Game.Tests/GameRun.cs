@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -128,27 +129,19 @@ public sealed class GameRun : IDisposable
 	/// <summary>Distance on the ground.</summary>
 	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
 
-	/// <summary>The living monster nearest to the hero (null when none is about), and its distance on the ground.</summary>
-	public dynamic Nearest(out double distance)
+	/// <summary>The nearest living monster of the screen's list (`show` lines "  * NAME HP CUR/MAX, D.D m, drag 200 200 X Y",
+	/// nearest first): its distance, and the drag that pushes the stick toward it (null when none is about).</summary>
+	public static string Nearest(string screen, out double distance)
 	{
-		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position, nearest = null;
-		distance = double.MaxValue;
-		foreach (dynamic enemy in (Array)Call("UnityEngine.Object", "FindObjectsOfType", Game.GetType("EnemyAIBase")))
-		{
-			double d = Flat(enemy.transform.position, hero);
-			if (!enemy.isEnemyDie && d < distance)
-			{
-				distance = d;
-				nearest = enemy;
-			}
-		}
-		return nearest;
+		Match line = Regex.Match(screen, @"\n  \* .*, (\d+\.\d) m, (drag 200 200 -?\d+ -?\d+)");
+		distance = line.Success ? double.Parse(line.Groups[1].Value, CultureInfo.InvariantCulture) : double.MaxValue;
+		return line.Success ? line.Groups[2].Value : null;
 	}
 
-	/// <summary>A drag on the joystick toward a point of the world (away from it): the stick is read against the
-	/// camera's forward and right, as a player looking at the screen pushes it. The hero runs that way for the
-	/// half second of the drag.</summary>
-	public void Drag(dynamic to, bool away = false)
+	/// <summary>A drag on the joystick toward a point of the world (away from it), for the random portal, which the
+	/// screen does not list: the stick is read against the camera's forward and right, as a player looking at the
+	/// screen pushes it. The hero runs that way for the half second of the drag.</summary>
+	void Drag(dynamic to, bool away)
 	{
 		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position;
 		dynamic camera = ((dynamic)Call("UnityEngine.Camera", "get_main")).transform;
@@ -191,13 +184,14 @@ public sealed class GameRun : IDisposable
 				Type("send m_Attack_Basic OnPress false");
 			}
 			double distance;
-			dynamic enemy = Nearest(out distance), portal = Find("DHRndDungeonPortal");
-			if (enemy != null && distance < 2)
+			string drag = Nearest(screen, out distance);
+			dynamic portal = Find("DHRndDungeonPortal");
+			if (drag != null && distance < 2)
 				Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
-			else if (enemy != null)
-				Drag(enemy.transform.position);
+			else if (drag != null)
+				Type(drag, "wait 0.2");
 			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
-				Drag(portal.transform.position, Flat(portal.transform.position, ((dynamic)Find("Player(Clone)")).transform.position) < 2.5);
+				Drag(portal.transform.position, Flat(portal.transform.position, ((dynamic)Find("Player(Clone)")).transform.position) < 1.5);
 			else
 				Type("drag 200 200 200 300", "wait 0.2");
 		}

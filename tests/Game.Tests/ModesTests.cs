@@ -171,9 +171,9 @@ public class ModesTests
 			for (int i = 0; i < 60 && !run.Showing("m_LoseBossRaidPopUp"); i++)
 			{
 				double distance;
-				dynamic boss = run.Nearest(out distance);
-				if (boss != null && distance > 2)
-					run.Drag(boss.transform.position);
+				string drag = GameRun.Nearest(run.Type("show"), out distance);
+				if (drag != null && distance > 2)
+					run.Type(drag);
 				run.Type("wait 1");
 			}
 			Assert.Contains("Boss Raid Failed", run.Type("show"));

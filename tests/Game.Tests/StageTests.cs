@@ -155,7 +155,7 @@ public class StageTests
 
 			// Up into the first area (past the tutorial's wall), then standing still among its monsters.
 			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300");
-			Assert.NotNull(run.Nearest(out _));
+			Assert.Contains("\n  * ", run.Type("show"));
 			string lost = run.Until(screen => screen.Contains("You have fallen in battle. Do you want to revive?"), 90);
 			Assert.Contains("You have fallen in battle. Do you want to revive?", lost);
 			Assert.Contains("\n  0/300\n", lost);
