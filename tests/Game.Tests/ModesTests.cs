@@ -257,6 +257,24 @@ public class ModesTests
 		}
 	}
 
+	[Fact]
+	public void AnExploreRunLedToAChaptersBossStageStaysAnExploreRun()
+	{
+		using (var run = new GameRun())
+		{
+			ToTown(run);
+			ExploreStep(run, 1);
+			// The random portal's jump (DHExploreDungeon rolls stages 1 to 9) to the Butcher twins' stage.
+			object portal = ((dynamic)run.Find("DHRndDungeonPortal")).GetComponent("DHRndDungeonPortal");
+			portal.GetType().GetMethod("MoveScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+				null, new[] { typeof(string) }, null).Invoke(portal, new object[] { "DHChapter2_9" });
+			run.Type("wait 6");
+			Assert.Equal("DHChapter2_9", run.Scene);
+			Assert.Contains("/25", run.Type("show"));
+			Assert.True(run.Showing("DHRndDungeonPortal"));
+		}
+	}
+
 	[Theory]
 	[InlineData(2, 4, 999999, 726, 775, true)]   // third run: grade A; same step, shorter time: sent
 	[InlineData(5, 4, 0, 726, 799, false)]       // sixth run: grade S; same step, longer time: not sent
