@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -114,6 +115,87 @@ public sealed class GameRun : IDisposable
 	{
 		object center = Game.GetType("DungeonDLL.DHNotificationCenter").GetField("instance").GetValue(null);
 		center.GetType().GetMethod("PostNotification").Invoke(center, new[] { name, payload });
+	}
+
+	/// <summary>Waits (the hero standing still) up to that many seconds until `done` holds for the screen; returns it.</summary>
+	public string Until(Func<string, bool> done, int seconds)
+	{
+		string screen = Type("show");
+		for (int i = 0; i < seconds && !done(screen); i++)
+			screen = Type("wait 1", "show");
+		return screen;
+	}
+
+	/// <summary>Distance on the ground.</summary>
+	static double Flat(dynamic a, dynamic b) => Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
+
+	/// <summary>The nearest living monster of the screen's list (`show` lines "  * NAME HP CUR/MAX, D.D m, drag 200 200 X Y",
+	/// nearest first): its distance, and the drag that pushes the stick toward it (null when none is about).</summary>
+	public static string Nearest(string screen, out double distance)
+	{
+		Match line = Regex.Match(screen, @"\n  \* .*, (\d+\.\d) m, (drag 200 200 -?\d+ -?\d+)");
+		distance = line.Success ? double.Parse(line.Groups[1].Value, CultureInfo.InvariantCulture) : double.MaxValue;
+		return line.Success ? line.Groups[2].Value : null;
+	}
+
+	/// <summary>A drag on the joystick toward a point of the world (away from it), for the random portal, which the
+	/// screen does not list: the stick is read against the camera's forward and right, as a player looking at the
+	/// screen pushes it. The hero runs that way for the half second of the drag.</summary>
+	void Drag(dynamic to, bool away)
+	{
+		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position;
+		dynamic camera = ((dynamic)Call("UnityEngine.Camera", "get_main")).transform;
+		double dx = to.x - hero.x, dz = to.z - hero.z, sign = away ? -1 : 1;
+		double fx = camera.forward.x, fz = camera.forward.z, rx = camera.right.x, rz = camera.right.z;
+		double d = Math.Sqrt(dx * dx + dz * dz), f = Math.Sqrt(fx * fx + fz * fz), r = Math.Sqrt(rx * rx + rz * rz);
+		long x = (long)Math.Round(sign * 100 * (dx * rx + dz * rz) / (d * r)), y = (long)Math.Round(sign * 100 * (dx * fx + dz * fz) / (d * f));
+		Type("drag 200 200 " + (200 + x) + " " + (200 + y), "wait 0.2");
+	}
+
+	/// <summary>
+	/// A player's hands until `done` holds for the screen (or the steps run out); returns the screen then. A talk
+	/// waiting for a touch is tapped on (its glowing-button line touched once: the rage gauge's unlimited mode), as is
+	/// the screen while the hero or the attack button is away; else the attack button is pressed while a monster stands
+	/// within reach, the stick pushed toward the nearest monster, or with none about into the random portal once it is
+	/// open (out of it first if he stands there), else up (the way ahead).
+	/// </summary>
+	public string Fight(Func<string, bool> done, int steps = 400)
+	{
+		bool touched = false, released = true;
+		string screen = Type("show");
+		for (int i = 0; i < steps && !done(screen); i++, screen = Type("show"))
+		{
+			if (screen.Contains("glowing") && !touched)
+			{
+				touched = true;
+				Type("send m_BackGroundTrans OnPress true", "send m_BackGroundTrans OnPress false", "wait 1");
+				continue;
+			}
+			if (screen.Contains("Touch the screen") || !Showing("m_Attack_Basic") || !Showing("Player(Clone)"))
+			{
+				// A talk hides the attack button: a press it cut short is let go once it is back.
+				Type("tap", "wait 1");
+				released = false;
+				continue;
+			}
+			if (!released)
+			{
+				released = true;
+				Type("send m_Attack_Basic OnPress false");
+			}
+			double distance;
+			string drag = Nearest(screen, out distance);
+			dynamic portal = Find("DHRndDungeonPortal");
+			if (drag != null && distance < 2)
+				Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
+			else if (drag != null)
+				Type(drag, "wait 0.2");
+			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
+				Drag(portal.transform.position, Flat(portal.transform.position, ((dynamic)Find("Player(Clone)")).transform.position) < 1.5);
+			else
+				Type("drag 200 200 200 300", "wait 0.2");
+		}
+		return screen;
 	}
 
 	/// <summary>Quits as the start does: scripts are told and the PlayerPrefs are written to the data folder.</summary>
