@@ -548,7 +548,10 @@ public class DHDungeonController : DHControlBase
 			}
 			break;
 		case eID.BOSSBATTLE_TO_UI:
+			// The boss's entry takes the controls and hides the buttons, so a button held then gets no release:
+			// what the player held is let go (a held attack button would keep the hero swinging on and away).
 			isControllable = false;
+			ResetBool();
 			StopMoving();
 			SendToEnemies(eID.BOSSBATTLE_TO_UI);
 			break;
@@ -563,7 +566,8 @@ public class DHDungeonController : DHControlBase
 			m_bAutoStop = false;
 			break;
 		case eID.SET_STATND_FOR_TUTORIAL:
-			m_bPressJoystic = false;
+			// A talk stands the hero still and hides the stick and buttons: what the player held is let go.
+			ResetBool();
 			StopMoving();
 			break;
 		case eID.CLEAR_ALL_AREA:
