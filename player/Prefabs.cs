@@ -164,9 +164,10 @@ public static class Prefabs
 		Enemy("E_Skeleton_Archer", typeof(DHEnemy_Skeleton_Archer), typeof(DHEnemyAnimation), EnemyType.SKELETON_ARCHER)
 			.Has("", typeof(DHEnemySkeletonArcherFunction)).Event("", "attack01", 0.5f, "OnDefaultArrowFire", 1),
 		Enemy("Enemy_Deadman", typeof(DHEnemy_DeadMan), typeof(DHEnemyAnimation), EnemyType.DEADMAN)
-			.Event("", "attack01", 0.5f, "OnEnemyHitPlayerSkill").Event("", "attack02", 0.5f, "OnLongDistanceHitPlayerSkill"),
+			.Event("", "attack01", 0.5f, "OnEnemyHitPlayerSkill"),
+		// The undead deadman summons the dead hands (DHDeadMan_HandParent.OnSendMessageByUndead) from afar.
 		Enemy("E_UnDeadman", typeof(DHEnemy_DeadMan), typeof(DHEnemyAnimation), EnemyType.UNDEADMAN)
-			.Event("", "attack01", 0.5f, "OnEnemyHitPlayerSkill").Event("", "attack02", 0.5f, "OnLongDistanceHitPlayerSkill"),
+			.Set("", "m_eDeadmanType", eDeadmanType.LONG_DISTANCE_ATTACK).Event("", "attack01", 0.5f, "OnEnemyHitPlayerSkill").Event("", "attack02", 0.5f, "OnLongDistanceHitPlayerSkill"),
 		Enemy("E_MaskMonster", typeof(DHEnemy_MaskMonster), typeof(DHEnemyAnimation), EnemyType.MASKER)
 			.Event("", "attack01", 0.5f, "OnEnemyHitPlayerSkill"),
 		Enemy("E_SmallBomb", typeof(DHEnemy_BombMonster), typeof(DHEnemyAnimation), EnemyType.SMALL_BOMB),
