@@ -155,9 +155,9 @@ public sealed class GameRun : IDisposable
 	/// <summary>
 	/// A player's hands until `done` holds for the screen (or the steps run out); returns the screen then. A talk
 	/// waiting for a touch is tapped on (its glowing-button line touched once: the rage gauge's unlimited mode), as is
-	/// the screen while the hero or the attack button is away; else the attack button is pressed while a monster stands
-	/// within reach, the stick pushed toward the nearest monster, or with none about into the random portal once it is
-	/// open (out of it first if he stands there), else up (the way ahead).
+	/// the screen while the hero or the attack button is away; else the attack button is pressed twice while a monster
+	/// stands within reach (README's rule), the stick pushed toward the nearest monster, or with none about into the
+	/// random portal once it is open (out of it first if he stands there), else up (the way ahead).
 	/// </summary>
 	public string Fight(Func<string, bool> done, int steps = 400)
 	{
@@ -187,7 +187,8 @@ public sealed class GameRun : IDisposable
 			string drag = Nearest(screen, out distance);
 			dynamic portal = Find("DHRndDungeonPortal");
 			if (drag != null && distance < 2)
-				Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
+				for (int press = 0; press < 2; press++)
+					Type("send m_Attack_Basic OnPress true", "wait 0.9", "send m_Attack_Basic OnPress false", "wait 0.1");
 			else if (drag != null)
 				Type(drag, "wait 0.2");
 			else if (portal != null && portal.GetComponent("DHRndDungeonPortal").m_Portal.activeSelf)
