@@ -164,7 +164,12 @@ public class StageTests
 			Assert.Contains("300/300", revived);
 			Assert.DoesNotContain("You have fallen", revived);
 
-			// The monsters come back at him; the second fall offers only the way back.
+			// Pulled back out of their reach, he is followed: the monsters come back at him, and at the second fall he takes
+			// the way back.
+			double away, later;
+			GameRun.Nearest(run.Type("drag 200 200 200 100", "drag 200 200 200 100", "drag 200 200 200 100", "show"), out away);
+			GameRun.Nearest(run.Type("wait 2", "show"), out later);
+			Assert.True(away > 2 && later < away, away + " m, then " + later + " m");
 			Assert.Contains("You have fallen in battle.", run.Until(screen => screen.Contains("You have fallen in battle."), 90));
 			Assert.Contains("[DHWorldMap]", run.Type("click GotoTown", "wait 6", "show"));
 			Assert.Equal(2, run.Int("PlayerDie"));
@@ -245,6 +250,10 @@ public class StageTests
 			// Up to the monsters: the first to come near opens the tremor step (the monsters wait meanwhile).
 			Assert.Contains("Touch the Land Tremor button!", run.Fight(screen => screen.Contains("Land Tremor button")));
 			run.Type("send m_Attack_LandTremor OnPress true", "send m_Attack_LandTremor OnPress false", "wait 1");
+			// The talk stood the hero still (the drag it cut short let go): he is still beside the monster.
+			double distance;
+			GameRun.Nearest(run.Type("tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "show"), out distance);
+			Assert.InRange(distance, 0, 2);
 			Assert.False(Bool(run, "tutor_stage1"));
 			// The fifth kill fills the rage gauge: the talk of the unlimited mode, which waits for a touch of the screen.
 			Assert.Contains("Look! Your rage gauge is full.", run.Fight(screen => screen.Contains("rage gauge is full")));
