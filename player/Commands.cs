@@ -127,20 +127,13 @@ public class Commands
 	}
 
 	/// <summary>In a battle scene, one line per living monster, nearest first: its name, its HP (the gauge's fraction of
-	/// its enemy_hp) and where it stands from the hero: the ground distance and the drag on the stick that walks toward it
-	/// (DHDungeonController.GetCameraDirection turned back: the camera's level right and forward as the stick's x and y).</summary>
+	/// its enemy_hp) and where it stands from the hero: the ground distance and the drag on the stick that walks toward it.</summary>
 	void ShowMonsters()
 	{
 		DHPlayerManager hero = (DHPlayerManager)UnityEngine.Object.FindObjectOfType(typeof(DHPlayerManager));
 		if (hero == null)
 			return;
 		Vector3 at = hero.transform.position;
-		Vector3 forward = Camera.main != null ? Camera.main.transform.forward : Vector3.forward;
-		Vector3 right = Camera.main != null ? Camera.main.transform.right : Vector3.right;
-		forward.y = 0f;
-		right.y = 0f;
-		forward = forward.normalized;
-		right = right.normalized;
 		BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
 		var lines = new List<KeyValuePair<float, string>>();
 		foreach (EnemyAIBase enemy in UnityEngine.Object.FindObjectsOfType(typeof(EnemyAIBase)))
@@ -151,16 +144,30 @@ public class Commands
 			GameObject gauge = (GameObject)typeof(EnemyAIBase).GetField("m_Gauge", hidden).GetValue(enemy);
 			float hp = gauge != null ? gauge.GetComponent<UISlider>().value * max : max;
 			float dx = enemy.transform.position.x - at.x, dz = enemy.transform.position.z - at.z;
-			// The stick (x, y) whose forward * y + right * x points along (dx, dz).
-			float det = right.x * forward.z - right.z * forward.x;
-			Vector3 stick = new Vector3((dx * forward.z - dz * forward.x) / det, (right.x * dz - right.z * dx) / det, 0f).normalized;
 			float distance = Mathf.Sqrt(dx * dx + dz * dz);
 			lines.Add(new KeyValuePair<float, string>(distance, string.Format(CultureInfo.InvariantCulture,
-				"  * {0} HP {1}/{2}, {3:0.0} m, drag 200 200 {4} {5}", enemy.gameObject.name.Replace("(Clone)", ""),
-				Mathf.RoundToInt(hp), Mathf.RoundToInt(max), distance, 200 + Mathf.RoundToInt(100 * stick.x), 200 + Mathf.RoundToInt(100 * stick.y))));
+				"  * {0} HP {1}/{2}, {3:0.0} m, {4}", enemy.gameObject.name.Replace("(Clone)", ""),
+				Mathf.RoundToInt(hp), Mathf.RoundToInt(max), distance, DragToward(at, enemy.transform.position))));
 		}
 		lines.Sort((a, b) => a.Key.CompareTo(b.Key));
 		foreach (KeyValuePair<float, string> line in lines)
 			output.WriteLine(line.Value);
+	}
+
+	/// <summary>The drag on the stick that walks from one place toward another (DHDungeonController.GetCameraDirection
+	/// turned back: the camera's level right and forward as the stick's x and y).</summary>
+	public static string DragToward(Vector3 from, Vector3 to)
+	{
+		Vector3 forward = Camera.main != null ? Camera.main.transform.forward : Vector3.forward;
+		Vector3 right = Camera.main != null ? Camera.main.transform.right : Vector3.right;
+		forward.y = 0f;
+		right.y = 0f;
+		forward = forward.normalized;
+		right = right.normalized;
+		float dx = to.x - from.x, dz = to.z - from.z;
+		// The stick (x, y) whose forward * y + right * x points along (dx, dz).
+		float det = right.x * forward.z - right.z * forward.x;
+		Vector3 stick = new Vector3((dx * forward.z - dz * forward.x) / det, (right.x * dz - right.z * dx) / det, 0f).normalized;
+		return "drag 200 200 " + (200 + Mathf.RoundToInt(100 * stick.x)) + " " + (200 + Mathf.RoundToInt(100 * stick.y));
 	}
 }

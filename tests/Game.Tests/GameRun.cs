@@ -139,17 +139,12 @@ public sealed class GameRun : IDisposable
 	}
 
 	/// <summary>A drag on the joystick toward a point of the world (away from it), for the random portal, which the
-	/// screen does not list: the stick is read against the camera's forward and right, as a player looking at the
-	/// screen pushes it. The hero runs that way for the half second of the drag.</summary>
+	/// screen does not list: the start's drag toward a place, as a player looking at the screen pushes the stick. The
+	/// hero runs that way for the half second of the drag.</summary>
 	void Drag(dynamic to, bool away)
 	{
 		dynamic hero = ((dynamic)Find("Player(Clone)")).transform.position;
-		dynamic camera = ((dynamic)Call("UnityEngine.Camera", "get_main")).transform;
-		double dx = to.x - hero.x, dz = to.z - hero.z, sign = away ? -1 : 1;
-		double fx = camera.forward.x, fz = camera.forward.z, rx = camera.right.x, rz = camera.right.z;
-		double d = Math.Sqrt(dx * dx + dz * dz), f = Math.Sqrt(fx * fx + fz * fz), r = Math.Sqrt(rx * rx + rz * rz);
-		long x = (long)Math.Round(sign * 100 * (dx * rx + dz * rz) / (d * r)), y = (long)Math.Round(sign * 100 * (dx * fx + dz * fz) / (d * f));
-		Type("drag 200 200 " + (200 + x) + " " + (200 + y), "wait 0.2");
+		Type((string)commands.GetType().GetMethod("DragToward").Invoke(null, new object[] { hero, away ? hero * 2f - to : to }), "wait 0.2");
 	}
 
 	/// <summary>
