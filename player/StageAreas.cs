@@ -26,6 +26,8 @@ public static partial class SceneTable
 	const float AreaStep = 10f;
 	const float FirstAreaAhead = 3f;
 	const float TutorialFirstAreaAhead = 10f;
+	// A way point's trigger box: its side is wider than the 2 m at which auto attack stops short of the point.
+	const float WayPointSide = 5f;
 
 	// Where the spawn points of an area stand: metres ahead of its centre and to the right of the way, on
 	// the ground (Engine.GroundHeight, where the enemies walk). The first one is the boss's in the last
@@ -193,8 +195,12 @@ public static partial class SceneTable
 		float yaw = StageYaw(scene) * Mathf.Deg2Rad;
 		Vector3 ahead = new Vector3(Mathf.Sin(yaw), 0f, Mathf.Cos(yaw)), right = new Vector3(Mathf.Cos(yaw), 0f, -Mathf.Sin(yaw));
 		Root manager = R("EnemyPosManager", typeof(DHEnemyPosManager)).None("PoolManager");
-		var roots = new List<Root> { manager };
+		// The way points: one at each area's centre, whose trigger makes the next one current (WayPointNumber);
+		// once an area is clear, auto attack walks to the current one (DHDungeonController.OnAutoAttack).
+		Root wayPoints = R("WayPointManager", typeof(WayPointManager));
+		var roots = new List<Root> { manager, wayPoints };
 		var factories = new string[areas.Length];
+		var wayPointNames = new string[areas.Length];
 		for (int a = 0; a < areas.Length; a++)
 		{
 			Area area = areas[a];
@@ -204,6 +210,9 @@ public static partial class SceneTable
 				.Set("m_IsTrigger", true).Set("m_Size", new Vector3(AreaSide, AreaHeight, AreaSide))
 				.Set("nRepeat", area.Waves.Length).Set("m_bThisisBossStage", area.Boss && stage == 9);
 			roots.Add(factory);
+			wayPointNames[a] = "WayPoint_" + (a + 1);
+			roots.Add(R(wayPointNames[a], typeof(WayPoint), typeof(BoxCollider)).Under("WayPointManager").At(centre.x, centre.y, centre.z)
+				.Set("m_IsTrigger", true).Set("m_Size", new Vector3(WayPointSide, AreaHeight, WayPointSide)).Set("WayPointNumber", a + 1));
 			int points = area.Waves[0].Length;
 			var spawns = new string[points];
 			for (int p = 0; p < points; p++)
@@ -222,6 +231,7 @@ public static partial class SceneTable
 			factory.LinkAll("m_EnemyPos", spawns).LinkAll("m_EnemyObtaclePos", trap);
 		}
 		manager.LinkAll("m_EnemyFactory", factories);
+		wayPoints.LinkAll("m_WayPoint", wayPointNames);
 		return roots;
 	}
 }

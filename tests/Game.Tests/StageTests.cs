@@ -209,6 +209,20 @@ public class StageTests
 		}
 	}
 
+	// A stage cleared before offers auto attack: the hero fights what comes and walks the way points from area to area.
+	[Fact]
+	public void AutoAttackOnAClearedStageWalksTheWayAndWins()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1");
+			run.SetInt("max_normal_score1_1", 1);
+			Enter(run, "1_1");
+			run.Type("send m_AutoAttackBtn OnPress true");
+			Assert.Contains("Stage Clear", run.Until(screen => screen.Contains("Stage Clear"), 120));
+		}
+	}
+
 	[Fact]
 	public void ClearingStage5_9GoesToModeClearWhichOpensHardMode()
 	{
