@@ -485,9 +485,7 @@ public class DHMissionManager
                         bool bExplpreModeOpen = TPlayerPrefs.GetBool("ExplpreModeOpen", false);
                         if (bExplpreModeOpen == false)
                         {
-                            // The flag written here is "ExplpreModeOpe", while the one read above
-                            // is "ExplpreModeOpen".
-                            TPlayerPrefs.SetBool("ExplpreModeOpe", true);
+                            TPlayerPrefs.SetBool("ExplpreModeOpen", true);
                         }
                     }
                 }

@@ -1139,6 +1139,8 @@ public class UIGameResult : MonoBehaviour
 				// Clearing a normal stage resets the death counter that the loss branch
 				// increments.
 				TPlayerPrefs.SetInt("PlayerDie",0);
+				DHMissionManager.ChapterClearCheck();
+				DHMissionManager.WorldModeClearCount();
 				// Opens the stage DHGameLevelInfo named when this one was loaded.
 				TPlayerPrefs.SetBool(SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName, true);
 				StartCoroutine(SingltonBase<DHGlobal>.Instance.IECheckBlackList());

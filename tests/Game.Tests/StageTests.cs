@@ -194,6 +194,7 @@ public class StageTests
 			Assert.Contains("\n  " + (exp - 110) + "/240\n", result);
 			Assert.True(gold > 0);
 			Assert.Equal(11, run.Int("Reachchpter"));
+			Assert.Equal(1, run.Int("ms_all_2_0"));	// the daily stage-clear mission counts it
 
 			Assert.Contains("Gold Reward", run.Type("click OnOpenBag", "wait 3", "show"));
 			Assert.Contains("Gold\n  " + 2 * gold + "\n", run.Type("click OnGoldReward", "wait 3", "show"));
@@ -235,6 +236,7 @@ public class StageTests
 			Assert.Contains("TouchScreen", Collect(run));
 			Assert.Equal("ModeClearScene", run.Scene);
 			Assert.True(Bool(run, "hardmode_open"));
+			Assert.True(Bool(run, "ExplpreModeOpen"));	// the explore-mode achievement's flag
 			run.Type("wait 1", "tap", "wait 4");
 			Assert.Equal("DHWorldMap", run.Scene);
 			Assert.NotNull(run.Find("m_HARDMODE_CHECK_BOX"));
