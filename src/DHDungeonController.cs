@@ -679,6 +679,8 @@ public class DHDungeonController : DHControlBase
 		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 		{
 			isControllable = false;
+			// The gold picked up in the run is saved as a stage's is.
+			DHNotificationCenter.instance.PostNotification("OnPlayerGoldCoin", -100);
 			return;
 		}
 		OnEventBtnToUIManager(gameObject, eID.VICTORY_STAGE);

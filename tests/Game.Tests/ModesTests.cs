@@ -350,6 +350,11 @@ public class ModesTests
 			int kills = int.Parse(Regex.Match(end, @"Monsters defeated: (\d+)").Groups[1].Value);
 			Assert.InRange(kills, 17, 200);
 			Assert.Contains("Kill Count:" + kills, end);
+			// The gold picked up in the run is saved, as a stage's is.
+			int picked = run.Global.InGameTempGoldCoin, gold = run.Int("mygold");
+			Assert.True(picked > 0);
+			run.Type("wait 6");
+			Assert.Equal(gold + picked, run.Int("mygold"));
 			run.Type("send CrackOfTimeOK OnPress True", "wait 6");
 			Assert.Equal("DHTown_", run.Scene);
 			Assert.Equal(kills.ToString(), Store(run, "TimeAttackRanks")["Hero"]["kill_count"]);

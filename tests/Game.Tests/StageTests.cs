@@ -152,6 +152,10 @@ public class StageTests
 			Assert.Equal(0f, run.Call("UnityEngine.Time", "get_timeScale"));
 			Assert.DoesNotContain("Do you want to leave", run.Type("key escape", "wait 1", "show"));
 			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
+			// The HUD's pause button, and the pause menu's resume button.
+			Assert.Contains("Do you want to leave", run.Type("send m_PauseBtn OnPress true", "wait 2", "show"));
+			Assert.DoesNotContain("Do you want to leave", run.Type("send ResumeButton OnPress true", "wait 1", "show"));
+			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
 
 			// Up into the first area (past the tutorial's wall), then standing still among its monsters.
 			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300");
