@@ -186,7 +186,7 @@ namespace GameServer
 				// opens while the server holds any master key.
 				case "Check_RefundList.php": return (form.ContainsKey("name") ? Refunds.ContainsKey(name) : MasterKeys.Count > 0) ? "1" : "0";
 				case "Refund_GemStoreTable.php":
-					return Refunds.TryGetValue(name, out int owed) && Field(form, "refund_gem") == owed.ToString() && Refunds.Remove(name) ? Saved("1") : "0";
+					return Refunds.TryGetValue(name, out int owed) && Int(form, "refund_gem") == owed && Refunds.Remove(name) ? Saved("1") : "0";
 				case "ReceiveGiftItem.php": return Give(Gifts, name);
 				case "Check_ServerMailBox.php": return Give(Mails, name);
 				case "Check_Mission_Status.php": return MissionStatus(name);
