@@ -117,9 +117,8 @@ public class AutoRotation : MonoBehaviour,ISoundMessage
 		}
 		else if (!m_bWorkingRotate && Input.GetMouseButton(0) && m_bPushBegan)
 		{
-			// This threshold is tiny, so almost any horizontal movement after a press starts a
-			// rotation.
-			if( Mathf.Abs( m_vPushPosition.x - Input.mousePosition.x ) > 1.4e-44f )
+			// Horizontal movement beyond a few pixels after a press starts a rotation.
+			if( Mathf.Abs( m_vPushPosition.x - Input.mousePosition.x ) > 10.0f )
 			{
 				// Cleared at once so a single press triggers only one rotation.
 				m_bPushBegan = false;
