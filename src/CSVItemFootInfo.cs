@@ -1,9 +1,9 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
-/// Shared stat row for equipment tables; the helmet table uses it too. The f-fields go through
-/// float.Parse, which follows the current culture, so the decimal mark in the file must suit the
-/// device culture.
+/// Shared stat row for equipment tables; the helmet table uses it too. This table parses the
+/// f-fields with the invariant culture, so its file uses a dot decimal mark on every device.
 /// </summary>
 public struct tagPartItemRow
 {
@@ -91,17 +91,17 @@ public class CSVItemFootInfo {
 			csv_reader.getTok(0);
 			data[rows].strGrade	= csv_reader.getTok(0);
 			csv_reader.getTok(0);
-			data[rows].fAtk_Speed	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAtk_Speed	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fAtk	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAtk	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fDef	= float.Parse(csv_reader.getTok(0));
+			data[rows].fDef	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fAddHP	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAddHP	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fCriti_Rate	= float.Parse(csv_reader.getTok(0));
+			data[rows].fCriti_Rate	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fCriti_Demage_Ratio	= float.Parse(csv_reader.getTok(0));
+			data[rows].fCriti_Demage_Ratio	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			data[rows].strUIName	= csv_reader.getTok(0);
 			csv_reader.getTok(0);
@@ -109,13 +109,13 @@ public class CSVItemFootInfo {
 			csv_reader.getTok(0);
 			data[rows].iPrice	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
-			data[rows].fGetBackHP	= float.Parse(csv_reader.getTok(0));
+			data[rows].fGetBackHP	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			data[rows].iEquip_LimitLv	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
 			data[rows].iZone	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
-			data[rows].fMoveSpeed	= float.Parse(csv_reader.getTok(0));
+			data[rows].fMoveSpeed	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			
 
