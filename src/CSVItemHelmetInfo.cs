@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Helmet stats in the same row layout as the foot items, read column for column in the same order.
@@ -63,8 +64,8 @@ public class CSVItemHelmetInfo {
 		}
 
 		
-		// This must stay in the same order as tagPartItemRow's column layout. float.Parse follows
-		// the current culture.
+		// This must stay in the same order as tagPartItemRow's column layout. float.Parse uses
+		// the invariant culture.
 		for (int rows = 1; rows < Info_Row;++rows )
         {
 			data[rows].iID	= int.Parse(csv_reader.getTok(0));
@@ -73,17 +74,17 @@ public class CSVItemHelmetInfo {
 			csv_reader.getTok(0);
 			data[rows].strGrade	= csv_reader.getTok(0);
 			csv_reader.getTok(0);
-			data[rows].fAtk_Speed	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAtk_Speed	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fAtk	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAtk	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fDef	= float.Parse(csv_reader.getTok(0));
+			data[rows].fDef	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fAddHP	= float.Parse(csv_reader.getTok(0));
+			data[rows].fAddHP	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fCriti_Rate	= float.Parse(csv_reader.getTok(0));
+			data[rows].fCriti_Rate	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
-			data[rows].fCriti_Demage_Ratio	= float.Parse(csv_reader.getTok(0));
+			data[rows].fCriti_Demage_Ratio	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			data[rows].strUIName	= csv_reader.getTok(0);
 			csv_reader.getTok(0);
@@ -91,13 +92,13 @@ public class CSVItemHelmetInfo {
 			csv_reader.getTok(0);
 			data[rows].iPrice	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
-			data[rows].fGetBackHP	= float.Parse(csv_reader.getTok(0));
+			data[rows].fGetBackHP	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			data[rows].iEquip_LimitLv	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
 			data[rows].iZone	= int.Parse(csv_reader.getTok(0));
 			csv_reader.getTok(0);
-			data[rows].fMoveSpeed	= float.Parse(csv_reader.getTok(0));
+			data[rows].fMoveSpeed	= float.Parse(csv_reader.getTok(0), CultureInfo.InvariantCulture);
 			csv_reader.getTok(0);
 			
 
