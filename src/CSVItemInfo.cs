@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVItemNecklareInfo
 {	
@@ -72,23 +73,23 @@ public class CSVItemNecklareInfo
 			data[i].iID							=	int.Parse(dp.getTok(0));
 			dp.getTok(0);			
 			// int.Parse and float.Parse throw FormatException on an empty or malformed cell, which
-			// aborts loading of the whole table. float.Parse uses the current culture's number
+			// aborts loading of the whole table. float.Parse uses the invariant number
 			// format.
 			data[i].iNeedExp					= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -96,13 +97,13 @@ public class CSVItemNecklareInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 
 		}			
@@ -274,17 +275,17 @@ public class CSVItemPantsInfo
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -292,13 +293,13 @@ public class CSVItemPantsInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 
 		}			
@@ -459,17 +460,17 @@ public class CSVItemRingInfo
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -477,13 +478,13 @@ public class CSVItemRingInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 
 		}			
@@ -641,17 +642,17 @@ public class CSVItemShieldInfo
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -659,13 +660,13 @@ public class CSVItemShieldInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 		}			
 	}
@@ -823,17 +824,17 @@ public class CSVItemShoulderInfo
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -841,13 +842,13 @@ public class CSVItemShoulderInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 
 		}			
@@ -1004,17 +1005,17 @@ public class CSVItemWPInfo
 			dp.getTok(0);
 			data[i].strGrade					= dp.getTok(0);
 			dp.getTok(0);
-			data[i].fAtk_Speed					= float.Parse(dp.getTok(0));
+			data[i].fAtk_Speed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAtk						= float.Parse(dp.getTok(0));
+			data[i].fAtk						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fDef						= float.Parse(dp.getTok(0));
+			data[i].fDef						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fAddHP						= float.Parse(dp.getTok(0));
+			data[i].fAddHP						= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Rate					= float.Parse(dp.getTok(0));
+			data[i].fCriti_Rate					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
-			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0));
+			data[i].fCriti_Demage_Ratio			= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].strUIName					= dp.getTok(0);
 			dp.getTok(0);
@@ -1022,13 +1023,13 @@ public class CSVItemWPInfo
 			dp.getTok(0);
 			data[i].iPrice						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fGetBackHP					= float.Parse(dp.getTok(0));
+			data[i].fGetBackHP					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 			data[i].iEquip_LimitLv				= int.Parse(dp.getTok(0));
 			dp.getTok(0);
 			data[i].iZone 						= int.Parse(dp.getTok(0));
 			dp.getTok(0);
-			data[i].fMoveSpeed					= float.Parse(dp.getTok(0));
+			data[i].fMoveSpeed					= float.Parse(dp.getTok(0), CultureInfo.InvariantCulture);
 			dp.getTok(0);
 
 		}			
