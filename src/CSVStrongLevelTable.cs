@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVStrongLevelTable
 {
@@ -70,19 +71,19 @@ public class CSVStrongLevelTable
 		{
 			data[i].m_Num			= 	loaderRow.getTok(0);					loaderRow.getTok(0);
 			
-			data[i].HM_fEnd			= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].HM_fEnd			= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
-			data[i].Body_fEnd		= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].Body_fEnd		= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
-			data[i].SH_fEnd			= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].SH_fEnd			= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
-			data[i].WP_fEnd			= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].WP_fEnd			= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].Shield_fEnd		=	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].Shield_fEnd		=	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
-			data[i].Foot_fEnd		= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].Foot_fEnd		= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].Wing_fEnd		= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].Wing_fEnd		= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
 
 
