@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVStrongLevelUpTable
 {
@@ -70,26 +71,26 @@ public class CSVStrongLevelUpTable
 		{
 			data[i].m_Num			= 	int.Parse(loaderRow.getTok(0));			loaderRow.getTok(0);
 			
-			data[i].W_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].W_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].W_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].W_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].H_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].H_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].H_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].H_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].SH_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].SH_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].SH_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].SH_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].B_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].B_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].B_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].B_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].FT_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].FT_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].FT_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].FT_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 
-			data[i].SD_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].SD_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].SD_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].SD_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
-			data[i].WG_ATK				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].WG_DEF				= 	float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].WG_ATK				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].WG_DEF				= 	float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			
 
 
