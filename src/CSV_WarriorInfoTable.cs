@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Security;
 using UnityEngine;
 
@@ -61,33 +62,33 @@ public class CSV_WarriorInfoTable
 
 		}
 
-		// Eleven float fields follow iLevel in each row, in file column order. float.Parse follows
-		// the current culture, so how decimal cells are read depends on the device's number
-		// format.
+		// Eleven float fields follow iLevel in each row, in file column order. float.Parse uses
+		// the invariant culture, so decimal cells are read the same way whatever the device's
+		// number format.
 		for (int nRow = 1; nRow < Info_Row; nRow++)
 		{
 				
 			data[nRow].iLevel = int.Parse(WarriorInfo.getTok(0));
 			WarriorInfo.getTok(0);
-			data[nRow].fAtk  = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fAtk  = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fDef= float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fDef= float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fHP  = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fHP  = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fNeed_EXP =float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fNeed_EXP =float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fCritiDmg = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fCritiDmg = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fGetBackHP = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fGetBackHP = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fCritiRatio  = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fCritiRatio  = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fGetBackMP = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fGetBackMP = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fMP = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fMP = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
-			data[nRow].fMoveSpeed = float.Parse(WarriorInfo.getTok(0));
+			data[nRow].fMoveSpeed = float.Parse(WarriorInfo.getTok(0), CultureInfo.InvariantCulture);
 			WarriorInfo.getTok(0);
 
 		}
