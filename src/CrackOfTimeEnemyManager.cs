@@ -44,6 +44,10 @@ public class CrackOfTimeEnemyManager : MonoBehaviour {
 
 	static private Dictionary<string,int> cvp;
 
+	void OnDestroy()	{
+		Destroy();
+	}
+
 	void Destroy()	{
 		this.stringListArray	= null;
 		this.stringList		= null;
