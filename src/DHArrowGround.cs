@@ -22,6 +22,11 @@ public class DHArrowGround : MonoBehaviour
 		DHNotificationCenter.instance.RemoveObserver(this, "OnWorkingArrow");
 	}
 	
+	private void OnDestroy()
+	{
+		Destroy();
+	}
+	
 	public	Transform	m_Arrow;
 	// Use this for initialization
 	void Start ()
