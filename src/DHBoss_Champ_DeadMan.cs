@@ -202,7 +202,6 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 		Destroy(m_Gauge);
 		m_Gauge = null;
 		
-		Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 		
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
