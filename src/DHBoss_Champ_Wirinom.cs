@@ -223,7 +223,6 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
         // destroyed here explicitly.
         UnityEngine.Object.Destroy(this.m_Gauge);
         this.m_Gauge = null;
-        UnityEngine.Object.Destroy(this.m_DHDungeonPoolManager);
         this.m_DHDungeonPoolManager = null;
         // Removing with a new delegate works because delegate equality compares target and method,
         // so the handlers added in AddEvent and Initialize are removed here.
