@@ -21,7 +21,6 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
     {
         Destroy(m_Gauge);
         m_Gauge = null;
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         // These unsubscriptions mirror the subscriptions in AddEvent. Without them the sound
         // manager and player controller would keep delegates pointing at this destroyed object.
@@ -621,7 +620,7 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
             {
                 // This check uses double the attack range, which gives a margin so the boss does
                 // not flip between states at the edge.
-                if ((OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude < _minAttackEffectRangeSquared * 2.0f)
+                if ((OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude > _minAttackEffectRangeSquared * 2.0f)
                 {
                     if (eCurrentState == EnemyState.ATTACKING && !m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) && !m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK02))
                     {
