@@ -198,7 +198,6 @@ public class DHBoss_Middle_Goat : EnemyAIBase
         GameObject.Destroy(m_Gauge);
         m_Gauge = null;
 
-        GameObject.Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         // These unsubscribe the handlers added in AddEvent and elsewhere, so the managers do not
