@@ -207,7 +207,6 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
         Destroy(m_Gauge);
         m_Gauge = null;
 
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         // Unhooks the events added in AddEvent so the player controller and sound manager do not
