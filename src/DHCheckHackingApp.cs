@@ -78,7 +78,7 @@ public class DHCheckHackingApp : MonoBehaviour
                 if (monthValue > 0)
                 {
                     DHMissionManager.SetMonthMissionTime();
-                    StartCoroutine(IEResetMission(1));
+                    StartCoroutine(IEResetMission(3));
                 }
             }
         }
