@@ -60,13 +60,13 @@ public class DHCrackOfDiamond : MonoBehaviour {
     }
     
 		/// <summary>
-		/// The effect goes under this object's parent, which is hidden one frame later; disabling
+		/// The effect is placed beside this object's parent, which is hidden one frame later; disabling
 		/// the collider first stops a second trigger.
 		/// </summary>
 		IEnumerator OnCrackOfDiamondUp ()
 		{
-			GameObject m_GoldPoint = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("FX/FX_CrackOfDiamond"), Vector3.zero, Quaternion.identity);
-			m_GoldPoint.transform.parent = gameObject.transform.parent;
+			GameObject m_GoldPoint = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("FX/FX_CrackOfDiamond"), transform.position, Quaternion.identity);
+			m_GoldPoint.transform.parent = gameObject.transform.parent.parent;
 			m_GoldPoint.SetActive(true);
 			gameObject.GetComponent<BoxCollider>().enabled = false;
 			DHNotificationCenter.instance.PostNotification("OnMessageToPlayer",eID.GET_CRACK_OF_DIAMOND);
