@@ -40,7 +40,7 @@ public class DHEnemySkeletonArcherFunction : MonoBehaviour {
             go.GetComponent<DHEnemyArcherFire>().SetDirection(m_LeftFinger.forward, DHUIScene.DungeonManager.m_PlayerList[(int)DHGlobal.g_CurrentPlayerIndex].transform , transform);
             // Damage comes from the skeleton archer component on this object, so that component
             // must be present here.
-            go.GetComponent<DHEnemyArcherFire>().SetDemage(((Transform)m_Transform).GetComponent<DHEnemy_Skeleton_Archer>().m_DistanceDemage);
+            go.GetComponent<DHEnemyArcherFire>().SetDemage(transform.GetComponent<DHEnemy_Skeleton_Archer>().m_DistanceDemage);
         }
     }
     
