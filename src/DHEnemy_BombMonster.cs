@@ -172,7 +172,6 @@ public class DHEnemy_BombMonster : EnemyAIBase
 		Destroy(m_Gauge);
 		m_Gauge = null;
 		
-		Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 
 		// Unsubscribes the same handlers added in AddEvent so the destroyed enemy is not called
