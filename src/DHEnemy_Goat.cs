@@ -72,7 +72,7 @@ public class DHEnemy_Goat : EnemyAIBase
 			foreach (Material material2 in this.objSkinMeshRender.renderer.materials)
 			{
 				// When not blinking, the outline shader goes only on enemies inside the attack
-				// area. Other enemies keep their current shader and only get specular values.
+				// area. Other enemies get the original shader back with specular values.
 				if (this.m_isInArea)
 				{
 					material2.shader = this.OutLineshader;
@@ -81,6 +81,7 @@ public class DHEnemy_Goat : EnemyAIBase
 				}
 				else
 				{
+					material2.shader = this.originshader;
 					material2.SetFloat("Shininess", 0.6f);
 					material2.SetColor("_SpecColor", new Color(0f, 0f, 0f, 1f));
 				}
@@ -188,7 +189,6 @@ public class DHEnemy_Goat : EnemyAIBase
 		// removal compares target and method, not the instance.
 		UnityEngine.Object.Destroy(this.m_Gauge);
 		this.m_Gauge = null;
-		UnityEngine.Object.Destroy(this.m_DHDungeonPoolManager);
 		this.m_DHDungeonPoolManager = null;
 		base.OnEventSound -= new EnemyAIBase.eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= new DHControlBase.eIDDelegate(OnEventEnemy);
