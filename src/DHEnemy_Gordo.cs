@@ -158,7 +158,6 @@ public class DHEnemy_Gordo : EnemyAIBase
         Destroy(m_Gauge);
         m_Gauge = null;
 
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
