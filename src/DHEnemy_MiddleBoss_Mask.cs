@@ -207,8 +207,6 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 		
 		m_Gauge = null;
 
-		Destroy(m_DHDungeonPoolManager);
-		
 		m_DHDungeonPoolManager = null;
 		
 		// These unsubscriptions mirror the ones in AddEvent, so the player controller and sound
