@@ -151,7 +151,6 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase {
     private void OnDestroy() {
         Destroy(m_Gauge);
         m_Gauge = null;
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;
@@ -212,6 +211,7 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase {
         if (eCurrentState != EnemyState.BOSS_SHOW) {
             SetNextState(EnemyState.IDLE, 2);
             NextState();
+            yield break;
         }
         // While in APPEAR, the intro coroutine is restarted every frame until the state changes.
         while (eCurrentState == EnemyState.APPEAR) {
