@@ -193,7 +193,6 @@ public class DHEnemy_Skeleton_Archer : EnemyAIBase
 	{
 		Destroy(m_Gauge);
 		m_Gauge = null;
-		Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 		// Removes the handlers added in AddEvent so the managers hold no reference to this
 		// destroyed enemy.
@@ -283,7 +282,7 @@ public class DHEnemy_Skeleton_Archer : EnemyAIBase
 				// polling each frame.
 				if(enemyDistance < _minAttackEffectRangeSquared)
 					SetNextState(EnemyState.ATTACKING,12);
-				else if(enemyDistance > _idleDistanceSquared)
+				else if(enemyDistance > _idleDistanceSquared && enemyDistance <= _moveDistanceSquared)
 				{
 					SetNextState(EnemyState.FOLLOWING,4);
 					yield return new WaitForEndOfFrame();
