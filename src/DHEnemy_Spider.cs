@@ -213,6 +213,7 @@ public float gravity = 8.0f;
 	// In a boss zone the spider gives up the chase beyond about 6.3 units (40 squared) instead of
 	// about 22.4.
 	_moveDistanceSquared =40.0f;
+	_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 	}	
 	}
 	void OnDestroy() 
