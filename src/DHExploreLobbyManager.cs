@@ -195,11 +195,19 @@ using UnityEngine;
         {
             Chapter_Index++;
             // Clamps to g_iUIGridCount, which ResetListCount sets to (nCountToTal / 4) + 1; until
-            // OnFinisiList arrives that global keeps whatever an earlier scene left in it. If it
-            // exceeds 30, ChapterPosition[Chapter_Index - 1] reads past the array.
+            // OnFinisiList arrives that global keeps whatever an earlier scene left in it. The
+            // index is also kept between 1 and the length of ChapterPosition.
             if ( Chapter_Index >= SingltonBase<DHGlobal>.Instance.g_iUIGridCount )
             {
                 Chapter_Index = SingltonBase<DHGlobal>.Instance.g_iUIGridCount;
+            }
+            if (Chapter_Index > ChapterPosition.Length)
+            {
+                Chapter_Index = ChapterPosition.Length;
+            }
+            if (Chapter_Index < 1)
+            {
+                Chapter_Index = 1;
             }
             m_iuCounttext.text = "(" + Chapter_Index + "/" + SingltonBase<DHGlobal>.Instance.g_iUIGridCount + ")";
 
