@@ -52,10 +52,15 @@ public class DHFPSCamera : MonoBehaviour
 		DHNotificationCenter.instance.RemoveObserver(this, "OnEventZoomInOut");
 	}
 	
+	void OnDestroy()
+	{
+		Destroy();
+	}
+	
 	//---------------------------------  카메라 초기화 -------------------------------------------//
 	void Start() 
 	{
-		// Registers for zoom and effect events; the matching removal is in Destroy.
+		// Registers for zoom and effect events; the matching removal is in OnDestroy.
 		DHNotificationCenter.instance.AddObserver(this, OnEventZoomInOut, "OnEventZoomInOut");	
 		// ----- 초기화 ---------//
 		if(target == null)
@@ -744,20 +749,15 @@ public class DHFPSCamera : MonoBehaviour
 		{			
 			return;
 		}
-		// These fixed values are written every frame, so any height, g_x, g_y or defDistance set
-		// by DefaultSettup or a zoom coroutine is overwritten before the next render.
-		height = 1.8f;
-		g_x = 24.6f;
-		g_y = 13.4f;
-		defDistance = 4.0f;
 		// Publishes the angle globally each frame so other systems read the same g_x the camera
 		// uses.
 		SingltonBase<DHGlobal>.Instance.g_x = g_x;
 		
 		Quaternion rotation = Quaternion.Euler(g_y, g_x, 0);
 		
-		// Camposition is never assigned in this class, so the camera sits at whatever value it
-		// holds rather than following the target's position.
+		// Camposition orbits the target's position, defDistance back and height up along the
+		// rotation above.
+		Camposition = rotation * new Vector3(0.0f, height, -defDistance) + target.position;
 		_myTransform.position = Camposition;
 		// Rotation is copied from the target's localRotation, so it only matches the world
 		// rotation when the target has no rotated parent; the Euler rotation built above is not
