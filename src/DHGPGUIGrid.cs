@@ -118,7 +118,7 @@ public class DHGPGUIGrid : MonoBehaviour
                 else
                 {
                     //끝줄짜루기
-                    string strRankscore = strScore.Substring(strScore.Length - 2, 2);
+                    string strRankscore = strScore.Substring(Mathf.Max(0, strScore.Length - 2));
                     gameoj.GetComponent<DHElelementGPG>().m_sprFace.spriteName = "helmet_" + strRankscore;
                 }
             }
@@ -135,7 +135,7 @@ public class DHGPGUIGrid : MonoBehaviour
             else
             {
                 //끝줄짜루기
-                string strRankscore = strScore.Substring(strScore.Length - 2, 2); 
+                string strRankscore = strScore.Substring(Mathf.Max(0, strScore.Length - 2)); 
                 gameoj.GetComponent<DHElelementGPG>().m_sprFace.spriteName = "helmet_" + strRankscore;
                 
             }

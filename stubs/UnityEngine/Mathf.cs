@@ -22,6 +22,7 @@ namespace UnityEngine
 
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
 
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
