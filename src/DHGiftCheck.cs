@@ -66,6 +66,12 @@ public class DHGiftCheck : MonoBehaviour {
                 m_uiStateMsg.text = "Connect Server...";
                 yield return null;
             }
+            if (!webRequest.isDone)
+            {
+                m_uiStateMsg.text = "Connect Error";
+                webRequest.Dispose();
+                yield break;
+            }
             Debug.Log("webRequest.text:" + webRequest.text);
 
 
