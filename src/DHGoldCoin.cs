@@ -44,12 +44,15 @@ public class DHGoldCoin : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider staying in the trigger counts, with no tag check; m_InbEnter keeps it to one
+    /// Only the player staying in the trigger counts; m_InbEnter keeps it to one
     /// payout.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        MoveScene(true);
+        if (other.tag == "Player")
+        {
+            MoveScene(true);
+        }
     }
 
     void OnTriggerExit(Collider other)
