@@ -42,12 +42,12 @@ public class DHItemUIGridEquipMent : MonoBehaviour {
 		// All five S-class labels read the same table entry.
 		m_uiSClass1.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS ).Replace("\\n", "\n");
 		m_uiSClass2.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS ).Replace("\\n", "\n");
-		// From here on, labels show the table text as stored, so any backslash-n pairs stay as
-		// written.
-		m_uiSClass3.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS );
-		m_uiSClass4.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS );
-		m_uiSClass5.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS );
+		m_uiSClass3.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS ).Replace("\\n", "\n");
+		m_uiSClass4.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS ).Replace("\\n", "\n");
+		m_uiSClass5.text = m_DHItemShopLoadText.GetList(eItemShoptxt.YOUCANGET_S_CLASS ).Replace("\\n", "\n");
 
+		// After the S-class labels, labels show the table text as stored, so any backslash-n pairs stay as
+		// written.
 		m_uiSCassA_B.text = m_DHItemShopLoadText.GetList(eItemShoptxt.GET_A_B_GRADE );
 		m_uiSCClassA_B_Wing.text = m_DHItemShopLoadText.GetList(eItemShoptxt.RND_WING_SELECT );
 
