@@ -45,7 +45,7 @@ public class DHJumpToFront : MonoBehaviour {
             fSpeed = Mathf.Lerp(fSpeed, 0.0f, ft + Time.deltaTime * 0.8f);
 			rigidbody.velocity = dir * fSpeed;
             
-			if(animation.IsPlaying("walk"))
+			if(!animation.IsPlaying("walk"))
 			{
 				animation.Play("walk");
 			}
