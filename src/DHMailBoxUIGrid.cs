@@ -102,14 +102,14 @@ public class DHMailBoxUIGrid : MonoBehaviour
         UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
         gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
         // Whole days and whole hours left; the hour figure is then cut to what is left after the
-        // days, for up to two days only.
+        // days.
         int num2 = num / 3600 / 24;
         int num3 = num / 3600;
-        // With two days left the hours are shown as 0, and with three or more days the full hour
-        // total is shown, e.g. 200000 s gives 2 days 0 hours where 55 hours are left.
-        if (num2 == 2)
+        // With two or more days left the hours beyond the whole days are shown, e.g. 200000 s
+        // gives 2 days 7 hours.
+        if (num2 >= 2)
         {
-            num3 = 0;
+            num3 -= num2 * 24;
         }
         else if (num2 == 1)
         {
@@ -169,9 +169,9 @@ public class DHMailBoxUIGrid : MonoBehaviour
         gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
         int num2 = num / 3600 / 24;
         int num3 = num / 3600;
-        if (num2 == 2)
+        if (num2 >= 2)
         {
-            num3 = 0;
+            num3 -= num2 * 24;
         }
         else if (num2 == 1)
         {
