@@ -102,6 +102,7 @@ public class DHMobileBloom : MonoBehaviour
 
     public void OnThunders()
     {
+        enabled = true;
         StartCoroutine("OnThunder");
     }
     /// <summary>
