@@ -104,16 +104,16 @@ public class DHMoveFireAI : DHAIEquipBase
             {
                 if (agent.enabled)
                 {
-                    // These destinations are direction vectors used as world positions, so the
-                    // agent heads to points about one unit from the world origin.
-                    agent.SetDestination(m_Transform.right);
+                    // These destinations are direction vectors added to the hazard's position, so
+                    // the agent heads to points about one unit from where it stands.
+                    agent.SetDestination(m_Transform.position + m_Transform.right);
                 }
             }
             else
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(-m_Transform.right);
+                    agent.SetDestination(m_Transform.position - m_Transform.right);
                 }
             }
 
@@ -125,14 +125,14 @@ public class DHMoveFireAI : DHAIEquipBase
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(-targetPlayer.right);
+                    agent.SetDestination(m_Transform.position - targetPlayer.right);
                 }
             }
             else
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(targetPlayer.right);
+                    agent.SetDestination(m_Transform.position + targetPlayer.right);
                 }
             }
 
@@ -142,14 +142,14 @@ public class DHMoveFireAI : DHAIEquipBase
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(-m_Transform.forward);
+                    agent.SetDestination(m_Transform.position - m_Transform.forward);
                 }
             }
             else
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(m_Transform.forward);
+                    agent.SetDestination(m_Transform.position + m_Transform.forward);
                 }
             }
 
@@ -161,14 +161,14 @@ public class DHMoveFireAI : DHAIEquipBase
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(targetPlayer.forward);
+                    agent.SetDestination(m_Transform.position + targetPlayer.forward);
                 }
             }
             else
             {
                 if (agent.enabled)
                 {
-                    agent.SetDestination(-targetPlayer.forward);
+                    agent.SetDestination(m_Transform.position - targetPlayer.forward);
                 }
             }
 
