@@ -175,9 +175,11 @@ public class DHPetCrocodile :PetAIBase
             {
                 this.SetNextState(PetState.IDLE, 4);
                 NextState(0);
+                yield break;
             }
             yield return new WaitForEndOfFrame();
         }
+        NextState(0);
     }
 
     //
