@@ -24,6 +24,9 @@ public class DHPlaneFXManager : MonoBehaviour {
 	public Color tempColor;
 	private int TextureLength;
 	
+	void OnDestroy() {
+		Destroy();
+	}
 	void Destroy() {
 		if(m_bAIPlayer == false)
 			DHNotificationCenter.instance.RemoveObserver(this,"OnSequencFX");
