@@ -64,7 +64,7 @@ public class DHPlayerAIEquipment : DHPlayerEquipBase
     public void SetEquipment()
     {
         // The enum value is used directly as the list index, so PlayerLists must be ordered by
-        // ePlayerAI_UNIQUE. Only Count > 0 is checked, so a shorter list fails here.
+        // ePlayerAI_UNIQUE. A list too short to hold this slot leaves every slot at "NONE".
         int Index = (int)m_ePlayerAI_Unique;
 
         string head = "NONE";
@@ -78,7 +78,7 @@ public class DHPlayerAIEquipment : DHPlayerEquipBase
         string footNormal = "NONE";
 
         // With no saved companions, every slot stays "NONE" and receives its default piece.
-        if (SingltonBase<DHGlobal>.Instance.PlayerLists.Count > 0)
+        if (SingltonBase<DHGlobal>.Instance.PlayerLists.Count > Index)
         {
             if (SingltonBase<DHGlobal>.Instance.PlayerLists[Index].HelmetLV > 0)
             {
