@@ -474,7 +474,7 @@ public class DHPlayerAIManager : MonoBehaviour
                yield return new WaitForEndOfFrame();
                // The hit reaction lasts one frame. The state then moves to ATTACK, and the blink
                // is turned off before that state starts.
-               SetNextState(ePlayAIState.ATTACK, 5);
+               if (eCurrentState != ePlayAIState.DIE) SetNextState(ePlayAIState.ATTACK, 5);
             }
 
             yield return new WaitForEndOfFrame();
@@ -510,6 +510,7 @@ public class DHPlayerAIManager : MonoBehaviour
        {                    
             if (targetEnemy == null)
             {
+                agent.Resume();
                 SetNextState(ePlayAIState.FOLLOW, 5);
             }
             else 
@@ -581,7 +582,7 @@ public class DHPlayerAIManager : MonoBehaviour
                     m_SwordBase.OnSKillWorkingAI(eID.ATTACK_WHIRL_WIND_END);
                     m_PlaneFXManager.PlayWhirlWindFXAI(eID.ATTACK_WHIRL_WIND_END);
                     nProcessAnimation = 0;
-                    SetNextState(ePlayAIState.IDLE, 55);
+                    if (eCurrentState != ePlayAIState.DIE) SetNextState(ePlayAIState.IDLE, 55);
                 }
                 else if(nProcessAnimation == 4)
                 {
@@ -590,7 +591,7 @@ public class DHPlayerAIManager : MonoBehaviour
                     m_SwordBase.OnSKillWorkingAI(eID.ATTACK_SECOND_SKILL);
                     yield return new WaitForSeconds(m_PlayerAIAnimation.GetAnimTime(ePLAYER_AI_Animation.SKILL) * 0.25f);
                     nProcessAnimation = 0;
-                    SetNextState(ePlayAIState.IDLE, 55);
+                    if (eCurrentState != ePlayAIState.DIE) SetNextState(ePlayAIState.IDLE, 55);
                 }
                 else if (nProcessAnimation == 5)
                 {
@@ -599,7 +600,7 @@ public class DHPlayerAIManager : MonoBehaviour
                     m_SwordBase.OnSKillWorkingAI(eID.ATTACK_SD_DASH_SKILL);
                     yield return new WaitForSeconds(m_PlayerAIAnimation.GetAnimTime(ePLAYER_AI_Animation.ATK_SHIELD) * 0.3f);
                     nProcessAnimation = 0;
-                    SetNextState(ePlayAIState.IDLE, 55);
+                    if (eCurrentState != ePlayAIState.DIE) SetNextState(ePlayAIState.IDLE, 55);
                 }
                   
                 // Distances are refreshed on alternate passes, enemy then player, so the value
@@ -635,8 +636,9 @@ public class DHPlayerAIManager : MonoBehaviour
                     AttackCount = 0;
                 }
 
-                if (distancePetToEnemy > _AttackDistanceSquared)
+                if (distancePetToEnemy > _AttackDistanceSquared && eCurrentState != ePlayAIState.DIE)
                 {
+                    agent.Resume();
                     SetNextState(ePlayAIState.CLOSE_TO_ENEMY, 55);
                 }
                 yield return new WaitForEndOfFrame();

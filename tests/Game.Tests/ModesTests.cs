@@ -162,12 +162,13 @@ public class ModesTests
 	{
 		using (var run = new GameRun())
 		{
-			ToTown(run);
-			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "send m_objButton#1 OnClick", "wait 1",
+			ToTown(run, "max_normal_score10_9");
+			run.Type("click OnBossRaid", "click OnJoinGame", "wait 6", "send m_objButton#2 OnClick", "wait 1",
 				"send BossRaidElement(Clone)#1 OnClick", "send BossRaidElement(Clone)#3 OnClick", "click OnGotoBossRaid", "wait 6");
-			Assert.Equal("DHBossRaid1_1", run.Scene);
-			// The hero (level 1) walks up to the boss whenever it is out of its reach, and does not fight back: it beats
-			// him down, and the camera's zoom on him posts the loss.
+			Assert.Equal("DHBossRaid2_5", run.Scene);
+			// The last raid (the second open button), far above the party: its champion outlasts the level-1 allies, which
+			// fight beside the hero and would win the first raid. The hero (level 1) walks up to the boss whenever it is
+			// out of its reach, and does not fight back: it beats him down, and the camera's zoom on him posts the loss.
 			for (int i = 0; i < 60 && !run.Showing("m_LoseBossRaidPopUp"); i++)
 			{
 				double distance;
