@@ -109,7 +109,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 
 	IEnumerator DIE_STATE()
 	{	
-		OnEventPlayerAnimSound(this.gameObject, eID.PLAYER_WALK_STOP);
+		if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject, eID.PLAYER_WALK_STOP);
 		PlayAnimation(m_AnimationCurrent);
 		yield return new WaitForSeconds( 0.5f);
 	}
@@ -223,7 +223,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 			DHNotificationCenter.instance.PostNotification("OnSKillWorking", eID.RESET_ENEMY_HIT_COUNT);
 			DHNotificationCenter.instance.PostNotification("OnEventZoomInOut", eID.WARRIOR_RUN);
 			DHNotificationCenter.instance.PostNotification("OnSKillWorking", eID.RESET_SWORD_COLLIDER);
-			OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK);
+			if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK);
 			
 			// One footstep plays on entry and the next at 0.65 s. After that one plays every 0.5
 			// s: at 0, 0.65, 1.15, 1.65 s and so on.
@@ -232,7 +232,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 			{
 				PlayAnimation(m_AnimationCurrent);
 				if((fTime -Time.time ) < 0 ){
-					OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK);
+					if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK);
 					fTime = Time.time + 0.5f;
 				}
 				yield return new WaitForEndOfFrame();
@@ -427,7 +427,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 				SingltonBase<DHGlobal>.Instance.m_bWhileWind = true;
 				m_AnimationCurrent = AnimationID.ATTACK_WHIRLWINDING_LOOP;
 				PlayAnimation(AnimationID.ATTACK_WHIRLWINDING_LOOP);
-				OnEventPlayerAnimSound(this.gameObject, eID.ATTACK_WHIRL_WIND);
+				if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject, eID.ATTACK_WHIRL_WIND);
 				DHNotificationCenter.instance.PostNotification("OnSKillWorking", eID.ATTACK_WHIRL_WIND);
 				DHNotificationCenter.instance.PostNotification("OnSequencFX", eID.ATTACK_WHIRL_WIND);
 				
@@ -447,7 +447,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 			// The global flag is cleared here as well, for the cancel path where the spin loop
 			// never ran.
 			SingltonBase<DHGlobal>.Instance.m_bWhileWind = false;
-			OnEventPlayerAnimSound(this.gameObject, eID.ATTACK_WHIRL_WIND_END);
+			if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject, eID.ATTACK_WHIRL_WIND_END);
 			DHNotificationCenter.instance.PostNotification("OnPlayerMovingStop", null);
 			DHNotificationCenter.instance.PostNotification("OnSKillWorking", eID.ATTACK_WHIRL_WIND_END);
 			
@@ -467,7 +467,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 	}
 	
 	public float GetAnimTime(AnimationID InAnimationCurrent){
-		return m_objAnimatonClip.animation[m_strArrayAnimName[(int)m_AnimationCurrent]].length;
+		return m_objAnimatonClip.animation[m_strArrayAnimName[(int)InAnimationCurrent]].length;
 	}
 	
 	
@@ -478,7 +478,7 @@ public class DHPlayerAnimation : DHState, IPlayer{
 		if(m_bAnimationing == false){
 			m_bAnimationing = true;
 			
-			OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK_STOP);
+			if (OnEventPlayerAnimSound != null) OnEventPlayerAnimSound(this.gameObject  , eID.PLAYER_WALK_STOP);
 			DHNotificationCenter.instance.PostNotification("OnEventZoomInOut", eID.WARRIOR_BATTLE);
 			int nProcessAnimation = 0;
 			while(m_eState == StateAnim.ATTACK_RND)
