@@ -580,30 +580,30 @@ public class DHPlayerEquiptment : DHPlayerEquipBase
 
 	/// <summary>
 	/// Adds glow only for SSR grade. Any other grade returns without touching m_FX1 to m_FX3, so
-	/// glow already created stays where it is. Weapon and shield share these three fields, so
-	/// equipping an SSR part destroys the FX created for the other one.
+	/// glow already created stays where it is. Weapon and shield share these three fields, but
+	/// only FX under the same mount are destroyed here, so the other part keeps its glow.
 	/// </summary>
 	void SetEquipmentFx(eParts InPart, Transform Root , int IniGrade , int IniZone)
 	{
 		if (IniGrade == (int)ITEM_GRADE.SSR)
 		{
-			if (m_FX1 != null)
+			if (m_FX1 != null && m_FX1.transform.parent == Root)
 			{
 				Destroy(m_FX1);
-				m_FX1 = null;
 			}
+			m_FX1 = null;
 
-			if (m_FX2 != null)
+			if (m_FX2 != null && m_FX2.transform.parent == Root)
 			{
 				Destroy(m_FX2);
-				m_FX2 = null;
 			}
+			m_FX2 = null;
 
-			if (m_FX3 != null)
+			if (m_FX3 != null && m_FX3.transform.parent == Root)
 			{
 				Destroy(m_FX3);
-				m_FX3 = null;
 			}
+			m_FX3 = null;
 
 			bool bBlood = false;
 
