@@ -88,6 +88,10 @@ public class DHPlayerManager : MonoBehaviour
 		// Stops the notification center from calling OnStartHeat on this component.
 		DungeonDLL.DHNotificationCenter.instance.RemoveObserver(this, "OnStartHeat");
 	}
+	private void OnDestroy ()
+	{
+		Destroy();
+	}
 	private void Awake () 
 	{
 		// Sets bThisisTown and finds the UI manager that GetMessageFromEnemy uses to update HP.
@@ -337,7 +341,7 @@ public class DHPlayerManager : MonoBehaviour
 
 		float fDemage = DHCharacterInfo.PlayerDef(fDamageFormEnemy, false);
 
-		DHGlobal.Instance.g_CharactorInfo[0].fHP = DHGlobal.Instance.g_CharactorInfo[0].fHP - fDemage;
+		DHGlobal.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].fHP = DHGlobal.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].fHP - fDemage;
 	}
 	//reset information char, reset HP, MP
 	public void ResetPlayer()
