@@ -70,7 +70,7 @@ public class DHPoolBase : MonoBehaviour
 					obj.transform.parent = parent.transform;
 					obj.SetActive(false);
 				}
-				PoolList.Add(IneID ,obj);	
+				PoolList[IneID] = obj;	
 				return true;
 			}	
 		}			
