@@ -75,8 +75,8 @@ public class DHPopUp_ClassUpStart : DHPopUpBase//스트롱 팝업 대신.
 		eItemClass eClass = DHReInforce.GetEquipmentClass(this.eCurrentParts,this.iCurrentSlot_Index,DHReInforce.g_bAttachEquip);
 //강화에 필요한 골드 가져오기
 		int iMygold = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("mygold");
-		// Cost depends on both class and level of the piece.
-		int iNeedGold = DHReInforce.GetReInforceNeedGold(eClass,iLvl);
+		// Cost depends on the class, looked up at level iMAX+1 as shown in the pop-up.
+		int iNeedGold = DHReInforce.GetReInforceNeedGold(eClass,iMAX+1);
 		//강화에 필요한 골드가 모자른다면 젬샾으로 가게한다.
 		if(iMygold - iNeedGold < 0)
 		{
