@@ -726,9 +726,15 @@ public class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
 			atkValue = DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].Item_Atk + DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].fAtk_GY;
 			defValue = DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].Item_Def + DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].fDef_GY;
 			itemValue = atkValue;
-			// The worn ring is always compared by its attack keys, even when the selected ring's
-			// main stat turns out to be defence.
-			equippedValue = TPlayerPrefs.GetFloat("W_RG_Atk", 0f) + TPlayerPrefs.GetFloat("W_RG_Atk_GY", 0f);
+			// The worn ring is compared by the same stat as the selected ring's main stat.
+			if (defValue > atkValue)
+			{
+				equippedValue = TPlayerPrefs.GetFloat("W_RG_Def", 0f) + TPlayerPrefs.GetFloat("W_RG_Def_GY", 0f);
+			}
+			else
+			{
+				equippedValue = TPlayerPrefs.GetFloat("W_RG_Atk", 0f) + TPlayerPrefs.GetFloat("W_RG_Atk_GY", 0f);
+			}
 			this.showEquipmentAttachLv(DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].iEquipLimitLV);
 			if (DHGlobal.Instance.g_Aquired_SlotList[playerOrder].SlotPartItem_Ring[this.iCurrentSlot_Index].Item_Def <= 0f)
 			{
