@@ -78,6 +78,8 @@ public class DHPurse : MonoBehaviour {
 			
 			m_bWaiting = false;
 		
+			if(bDestory)
+				yield break;
 			// The ghost appears 0.5 above the purse, under the same parent, with the same part.
 			GameObject objGhost = (GameObject)Instantiate(m_DHDungeonPoolManager.GetObjectList(eID.OBJ_PURSE_GHOST),m_Transform.position + new Vector3(0.0f,0.5f,0.0f),Quaternion.identity);
 			
@@ -112,6 +114,8 @@ public class DHPurse : MonoBehaviour {
 				fscale = Mathf.Lerp(1.0f,1.35f,ft += Time.deltaTime*2.0f);
 				yield return new WaitForEndOfFrame();
 			}
+			if(bDestory)
+				yield break;
 			
 			m_bWaiting = false;
 			
