@@ -406,7 +406,7 @@ public class DHRankmanager : MonoBehaviour {
                             playerlist[i].PlayerLv = int.Parse(Rank[9]);
                             playerlist[i].atk_score = int.Parse(Rank[10]);
                             playerlist[i].def_score = int.Parse(Rank[11]);
-                            playerlist[i].fHP = float.Parse(Rank[12]);
+                            playerlist[i].fHP = float.Parse(Rank[12], System.Globalization.CultureInfo.InvariantCulture);
                             playerlist[i].best_chp = int.Parse(Rank[13]);
                             playerlist[i].best_secondtime = int.Parse(Rank[14]);
                             playerlist[i].pet = int.Parse(Rank[15]);
