@@ -35,7 +35,7 @@ public class DHRotationMenu : MonoBehaviour {
 
 		m_ColliderPosition = new Vector3(0f, 0.88f, 0f);
 	
-		if( m_Collider == null )
+		if( !(m_Collider is BoxCollider) )
 			m_Collider = gameObject.AddComponent<BoxCollider>();
 		// Reassigned from the BoxCollider so the cast below holds; a non-box collider assigned in
 		// the Inspector ends up replaced.
