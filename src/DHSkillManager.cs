@@ -915,6 +915,13 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 			}
 			break;
 			
+			case 3 :
+			{
+				m_Explain.text = m_skilltext.GetRestString(iDmg , iCooltime,iMp) + "\n\n"
+					+ m_skilltext.GetList(eSkillTxt.ACTIVE_SKILL_3_4).Replace("\\n","\n");
+			}
+			break;
+			
 			case 4 :
 			{
 				m_Explain.text = m_skilltext.GetRestString(iDmg , iCooltime,iMp) + "\n\n"

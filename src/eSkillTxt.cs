@@ -34,6 +34,7 @@ public enum eSkillTxt
     ACTIVE_SKILL_3_1,
     ACTIVE_SKILL_3_2,
     ACTIVE_SKILL_3_3,
+    ACTIVE_SKILL_3_4,
     ACTIVE_SKILL_3_5,
     SKILL_ROLL,
     ACTIVE_SKILL_4_1,
