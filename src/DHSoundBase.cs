@@ -316,7 +316,7 @@ public class DHSoundBase : MonoBehaviour
 			}			
 			if(fx.m_Clip == null)						
 			{							
-				return;
+				continue;
 			}
 			
 			fx.m_Loop = false;			
