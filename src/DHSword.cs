@@ -176,13 +176,12 @@ public class DHSword : DHSwordBase
                         // WeaponeDemage 100 with fCriticalDamage 50 gives 100 + 100*50*0.01 = 150.
                         fWeaponDamage = WeaponeDemage + (WeaponeDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                         DHNotificationCenter.instance.PostNotification("OnCritical", fWeaponDamage);
-                        // The BACK_TO_FRONT_COMBO branch passes WeaponeDemage rather than
-                        // fWeaponDamage, while the "OnCritical" post still carries the raised
-                        // value.
+                        // Every branch passes fWeaponDamage, the same raised value that the
+                        // "OnCritical" post carries.
                         if (m_Hand == eHAND.BACK_TO_FRONT_COMBO)
                         {
                             enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2
-                                , WeaponeDemage, SingltonBase<DHGlobal>.Instance.bCritial);
+                                , fWeaponDamage, SingltonBase<DHGlobal>.Instance.bCritial);
                         }else if(m_Hand == eHAND.COMBO)
                         {
                             enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO
@@ -248,10 +247,10 @@ public class DHSword : DHSwordBase
                 SkillDemage = DHCharacterInfo.AtkEnemyBySkill(WeaponeDemage, Inhit_type);
                 if (DHCharacterInfo.fCriticalDamage > 0 && SingltonBase<DHGlobal>.Instance.bCritial == true)
                 {
-                    // Roll critical: the skill damage plus a percentage of the base hit, without
-                    // the base hit itself. For example, skill 30, base 100 and critical 50 give 30
-                    // + 50 = 80. The non-critical branch gives 30 + 100 = 130.
-                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, SkillDemage + (WeaponeDemage * DHCharacterInfo.fCriticalDamage * 0.01f),
+                    // Roll critical: the base hit plus the skill damage plus a percentage of the
+                    // base hit. For example, skill 30, base 100 and critical 50 give 100 + 30
+                    // + 50 = 180. The non-critical branch gives 30 + 100 = 130.
+                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, WeaponeDemage + SkillDemage + (WeaponeDemage * DHCharacterInfo.fCriticalDamage * 0.01f),
                         SingltonBase<DHGlobal>.Instance.bCritial);      
                 }
                 else
@@ -725,6 +724,7 @@ public class DHSword : DHSwordBase
 
             OnMoveBack(hit, HIT_TYPE.eUSING_SCALE_OUT);
         }
+        HittedCountReset(4000);
     }
     private void OnMoveBack(Collider hit = null, HIT_TYPE Inhit_type = HIT_TYPE.eUSING_SCALE_OUT)
     {
