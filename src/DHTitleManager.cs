@@ -295,6 +295,7 @@ public class DHTitleManager : DHUIManagerBase,ISoundMessage
     void OnCancelExit()
     {
         // Undoes the pause set by OnQuitGame.
+        StopCoroutine("OnQuitGame");
         Time.timeScale = 1;
         AudioListener.pause = false;
         OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
