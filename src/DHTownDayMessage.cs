@@ -47,7 +47,7 @@ public class DHTownDayMessage : MonoBehaviour
         m_Message.enabled = true;
 
         // The message closes itself after 5 seconds; a tap before that posts the same finish
-        // notification, so a tap followed by the timeout can post it twice.
+        // notification and stops this coroutine, so it is posted only once.
         yield return new WaitForSeconds(5.0f);
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnMessageToUIManager", eID.HELPER_FINISH);
     }
@@ -59,6 +59,7 @@ public class DHTownDayMessage : MonoBehaviour
         // notification even before OnMessageShow has been called.
         if (Input.GetMouseButtonUp(0) == true)
         {
+            StopCoroutine("OnShowMessage");
             m_uiPressAnyKey.enabled = false;
             m_sprBg.enabled = false;
             m_Message.enabled = false;
