@@ -73,8 +73,8 @@ public class DHTownJoinGame : MonoBehaviour {
 			// m_uiNormal is optional. When it is set, m_uiHard must be set too.
 			if(m_uiNormal != null)
 			{
-				m_uiNormal .text = m_dhTownLoadText.GetList(eTownTxt.HARD);
-				m_uiHard .text = m_dhTownLoadText.GetList(eTownTxt.NORMAL);
+				m_uiNormal .text = m_dhTownLoadText.GetList(eTownTxt.NORMAL);
+				m_uiHard .text = m_dhTownLoadText.GetList(eTownTxt.HARD);
 			}
 			
 			// The reward labels reuse the attack and defence boost texts.
