@@ -24,8 +24,10 @@ public class DHTownLoadText : DHLoadTextBase
             case eLangugage.RUSIAN:
                 _txtFile = (TextAsset)Resources.Load("Language/Town_Rusian");
                 break;
-            // This first load has no Chinese case, so Chinese shows the English town text until
-            // OnUpdateLoad runs.
+            case eLangugage.CHINESE:
+                _txtFile = (TextAsset)Resources.Load("Language/Town_China");
+                break;
+            // Any other language falls back to the English town text.
             default:
                 _txtFile = (TextAsset)Resources.Load("Language/Town_English");
                 break;
@@ -39,7 +41,7 @@ public class DHTownLoadText : DHLoadTextBase
     }
 
     /// <summary>
-    /// Forces a reload so a new language setting takes effect; unlike OnLoad it also handles
+    /// Forces a reload so a new language setting takes effect; like OnLoad it also handles
     /// Chinese.
     /// </summary>
     public override void OnUpdateLoad()
