@@ -1093,6 +1093,8 @@ public class DHTownUIManager : BWUIManagerBase
 		   || eMissoinName == eMISSION_NAME.COUPONE_REWARD_SPECIAL_C5000 
 		   )
 			m_bGift = true ;
+		else
+			m_bGift = false ;
 
 
 		if( !m_bGift )
@@ -2353,6 +2355,7 @@ public class DHTownUIManager : BWUIManagerBase
         }else{
             SingltonBase<DHGlobal>.Instance.g_bCheckAtk10Up  = false ;
             SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up  = false ;
+            TPlayerPrefs.SetInt("h_potion",TPlayerPrefs.GetInt("h_potion",0) + SingltonBase<DHGlobal>.Instance.g_iHPotionCount);
             SingltonBase<DHGlobal>.Instance.g_iHPotionCount = 0 ;
         }
 
@@ -2718,6 +2721,7 @@ public class DHTownUIManager : BWUIManagerBase
 
 	bool newEquipMent()
 	{
+		int currentPlayerOrder = (int) DHGlobal.g_CurrentPlayerIndex ;
 		foreach( PartsItem p in SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet)
 		{
 			if(p.bNewOne)
@@ -2879,7 +2883,7 @@ public class DHTownUIManager : BWUIManagerBase
 		
 	void OnReciveAll()
 	{
-		foreach(MailBox_Element ine in new List<MailBox_Element>(SingltonBase<DHGlobal>.Instance.g_MailBoxList[currentPlayerOrder].g_MailBoxElementList) ) 
+		foreach(MailBox_Element ine in new List<MailBox_Element>(SingltonBase<DHGlobal>.Instance.g_MailBoxList[(int)DHGlobal.g_CurrentPlayerIndex].g_MailBoxElementList) ) 
 		{
 			DHPostOfficeUtil.OnGiveRewardPostOffice(ine.MissionName);
 			
