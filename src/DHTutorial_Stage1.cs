@@ -74,7 +74,7 @@ public class DHTutorial_Stage1 : DHBossStageTalkBase
         case InGameTalk.EXPLAIN_UNLIMIT_TOUCH_END_MODE:
             {
                 nIndexNext = 20;
-                m_bTalkFinish = true;
+                m_bTalkFinish = false;
             }
             break;
    
