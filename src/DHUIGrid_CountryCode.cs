@@ -66,6 +66,10 @@ public class DHUIGrid_CountryCode : MonoBehaviour {
 		
 		if(m_EnemyStore != null)
 		{
+			for(int i=0; i<m_EnemyStore.Count; i++)
+			{
+				GameObject.Destroy((GameObject)m_EnemyStore[i]);
+			}
 			m_EnemyStore.Clear();
 		}
 		m_EnemyStore 					= new System.Collections.ArrayList ();
@@ -91,8 +95,6 @@ public class DHUIGrid_CountryCode : MonoBehaviour {
 			}
 			yield return new WaitForEndOfFrame();
 		}
-		
-		m_bFirst = true;
 		
 		icount							= m_EnemyStore.Count;
 		
@@ -133,6 +135,7 @@ public class DHUIGrid_CountryCode : MonoBehaviour {
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		m_bFirst = true;
 		m_uislider.gameObject.SetActive(false);
        m_uiLoading.enabled = false; 
 	}
