@@ -90,8 +90,11 @@ public class DHUISoundManager : DHEvent
 
     public override void OnDestroyExit()
     {
-        // Throws if CreateFxSound never ran, since the dictionary is only created there.
-        m_DicSoundFx.Clear();
+        // The dictionary exists only where CreateFxSound ran.
+        if (m_DicSoundFx != null)
+        {
+            m_DicSoundFx.Clear();
+        }
     }
 
     private void Update()
@@ -210,7 +213,7 @@ public class DHUISoundManager : DHEvent
     {
         SoundFx retFx = null;
         // Returns null for effects that were never loaded, and callers must check for it.
-        if (m_DicSoundFx.TryGetValue(InType, out retFx))
+        if (m_DicSoundFx != null && m_DicSoundFx.TryGetValue(InType, out retFx))
         {
             return retFx;
         }
