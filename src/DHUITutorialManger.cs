@@ -1360,6 +1360,10 @@ public class DHUITutorialManger : BWUIManagerBase
 		m_HP_Bottle.fillAmount = 1f;
 
         StartCoroutine("IEnHPInCrease");
+        if (m_bSuperUnlimitWorking)
+        {
+            StartCoroutine("OnUnlimtModeSpentEnegy");
+        }
 		int iLevel = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)(DHGlobal.g_CurrentPlayerIndex)].iLevel;
 		ReFreshSKill (iLevel);
     }
@@ -1711,8 +1715,8 @@ public class DHUITutorialManger : BWUIManagerBase
                     m_bActive_whirwind = false;
                     m_bActive_bTremor = false;
 
-                    // Stopping every coroutine also ends the Crack of Time timer and HP regen.
-                    // OnGameRevival restarts IEnHPInCrease.
+                    // Stopping every coroutine also ends the Crack of Time timer, HP regen and
+                    // the unlimited drain. OnGameRevival restarts IEnHPInCrease and the drain.
                     StopAllCoroutines();
                     StopCoroutine("WorkingProgrssbar_WhirlWind");
                     OnShowDiamond(true);
