@@ -310,7 +310,7 @@ public class DHUtilityItem
 					case 6: ItemLevel = GetZoneItemNumber(1, 55); break;
 					case 7: ItemLevel = GetZoneItemNumber(1, 60); break;
 					case 8:
-						// Below 10 on stage_cnt the roll stays low; a high roll of 76 or more
+						// Below 10 on stage_cnt the roll stays low; a final roll of 76 or more
 						// resets stage_cnt to 0.
 						if (TPlayerPrefs.GetInt("stage_cnt", 0) < 10)
 						{
@@ -319,7 +319,7 @@ public class DHUtilityItem
 						else
 						{
 							ItemLevel = GetZoneItemNumber(1, 79);
-							if (ItemLevel >= 76)
+							if (i == 2 && ItemLevel >= 76)
 								TPlayerPrefs.SetInt("stage_cnt", 0);
 						}
 						break;
@@ -331,7 +331,7 @@ public class DHUtilityItem
 						else
 						{
 							ItemLevel = GetZoneItemNumber(1, 81);
-							if (ItemLevel >= 76)
+							if (i == 2 && ItemLevel >= 76)
 								TPlayerPrefs.SetInt("stage_cnt", 0);
 						}
 						break;
@@ -339,13 +339,13 @@ public class DHUtilityItem
 						if (TPlayerPrefs.GetInt("stage_cnt", 0) < 10)
 						{
 							ItemLevel = GetZoneItemNumber(1, 81);
-							if (ItemLevel >= 76)
+							if (i == 2 && ItemLevel >= 76)
 								TPlayerPrefs.SetInt("stage_cnt", 0);
 						}
 						else
 						{
 							ItemLevel = GetZoneItemNumber(1, 100);
-							if (ItemLevel >= 76)
+							if (i == 2 && ItemLevel >= 76)
 								TPlayerPrefs.SetInt("stage_cnt", 0);
 						}
 						break;
