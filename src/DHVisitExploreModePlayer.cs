@@ -246,13 +246,13 @@ public class DHVisitExploreModePlayer : MonoBehaviour {
   /// </summary>
   private void OnShowEquipment()
     {
-        // Stops if no reply has been parsed yet or it holds only a name. Indices up to 16 are read
-        // below, so the reply has to carry at least 17 fields.
+        // Stops if no reply has been parsed yet or it holds fewer than 17 fields. Indices up to 16
+        // are read below, so the reply has to carry at least 17 fields.
         if (Rank == null)
             return;
         if (Rank[0] == null)
             return;
-        if (Rank.Length <= 1)
+        if (Rank.Length < 17)
             return;
 		// Cached on first use. OnShowEquipInfo reads this cache as well.
 		if( m_DHRankLoadText == null )
@@ -472,7 +472,7 @@ public class DHVisitExploreModePlayer : MonoBehaviour {
         }
 
         string petName = null;
-        if (Rank.Length < 14)
+        if (Rank.Length <= 14)
             return;
         int pet = int.Parse(Rank[14]);
         switch (pet)
@@ -556,13 +556,13 @@ public class DHVisitExploreModePlayer : MonoBehaviour {
     }
     /// <summary>
     /// Re-reads every slot level from the current Rank, so a tap uses the most recent reply. It
-    /// does nothing before any reply has been parsed.
+    /// does nothing before a reply of 17 fields has been parsed.
     /// </summary>
     void resetEquip()
     {
         if (Rank == null)
             return;
-        if (Rank.Length <= 0)
+        if (Rank.Length < 17)
             return;
         iHelmelLv = int.Parse(Rank[1]);
         iShoulderLV = int.Parse(Rank[2]);
