@@ -250,11 +250,11 @@ public class DHVisitTimeAttackPlayer : MonoBehaviour {
 	/// </summary>
 	private void OnShowEquipment()
 	{
-		// Guards against a reply with no ':' field separator, which gives a single-element Rank.
+		// Guards against a reply with fewer than the 17 fields read below (indices up to 16).
 		if (Rank==null || Rank[0]==null)
 			return;
 
-		if (Rank.Length<=1)
+		if (Rank.Length<17)
 			return;
 
 		if (m_DHRankLoadText == null)
@@ -542,7 +542,7 @@ public class DHVisitTimeAttackPlayer : MonoBehaviour {
 
 	/// <summary>
 	/// Parses the slot indices again from the last loaded Rank, so the popup uses the record
-	/// currently shown. It returns without change when no record has been loaded.
+	/// currently shown. It returns without change when no record of 17 fields has been loaded.
 	/// </summary>
 	void resetEquip()
 	{
@@ -550,7 +550,7 @@ public class DHVisitTimeAttackPlayer : MonoBehaviour {
 		{
 			return;
 		}
-		if (Rank.Length <= 0)
+		if (Rank.Length < 17)
 		{
 			return;
 		}
