@@ -37,6 +37,10 @@ public class DHWifiManager : MonoBehaviour
         
         m_objPopUpWifi.SetActive(false);
         m_objLoading.SetActive(false);
+
+        // Run the check again now that the initial state is set, so its result is kept.
+        StopCoroutine("OnCheckWifi_Working");
+        StartCoroutine("OnCheckWifi_Working");
     }
 
     private void OnEnable()
