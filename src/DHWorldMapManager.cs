@@ -1123,13 +1123,14 @@ public class DHWorldMapManager : DHUIManagerBase, ISoundMessage
 			m_sprAtkCheck.enabled = SingltonBase<DHGlobal>.Instance.g_bCheckAtk10Up;
 
 			// The sprite was just set from the new flag, so "enabled" means the boost was switched
-			// on and is charged. Otherwise it was switched off and refunded.
-			if (m_sprAtkCheck.enabled)
+			// on and is charged. Otherwise it was switched off and refunded. Neither happens while
+			// the ad reward has made the boosts free.
+			if (m_sprAtkCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold -= 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
 			}
-			else
+			else if (!m_sprAtkCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold += 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
@@ -1151,19 +1152,19 @@ public class DHWorldMapManager : DHUIManagerBase, ISoundMessage
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
 
 		int tMyGold = ObscuredPrefs.GetInt("mygold");
-		// Same rule as attack: 500 gold to switch on, refunded on switch off, and switching off
-		// never needs funds.
+		// Same rule as attack: 500 gold to switch on, refunded on switch off, free after the ad
+		// reward, and switching off never needs funds.
 		if ((tMyGold - 500) >= 0 || SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up == true)
 		{
 			SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up = !SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up;
 			m_sprDefCheck.enabled = SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up;
 
-			if (m_sprDefCheck.enabled)
+			if (m_sprDefCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold -= 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
 			}
-			else
+			else if (!m_sprDefCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold += 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
@@ -1183,18 +1184,19 @@ public class DHWorldMapManager : DHUIManagerBase, ISoundMessage
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
 		int tMyGold = ObscuredPrefs.GetInt("mygold");
-		// Same rule as attack: 500 gold to switch on, refunded on switch off.
+		// Same rule as attack: 500 gold to switch on, refunded on switch off, free after the ad
+		// reward.
 		if ((tMyGold - 500) >= 0 || SingltonBase<DHGlobal>.Instance.g_bCheckExpx2 == true)
 		{
 			SingltonBase<DHGlobal>.Instance.g_bCheckExpx2 = !SingltonBase<DHGlobal>.Instance.g_bCheckExpx2;
 			m_sprExpCheck.enabled = SingltonBase<DHGlobal>.Instance.g_bCheckExpx2;
 
-			if (m_sprExpCheck.enabled)
+			if (m_sprExpCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold -= 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
 			}
-			else
+			else if (!m_sprExpCheck.enabled && m_objFreeRewardBth.activeSelf)
 			{
 				tMyGold += 500;
 				ObscuredPrefs.SetInt("mygold", tMyGold);
