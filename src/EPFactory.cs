@@ -349,6 +349,11 @@ public class EPFactory : MonoBehaviour
 				}
 			}
 
+			for (int i = nEnemyCount; i < 10; i++)
+			{
+				OnSendToUIManager(null, i, false);
+			}
+
 			if (m_bThisisBossStage == true)
 			{//쌍뿔일 경우 하나가 되면 끝남. nCount 에서 2개를 까야됨.
 				int iCount = nCount - 1;
