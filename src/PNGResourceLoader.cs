@@ -33,11 +33,12 @@ public class PNGResourceLoader : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns null without logging when nothing at the path is a Transform.
+	/// Returns null without logging when no prefab is at the path.
 	/// </summary>
 	public static Transform GetTransform( string _Path )
 	{
-		Transform pObject = (Object)Resources.Load( string.Format( "Prefabs/{0}", _Path ) ) as Transform;
+		GameObject pPrefab = Resources.Load( string.Format( "Prefabs/{0}", _Path ), typeof(GameObject) ) as GameObject;
+		Transform pObject = pPrefab != null ? pPrefab.transform : null;
 		return pObject;
 	}
 
