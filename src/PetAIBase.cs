@@ -517,7 +517,7 @@ protected bool m_bDead = false;
 		{
 			if(m_bcheckTime == false)
 			{
-				StartCoroutine("OnEnterStart", true);		
+				StartCoroutine("OnEnterStart");		
 			}
 		}
 		else if(other.GetComponent<Collider>().tag == "barricade")
