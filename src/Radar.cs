@@ -37,11 +37,11 @@ public class Radar : MonoBehaviour
 		mapScaleX = 0.015f;
 		mapScaleZ = 0.015f;
 		
-		// Must find the character before offset is taken from its position. Requires an object
-		// named "@Character".
+		// Must find the character before offset is taken from its position. Without an object
+		// named "@Character" yet, OnGUI keeps looking and draws nothing until it appears.
 		GetTarget();
 		
-		offset = centerObject.position - terrain.GetPosition();
+		if( centerObject != null ) offset = centerObject.position - terrain.GetPosition();
 		
 		mapCenter = new Vector2( Screen.width - 256, 128);
 		
@@ -76,7 +76,10 @@ public class Radar : MonoBehaviour
 	{
 		if(centerObject == null)
 		{
-			centerObject = GameObject.Find("@Character").transform;
+			GameObject character = GameObject.Find("@Character");
+			if(character == null) return true;
+			centerObject = character.transform;
+			offset = centerObject.position - terrain.GetPosition();
 			return true;
 			
 		}
