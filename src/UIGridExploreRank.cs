@@ -246,8 +246,8 @@ public class UIGridExploreRank : UIGridExplreRankBase, ISoundMessage
                 }
             }
 
-            int ListCount = strReceveData.Length;
-            // The count shown is the number of '$' pieces, including the skipped last one.
+            int ListCount = strReceveData.Length - 1;
+            // The count shown is the number of '$' pieces, excluding the skipped last one.
             m_uilableListCount.text = "(" + ListCount.ToString() + ")";
             DHNotificationCenter.instance.PostNotification("OnFinisiList", ListCount);
 
