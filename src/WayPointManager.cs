@@ -19,6 +19,11 @@ public class WayPointManager : MonoBehaviour
 		DungeonDLL.DHNotificationCenter.instance.RemoveObserver(this, "OnArrowShow");
 	}
 
+	void OnDestroy()
+	{
+		Destroy();
+	}
+
 	void Start()
 	{
 		// Every scene load restarts guidance from the first waypoint.
