@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Wraps the wing item table. The constructor loads and parses it at once, so creating an instance
@@ -88,19 +89,17 @@ public class CSVItemWingInfo
             LoadParser.getTok((int)0);
             data[i].strGrade = (LoadParser.getTok((int)0));
             LoadParser.getTok((int)0);
-            // float.Parse uses the current culture, so a decimal point may be read differently on
-            // devices set to a comma-decimal locale.
-            data[i].fAtk_Speed = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fAtk_Speed = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
-            data[i].fAtk = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fAtk = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
-            data[i].fDef = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fDef = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
-            data[i].fAddHP = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fAddHP = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
-            data[i].fCriti_Rate = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fCriti_Rate = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
-            data[i].fCriti_Demage_Ratio = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fCriti_Demage_Ratio = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
             data[i].strUIName = (LoadParser.getTok((int)0));
             LoadParser.getTok((int)0);
@@ -108,13 +107,13 @@ public class CSVItemWingInfo
             LoadParser.getTok((int)0);
             data[i].iPrice = (int.Parse(LoadParser.getTok((int)0)));
             LoadParser.getTok((int)0);
-            data[i].fGetBackHP = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fGetBackHP = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
             data[i].iEquip_LimitLv = (int.Parse(LoadParser.getTok((int)0)));
             LoadParser.getTok((int)0);
             data[i].iZone = (int.Parse(LoadParser.getTok((int)0)));
             LoadParser.getTok((int)0);
-            data[i].fMoveSpeed = (float.Parse(LoadParser.getTok((int)0)));
+            data[i].fMoveSpeed = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
             LoadParser.getTok((int)0);
 
         }
@@ -975,18 +974,18 @@ public class CSVPetListTB_Atk_Info
             LoadParser.getTok((int)0);
         }
 
-        // The three stat columns are parsed with float.Parse under the current culture.
+        // The three stat columns are parsed with float.Parse under the invariant culture.
         for (int i = 1; i < Info_Row; ++i)
         {
             data[i].guId = int.Parse(LoadParser.getTok((int)0));
             LoadParser.getTok((int)0);
             data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
             LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
 		}
 	}
@@ -1053,11 +1052,11 @@ public class CSVPetListTB_Def_Info
             LoadParser.getTok((int)0);
             data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
             LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
 		}
 	}
@@ -1125,11 +1124,11 @@ public class CSVPetListTB_Hp_Info
             LoadParser.getTok((int)0);
             data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
             LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0));
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
             LoadParser.getTok((int)0);
 		}
 	}
