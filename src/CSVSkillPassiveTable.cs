@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVSkillPassiveTable
 {
@@ -69,13 +70,13 @@ public class CSVSkillPassiveTable
 		{
 			data[i].strName							= loaderRow.getTok(0);			loaderRow.getTok(0);
 
-			data[i].w_psv_atkup						= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_criti_ratio				= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_criti_dmg					= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_mpup						= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_speedup					= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_hpup						= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
-			data[i].w_psv_armor						= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].w_psv_atkup						= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_criti_ratio				= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_criti_dmg					= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_mpup						= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_speedup					= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_hpup						= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
+			data[i].w_psv_armor						= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			data[i].w_psv_gold						= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
 			data[i].w_psv_gem						= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
 			data[i].w_psv_limit1					= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
