@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVSkillActiveTable
 {
@@ -68,7 +69,7 @@ public class CSVSkillActiveTable
 		for (int i=1; i<Info_Row;++i )
 		{
 			data[i].strName							= loaderRow.getTok(0);		loaderRow.getTok(0);
-			data[i].w_damge							= float.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
+			data[i].w_damge							= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);		loaderRow.getTok(0);
 			data[i].w_cool_time						= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
 			data[i].w_spend_mp						= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
 			data[i].w_gold_price					= int.Parse(loaderRow.getTok(0));		loaderRow.getTok(0);
