@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CSVPet_FoxInfoTable
 {
@@ -75,7 +76,7 @@ public class CSVPet_FoxInfoTable
 			
 			data[i].Hp			= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
 
-			data[i].Critical	= float.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
+			data[i].Critical	= float.Parse(loaderRow.getTok(0), CultureInfo.InvariantCulture);	loaderRow.getTok(0);
 
 			data[i].Sell_Gold	= int.Parse(loaderRow.getTok(0));	loaderRow.getTok(0);
 			
