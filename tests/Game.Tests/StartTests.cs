@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class StartTests
@@ -17,5 +18,23 @@ public class StartTests
 		}
 		using (var again = new GameRun(data))
 			Assert.Contains("[DHTitleScene]", again.Type("wait 4", "show"));
+	}
+
+	[Fact]
+	public void OnADeviceWithADecimalCommaTheTablesLoadAndTheGameGoesOnToTheLobby()
+	{
+		using (var run = new GameRun())
+		{
+			// A Russian device: the tables' "1.5" is not a number in its culture.
+			CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+			try
+			{
+				Assert.Contains("[DHLobby]", run.Type("wait 4", "tap", "wait 4", "tap", "wait 6", "show"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			}
+		}
 	}
 }
