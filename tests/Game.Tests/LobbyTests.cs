@@ -100,6 +100,19 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void TheCountryListClosedWhileItLoadsIsLoadedWhole_WhenOpenedAgain()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToLobby(run);
+			run.Type("click SelectCountryBtn", "wait 2", "click OnExit_NationPP");
+			string list = run.Type("click SelectCountryBtn", "wait 4", "show");
+			Assert.DoesNotContain("Wait Please", list);
+			Assert.Contains("Brazil", list);	// the table's last row
+		}
+	}
+
+	[Fact]
 	public void DeletingTheSlotClearsTheSave()
 	{
 		using (var run = new GameRun())
