@@ -175,10 +175,18 @@ public class DHCrackOfTimeLobby : MonoBehaviour ,ISoundMessage{
     void OnRightArrow()
     {
         Chapter_Index++;
-        // Clamped above at the page count; a count over 30 would index past ChapterPosition.
+        // Clamped above at the page count, and kept between 1 and the length of ChapterPosition.
         if (Chapter_Index >= SingltonBase<DHGlobal>.Instance.g_iUIGridCount)
         {
             Chapter_Index = SingltonBase<DHGlobal>.Instance.g_iUIGridCount;
+        }
+        if (Chapter_Index > ChapterPosition.Length)
+        {
+            Chapter_Index = ChapterPosition.Length;
+        }
+        if (Chapter_Index < 1)
+        {
+            Chapter_Index = 1;
         }
         m_iuCounttext.text = "(" + Chapter_Index + "/" + SingltonBase<DHGlobal>.Instance.g_iUIGridCount + ")";
 
