@@ -110,8 +110,7 @@ public class DHRankmanager : MonoBehaviour {
         OnLoadData();
 
         // Page scroll targets: page n scrolls the panel to y = 265 + (n - 1) * 600, e.g. page 3
-        // goes to 1465. Only 30 pages exist, so paging past page 30 would index outside this
-        // array.
+        // goes to 1465. Only 30 pages exist; OnRightArrow stops at page 30.
         ChapterPosition = new int[30];
         for (int i = 0; i < 30; i++) {
             ChapterPosition[i] = 265 + i * 600;
@@ -210,11 +209,20 @@ public class DHRankmanager : MonoBehaviour {
     private void OnRightArrow()
     {
         // Clamps the page to the page count from ResetListCount; before loading has finished that
-        // count is whatever value the global already holds.
+        // count is whatever value the global already holds. The page is also kept between 1 and
+        // the length of ChapterPosition.
         Chapter_Index++;
         if (Chapter_Index >= SingltonBase<DHGlobal>.Instance.g_iUIGridCount)
         {
             Chapter_Index = SingltonBase<DHGlobal>.Instance.g_iUIGridCount;
+        }
+        if (Chapter_Index > ChapterPosition.Length)
+        {
+            Chapter_Index = ChapterPosition.Length;
+        }
+        if (Chapter_Index < 1)
+        {
+            Chapter_Index = 1;
         }
 
         OnSendMessageToEventProcess(DHPlayerEvent.Type.DRAG_GRIRD);
