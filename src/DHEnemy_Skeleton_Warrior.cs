@@ -145,7 +145,6 @@ public class DHEnemy_Skeleton_Warrior : EnemyAIBase
 	{
 		Destroy(m_Gauge);
 		m_Gauge = null;
-		Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 		OnEventSound -= new EnemyAIBase.eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -=
