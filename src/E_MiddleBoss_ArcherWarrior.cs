@@ -166,7 +166,6 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
 	{
 		Destroy(m_Gauge);
 		this.m_Gauge = null;
-		Destroy(m_DHDungeonPoolManager);
 		this.m_DHDungeonPoolManager = null;
 
 		// Unsubscribing mirrors AddEvent so the player controller keeps no handler on a destroyed
