@@ -301,8 +301,6 @@ public class DHBoss_Champ_Butcher : EnemyAIBase
         GameObject.Destroy(m_Gauge);
         m_Gauge = null;
 
-        // The pool manager reference is destroyed along with this boss.
-        GameObject.Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         
         OnEventSound -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
