@@ -228,6 +228,22 @@ public class StageTests
 		}
 	}
 
+	// The monsters' deaths leave the stage's pool (whence its monsters, spawns and hit effects come) to the rest of the
+	// stage: 1_5's bombs, Gordos and middle Gordo fall, and the pool the stage was built with stands to its end.
+	[Fact]
+	public void MonstersFallingLeaveTheStagesPoolToTheRest()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_1_5");
+			Enter(run, "1_5");
+			object pool = Get(run.Game.GetType("DHUIScene").GetField("DungeonManager").GetValue(null), "m_PoolManager");
+			Untouchable(run);
+			Assert.Contains("Stage Clear", run.Fight(screen => screen.Contains("Stage Clear")));
+			Assert.True((bool)run.Call("UnityEngine.Object", "op_Implicit", pool));
+		}
+	}
+
 	[Fact]
 	public void ClearingStage5_9GoesToModeClearWhichOpensHardMode()
 	{
