@@ -145,11 +145,13 @@ public class DHPetBoar : PetAIBase {
 			if(fTime - Time.time < 0){
 				SetNextState(PetState.IDLE ,4);
 				NextState(0);
+				yield break;
 			}
 			
 			
 			yield return new WaitForEndOfFrame();
 		}
+		NextState(0);
 		
 	}
 	#endregion
