@@ -174,9 +174,11 @@ public class DHPetCrow : PetAIBase
             {
                 this.SetNextState(PetState.IDLE, 4);
                 NextState(0);
+                yield break;
             }
             yield return new WaitForEndOfFrame();
         }
+        NextState(0);
     }
 
     IEnumerator IDLE_STATE()
