@@ -159,9 +159,11 @@ public class DHPetEagle : PetAIBase
 			{
 				SetNextState(PetState.IDLE, TransType.ANYSTATE);
 				NextState();
+				yield break;
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		NextState();
 	}
 
 	IEnumerator IDLE_STATE()
