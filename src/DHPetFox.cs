@@ -356,9 +356,11 @@ public class DHPetFox : PetAIBase
 			{
 				SetNextState(PetState.IDLE, TransType.ANYSTATE);
 				NextState();
+				yield break;
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		NextState();
 	}
 
 	private void OnDrawGizmos()
