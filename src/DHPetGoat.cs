@@ -155,9 +155,11 @@ public class DHPetGoat : PetAIBase
 			{
 				SetNextState(PetState.IDLE, 4);
 				NextState(0);
+				yield break;
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		NextState(0);
 	}
 
 	IEnumerator IDLE_STATE()
