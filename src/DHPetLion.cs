@@ -166,9 +166,11 @@ public class DHPetLion : PetAIBase
 			{
 				SetNextState(PetState.IDLE, 4);
 				NextState(0);
+				yield break;
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		NextState(0);
 	}
 
 	IEnumerator IDLE_STATE()
