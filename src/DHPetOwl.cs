@@ -183,9 +183,11 @@ public class DHPetOwl : PetAIBase
             {
                 SetNextState(PetState.IDLE, 4);
                 NextState(0);
+                yield break;
             }     
             yield return new WaitForEndOfFrame();
         }
+        NextState(0);
     }
 
     /// <summary>
