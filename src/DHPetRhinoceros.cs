@@ -146,9 +146,11 @@ public class DHPetRhinoceros : PetAIBase
             {
                 SetNextState(PetState.IDLE, 4);
                 NextState(0);
+                yield break;
             }     
             yield return new WaitForEndOfFrame();
         }
+        NextState(0);
     }
 
     IEnumerator IDLE_STATE()
