@@ -148,6 +148,38 @@ public class PetSkillTests
 		}
 	}
 
+	// A party pet struck by a monster in its first seconds in a stage (while it greets the hero) takes the blow
+	// and fights on: it does not stay in its hit state.
+	[Theory]
+	[InlineData("bear_1")]
+	[InlineData("crocodile_1")]
+	public void APetStruckWhileItGreetsInAStageTakesTheBlowAndGoesOn(string kind)
+	{
+		string data;
+		using (var run = new GameRun())
+		{
+			data = run.DataDir;
+			NewPlayerToTown(run);
+			run.Type(GotoPetStore, "wait 5", "click PartyJoin", "wait 1", "click OnExitPetStore", "wait 5");
+		}
+		using (var run = new GameRun(data))
+		{
+			// A returning player whose party pet is of that kind, past the first stage's tutorial.
+			run.SetStr("pet_0_name_prefab", kind);
+			run.Call("TPlayerPrefs", "SetBool", "tutor_stage1", true);
+			run.Type(GameRun.ReturningToTown);
+			run.Type(GotoWorldMap, "wait 3", "click MoveStartPopUp 1_1", "click OnJoinGame");
+			for (int i = 0; i < 20 && run.Scene != "DHChapter1_1"; i++)
+				run.Type("wait 0.1");
+			object pet = run.Call("UnityEngine.Object", "FindObjectOfType", run.Game.GetType("PetAIBase"));
+			Assert.Equal(kind, Member(pet, "name"));
+			run.Type("wait 0.5");
+			run.Post("OnPetHited", 5);
+			run.Type("wait 2");
+			Assert.NotEqual("HITED", Member(pet, "eCurrentState").ToString());
+		}
+	}
+
 	[Fact]
 	public void Skills_ShowTheFourActivesAndSevenPassivesWithTheirPrices_RefuseWithoutMoney_LearnByGold()
 	{
