@@ -76,6 +76,7 @@ public class DHThunderEffect : MonoBehaviour {
 	
 	public void OnThunders()
 	{
+		enabled = true;
 		StartCoroutine("OnThunder");
 	}
 	
