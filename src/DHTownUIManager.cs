@@ -2494,11 +2494,11 @@ public class DHTownUIManager : BWUIManagerBase
 			SingltonBase<DHGlobal>.Instance.g_bCheckAtk10Up  =	!SingltonBase<DHGlobal>.Instance.g_bCheckAtk10Up ;
 			m_sprAtkCheck.enabled = SingltonBase<DHGlobal>.Instance.g_bCheckAtk10Up;	
 			
-			if( m_sprAtkCheck.enabled )
+			if( m_sprAtkCheck.enabled && !m_bOnceTime_reward )
 			{
 				gold -= 500 ;
 				ObscuredPrefs.SetInt("mygold",gold);
-			}else
+			}else if( !m_bOnceTime_reward )
 			{
 				gold += 500 ;
 				ObscuredPrefs.SetInt("mygold",gold);
@@ -2527,11 +2527,11 @@ public class DHTownUIManager : BWUIManagerBase
 			SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up  =	!SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up ;
 			m_sprDefCheck.enabled = SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up;	
 			
-			if( m_sprDefCheck.enabled )
+			if( m_sprDefCheck.enabled && !m_bOnceTime_reward )
 			{
 				gold -= 500 ;
 				ObscuredPrefs.SetInt("mygold",gold);
-			}else
+			}else if( !m_bOnceTime_reward )
 			{
 				gold += 500 ;
 				ObscuredPrefs.SetInt("mygold",gold);
