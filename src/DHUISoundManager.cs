@@ -124,9 +124,8 @@ public class DHUISoundManager : DHEvent
 
             if (newFx.m_Clip == null)
             {
-                // A missing clip stops the whole loop, so this effect and all later ones are left
-                // out of the dictionary and play nothing.
-                return;
+                // A missing clip leaves only this effect out of the dictionary.
+                continue;
             }
             newFx.m_Loop = false;
             newFx.m_PlayOnAwake = false;
