@@ -29,8 +29,7 @@ public class DHTownSoundManager : DHSoundBase
 
     /// <summary>
     /// Creates one non-3D AudioSource per effect at volume 0.5. An "END" entry stops the list
-    /// early. A missing clip logs an error and returns, so the effects after it are never
-    /// registered.
+    /// early. A missing clip logs an error and leaves only that effect unregistered.
     /// </summary>
     protected override void CreateFxSound()
     {
@@ -45,7 +44,7 @@ public class DHTownSoundManager : DHSoundBase
 			if (m_SoundFx.m_Clip == null)
             {
                 Debug.LogError(" nothing to soundFX: " + tmp);
-                return;
+                continue;
             }
 
 			m_SoundFx.m_Loop = false;
