@@ -71,6 +71,12 @@ public class DHCouponCheck : MonoBehaviour
                 m_uiStateMsg.text = m_LoadTextBase.GetList(eTownTxt.CONNECT_SERVER);
                 yield return null;
             }
+            if (!webRequest.isDone)
+            {
+                m_uiStateMsg.text = m_LoadTextBase.GetList(eTownTxt.CONNECT_ERROR);
+                webRequest.Dispose();
+                yield break;
+            }
             Debug.Log("webRequest.text:" + webRequest.text);
             if (webRequest.error == null && !string.IsNullOrEmpty(webRequest.text))
             {
