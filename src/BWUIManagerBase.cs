@@ -677,6 +677,9 @@ public class BWUIManagerBase : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         m_bWorking = false;
+        // A resume during the wait has closed the menu already; time and audio keep running.
+        if (!m_PauseMenu.gameObject.activeSelf)
+            yield break;
         Time.timeScale = 0;
         AudioListener.pause = true;
     }
