@@ -156,6 +156,9 @@ public class StageTests
 			Assert.Contains("Do you want to leave", run.Type("send m_PauseBtn OnPress true", "wait 2", "show"));
 			Assert.DoesNotContain("Do you want to leave", run.Type("send ResumeButton OnPress true", "wait 1", "show"));
 			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
+			// Resumed while the menu is still opening, the stage runs on.
+			run.Type("send m_PauseBtn OnPress true", "send ResumeButton OnPress true", "wait 2");
+			Assert.Equal(1f, run.Call("UnityEngine.Time", "get_timeScale"));
 
 			// Up into the first area (past the tutorial's wall), then standing still among its monsters.
 			run.Type("drag 200 200 200 300", "drag 200 200 200 300", "drag 200 200 200 300");
