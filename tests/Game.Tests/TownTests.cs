@@ -358,6 +358,18 @@ public class TownTests
 		}
 	}
 
+	[Fact]
+	public void TownAd_PotionsTakenForTheRunGoBackToStockWhenLeaving()
+	{
+		using (var run = Returning(("h_potion", 2), ("curr_normal_score1_9", 1)))
+		{
+			ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click OnPotionUp");
+			Assert.Equal(1, run.Int("h_potion"));
+			run.Type("click OnReward_Button", "wait 3", "click Exit_GamePopup");
+			Assert.Equal(2, run.Int("h_potion"));
+		}
+	}
+
 	// ---- the rules they rest on ----
 
 	[Theory]
