@@ -327,15 +327,15 @@ public class TownTests
 		}
 	}
 
-	// Offline (GAME_NETWORK=off) the mode panel's network check shows its notice (from the second opening: the
-	// check's Start hides what its first OnEnable showed).
+	// Offline (GAME_NETWORK=off) the mode panel's network check shows its notice, from the first opening on.
 	[Fact]
 	public void Offline_TheModePanelsNetworkCheckShowsItsNotice_WhichItsOkCloses()
 	{
 		using (var run = Returning(new[] { ("GAME_NETWORK", "off") }, ("curr_normal_score1_9", 1)))
 		{
-			string panel = ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "click Exit_GamePopup",
-				"click OnTimeAttack", "wait 1", "show");
+			string first = ToTown(run, "click GotoPortalNav", "wait 10", "click OnTimeAttack", "wait 1", "show");
+			Assert.Contains("The network is not connected. / Please check your Wi-Fi or mobile data.", first);
+			string panel = run.Type("click Exit_GamePopup", "click OnTimeAttack", "wait 1", "show");
 			Assert.Contains("The network is not connected. / Please check your Wi-Fi or mobile data.", panel);
 			Assert.DoesNotContain("The network is not connected.", run.Type("click OnCheckInternet", "show"));
 		}
