@@ -225,6 +225,18 @@ public class PetSkillTests
 		}
 	}
 
+	[Fact]
+	public void EachLevelOfShieldStunShowsItsOwnText()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToSkills(run);
+			Assert.Contains("Shield Stun Lv.3", run.Type("click OnSkillThree 3", "show"));
+			Assert.Contains("Shield Stun Lv.4", run.Type("click OnSkillThree 4", "show"));
+			Assert.Contains("Shield Stun Lv.5", run.Type("click OnSkillThree 5", "show"));
+		}
+	}
+
 	[Theory]
 	[InlineData("OnSkillOne 5", "act_skill_1", 4, 5)]
 	[InlineData("OnPsvAtkUp", "psv_atklv", 11, 12)]
