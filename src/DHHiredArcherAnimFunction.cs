@@ -29,11 +29,11 @@ public class DHHiredArcherAnimFunction : MonoBehaviour
 			GameObject objCurrentFire = (GameObject)GameObject.Instantiate(PoolManager.GetObjectList(eID.WP_HIRED_ARCHER_N01), m_RightFinger.position, Quaternion.identity);
 			// The arrow is aimed and activated only when the pet AI has a selected enemy, and that
 			// enemy becomes its target.
-			if (m_Transform.GetComponent<PetAIBase>().OnSelectedEnemy() != null)
+			if (transform.GetComponent<PetAIBase>().OnSelectedEnemy() != null)
 			{
 				objCurrentFire.GetComponent<DHHiredArcherFire>().SetDirection(DHUIScene.DungeonManager.m_PlayerList[(int)DHGlobal.g_CurrentPlayerIndex].transform.parent.transform.forward 
 				                                                         , DHUIScene.DungeonManager.m_PlayerList[(int)DHGlobal.g_CurrentPlayerIndex].transform.parent.transform.rotation 
-				                  		                         	   , m_Transform.GetComponent<PetAIBase>().OnSelectedEnemy());
+				                  		                         	   , transform.GetComponent<PetAIBase>().OnSelectedEnemy());
 				objCurrentFire.SetActive(true);
 			}
 		}
