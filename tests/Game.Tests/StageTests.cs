@@ -217,6 +217,27 @@ public class StageTests
 		}
 	}
 
+	// Hard mode's moving fire (1_4's first area) chases the hero and, once it has touched him, steps about him: it stays
+	// by him where he stands, some 12 m up the way.
+	[Fact]
+	public void HardModesMovingFireStaysByTheHeroItHasTouched()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_hard_1_4", "hardmode");
+			Enter(run, "1_4");
+			Untouchable(run);
+			for (int i = 0; i < 6; i++)
+				run.Type("drag 200 200 200 300", "wait 0.5");
+			for (int i = 0; i < 30; i++)
+			{
+				run.Type("wait 0.5");
+				dynamic fire = ((dynamic)Find(run, "DHMoveFireAI")).transform.position, hero = ((dynamic)run.Find("Player(Clone)")).transform.position;
+				Assert.InRange(Math.Sqrt((fire.x - hero.x) * (fire.x - hero.x) + (fire.z - hero.z) * (fire.z - hero.z)), 0, 3);
+			}
+		}
+	}
+
 	// A stage cleared before offers auto attack: the hero fights what comes and walks the way points from area to area.
 	[Fact]
 	public void AutoAttackOnAClearedStageWalksTheWayAndWins()
