@@ -140,10 +140,12 @@ public class DHPetStag : PetAIBase {
                 SetNextState(PetState.IDLE, 4);
 
                 NextState((int)PetState.NONE);
+                yield break;
             }
 
             yield return new WaitForEndOfFrame();
         }
+        NextState((int)PetState.NONE);
 	}
 
     IEnumerator IDLE_STATE()
