@@ -123,8 +123,8 @@ public class DHPlayerAIManager : MonoBehaviour
     {
 
         // The enum value is used directly as an index into PlayerLists, so each AI's value must
-        // match its slot.
-        if (SingltonBase<DHGlobal>.Instance.PlayerLists.Count > 0)
+        // match its slot; a list too short to hold this slot leaves the defaults.
+        if (SingltonBase<DHGlobal>.Instance.PlayerLists.Count > (int)m_ePlayerAI_Unique)
         {
 
             int _nPlayerIndex = (int)m_ePlayerAI_Unique;
