@@ -173,11 +173,10 @@ public class DHAISword : DHSwordBase {
 				{
 					// On a critical fCriticalDamage percent of base is added, as in the skill
 					// hits, e.g. 100 with fCriticalDamage 50 gives 150.
-					// BACK_TO_FRONT_COMBO still passes the plain WeaponeDemage.
 					float criWeaponDemage	= WeaponeDemage + (WeaponeDemage *  DHCharacterInfo.fCriticalDamage * .01f);
 					if(m_Hand == eHAND.BACK_TO_FRONT_COMBO)//이넘은 콤보랑 공격력 배수가 틀립니다.
 					{
-						_EnemyAiBase.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2 , WeaponeDemage , SingltonBase<DHGlobal>.Instance.bCritial,eLOOKTARGET.PLAYER_AI);
+						_EnemyAiBase.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2 , criWeaponDemage , SingltonBase<DHGlobal>.Instance.bCritial,eLOOKTARGET.PLAYER_AI);
 					}
 					
 					else if(m_Hand == eHAND.COMBO)
