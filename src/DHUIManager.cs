@@ -1098,6 +1098,10 @@ public class DHUIManager : BWUIManagerBase
 		OnPlayerMPReset();
 		UpDatePlayerHP();
 		StartCoroutine("IEnHPInCrease");
+		if (m_bSuperUnlimitWorking)
+		{
+			StartCoroutine("OnUnlimtModeSpentEnegy");
+		}
 		m_MP_Bottle.fillAmount = 1f;
 		m_HP_Bottle.fillAmount = 1f;
 		int iLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
@@ -1429,7 +1433,8 @@ public class DHUIManager : BWUIManagerBase
 			m_bActive_whirwind = false;
 			m_bActive_bTremor = false;
 			// Stopping all coroutines also ends the timed countdown, gauge refills and the gold
-			// save, and OnEnable does not run again to restart them.
+			// save, and OnEnable does not run again to restart them. The unlimited drain ends too;
+			// OnGameRevival restarts it.
 			StopAllCoroutines();
 			StopCoroutine("WorkingProgrssbar_WhirlWind");
 			OnShowDiamond(bInPlayerDie: true);
