@@ -268,6 +268,40 @@ public class StageTests
 		}
 	}
 
+	// The hero falls in unlimited mode and takes the revive: the mode goes on and ends, and kills fill the rage gauge again
+	// (1_1 has the tutorial's UI manager, also once the tutorial is done).
+	[Theory]
+	[InlineData("1_1", "DHUITutorialManger")]
+	[InlineData("1_2", "DHUIManager")]
+	public void UnlimitedModeCutByAFallGoesOnAfterTheReviveAndEndsThenKillsFillTheGaugeAgain(string stage, string ui)
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_1_2");
+			Enter(run, stage);
+			// Up to the first monsters, the rage gauge set one kill short of full (four kills' worth); the kill fills it,
+			// which starts unlimited mode. Then his HP set to 1 (the mode cuts the monsters' blows to a tenth) and a blow of
+			// the area's other monsters fells him.
+			run.Fight(screen => screen.Contains("\n  * "));
+			dynamic gauge = Get(Find(run, ui), "m_MonsterSlider");
+			gauge.value = 0.8f;
+			run.Fight(screen => (bool)Get(run.Global, "m_bInvincibleState"));
+			var heroes = (Array)Get(run.Global, "g_CharactorInfo");
+			object hero = heroes.GetValue(0);
+			Set(hero, "fHP", 1f);
+			heroes.SetValue(hero, 0);
+			Assert.Contains("Do you want to revive?", run.Until(screen => screen.Contains("Do you want to revive?"), 10));
+			// The revive goes on with the mode, which ends after its 12 s; then a kill adds to the gauge.
+			run.Type("click OnRewardAds_Button", "wait 3");
+			Assert.True((bool)Get(run.Global, "m_bInvincibleState"));
+			run.Type("wait 12");
+			Assert.False((bool)Get(run.Global, "m_bInvincibleState"));
+			Assert.Equal(0f, (float)gauge.value);
+			run.Fight(screen => (float)gauge.value > 0f, 100);
+			Assert.True((float)gauge.value > 0f);
+		}
+	}
+
 	[Fact]
 	public void ClearingStage5_9GoesToModeClearWhichOpensHardMode()
 	{
