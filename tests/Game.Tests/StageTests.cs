@@ -359,6 +359,26 @@ public class StageTests
 		}
 	}
 
+	// The touch of the glowing button goes on to the talk's next line ("Amazing!"), not past it.
+	[Fact]
+	public void StageOneTutorialTalksOnAfterTheGlowingButtonIsTouched()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run);
+			Enter(run, "1_1");
+			run.Type("tap", "wait 1", "wait 1", "tap", "wait 1", "tap", "wait 1", "drag 200 200 300 200", "wait 1", "tap", "wait 1",
+				"click OnBaseAttak", "wait 1", "tap", "wait 1");
+			run.Fight(screen => screen.Contains("Land Tremor button"));
+			run.Type("send m_Attack_LandTremor OnPress true", "send m_Attack_LandTremor OnPress false", "wait 1",
+				"tap", "wait 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1");
+			Assert.Contains("Touch the glowing button to unleash unlimited mode!", run.Fight(screen => screen.Contains("glowing")));
+			string touched = run.Type("wait 1", "send m_BackGroundTrans OnPress true", "send m_BackGroundTrans OnPress false", "wait 1", "show");
+			Assert.Contains("Sara: Amazing! Defeat every monster while the power lasts.", touched);
+			Assert.DoesNotContain("glowing", touched);
+		}
+	}
+
 	[Fact]
 	public void WorldMapAdGivesTheFreeBoostsAndReportsIt()
 	{
