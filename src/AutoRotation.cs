@@ -46,9 +46,9 @@ public class AutoRotation : MonoBehaviour,ISoundMessage
 	{
 		m_Transform = transform;
 
-		// A BoxCollider is added if none is assigned; the collider is then fetched again below, so
-		// it must be a BoxCollider on this object.
-		if (m_Collider == null)                       // Determine if the collider to use for touches has been manually selected.
+		// A BoxCollider is added unless one is assigned; the collider is then fetched again below,
+		// so a non-box collider assigned in the Inspector ends up replaced.
+		if (!(m_Collider is BoxCollider))                       // Determine if the collider to use for touches has been manually selected.
 			m_Collider = gameObject.AddComponent<BoxCollider>();  // If not, add a new box collider to this gameobject
 
 		m_PlayerAnimation = m_objAnimation.GetComponent<Animation>();
