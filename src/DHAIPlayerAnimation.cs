@@ -91,8 +91,7 @@ public class DHAIPlayerAnimation : MonoBehaviour {
 	
 	public float GetAnimTime (ePLAYER_AI_Animation InAnimationCurrent )
 	{		
-		// The argument is not used; the length returned is always that of the current animation.
-		return m_objAnimatonClip.animation[m_strPlayerAIAnimName[(int)m_PlayerAiAnimationID]].length;
+		return m_objAnimatonClip.animation[m_strPlayerAIAnimName[(int)InAnimationCurrent]].length;
 	}
 	
 	public void DIrectPlayAnimation ( string InAnimName )
