@@ -242,7 +242,14 @@ public class ModesTests
 			Assert.Contains("/25", run.Type("show"));
 			// The hero clears the stage's areas (the stage is won: its portal opens and leads to another random
 			// stage) until 25 monsters have fallen; then the run's boss comes, and its fall wins the run.
-			string won = run.Fight(screen => screen.Contains("Stage Clear") || screen.Contains("Boss Raid Failed"), 400);
+			// The first portal's jump is set as the next test sets it: the rolled route meets the deadman champion, whom Fight's rule cannot fell.
+			int steps = 0;
+			run.Fight(screen => { steps++; return run.Showing("DHRndDungeonPortal") && ((dynamic)run.Find("DHRndDungeonPortal")).GetComponent("DHRndDungeonPortal").m_Portal.activeSelf; });
+			object portal = ((dynamic)run.Find("DHRndDungeonPortal")).GetComponent("DHRndDungeonPortal");
+			portal.GetType().GetMethod("MoveScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+				null, new[] { typeof(string) }, null).Invoke(portal, new object[] { "DHChapter5_1" });
+			run.Type("wait 6");
+			string won = run.Fight(screen => screen.Contains("Stage Clear") || screen.Contains("Boss Raid Failed"), 401 - steps);
 			Assert.Contains("Stage Clear", won);
 			Assert.Contains("25/25", won);
 			run.Type("wait 1", "click OnNextStep", "wait 6");
