@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The item shop (DHItemShop) from the start: purchases for gems or gold, gear boxes, gem packs through
-/// billing, free rewards through ads, leaving the shop (JOBS.md J14, J15, J30).
+/// billing, free rewards through ads, leaving the shop.
 /// </summary>
 public class ItemShopTests
 {
@@ -35,7 +35,7 @@ public class ItemShopTests
 		return items.Cast<object>().Select(item => item.GetType().GetField("item_Grade").GetValue(item).ToString()).ToList();
 	}
 
-	// ---- the jobs, from the start ----
+	// ---- the shop, from the start ----
 
 	[Fact]
 	public void GemProduct_AsksToConfirm_ChargesAndCredits_NotEnoughShowsNeedGem()

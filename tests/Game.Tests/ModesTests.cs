@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Rankings (J24), boss raid (J25), explore mode (J26), time attack (J27).</summary>
+/// <summary>Rankings, boss raid, explore mode, time attack.</summary>
 public class ModesTests
 {
 	static Dictionary<string, IDictionary<string, string>> Store(GameRun run, string field) =>
@@ -54,7 +54,7 @@ public class ModesTests
 		return run;
 	}
 
-	// ---------------- J24 rankings ----------------
+	// ---------------- rankings ----------------
 
 	[Fact]
 	public void RankListFromTheServerMyRankPagingAndAVisit()
@@ -106,7 +106,7 @@ public class ModesTests
 		}
 	}
 
-	// ---------------- J25 boss raid ----------------
+	// ---------------- boss raid ----------------
 
 	static int Count(GameRun run, string name) =>
 		((IEnumerable)run.Call("UnityEngine.Object", "FindObjectsOfType", run.Game.GetType("UnityEngine.GameObject")))
@@ -208,7 +208,7 @@ public class ModesTests
 		}
 	}
 
-	// ---------------- J26 explore mode ----------------
+	// ---------------- explore mode ----------------
 
 	/// <summary>From town to the explore lobby, its step list, the step, and into the run.</summary>
 	static void ExploreStep(GameRun run, int step)
@@ -306,7 +306,7 @@ public class ModesTests
 		}
 	}
 
-	// ---------------- J27 time attack ----------------
+	// ---------------- time attack ----------------
 
 	static int Accessories(GameRun run)
 	{

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-/// <summary>Saving (J35), cloud save and Play Games (J31), fraud checks (J32), network check (J34).</summary>
+/// <summary>Saving, cloud save and Play Games, fraud checks, network check.</summary>
 public class PersistenceTests
 {
 	// A new player: warning, title, lobby, a guest named Hero, the intro tapped through, the town.

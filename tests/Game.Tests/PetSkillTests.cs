@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using Xunit;
 
-/// <summary>The pet store (J16) and the skills (J17), from the start.</summary>
+/// <summary>The pet store and the skills, from the start.</summary>
 public class PetSkillTests
 {
 	// The OK of the town's pet-shop and world-map popups.

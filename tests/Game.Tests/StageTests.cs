@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// The world map, a dungeon stage, its result and the progress it opens (J7, J8, J9, J28 stage tutorial, J30 in-game ads).
+/// The world map, a dungeon stage, its result and the progress it opens (with the stage tutorial and in-game ads).
 /// Fights are played with the typed commands (GameRun.Fight: the attack button, the joystick, taps on a talk) through the enemy
 /// areas the start builds; the tests of a stage's end as such post the boss's VICTORY_STAGE.
 /// </summary>

@@ -68,7 +68,7 @@ public class TownTests
 		return run.ServerLog.Any(line => line.StartsWith(request));
 	}
 
-	// ---- the jobs ----
+	// ---- the town's services ----
 
 	[Fact]
 	public void NewPlayer_TownTutorialWalksTheTown_EndSetsTutorTownAndOpensTheWorldMap()
