@@ -73,8 +73,8 @@ public class CSVItemWingInfo
             // Every value is read as a pair of getTok calls, with the second result dropped. Keep
             // the pairs intact in both loops, because removing or adding one call shifts every
             // later field onto the wrong column.
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // Fields are read strictly in file column order. The order of these assignments must match
@@ -83,38 +83,38 @@ public class CSVItemWingInfo
         {
             // int.Parse throws FormatException on an empty or non-numeric cell, which aborts the
             // rest of the load.
-            data[i].iID = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].iNeedExp = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].strGrade = (LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].fAtk_Speed = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].fAtk = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].fDef = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].fAddHP = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].fCriti_Rate = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].fCriti_Demage_Ratio = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].strUIName = (LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].strNormalName = (LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].iPrice = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].fGetBackHP = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
-            data[i].iEquip_LimitLv = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].iZone = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].fMoveSpeed = (float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture));
-            LoadParser.getTok((int)0);
+            data[i].iID = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].iNeedExp = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].strGrade = (LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].fAtk_Speed = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].fAtk = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].fDef = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].fAddHP = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].fCriti_Rate = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].fCriti_Demage_Ratio = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].strUIName = (LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].strNormalName = (LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].iPrice = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].fGetBackHP = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
+            data[i].iEquip_LimitLv = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].iZone = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].fMoveSpeed = (float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture));
+            LoadParser.getTok(0);
 
         }
     }
@@ -208,17 +208,17 @@ public class CSVItemWingNameInfo
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // Each row holds two columns, the ID and the name, read as two getTok pairs.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].iID = (int.Parse(LoadParser.getTok((int)0)));
-            LoadParser.getTok((int)0);
-            data[i].strContentName = (LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].iID = (int.Parse(LoadParser.getTok(0)));
+            LoadParser.getTok(0);
+            data[i].strContentName = (LoadParser.getTok(0));
+            LoadParser.getTok(0);
         }
     }
 }
@@ -277,122 +277,122 @@ public class CSVLoadSceneTable
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // The 45 chapter columns must appear in the file in exactly this sequence. A column
         // inserted or removed anywhere shifts every chapter after it.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].m_Num = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].lobby = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Intro = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].town = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Item_shop = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Pet_shop = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Worldmap = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Inventory = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Skill = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_1 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_2 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_3 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_4 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_5 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_6 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_7 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_8 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_1_9 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_1 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_2 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_3 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_4 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_5 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_6 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_7 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_8 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_2_9 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_1 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_2 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_3 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_4 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_5 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_6 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_7 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_8 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_3_9 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_1 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_2 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_3 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_4 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_5 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_6 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_7 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_8 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_4_9 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_1 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_2 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_3 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_4 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_5 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_6 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_7 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_8 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].chapter_5_9 = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            data[i].m_Num = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].lobby = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Intro = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].town = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Item_shop = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Pet_shop = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Worldmap = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Inventory = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Skill = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_1 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_2 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_3 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_4 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_5 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_6 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_7 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_8 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_1_9 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_1 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_2 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_3 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_4 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_5 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_6 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_7 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_8 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_2_9 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_1 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_2 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_3 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_4 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_5 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_6 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_7 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_8 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_3_9 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_1 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_2 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_3 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_4 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_5 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_6 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_7 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_8 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_4_9 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_1 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_2 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_3 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_4 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_5 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_6 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_7 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_8 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].chapter_5_9 = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
     }
 }
@@ -451,8 +451,8 @@ public class CSVMiddleBossTable
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // Each row reads 6 leading columns and then 10 groups of hp, pdef and attack, which is 36
@@ -461,78 +461,78 @@ public class CSVMiddleBossTable
         {
             // Every numeric column uses int.Parse, so a decimal value in this file throws
             // FormatException.
-            data[i].monnum = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monname = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].monexpl = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].rewardcoin = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].normal_exp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].hard_exp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].monnum = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monname = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].monexpl = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].rewardcoin = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].normal_exp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].hard_exp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -591,31 +591,31 @@ public class CSVMissionTables
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // Nine columns per row, read in file order from num through totalCount.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].num = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_gold = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_gem = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_wp_a_c = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_wp_s = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_amror_a_c = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].rd_amror_s = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].re_crackOfMonster = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].totalCount = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].num = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_gold = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_gem = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_wp_a_c = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_wp_s = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_amror_a_c = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].rd_amror_s = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].re_crackOfMonster = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].totalCount = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -672,86 +672,86 @@ public class CSVMonsterTable
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // The column order must match the file: the number, name and description, then reward and
         // experience, then hp, pdef and attack for tiers 1 to 10.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].monnum = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monname = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].monexpl = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].rewardcoin = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].normal_exp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].hard_exp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg2 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg3 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg4 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg5 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg6 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg7 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg8 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg9 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monhp10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monpdef10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].monAttackDmg10 = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].monnum = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monname = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].monexpl = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].rewardcoin = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].normal_exp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].hard_exp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg2 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg3 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg4 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg5 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg6 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg7 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg8 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg9 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monhp10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monpdef10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].monAttackDmg10 = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
         }
 	}
 }
@@ -808,41 +808,41 @@ public class CSVPetAnimationTable
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // Fourteen text columns follow m_Num, and the last of them is PlayerAiAnimation.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].m_Num = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].Bear = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Fox = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Wolf = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Crocodile = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Lion = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Rhinoceros = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Crow = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Eagle = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Owl = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Goat = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Boar = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Stag = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].PlayerAiAnimation = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            data[i].m_Num = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].Bear = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Fox = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Wolf = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Crocodile = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Lion = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Rhinoceros = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Crow = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Eagle = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Owl = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Goat = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Boar = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Stag = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].PlayerAiAnimation = LoadParser.getTok(0);
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -899,18 +899,18 @@ public class CSVPetExpTable
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].iLevel = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].iLevel = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
             // The needed-experience value is parsed with int.Parse, so the file must hold whole
             // numbers in this column.
-            data[i].fNeedExp = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
+            data[i].fNeedExp = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -970,23 +970,23 @@ public class CSVPetListTB_Atk_Info
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // The three stat columns are parsed with float.Parse under the invariant culture.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].guId = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
+            data[i].guId = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].Ui_Prefabe_Name = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -1042,22 +1042,22 @@ public class CSVPetListTB_Def_Info
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].guId = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
+            data[i].guId = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].Ui_Prefabe_Name = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
 		}
 	}
 }
@@ -1113,23 +1113,23 @@ public class CSVPetListTB_Hp_Info
 
         for (int i = 0; i < Info_Col; ++i)
         {
-            strInfo_Col[i] = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
+            strInfo_Col[i] = LoadParser.getTok(0);
+            LoadParser.getTok(0);
         }
 
         // The column order here must stay in step with the other two pet list classes.
         for (int i = 1; i < Info_Row; ++i)
         {
-            data[i].guId = int.Parse(LoadParser.getTok((int)0));
-            LoadParser.getTok((int)0);
-            data[i].Ui_Prefabe_Name = LoadParser.getTok((int)0);
-            LoadParser.getTok((int)0);
-            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
-            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok((int)0), CultureInfo.InvariantCulture);
-            LoadParser.getTok((int)0);
+            data[i].guId = int.Parse(LoadParser.getTok(0));
+            LoadParser.getTok(0);
+            data[i].Ui_Prefabe_Name = LoadParser.getTok(0);
+            LoadParser.getTok(0);
+            data[i].Ability_AtkUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_DefUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
+            data[i].Ablilty_HPUp = float.Parse(LoadParser.getTok(0), CultureInfo.InvariantCulture);
+            LoadParser.getTok(0);
 		}
 	}
 }
