@@ -59,7 +59,7 @@ public class DHAIPlayerAnimation : MonoBehaviour {
 		
 		_strName = m_strPlayerAIAnimName[(int)m_PlayerAiAnimationID];
 		
-		if ( (Object)m_objAnimatonClip == null ) {			
+		if ( m_objAnimatonClip == null ) {			
 			m_objAnimatonClip = this.gameObject;			
 		}
 		
@@ -73,7 +73,7 @@ public class DHAIPlayerAnimation : MonoBehaviour {
 			else
 			{				
 				if(_strName == "n" ) { Debug.LogError("n 들어 왔다 버그 :name:"+ name); return;}
-				if ( (Object)m_objAnimatonClip != null ) m_objAnimatonClip.animation[_strName].speed	= 1.0f;			
+				if ( m_objAnimatonClip != null ) m_objAnimatonClip.animation[_strName].speed	= 1.0f;			
 			}
 			
 			m_objAnimatonClip.animation.CrossFade (_strName, 0.2f);
@@ -86,7 +86,7 @@ public class DHAIPlayerAnimation : MonoBehaviour {
 		
 		_strName = m_strPlayerAIAnimName[(int)InAnimCurrentID];		
 		if(_strName == "n" ) { Debug.LogError("n 들어 왔다 버그 :" +InAnimCurrentID +"name:"+ name); return;}
-		if ( (Object)m_objAnimatonClip != null ) m_objAnimatonClip.animation[_strName].speed = Inspeed;
+		if ( m_objAnimatonClip != null ) m_objAnimatonClip.animation[_strName].speed = Inspeed;
 	}
 	
 	public float GetAnimTime (ePLAYER_AI_Animation InAnimationCurrent )

@@ -12,7 +12,7 @@ public class DHDungeonPoolManager : DHPoolBase, IPlayer
 	public void OnIPlayerSetting()
 	{
 		SingltonBase<DHGlobal>.Instance.LoadCSVData();
-		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer	= ( eID )SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[ 0 ];		
+		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer	= SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[ 0 ];		
 		// Ensures exactly one DHPlayerManager on the character root even if this runs more than
 		// once.
 		if ( InParent.GetComponent<DHPlayerManager>() == null )	InParent.gameObject.AddComponent<DHPlayerManager>();

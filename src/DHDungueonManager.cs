@@ -6,7 +6,7 @@ public class DHDungueonManager : DHUIScene
 	protected override void Initialize()
 	{
 		// Slot 0 is the lead player, matching the pool manager.
-		eID eIDCurrent											= ( eID )SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[ 0 ];
+		eID eIDCurrent											= SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[ 0 ];
 
 		// Camera is enabled before table data loads.
 		m_PoolManager.SetObjectList( eID.MAIN_CAMERA,											true );

@@ -382,7 +382,7 @@ public class DHMissionManager
                     // same stage post nothing further.
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 131 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)131);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 131);
                         TPlayerPrefs.SetInt("ms_all_" + 131 + "_" + CharIndex, 1);
                     }
                 }
@@ -390,7 +390,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 126 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)126);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 126);
                         TPlayerPrefs.SetInt("ms_all_" + 126 + "_" + CharIndex, 1);
 
                         // The first normal clear of chapter 1 stage 9 also unlocks time attack
@@ -413,7 +413,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 132 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)132);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 132);
                         TPlayerPrefs.SetInt("ms_all_" + 132 + "_" + CharIndex, 1);
                     }
                 }
@@ -421,7 +421,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 127 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)127);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 127);
                         TPlayerPrefs.SetInt("ms_all_" + 127 + "_" + CharIndex, 1);
                     }
                 }
@@ -432,7 +432,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 133 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)133);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 133);
                         TPlayerPrefs.SetInt("ms_all_" + 133 + "_" + CharIndex, 1);
                     }
                 }
@@ -440,7 +440,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 128 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)128);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 128);
                         TPlayerPrefs.SetInt("ms_all_" + 128 + "_" + CharIndex, 1);
                     }
                 }
@@ -451,7 +451,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 134 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)134);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 134);
                         TPlayerPrefs.SetInt("ms_all_" + 134 + "_" + CharIndex, 1);
                     }
                 }
@@ -459,7 +459,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 129 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)129);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 129);
                         TPlayerPrefs.SetInt("ms_all_" + 129 + "_" + CharIndex, 1);
                     }
                 }
@@ -471,7 +471,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 135 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)135);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 135);
                         TPlayerPrefs.SetInt("ms_all_" + 135 + "_" + CharIndex, 1);
                     }
                 }
@@ -479,7 +479,7 @@ public class DHMissionManager
                 {
                     if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 130 + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)130);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 130);
                         TPlayerPrefs.SetInt("ms_all_" + 130 + "_" + CharIndex, 1);
 
                         bool bExplpreModeOpen = TPlayerPrefs.GetBool("ExplpreModeOpen", false);
@@ -495,35 +495,35 @@ public class DHMissionManager
                 // either grants that slot only once.
                 if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 131 + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)131);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 131);
                     TPlayerPrefs.SetInt("ms_all_" + 131 + "_" + CharIndex, 1);
                 }
                 break;
             case 7:
                 if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 132 + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)132);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 132);
                     TPlayerPrefs.SetInt("ms_all_" + 132 + "_" + CharIndex, 1);
                 }
                 break;
             case 8:
                 if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 133 + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)133);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 133);
                     TPlayerPrefs.SetInt("ms_all_" + 133 + "_" + CharIndex, 1);
                 }
                 break;
             case 9:
                 if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 134 + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)134);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 134);
                     TPlayerPrefs.SetInt("ms_all_" + 134 + "_" + CharIndex, 1);
                 }
                 break;
             case 10:
                 if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 135 + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)135);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 135);
                     TPlayerPrefs.SetInt("ms_all_" + 135 + "_" + CharIndex, 1);
                 }
                 break;

@@ -85,7 +85,7 @@ public class DHPetBear : PetAIBase {
 		// Uses the pooled shadow projector inside a dungeon and a loaded prefab elsewhere, such as
 		// in lobby screens.
 		if(DHUIScene.DungeonManager != null )
-			_Shadow = (GameObject)Instantiate((GameObject)DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);
+			_Shadow = (GameObject)Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);
 		else
 			_Shadow = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Blob/shadow"),new Vector3(0,0,0),Quaternion.identity);
 		

@@ -78,7 +78,7 @@ public class DHPetBoar : PetAIBase {
 	protected override void AddShadow() {	
 		GameObject _Shadow = null;
 		if(DHUIScene.DungeonManager != null )
-			_Shadow = (GameObject)Instantiate((GameObject)DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);
+			_Shadow = (GameObject)Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);
 		else
 			_Shadow = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Blob/shadow"),new Vector3(0,0,0),Quaternion.identity);
 		

@@ -65,7 +65,7 @@ public class DHPetGoat : PetAIBase
 		fDefUpToPlayer	= DHPetInfo.fDefUpToPlayer;
 		fHpUpToPlayer	= DHPetInfo.fHpUpToPlayer;
 
-		m_PetAnimation 	= 	gameObject.GetComponent<DHPetGoatAnimation>() as DHPetGoatAnimation;
+		m_PetAnimation 	= 	gameObject.GetComponent<DHPetGoatAnimation>();
 		m_Transform 	= 	transform;
 		agent 			= 	(UnityEngine.NavMeshAgent)GetComponent("NavMeshAgent");
 

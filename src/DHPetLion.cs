@@ -74,7 +74,7 @@ public class DHPetLion : PetAIBase
 		fDefUpToPlayer	= DHPetInfo.fDefUpToPlayer;
 		fHpUpToPlayer	= DHPetInfo.fHpUpToPlayer;
 
-		m_PetAnimation 	= 	gameObject.GetComponent<DHPetLionAnimation>() as DHPetLionAnimation;
+		m_PetAnimation 	= 	gameObject.GetComponent<DHPetLionAnimation>();
 		m_Transform 	= 	transform;
 		agent = (UnityEngine.NavMeshAgent)GetComponent("NavMeshAgent");
 

@@ -135,7 +135,7 @@ public class DHPetOwl : PetAIBase
 
         // Hit reaction overrides the current state, then ATTACK follows from HITED_STATE.
         SetNextState(PetState.HITED, 5);
-        DHNotificationCenter.instance.PostNotification("OnPetHPUI", (int)ifPetHited);
+        DHNotificationCenter.instance.PostNotification("OnPetHPUI", ifPetHited);
 
         StartCoroutine("OnBlinkTime");
 

@@ -109,7 +109,7 @@ public class DHPetRhinoceros : PetAIBase
         int ifPetHited = (int)obj;
 
         SetNextState(PetState.HITED, 5);
-        DHNotificationCenter.instance.PostNotification("OnPetHPUI", (int)ifPetHited);
+        DHNotificationCenter.instance.PostNotification("OnPetHPUI", ifPetHited);
 
         StartCoroutine("OnBlinkTime");
 

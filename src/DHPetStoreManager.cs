@@ -338,7 +338,7 @@ public class DHPetStoreManager : DHUIManagerBase, ISoundMessage
 		// the grid.
 		if( Chapter_Index >= DHGlobal.Instance.g_iUIGridCount) 
 		{ 
-			Chapter_Index = (int)DHGlobal.Instance.g_iUIGridCount; 
+			Chapter_Index = DHGlobal.Instance.g_iUIGridCount; 
 		}
 		
 		OnSendMessageToEventProcess( DHPlayerEvent.Type.DRAG_GRIRD );

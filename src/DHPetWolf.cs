@@ -43,7 +43,7 @@ public class DHPetWolf : PetAIBase {
 		fDefUpToPlayer		= DHPetInfo.fDefUpToPlayer;
 		fHpUpToPlayer		= DHPetInfo.fHpUpToPlayer;
 
-		m_PetAnimation		= (DHPetWolfAnimation)GetComponent<DHPetWolfAnimation>();
+		m_PetAnimation		= GetComponent<DHPetWolfAnimation>();
         
 		m_Transform			= transform;
 		

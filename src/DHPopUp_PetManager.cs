@@ -1111,8 +1111,8 @@ public class DHPopUp_PetManager : MonoBehaviour , ISoundMessage
 
 		 OnSendMessageToEventProcess(DHPlayerEvent.Type.LEVELUP_Pet);
 
-		((DHMakePetReady)m_PopUp_CreatePet_Ready.GetComponent<DHMakePetReady>()).m_animation.animation.enabled = true;
-		((DHMakePetReady)m_PopUp_CreatePet_Ready.GetComponent<DHMakePetReady>()).m_animation.animation.Play("PopupBigToSmallRotate");
+		m_PopUp_CreatePet_Ready.GetComponent<DHMakePetReady>().m_animation.animation.enabled = true;
+		m_PopUp_CreatePet_Ready.GetComponent<DHMakePetReady>().m_animation.animation.Play("PopupBigToSmallRotate");
 		// The shrink-and-rotate animation runs during this wait, before the ready popup is hidden.
 		yield return new WaitForSeconds(0.5f);
 

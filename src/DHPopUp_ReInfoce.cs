@@ -717,7 +717,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
         OnSliderGaugeInfo(eUpgradeFrom.UIGRID,InParts , iCurrentSlot_Index );
         switch( InParts ) {
         case eParts.HELMET:
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet[iCurrentSlot_Index].Item_Def;                                  
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Helmet[iCurrentSlot_Index].Item_Atk;
@@ -731,7 +731,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             break;
             
         case eParts.SHOULDER: 
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Soulder[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Soulder[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Soulder[iCurrentSlot_Index].Item_StrongLv;  
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Soulder[iCurrentSlot_Index].Item_Def;                                
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Soulder[iCurrentSlot_Index].Item_Atk;
@@ -745,7 +745,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             break;
             
         case eParts.ARMOR:  
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Pants[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Pants[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Pants[iCurrentSlot_Index].Item_StrongLv;         
             
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Pants[iCurrentSlot_Index].Item_Def;                                  
@@ -761,7 +761,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             
         case eParts.WEAPON:  
             
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_WP[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_WP[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_WP[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_WP[iCurrentSlot_Index].Item_Def;                                 
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_WP[iCurrentSlot_Index].Item_Atk;
@@ -774,7 +774,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             break;
             
         case eParts.NECKLARE:   
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Necklare[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Necklare[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Necklare[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Necklare[iCurrentSlot_Index].Item_Def;                             
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Necklare[iCurrentSlot_Index].Item_Atk;
@@ -790,7 +790,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             
         case eParts.RING:   
             
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce =  (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Ring[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce =  SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Ring[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Ring[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Ring[iCurrentSlot_Index].Item_Def;                               
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Ring[iCurrentSlot_Index].Item_Atk;
@@ -804,7 +804,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             break;
             
         case eParts.SHIELD: 
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Shield[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Shield[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Shield[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Shield[iCurrentSlot_Index].Item_Def;                                
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Shield[iCurrentSlot_Index].Item_Atk;
@@ -819,7 +819,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             _fNeedExpForFiniish = DHStrongExp.GetStringNeedExp(SingltonBase<DHGlobal>.Instance.CurrentSelectedLv, eParts.SHIELD, SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce);
             break;
         case eParts.FOOT:    
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Foot[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Foot[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Foot[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Foot[iCurrentSlot_Index].Item_Def;                               
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Foot[iCurrentSlot_Index].Item_Atk;
@@ -839,7 +839,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage {
             break;
             
         case eParts.WING:    
-            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = (eItemClass)SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Wing[iCurrentSlot_Index].item_Grade;         
+            SingltonBase<DHGlobal>.Instance.g_eItemClassAsReinforce = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Wing[iCurrentSlot_Index].item_Grade;         
             SingltonBase<DHGlobal>.Instance.CurrentSelectedLv        = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Wing[iCurrentSlot_Index].Item_StrongLv;         
             InDef   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Wing[iCurrentSlot_Index].Item_Def;                               
             InAtk   = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[currentPlayerOrder].SlotPartItem_Wing[iCurrentSlot_Index].Item_Atk;

@@ -734,15 +734,15 @@ public class DHPopup_STGradeDone : DHPopUpBase, ISoundMessage {
                             {
                                 // The extra cast leaves the value unchanged, since eClassItem is
                                 // already an eItemClass.
-                                iStrong_Atk += iStrong_Atk = DHReInforce.GetStrongValue(InParts, (eItemClass)eClassItem, DHGlobal.Instance.PreviousSelectedLv + i, true);
-                                iStrong_Def += iStrong_Def = DHReInforce.GetStrongValue(InParts, (eItemClass)eClassItem, DHGlobal.Instance.PreviousSelectedLv + i, false);
+                                iStrong_Atk += iStrong_Atk = DHReInforce.GetStrongValue(InParts, eClassItem, DHGlobal.Instance.PreviousSelectedLv + i, true);
+                                iStrong_Def += iStrong_Def = DHReInforce.GetStrongValue(InParts, eClassItem, DHGlobal.Instance.PreviousSelectedLv + i, false);
                             }
                         }
                         else
                         {
 
-                            iStrong_Atk = DHReInforce.GetStrongValue(InParts, (eItemClass)eClassItem, DHGlobal.Instance.PreviousSelectedLv, true);
-                            iStrong_Def = DHReInforce.GetStrongValue(InParts, (eItemClass)eClassItem, DHGlobal.Instance.PreviousSelectedLv, false);
+                            iStrong_Atk = DHReInforce.GetStrongValue(InParts, eClassItem, DHGlobal.Instance.PreviousSelectedLv, true);
+                            iStrong_Def = DHReInforce.GetStrongValue(InParts, eClassItem, DHGlobal.Instance.PreviousSelectedLv, false);
 
                         }
                         // 대박

@@ -13,7 +13,7 @@ public class DHThornAI : DHAIEquipBase
         // Starts harmless until DHThornFunction or AIReStart enables it.
         m_bWorking = false;
 
-        int iChap = TPlayerPrefs.GetInt("cur_chap_normal", (int)0);
+        int iChap = TPlayerPrefs.GetInt("cur_chap_normal", 0);
         MONSTER monsterType = MONSTER.DEADMAN;
 
         int atkLvValue = DHGameBalance.GetAtkLv();

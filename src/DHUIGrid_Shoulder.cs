@@ -88,7 +88,7 @@ public class DHUIGrid_Shoulder : DHUIGridBase
         obj.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         obj.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck; //  체크 유무
         obj.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-        obj.GetComponent<DHItem>().m_ListSlotIndex = (int) index;
+        obj.GetComponent<DHItem>().m_ListSlotIndex = index;
 
         obj.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(2);
         obj.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;

@@ -76,7 +76,7 @@ public class DHUIGrid_WP : DHUIGridBase
 
         obj.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         obj.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-        obj.GetComponent<DHItem>().m_ListSlotIndex = (int) index;
+        obj.GetComponent<DHItem>().m_ListSlotIndex = index;
 
 
         obj.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", InPartitem.Item_Atk);

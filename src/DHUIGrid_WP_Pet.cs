@@ -89,7 +89,7 @@ public class DHUIGrid_WP_Pet : DHUIGridPetBase
         // SlotPartItem_WP.
         obj.GetComponent<DHItem_Pet>().m_sprCheckIn.enabled = (SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList[(int)DHGlobal.g_CurrentPlayerIndex].SlotPartItem_WP[index].bCheck);
         obj.GetComponent<DHItem_Pet>().m_Parts = item.InPart;
-        obj.GetComponent<DHItem_Pet>().m_ListSlotIndex = (int) index;
+        obj.GetComponent<DHItem_Pet>().m_ListSlotIndex = index;
 
         var arrowanchorDef = obj.GetComponent<DHItem_Pet>().m_Def;
 

@@ -98,7 +98,7 @@ public class DHUIGrid_Wing : DHUIGridBase
 
         obj.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck; //  체크 유무
         obj.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-        obj.GetComponent<DHItem>().m_ListSlotIndex = (int) index;
+        obj.GetComponent<DHItem>().m_ListSlotIndex = index;
 
         if (m_InventoryManager == null)
         {

@@ -292,7 +292,7 @@ public class UIGameResult : MonoBehaviour
 			break;
 		case "rg":
 			// Values 51..99 give a ring (49 of 100) and 0..50 a necklace (51 of 100).
-			int iRndInRing 	= Random.Range((int)0,(int)100);
+			int iRndInRing 	= Random.Range(0,100);
 			if(rewardLv == "B")
 			{			
 				if(iRndInRing > 50)
@@ -945,7 +945,7 @@ public class UIGameResult : MonoBehaviour
 				for(int iNm =0 ; iNm < 3; iNm ++)
 				{					
 					// Parts 9..11; 12 is excluded.
-					eParts InPart = (eParts)Random.Range((int)9,(int)12);
+					eParts InPart = (eParts)Random.Range(9,12);
 					OnSingleBossRaid(1,InPart);
 				}
 			}
@@ -954,7 +954,7 @@ public class UIGameResult : MonoBehaviour
 				OnExploreModeReward(iWingLevel,eParts.WING,eItemClass.S);
 				for(int iNm =0 ; iNm < 2; iNm ++)
 				{					
-					eParts InPart = (eParts)Random.Range((int)9,(int)12);
+					eParts InPart = (eParts)Random.Range(9,12);
 					OnSingleBossRaid(1,InPart);
 				}
 				
@@ -1056,7 +1056,7 @@ public class UIGameResult : MonoBehaviour
 				for(int iNm =0 ; iNm < 3; iNm ++)
 				{
 					
-					 InPart = (eParts)Random.Range((int)9,(int)12);
+					 InPart = (eParts)Random.Range(9,12);
 					OnSingleBossRaid(addLevel,InPart);
 				}
 				OnEventSound.Invoke(this.gameObject,eID.SND_STAGE_CLEAR);
