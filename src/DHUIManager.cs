@@ -257,12 +257,12 @@ public class DHUIManager : BWUIManagerBase
 		// The EXP bar is filled from the stored EXP and the current level's requirement. For
 		// example, 50 of 200 gives 0.25.
 		int iLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
-		int num = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
-		float num2 = num;
+		int iExp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
+		float fExp = iExp;
 		m_UILevelShow.text = iLevel.ToString();
 		staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
-		float value = num2 / staticPlayerEXP;
-		m_PlayerExptxt.text = num + "/" + staticPlayerEXP;
+		float value = fExp / staticPlayerEXP;
+		m_PlayerExptxt.text = iExp + "/" + staticPlayerEXP;
 		m_Exp_Slider.value = value;
 		LoadingBarCircle.SetActive(false);
 		// Pet HP and EXP are set up only when at least one pet is stored. g_PetCurentIndex must be
@@ -708,13 +708,13 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void OnPlayerExpReset(int Rest = 0)
 	{
-		float num = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
+		float fLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
 		SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP = Rest;
-		float num2 = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
-		m_UILevelShow.text = num.ToString();
-		staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)num].fNeed_EXP;
-		float value = num2 / staticPlayerEXP;
-		m_PlayerExptxt.text = num2 + "/" + staticPlayerEXP;
+		float fExp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
+		m_UILevelShow.text = fLevel.ToString();
+		staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)fLevel].fNeed_EXP;
+		float value = fExp / staticPlayerEXP;
+		m_PlayerExptxt.text = fExp + "/" + staticPlayerEXP;
 		m_Exp_Slider.value = value;
 	}
 
@@ -781,16 +781,16 @@ public class DHUIManager : BWUIManagerBase
 		{
 			return;
 		}
-		float num = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp;
+		float fPetExp = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp;
 		if (SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV > 40)
 		{
 			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV = 40;
 		}
 		int lV = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV;
 		float fNeedExp = DHGlobal.s_ScriptCSVPool.PetExpTable[lV].fNeedExp;
-		float num2 = num / fNeedExp;
-		m_sliderPetExp.fillAmount = num2;
-		if (!(num2 >= 1f))
+		float fExpRate = fPetExp / fNeedExp;
+		m_sliderPetExp.fillAmount = fExpRate;
+		if (!(fExpRate >= 1f))
 		{
 			return;
 		}
@@ -824,11 +824,11 @@ public class DHUIManager : BWUIManagerBase
 		{
 			m_UILevelShow.text = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel.ToString();
 		}
-		float num = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
+		float fExp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
 		int iLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
 		float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
-		float value = num / fNeed_EXP;
-		m_PlayerExptxt.text = num + "/" + fNeed_EXP;
+		float value = fExp / fNeed_EXP;
+		m_PlayerExptxt.text = fExp + "/" + fNeed_EXP;
 		m_Exp_Slider.value = value;
 	}
 
@@ -876,8 +876,8 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void OnPlayerGoldCoin(object InGold)
 	{
-		int num = (int)InGold;
-		if (num >= 0)
+		int iGold = (int)InGold;
+		if (iGold >= 0)
 		{
 			// A zero cached total is read again from prefs before adding, so the label never shows
 			// only the run's pickups.
@@ -885,10 +885,10 @@ public class DHUIManager : BWUIManagerBase
 			{
 				CurrentGoldCoin = ObscuredPrefs.GetInt("mygold");
 			}
-			SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin += num;
+			SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin += iGold;
 			m_uiGoldCoin.text = (CurrentGoldCoin + SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin).ToString();
 		}
-		else if (num == -100)
+		else if (iGold == -100)
 		{
 			StopCoroutine("OnCheckGold");
 			StartCoroutine("OnCheckGold");
@@ -931,8 +931,8 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void OnPlayerAIHPUI(object InHp)
 	{
-		string text = (string)InHp;
-		string[] array = text.Split(':');
+		string strPayload = (string)InHp;
+		string[] arrPayload = strPayload.Split(':');
 		// With no companion data, both companions are reported dead so listeners do not wait for
 		// them.
 		if (SingltonBase<DHGlobal>.Instance.PlayerLists.Count <= 0)
@@ -942,9 +942,9 @@ public class DHUIManager : BWUIManagerBase
 		}
 		else
 		{
-			float num = float.Parse(array[0]);
-			m_ePlayerAI_UNIQUE = (ePlayerAI_UNIQUE)Enum.Parse(typeof(ePlayerAI_UNIQUE), array[1]);
-			SingltonBase<DHGlobal>.Instance.PlayerLists[(int)m_ePlayerAI_UNIQUE].fHP -= num;
+			float fDamage = float.Parse(arrPayload[0]);
+			m_ePlayerAI_UNIQUE = (ePlayerAI_UNIQUE)Enum.Parse(typeof(ePlayerAI_UNIQUE), arrPayload[1]);
+			SingltonBase<DHGlobal>.Instance.PlayerLists[(int)m_ePlayerAI_UNIQUE].fHP -= fDamage;
 			UpdatePlayerAIHP();
 		}
 	}
@@ -954,10 +954,10 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void OnPetHPUI(object InHp)
 	{
-		int num = (int)InHp;
+		int iDamage = (int)InHp;
 		if (SingltonBase<DHGlobal>.Instance.g_bPetJoin)
 		{
-			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].Pet_Health -= num;
+			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].Pet_Health -= iDamage;
 			UpdatePetHP();
 		}
 	}
@@ -968,19 +968,19 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void UpDatePlayerHP()
 	{
-		int val = (int)DHGlobal.g_CurrentPlayerIndex;
-		if ((float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[val].fHP < 0f)
+		int iPlayerIndex = (int)DHGlobal.g_CurrentPlayerIndex;
+		if ((float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[iPlayerIndex].fHP < 0f)
 		{
 			Debug.LogWarning("hp is less 0");
-			SingltonBase<DHGlobal>.Instance.g_CharactorInfo[val].fHP = 0f;
+			SingltonBase<DHGlobal>.Instance.g_CharactorInfo[iPlayerIndex].fHP = 0f;
 			bPlayerDie = true;
 		}
-		else if ((float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[val].fHP < staticPlayerHP * 0.25f)
+		else if ((float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[iPlayerIndex].fHP < staticPlayerHP * 0.25f)
 		{
 			DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.GOING_TO_DIE);
 		}
-		m_PlayerHP.text = ((int)(float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[val].fHP).ToString() + "/" + staticPlayerHP;
-		m_HealthSlider.value = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[val].fHP / staticPlayerHP;
+		m_PlayerHP.text = ((int)(float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[iPlayerIndex].fHP).ToString() + "/" + staticPlayerHP;
+		m_HealthSlider.value = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[iPlayerIndex].fHP / staticPlayerHP;
 		m_PlayerHP.text = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].fHP + "/" + staticPlayerHP;
 		// Reaching 0, or being already marked dead, ends the run as a defeat.
 		if (m_HealthSlider.value <= 0f || bPlayerDie)
@@ -1168,8 +1168,8 @@ public class DHUIManager : BWUIManagerBase
 			// stays where it is.
 			if (m_bMonsterSlider_Rest)
 			{
-				float num = fTime - Time.time;
-				fTime = Time.time + num;
+				float fRemain = fTime - Time.time;
+				fTime = Time.time + fRemain;
 			}
 			else
 			{
@@ -1822,15 +1822,15 @@ public class DHUIManager : BWUIManagerBase
 
 	private void UpdateExpPlayerAndPet()
 	{
-		float num = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
-		int num2 = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
-		if (num2 > 40)
+		float fExp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
+		int iLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
+		if (iLevel > 40)
 		{
-			num2 = 40;
+			iLevel = 40;
 		}
-		float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[num2].fNeed_EXP;
-		float value = num / fNeed_EXP;
-		m_PlayerExptxt.text = num + "/" + fNeed_EXP;
+		float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
+		float value = fExp / fNeed_EXP;
+		m_PlayerExptxt.text = fExp + "/" + fNeed_EXP;
 		m_Exp_Slider.value = value;
 		UpdatePetExp();
 	}
@@ -1860,18 +1860,18 @@ public class DHUIManager : BWUIManagerBase
 			{
 				SingltonBase<DHGlobal>.Instance.m_CountOfMonsterKill++;
 			}
-			float num2 = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
-			int num3 = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
+			float fExp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iEXP;
+			int iLevel = SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel;
 			// The level is capped at 40 only for the table lookup. The stored level is left as it
 			// is.
-			if (num3 > 40)
+			if (iLevel > 40)
 			{
-				num3 = 40;
+				iLevel = 40;
 			}
 			// The required EXP is truncated to a whole number before the ratio, so the text and
 			// the level-up test use the same value.
-			float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[num3].fNeed_EXP;
-			float value = num2 / fNeed_EXP;
+			float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
+			float value = fExp / fNeed_EXP;
 			UpdatePetExp();
 			// A level-up happens only when EXP strictly exceeds the requirement. Exactly 100 of
 			// 100 does not level.
@@ -1881,17 +1881,17 @@ public class DHUIManager : BWUIManagerBase
 				m_NumEffect.OnSetNumEffectByType(100, PNGNumEffect.NumType.LELVEL_UP, mPos);
 				// The overflow carries into the new level. For example, 130 EXP against 100 needed
 				// leaves 30.
-				float iExp = num2 - fNeed_EXP;
-				if (iExp <= 0f)
+				float fRestExp = fExp - fNeed_EXP;
+				if (fRestExp <= 0f)
 				{
-					iExp = 0f;
+					fRestExp = 0f;
 				}
 				// The level is raised before the HP, MP and EXP resets, because they read the new
 				// level's values.
-				SingltonBase<DHGlobal>.Instance.SetLevelUp((int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel, (int)iExp);
+				SingltonBase<DHGlobal>.Instance.SetLevelUp((int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo[(int)DHGlobal.g_CurrentPlayerIndex].iLevel, (int)fRestExp);
 				OnPlayerHPReset();
 				OnPlayerMPReset();
-				OnPlayerExpReset((int)iExp);
+				OnPlayerExpReset((int)fRestExp);
 				ReFreshSkillActiveState();
 				OpenSkill();
 				DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.RECOVER_FROM_DIE);
@@ -1899,7 +1899,7 @@ public class DHUIManager : BWUIManagerBase
 			}
 			else
 			{
-				m_PlayerExptxt.text = num2 + "/" + fNeed_EXP;
+				m_PlayerExptxt.text = fExp + "/" + fNeed_EXP;
 				m_Exp_Slider.value = value;
 				// Gauge points are added only on kills that did not level the player up.
 				if (!m_bMonsterGaugeWorking)
@@ -2006,21 +2006,21 @@ public class DHUIManager : BWUIManagerBase
 	/// </summary>
 	private void MissionComplete(object obj)
 	{
-		eMISSION_NAME eMISSION_NAME2 = (eMISSION_NAME)(int)obj;
+		eMISSION_NAME eMission = (eMISSION_NAME)(int)obj;
 		string text = null;
 		onEventController(base.gameObject, eID.EFFECT_LEVELUP);
-		text = m_BWMissionLoadText.GetList(eMISSION_NAME2);
-		DHPostOfficeUtil.OnStoreRewardMailBox(eMISSION_NAME2);
+		text = m_BWMissionLoadText.GetList(eMission);
+		DHPostOfficeUtil.OnStoreRewardMailBox(eMission);
 		StartCoroutine("EIShowMIssionUI", text);
-		if (eMISSION_NAME2 == eMISSION_NAME.DayMission_Clear)
+		if (eMission == eMISSION_NAME.DayMission_Clear)
 		{
 			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(1));
 		}
-		else if (eMISSION_NAME2 == eMISSION_NAME.WeekMission_Clear)
+		else if (eMission == eMISSION_NAME.WeekMission_Clear)
 		{
 			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(2));
 		}
-		else if (eMISSION_NAME2 == eMISSION_NAME.Month_Mission_Clear)
+		else if (eMission == eMISSION_NAME.Month_Mission_Clear)
 		{
 			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(3));
 		}
