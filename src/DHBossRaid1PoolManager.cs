@@ -7,10 +7,10 @@ public class DHBossRaid1PoolManager : DHPoolBase, IPlayer
 	{
 		string loadedLevelName = Application.loadedLevelName;
 		// The UI root is spawned at the origin and then moved to x = 350.
-		GameObject gameObject = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
-		gameObject.transform.position = new Vector3(350f, 0f, 0f);
-		GameObject gameObject2 = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
-		gameObject2.transform.position = Vector3.zero;
+		GameObject uiRoot = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
+		uiRoot.transform.position = new Vector3(350f, 0f, 0f);
+		GameObject gameLight = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
+		gameLight.transform.position = Vector3.zero;
 		// The level prefab is chosen by the loaded scene's name, so each scene needs an asset of
 		// the same name in the loader.
 		AddObjectList(eID.CHAPTER, (GameObject)Instantiate(PNGResourceLoader.GetPrefabAsset(loadedLevelName), Vector3.zero, Quaternion.identity), null);
@@ -30,35 +30,34 @@ public class DHBossRaid1PoolManager : DHPoolBase, IPlayer
 		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
 		// One player and two companion instances are spawned from the same loader; each companion
 		// gets its own slot from the ONE/TWO state set just below.
-		GameObject gameObject = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
-		GameObject gameObject2 = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/PlayerAI"), Vector3.zero, Quaternion.identity);
-		GameObject gameObject3 = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/PlayerAI"), Vector3.zero, Quaternion.identity);
-		gameObject2.GetComponent<DHPlayerAIManager>().OnSetCharacterState(ePlayerAI_UNIQUE.ONE);
-		gameObject3.GetComponent<DHPlayerAIManager>().OnSetCharacterState(ePlayerAI_UNIQUE.TWO);
+		GameObject player = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
+		GameObject playerAI1 = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/PlayerAI"), Vector3.zero, Quaternion.identity);
+		GameObject playerAI2 = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/PlayerAI"), Vector3.zero, Quaternion.identity);
+		playerAI1.GetComponent<DHPlayerAIManager>().OnSetCharacterState(ePlayerAI_UNIQUE.ONE);
+		playerAI2.GetComponent<DHPlayerAIManager>().OnSetCharacterState(ePlayerAI_UNIQUE.TWO);
 		// The tag is set before any other logic looks up this object, so lookups by the "Player"
 		// tag find the spawned player.
-		gameObject.tag = "Player";
-		gameObject.transform.position = new Vector3(-1f, 1f, 2f);
+		player.tag = "Player";
+		player.transform.position = new Vector3(-1f, 1f, 2f);
 		// The player and both companions are spawned at fixed points facing the same 110 degree
 		// yaw.
-		gameObject.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
-		gameObject2.transform.position = new Vector3(1f, 2.5f, 2f);
-		gameObject2.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
-		gameObject3.transform.position = new Vector3(2f, 2.5f, -2f);
-		gameObject3.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
+		player.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
+		playerAI1.transform.position = new Vector3(1f, 2.5f, 2f);
+		playerAI1.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
+		playerAI2.transform.position = new Vector3(2f, 2.5f, -2f);
+		playerAI2.transform.localRotation = Quaternion.Euler(0f, 110f, 0f);
 		SetSubCharacerPos(new Vector3(0f, 2.5f, -1.35f));
 		string loadedLevelName = Application.loadedLevelName;
 		// The component is added only when the prefab lacks one, which keeps a single
 		// DHPlayerManager on the player.
-		if (gameObject.GetComponent<DHPlayerManager>() == null)
+		if (player.GetComponent<DHPlayerManager>() == null)
 		{
-			gameObject.AddComponent<DHPlayerManager>();
+			player.AddComponent<DHPlayerManager>();
 		}
 		// The search includes the root itself, so a root named "Player" and any child named
 		// "Player" are all registered, renamed and given a DHPlayerAnimation.
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
-		Transform[] array = componentsInChildren;
-		foreach (Transform transform in array)
+		Transform[] componentsInChildren = player.GetComponentsInChildren<Transform>();
+		foreach (Transform transform in componentsInChildren)
 		{
 			if (transform.name == "Player")
 			{
@@ -74,8 +73,8 @@ public class DHBossRaid1PoolManager : DHPoolBase, IPlayer
 		DHUIScene.DungeonManager.m_PlayerList.Add(GetObjectList(SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0]));
 		// The companions are registered after the player entry so they are never added to the
 		// dungeon player list.
-		AddObjectList(eID.PLAYERAI1, gameObject2, null);
-		AddObjectList(eID.PLAYERAI2, gameObject3, null);
+		AddObjectList(eID.PLAYERAI1, playerAI1, null);
+		AddObjectList(eID.PLAYERAI2, playerAI2, null);
 		// This runs after both companions are registered under PLAYERAI1 and PLAYERAI2.
 		SetSubChracter();
 	}

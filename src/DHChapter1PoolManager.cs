@@ -17,28 +17,28 @@ public class DHChapter1PoolManager : DHPoolBase, IPlayer
 		// plain 2D in-game UI root.
 		if (loadedLevelName.Equals("DHChapter1_1"))
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIManagerAndObjectsSt1"), Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject uiManagerAndObjects = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIManagerAndObjectsSt1"), Vector3.zero, Quaternion.identity) as GameObject;
 		}
 		else
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject uiRoot = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity) as GameObject;
 			// The UI root is moved to x = 350, which keeps it apart from the touch camera at x =
 			// 100 and the world content at the origin.
-			gameObject2.transform.position = new Vector3(350f, 0f, 0f);
+			uiRoot.transform.position = new Vector3(350f, 0f, 0f);
 		}
-		GameObject gameObject3 = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject3.transform.position = Vector3.zero;
+		GameObject gameLight = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity) as GameObject;
+		gameLight.transform.position = Vector3.zero;
 		// Stage DHChapter1_9 is the only stage without a touch screen camera.
 		if (!loadedLevelName.Equals("DHChapter1_9"))
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject4.transform.position = new Vector3(100f, 0f, 0f);
+			GameObject touchCamera = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity) as GameObject;
+			touchCamera.transform.position = new Vector3(100f, 0f, 0f);
 		}
 		// The level prefab is loaded by the scene name itself, so each DHChapter1_* scene needs an
 		// asset with exactly that name.
-		GameObject gameObject5 = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefabAsset(loadedLevelName), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject chapter = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefabAsset(loadedLevelName), Vector3.zero, Quaternion.identity) as GameObject;
 		// The chapter object is registered with a null parent, so it stays at the scene root.
-		AddObjectList(eID.CHAPTER, gameObject5, null);
+		AddObjectList(eID.CHAPTER, chapter, null);
 	}
 
 	public override void Start()
@@ -54,9 +54,9 @@ public class DHChapter1PoolManager : DHPoolBase, IPlayer
 	{
 		SingltonBase<DHGlobal>.Instance.LoadCSVData();
 		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-		GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.tag = "Player";
-		gameObject.transform.position = new Vector3(0f, 1f, 0f);
+		GameObject player = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity) as GameObject;
+		player.tag = "Player";
+		player.transform.position = new Vector3(0f, 1f, 0f);
 		// Places the sub character 2.5 units up and 1.35 units back from the player's origin.
 		SetSubCharacerPos(new Vector3(0f, 2.5f, -1.35f));
 		string loadedLevelName = Application.loadedLevelName;
@@ -65,36 +65,36 @@ public class DHChapter1PoolManager : DHPoolBase, IPlayer
 		switch (loadedLevelName)
 		{
 		case "DHChapter1_1":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 86.67999f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 86.67999f, 0f);
 			break;
 		case "DHChapter1_2":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -158.52f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -158.52f, 0f);
 			break;
 		case "DHChapter1_3":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -157.6f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -157.6f, 0f);
 			break;
 		case "DHChapter1_4":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 104.8575f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 104.8575f, 0f);
 			break;
 		case "DHChapter1_6":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 123.6f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 123.6f, 0f);
 			break;
 		case "DHChapter1_7":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 132.22f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 132.22f, 0f);
 			break;
 		case "DHChapter1_8":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -135.36f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -135.36f, 0f);
 			break;
 		}
 		// DHPlayerManager is added only when the prefab lacks one, so the player never ends up
 		// with two managers.
-		if (gameObject.GetComponent<DHPlayerManager>() == null)
+		if (player.GetComponent<DHPlayerManager>() == null)
 		{
-			gameObject.AddComponent<DHPlayerManager>();
+			player.AddComponent<DHPlayerManager>();
 		}
 		// The search covers the root and all its descendants, so every transform named "Player"
 		// gets registered, renamed and given its own DHPlayerAnimation.
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = player.GetComponentsInChildren<Transform>();
 		foreach (Transform transform in componentsInChildren)
 		{
 			if (transform.name == "Player")
@@ -103,8 +103,7 @@ public class DHChapter1PoolManager : DHPoolBase, IPlayer
 				// The match is renamed to "0_<id>", for example "0_" plus the slot-0 ID. After
 				// that rename, the name test no longer matches it.
 				transform.gameObject.name = string.Empty + 0 + "_" + SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-				DHPlayerAnimation dHPlayerAnimation = transform.gameObject.AddComponent<DHPlayerAnimation>();
-				dHPlayerAnimation.m_eid = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
+				transform.gameObject.AddComponent<DHPlayerAnimation>().m_eid = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
 			}
 		}
 		// This reads back what the loop registered under the slot-0 ID. If no child was named

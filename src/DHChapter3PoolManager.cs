@@ -16,17 +16,17 @@ public class DHChapter3PoolManager : DHPoolBase, IPlayer
 	private void Awake()
 	{
 		string loadedLevelName = Application.loadedLevelName;
-		GameObject gameObject = Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject uiRoot = Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity) as GameObject;
 		// The UI root sits at x = 350 and the touch camera at x = 100, which keeps them apart from
 		// the play area around the origin and from each other.
-		gameObject.transform.position = new Vector3(350f, 0f, 0f);
-		GameObject gameObject2 = Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject2.transform.position = Vector3.zero;
+		uiRoot.transform.position = new Vector3(350f, 0f, 0f);
+		GameObject gameLight = Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity) as GameObject;
+		gameLight.transform.position = Vector3.zero;
 		// Stage DHChapter3_9 gets no touch screen camera; every other stage in this chapter does.
 		if (!loadedLevelName.Equals("DHChapter3_9"))
 		{
-			GameObject gameObject3 = Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject3.transform.position = new Vector3(100f, 0f, 0f);
+			GameObject touchCamera = Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity) as GameObject;
+			touchCamera.transform.position = new Vector3(100f, 0f, 0f);
 		}
 		// The level prefab is looked up by the loaded scene's name, so each scene needs a prefab
 		// asset with exactly that name.
@@ -47,44 +47,44 @@ public class DHChapter3PoolManager : DHPoolBase, IPlayer
 		// CSV data is loaded before the current player id is read from the slot info.
 		SingltonBase<DHGlobal>.Instance.LoadCSVData();
 		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-		GameObject gameObject = Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.tag = "Player";
-		gameObject.transform.position = new Vector3(0f, 1f, 0f);
+		GameObject player = Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity) as GameObject;
+		player.tag = "Player";
+		player.transform.position = new Vector3(0f, 1f, 0f);
 		// The start rotation from DHPlayerStartRotation is applied here, but the switch below
 		// overwrites it as a local rotation for stages 1, 2, 3, 5, 7 and 9; other stages keep this
 		// value.
-		gameObject.transform.rotation = Quaternion.Euler(0f, DHPlayerStartRotation.GetY(Application.loadedLevelName), 0f);
+		player.transform.rotation = Quaternion.Euler(0f, DHPlayerStartRotation.GetY(Application.loadedLevelName), 0f);
 		SetSubCharacerPos(new Vector3(-7.12f, 2.5f, 4f));
 		// The manager component is added only when the prefab does not already carry one, so no
 		// second copy is created.
-		if (gameObject.GetComponent<DHPlayerManager>() == null)
+		if (player.GetComponent<DHPlayerManager>() == null)
 		{
-			gameObject.AddComponent<DHPlayerManager>();
+			player.AddComponent<DHPlayerManager>();
 		}
 		switch (Application.loadedLevelName)
 		{
 		case "DHChapter3_7":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 104.74f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 104.74f, 0f);
 			break;
 		case "DHChapter3_1":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 96.49f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 96.49f, 0f);
 			break;
 		case "DHChapter3_2":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -103.84f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -103.84f, 0f);
 			break;
 		case "DHChapter3_3":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -85.29f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -85.29f, 0f);
 			break;
 		case "DHChapter3_5":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -85f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -85f, 0f);
 			break;
 		case "DHChapter3_9":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 80f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 80f, 0f);
 			break;
 		}
 		// GetComponentsInChildren includes the root, which was tagged but not renamed, so a root
 		// named "Player" would also be registered here.
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = player.GetComponentsInChildren<Transform>();
 		foreach (Transform transform in componentsInChildren)
 		{
 			// Every transform named "Player" is registered under the same slot 0 id and renamed,

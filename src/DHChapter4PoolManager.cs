@@ -14,16 +14,16 @@ public class DHChapter4PoolManager : DHPoolBase, IPlayer
 		string loadedLevelName = Application.loadedLevelName;
 		// The in-game UI root is moved to x = 350, away from the world origin where the level is
 		// spawned.
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
-		gameObject.transform.position = new Vector3(350f, 0f, 0f);
-		GameObject obj = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
-		obj.transform.position = Vector3.zero;
+		GameObject uiRoot = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
+		uiRoot.transform.position = new Vector3(350f, 0f, 0f);
+		GameObject gameLight = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
+		gameLight.transform.position = Vector3.zero;
 		// Level DHChapter4_9 is the only level that gets no touch-screen camera; every other level
 		// of the chapter gets one at x = 100.
 		if (!loadedLevelName.Equals("DHChapter4_9"))
 		{
-			GameObject gameObject2 = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity);
-			gameObject2.transform.position = new Vector3(100f, 0f, 0f);
+			GameObject touchCamera = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity);
+			touchCamera.transform.position = new Vector3(100f, 0f, 0f);
 		}
 		// The level geometry prefab must be named exactly as the loaded scene, so renaming a scene
 		// without renaming its prefab breaks this lookup.
@@ -47,52 +47,51 @@ public class DHChapter4PoolManager : DHPoolBase, IPlayer
 	{
 		SingltonBase<DHGlobal>.Instance.LoadCSVData();
 		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
-		gameObject.tag = "Player";
-		gameObject.transform.position = new Vector3(0f, 1f, 0f);
+		GameObject player = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
+		player.tag = "Player";
+		player.transform.position = new Vector3(0f, 1f, 0f);
 		// Sub characters are placed one unit to the left of the origin, while the player starts
 		// one unit above it.
 		SetSubCharacerPos(new Vector3(-1f, 0f, 0f));
 		// The player prefab may already carry a DHPlayerManager; adding a second one is avoided.
-		if (gameObject.GetComponent<DHPlayerManager>() == null)
+		if (player.GetComponent<DHPlayerManager>() == null)
 		{
-			gameObject.AddComponent<DHPlayerManager>();
+			player.AddComponent<DHPlayerManager>();
 		}
 		string loadedLevelName = Application.loadedLevelName;
-		string text = loadedLevelName;
 		// Starting facing per level, as a yaw in degrees. Only levels 1, 3, 5 and 7 are turned;
 		// every other level keeps the prefab's own rotation.
-		if (text != null)
+		if (loadedLevelName != null)
 		{
-			if (!(text == "DHChapter4_1"))
+			if (!(loadedLevelName == "DHChapter4_1"))
 			{
-				if (!(text == "DHChapter4_3"))
+				if (!(loadedLevelName == "DHChapter4_3"))
 				{
-					if (!(text == "DHChapter4_5"))
+					if (!(loadedLevelName == "DHChapter4_5"))
 					{
-						if (text == "DHChapter4_7")
+						if (loadedLevelName == "DHChapter4_7")
 						{
-							gameObject.transform.localRotation = Quaternion.Euler(0f, 114.92f, 0f);
+							player.transform.localRotation = Quaternion.Euler(0f, 114.92f, 0f);
 						}
 					}
 					else
 					{
-						gameObject.transform.localRotation = Quaternion.Euler(0f, 169.2895f, 0f);
+						player.transform.localRotation = Quaternion.Euler(0f, 169.2895f, 0f);
 					}
 				}
 				else
 				{
-					gameObject.transform.localRotation = Quaternion.Euler(0f, 52.5f, 0f);
+					player.transform.localRotation = Quaternion.Euler(0f, 52.5f, 0f);
 				}
 			}
 			else
 			{
-				gameObject.transform.localRotation = Quaternion.Euler(0f, -107.97f, 0f);
+				player.transform.localRotation = Quaternion.Euler(0f, -107.97f, 0f);
 			}
 		}
 		// Only child transforms named exactly "Player" are registered. Each is renamed to "0_"
 		// plus the slot-0 id, and it gets a DHPlayerAnimation bound to that id.
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = player.GetComponentsInChildren<Transform>();
 		foreach (Transform transform in componentsInChildren)
 		{
 			if (transform.name == "Player")

@@ -12,18 +12,18 @@ public class DHChapter5PoolManager : DHPoolBase, IPlayer
 		// The scene name is used both to skip the touch camera and as the asset name of the level
 		// prefab, so every scene in this chapter needs a prefab asset with exactly the same name.
 		string loadedLevelName = UnityEngine.Application.loadedLevelName;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
+		GameObject uiRoot = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIRoot_2d_InGame"), Vector3.zero, Quaternion.identity);
 		// The interface root is placed 350 units along x so that it sits apart from the level,
 		// which is built at the origin.
-		gameObject.transform.position = new Vector3(350f, 0f, 0f);
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
-		gameObject2.transform.position = Vector3.zero;
+		uiRoot.transform.position = new Vector3(350f, 0f, 0f);
+		GameObject gameLight = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Game_Light"), Vector3.zero, Quaternion.identity);
+		gameLight.transform.position = Vector3.zero;
 		// Scene DHChapter5_9 gets no TouchScreenCamera. Every other scene gets one, placed 100
 		// units along x.
 		if (!loadedLevelName.Equals("DHChapter5_9"))
 		{
-			GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity);
-			gameObject3.transform.position = new Vector3(100f, 0f, 0f);
+			GameObject touchCamera = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("TouchScreenCamera"), Vector3.zero, Quaternion.identity);
+			touchCamera.transform.position = new Vector3(100f, 0f, 0f);
 		}
 		// The level prefab is registered under eID.CHAPTER. The name passed in is the scene name,
 		// not a fixed path.
@@ -45,17 +45,17 @@ public class DHChapter5PoolManager : DHPoolBase, IPlayer
 		// Only slot 0 is used. Its id is the current player, the pool key, and part of the object
 		// name, so all of these must stay the same value.
 		SingltonBase<DHGlobal>.Instance.g_eIdCurrentPlayer = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
-		gameObject.tag = "Player";
-		gameObject.transform.position = new Vector3(0f, 1f, 0f);
+		GameObject player = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Players/Player"), Vector3.zero, Quaternion.identity);
+		player.tag = "Player";
+		player.transform.position = new Vector3(0f, 1f, 0f);
 		// The sub character offset is set before SetSubChracter runs at the end of this method.
 		// That later call reads the offset.
 		base.SetSubCharacerPos(new Vector3(-1f, 0f, 0f));
 		// A DHPlayerManager is added only when the prefab does not already have one. This keeps a
 		// second copy off the hero.
-		if (gameObject.GetComponent<DHPlayerManager>() == null)
+		if (player.GetComponent<DHPlayerManager>() == null)
 		{
-			gameObject.AddComponent<DHPlayerManager>();
+			player.AddComponent<DHPlayerManager>();
 		}
 		string loadedLevelName = UnityEngine.Application.loadedLevelName;
 		// Each listed scene gets a fixed facing around y for the hero. Scenes not listed,
@@ -63,38 +63,37 @@ public class DHChapter5PoolManager : DHPoolBase, IPlayer
 		switch (loadedLevelName)
 		{
 		case "DHChapter5_3":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -152f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -152f, 0f);
 			break;
 		case "DHChapter5_4":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -82.1452f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -82.1452f, 0f);
 			break;
 		case "DHChapter5_5":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 95.92f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 95.92f, 0f);
 			break;
 		case "DHChapter5_6":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -93.36f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -93.36f, 0f);
 			break;
 		case "DHChapter5_7":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 			break;
 		case "DHChapter5_8":
-			gameObject.transform.localRotation = Quaternion.Euler(0f, -101.24f, 0f);
+			player.transform.localRotation = Quaternion.Euler(0f, -101.24f, 0f);
 			break;
 		}
 		// The search runs over the root and all its children, so a root object named "Player" also
 		// matches. Every match is registered under the same slot id, gets renamed, and gets its
 		// own DHPlayerAnimation.
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
-		Transform[] array = componentsInChildren;
-		foreach (Transform item in array)
+		Transform[] componentsInChildren = player.GetComponentsInChildren<Transform>();
+		foreach (Transform transform in componentsInChildren)
 		{
-			if (item.name == "Player")
+			if (transform.name == "Player")
 			{
-				base.AddObjectList(SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0], item.gameObject);
+				base.AddObjectList(SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0], transform.gameObject);
 				// The match is renamed to "0_" followed by the slot id. After this it no longer
 				// matches "Player", so a later search by that name will not find it.
-				item.gameObject.name = string.Empty + 0 + "_" + SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
-				item.gameObject.AddComponent<DHPlayerAnimation>().m_eid = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
+				transform.gameObject.name = string.Empty + 0 + "_" + SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
+				transform.gameObject.AddComponent<DHPlayerAnimation>().m_eid = SingltonBase<DHGlobal>.Instance.m_PlayerSlotInfo.m_eIDArr[0];
 			}
 		}
 		// The entry is read back from the pool under the same slot id. If no child was named
