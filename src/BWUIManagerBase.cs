@@ -375,11 +375,11 @@ public class BWUIManagerBase : MonoBehaviour
     {
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.SINGLE || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.STAGE_BOSS)
         {
-            string str1 = Application.loadedLevelName;
+            string strLevelName = Application.loadedLevelName;
             int tCurrentWorld = 0;
             // This takes the last three characters of the scene name and prefixes "1" when the
             // first of them is "0". The resulting string is not read again in this method.
-            string strstagemap = str1.Substring(str1.Length - 3, 3);
+            string strstagemap = strLevelName.Substring(strLevelName.Length - 3, 3);
             if (strstagemap.Substring(strstagemap.Length - 3, 1) == "0")
             {
                 strstagemap = "1" + strstagemap;

@@ -98,11 +98,11 @@ public class DHPlayerEquiptmentClone : DHPlayerEquipBase
 				return;
 			}
 			
-			foreach (Transform transform2 in this.m_Shoulder_Right)
+			foreach (Transform transform in this.m_Shoulder_Right)
 			{
-				if (null != transform2)
+				if (null != transform)
 				{
-					UnityEngine.Object.Destroy(transform2.gameObject);
+					UnityEngine.Object.Destroy(transform.gameObject);
 				}
 			}
 			
@@ -111,11 +111,11 @@ public class DHPlayerEquiptmentClone : DHPlayerEquipBase
 				return;
 			}
 			
-			foreach (Transform transform3 in this.m_Shoulder_Left)
+			foreach (Transform transform in this.m_Shoulder_Left)
 			{
-				if (null != transform3)
+				if (null != transform)
 				{
-					UnityEngine.Object.Destroy(transform3.gameObject);
+					UnityEngine.Object.Destroy(transform.gameObject);
 				}
 			}
 			
@@ -149,11 +149,11 @@ public class DHPlayerEquiptmentClone : DHPlayerEquipBase
 			break;
 			
 		case eParts.WEAPON:
-			foreach (Transform transform4 in this.m_WPGroup_Right)
+			foreach (Transform transform in this.m_WPGroup_Right)
 			{
-				if (null != transform4)
+				if (null != transform)
 				{
-					UnityEngine.Object.Destroy(transform4.gameObject);
+					UnityEngine.Object.Destroy(transform.gameObject);
 				}
 			}
 			
@@ -165,11 +165,11 @@ public class DHPlayerEquiptmentClone : DHPlayerEquipBase
 			break;
 			
 		case eParts.SHIELD:
-			foreach (Transform transform5 in this.m_Shield)
+			foreach (Transform transform in this.m_Shield)
 			{
-				if (null != transform5)
+				if (null != transform)
 				{
-					UnityEngine.Object.Destroy(transform5.gameObject);
+					UnityEngine.Object.Destroy(transform.gameObject);
 				}
 			}
 			
