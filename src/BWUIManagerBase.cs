@@ -604,7 +604,7 @@ public class BWUIManagerBase : MonoBehaviour
                     ObscuredPrefs.SetInt("act_skill_1", 1);
                     // Mission 136 is stored as 1. The other three store their limit level as
                     // progress.
-                    TPlayerPrefs.SetInt("ms_all_" + 136 + "_" + (int)DHGlobal.g_CurrentPlayerIndex, 1);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.OPEN_SKILL_LAND_TREMOR + "_" + (int)DHGlobal.g_CurrentPlayerIndex, 1);
                 }
                 break;
             case 5:
@@ -612,7 +612,7 @@ public class BWUIManagerBase : MonoBehaviour
                 {
                     DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_FORWARD_ROLL);
                     ObscuredPrefs.SetInt("act_skill_4", 1);
-                    TPlayerPrefs.SetInt("ms_all_" + 137 + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iRoll_LimitLv);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.OPEN_SKILL_FORWARD_ROLL + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iRoll_LimitLv);
                 }
                 break;
             case 8:
@@ -620,7 +620,7 @@ public class BWUIManagerBase : MonoBehaviour
                 {
                     DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_STUN_SHIELD);
                     ObscuredPrefs.SetInt("act_skill_3", 1);
-                    TPlayerPrefs.SetInt("ms_all_" + 138 + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iStunShield_LimitLv);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.OPEN_SKILL_STUN_SHIELD + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iStunShield_LimitLv);
                 }
                 break;
             case 12:
@@ -628,7 +628,7 @@ public class BWUIManagerBase : MonoBehaviour
                 {
                     DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_WHIRLWIND);
                     ObscuredPrefs.SetInt("act_skill_2", 1);
-                    TPlayerPrefs.SetInt("ms_all_" + 139 + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iWhirlWind_LimitLv);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.OPEN_SKILL_WHIRLWIND + "_" + (int)DHGlobal.g_CurrentPlayerIndex, m_iWhirlWind_LimitLv);
                 }
                 break;
         }

@@ -2541,7 +2541,7 @@ public class DHGlobal : SingltonBase<DHGlobal>
 			TPlayerPrefs.SetBool("tutor_stage1", false);
 			TPlayerPrefs.SetBool("tutor_Intro", false);
 			ObscuredPrefs.SetInt("mygem", 3);
-			TPlayerPrefs.SetInt("enterkey", 15);
+			TPlayerPrefs.SetInt("enterkey", DHStaminaTimer.MAX_COUNT_15);
 			
 			TPlayerPrefs.SetInt("cur_chap_normal", 1);
 			TPlayerPrefs.SetInt("cur_stag_normal", 1);

@@ -380,18 +380,18 @@ public class DHMissionManager
                 {
                     // A slot value of 1 marks the mission as granted, so repeated clears of the
                     // same stage post nothing further.
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 131 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 131);
-                        TPlayerPrefs.SetInt("ms_all_" + 131 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 else
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 126 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 126);
-                        TPlayerPrefs.SetInt("ms_all_" + 126 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_1_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_CLEAR + "_" + CharIndex, 1);
 
                         // The first normal clear of chapter 1 stage 9 also unlocks time attack
                         // mode.
@@ -401,7 +401,7 @@ public class DHMissionManager
                             TPlayerPrefs.SetBool("TimeAttackModeOpen", true);
                         }
                     }
-                    else if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 126 + "_" + CharIndex, 0) > 0)
+                    else if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_CLEAR + "_" + CharIndex, 0) > 0)
                     {
                         DHPostOfficeUtil.Check_World_Chapt_1_Event();
                     }
@@ -411,18 +411,18 @@ public class DHMissionManager
             case 2:
                 if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 132 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 132);
-                        TPlayerPrefs.SetInt("ms_all_" + 132 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 else
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 127 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 127);
-                        TPlayerPrefs.SetInt("ms_all_" + 127 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_2_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 break;
@@ -430,18 +430,18 @@ public class DHMissionManager
             case 3:
                 if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 133 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 133);
-                        TPlayerPrefs.SetInt("ms_all_" + 133 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 else
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 128 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 128);
-                        TPlayerPrefs.SetInt("ms_all_" + 128 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_3_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 break;
@@ -449,18 +449,18 @@ public class DHMissionManager
             case 4:
                 if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 134 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 134);
-                        TPlayerPrefs.SetInt("ms_all_" + 134 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 else
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 129 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 129);
-                        TPlayerPrefs.SetInt("ms_all_" + 129 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_4_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 break;
@@ -469,18 +469,18 @@ public class DHMissionManager
 
                 if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 135 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 135);
-                        TPlayerPrefs.SetInt("ms_all_" + 135 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR + "_" + CharIndex, 1);
                     }
                 }
                 else
                 {
-                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 130 + "_" + CharIndex, 0) <= 0)
+                    if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_CLEAR + "_" + CharIndex, 0) <= 0)
                     {
-                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 130);
-                        TPlayerPrefs.SetInt("ms_all_" + 130 + "_" + CharIndex, 1);
+                        DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_5_CLEAR);
+                        TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_CLEAR + "_" + CharIndex, 1);
 
                         bool bExplpreModeOpen = TPlayerPrefs.GetBool("ExplpreModeOpen", false);
                         if (bExplpreModeOpen == false)
@@ -493,38 +493,38 @@ public class DHMissionManager
             case 6:
                 // Chapters 6-10 share mission slots 131-135 with hard chapters 1-5, so clearing
                 // either grants that slot only once.
-                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 131 + "_" + CharIndex, 0) <= 0)
+                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 131);
-                    TPlayerPrefs.SetInt("ms_all_" + 131 + "_" + CharIndex, 1);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_1_HARD_CLEAR + "_" + CharIndex, 1);
                 }
                 break;
             case 7:
-                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 132 + "_" + CharIndex, 0) <= 0)
+                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 132);
-                    TPlayerPrefs.SetInt("ms_all_" + 132 + "_" + CharIndex, 1);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_2_HARD_CLEAR + "_" + CharIndex, 1);
                 }
                 break;
             case 8:
-                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 133 + "_" + CharIndex, 0) <= 0)
+                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 133);
-                    TPlayerPrefs.SetInt("ms_all_" + 133 + "_" + CharIndex, 1);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_3_HARD_CLEAR + "_" + CharIndex, 1);
                 }
                 break;
             case 9:
-                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 134 + "_" + CharIndex, 0) <= 0)
+                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 134);
-                    TPlayerPrefs.SetInt("ms_all_" + 134 + "_" + CharIndex, 1);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_4_HARD_CLEAR + "_" + CharIndex, 1);
                 }
                 break;
             case 10:
-                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + 135 + "_" + CharIndex, 0) <= 0)
+                if (iNoraml_Sta == 9 && TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR + "_" + CharIndex, 0) <= 0)
                 {
-                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", 135);
-                    TPlayerPrefs.SetInt("ms_all_" + 135 + "_" + CharIndex, 1);
+                    DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR);
+                    TPlayerPrefs.SetInt("ms_all_" + (int)eMISSION_NAME.CHAPTER_5_HARD_CLEAR + "_" + CharIndex, 1);
                 }
                 break;
 
