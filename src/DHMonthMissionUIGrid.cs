@@ -42,23 +42,23 @@ public class DHMonthMissionUIGrid : DHUIGridBase
         {
             component.m_sprStamp.spriteName = "StampOff";
         }
-        int num = 0;
+        int Count = 0;
         // The shown count is capped at the total, so progress past the goal reads e.g. 5/5 rather
         // than 7/5.
         if (TPlayerPrefs.GetInt("ms_all_" + index + "_" + this.PlayerIndex, 0) >= DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount)
         {
-            num = DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount;
+            Count = DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount;
         }
         else
         {
-            num = TPlayerPrefs.GetInt("ms_all_" + index + "_" + this.PlayerIndex, 0);
+            Count = TPlayerPrefs.GetInt("ms_all_" + index + "_" + this.PlayerIndex, 0);
         }
         if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             component.m_uilabelReward.text = string.Concat(new object[]
 			{
 				"보상(",
-				num,
+				Count,
 				"/",
 				DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount,
 				")"
@@ -69,7 +69,7 @@ public class DHMonthMissionUIGrid : DHUIGridBase
             component.m_uilabelReward.text = string.Concat(new object[]
 			{
 				"Reward(",
-				num,
+				Count,
 				"/",
 				DHGlobal.s_ScriptCSVPool.MissionTables[index].totalCount,
 				")"
