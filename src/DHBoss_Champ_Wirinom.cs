@@ -116,7 +116,7 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
 
     public override void AddAnimation()
     {
-        this.m_Enmeynimation = (base.GetComponent<DHChampBossAnimation>() as EnemyAnimationBase);
+        this.m_Enmeynimation = base.GetComponent<DHChampBossAnimation>();
         this.m_EnemyType = this.m_Enmeynimation.m_EnemyType;
     }
 

@@ -141,7 +141,7 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
             cur_chapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
 
-        enemy_hp = DHGameBalance.GetAddHPByChapter_ChampBoss((int)cur_chapter, CHAMP_BOSS.ARACHNID) + HP + 0.0f + AddHP_By_Slider;
+        enemy_hp = DHGameBalance.GetAddHPByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.ARACHNID) + HP + 0.0f + AddHP_By_Slider;
 
         // With an explore level of n, HP is multiplied by (1 + n). For example, 1000 HP at level 2
         // becomes 3000. Level 0 leaves HP unchanged.
@@ -158,8 +158,8 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
             enemy_hp += (enemy_hp * 0.2f);
         }
 
-        fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_ChampBoss((int)cur_chapter, CHAMP_BOSS.ARACHNID) + Atk + 0.0f + AddATK_By_Slider;
-        fEnemyDef = DHGameBalance.GetAddDefByChapter_ChampBoss((int)cur_chapter, CHAMP_BOSS.ARACHNID) + Def + 0.0f + AddDef_By_Slider;
+        fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.ARACHNID) + Atk + 0.0f + AddATK_By_Slider;
+        fEnemyDef = DHGameBalance.GetAddDefByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.ARACHNID) + Def + 0.0f + AddDef_By_Slider;
 
         if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
         {

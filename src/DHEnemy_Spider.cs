@@ -255,14 +255,14 @@ public float gravity = 8.0f;
 	}
 	protected override void AddShadow()
 	{
-	GameObject SoundInstObject = (GameObject)Instantiate((GameObject)DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);	
+	GameObject SoundInstObject = (GameObject)Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR),new Vector3(0,0,0),Quaternion.identity);	
 	SoundInstObject.SetActive(true);	
 	SoundInstObject.transform.parent = m_Dummy_Bottom;
 	SoundInstObject.transform.localPosition = new Vector3(0f,-0.2f,0f);
 	SoundInstObject.transform.localRotation = Quaternion.Euler(new Vector3(270,0,0));
         SoundInstObject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);//Update Scale에서 옮겨옴
 
-	GameObject InstObject = (GameObject)Instantiate((GameObject)DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_ROTATE_GROUND),new Vector3(0,0,0),Quaternion.identity);	
+	GameObject InstObject = (GameObject)Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_ROTATE_GROUND),new Vector3(0,0,0),Quaternion.identity);	
 	InstObject.SetActive(true);	
 	InstObject.transform.parent = m_Dummy_Bottom;
 	InstObject.transform.localPosition = new Vector3(0f,0.1f,0f);
@@ -279,7 +279,7 @@ public float gravity = 8.0f;
 	float fScale = 0.0f;
 	float ft = 0.0f;
 	OnEventSound(gameObject,eID.SND_BOBMMON);
-	GameObject InstObject = (GameObject)Instantiate((GameObject)m_DHDungeonPoolManager.GetObjectList(eID.FX_READY_ACID_EXPLODE),m_Transform.position + new Vector3(0,0.5f,0),Quaternion.identity);
+	GameObject InstObject = (GameObject)Instantiate(m_DHDungeonPoolManager.GetObjectList(eID.FX_READY_ACID_EXPLODE),m_Transform.position + new Vector3(0,0.5f,0),Quaternion.identity);
 	InstObject.transform.parent = m_Transform.parent;
 	InstObject.SetActive(true);
 	// The spider is snapped to the player's height plus 0.1 so it lands on the player's floor.
@@ -582,7 +582,7 @@ public float gravity = 8.0f;
 		if(isPassAleady)return;
 		isPassAleady = true;	
 				
-		GameObject SoundInstObject = (GameObject)Instantiate((GameObject)InBlood,transform.position+new Vector3(0,0.5f,0),Quaternion.identity);
+		GameObject SoundInstObject = (GameObject)Instantiate(InBlood,transform.position+new Vector3(0,0.5f,0),Quaternion.identity);
 		SoundInstObject.transform.parent = transform.parent;									
 		SetNextState(EnemyState.DIE_STAND,13);
 		NextState();

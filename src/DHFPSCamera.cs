@@ -762,7 +762,7 @@ public class DHFPSCamera : MonoBehaviour
 		// Rotation is copied from the target's localRotation, so it only matches the world
 		// rotation when the target has no rotated parent; the Euler rotation built above is not
 		// applied here.
-		_myTransform.rotation = ((Component)target).transform.localRotation;
+		_myTransform.rotation = target.transform.localRotation;
 	}
 	
 	/// <summary>

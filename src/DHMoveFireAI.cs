@@ -24,7 +24,7 @@ public class DHMoveFireAI : DHAIEquipBase
         m_Transform = transform;
         bTime = false;
 
-        int iChap = TPlayerPrefs.GetInt("cur_chap_normal", (int)0);
+        int iChap = TPlayerPrefs.GetInt("cur_chap_normal", 0);
         MONSTER monsterType = MONSTER.DEADMAN;
 
         int atkLvValue = DHGameBalance.GetAtkLv();

@@ -43,7 +43,7 @@ public class DHPetStag : PetAIBase {
 		fDefUpToPlayer		= DHPetInfo.fDefUpToPlayer;
 		fHpUpToPlayer		= DHPetInfo.fHpUpToPlayer;
 
-		m_PetAnimation		= (DHPetStagAnimation)GetComponent<DHPetStagAnimation>();
+		m_PetAnimation		= GetComponent<DHPetStagAnimation>();
         
 		m_Transform			= transform;
 		

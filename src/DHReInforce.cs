@@ -115,7 +115,7 @@ public class DHReInforce
         // Each material counts at twice its price. Integer division by 750 then adds 1, so any
         // non-empty set costs at least 1. For example, materials priced 200 and 300 give (400 +
         // 600) / 750 + 1 = 2.
-        iResult = (int)iReagentsPrice / 750 + 1;
+        iResult = iReagentsPrice / 750 + 1;
         return iResult;
     }
     public static int GetReInforceNeedGold(eItemClass InItemClass, int level)

@@ -109,7 +109,7 @@ public class DHSoundBase : MonoBehaviour
 	{		
 		if(m_BGMPathStart != null)
 		{
-			m_BGM_Clip = (AudioClip)Resources.Load(m_BGMPathStart, typeof(AudioClip)) as AudioClip;	
+			m_BGM_Clip = (AudioClip)Resources.Load(m_BGMPathStart, typeof(AudioClip));	
 		}
 	}
 	

@@ -337,7 +337,7 @@ public class DHSword : DHSwordBase
             // The whirlwind rerolls the shared critical flag for every enemy it touches. That flag
             // stays set for whatever reads it next.
             SingltonBase<DHGlobal>.Instance.bCritial = SingltonBase<DHGlobal>.Instance.GetCritical();
-            EnemyAIBase enemy = (EnemyAIBase)hit.gameObject.GetComponent<EnemyAIBase>();
+            EnemyAIBase enemy = hit.gameObject.GetComponent<EnemyAIBase>();
 
             GameObject HitEffct = (GameObject)Instantiate(m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT)
             , hit.gameObject.transform.position + (hit.gameObject.transform.forward * 0.01f), Quaternion.identity);

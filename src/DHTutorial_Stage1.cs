@@ -275,7 +275,7 @@ public class DHTutorial_Stage1 : DHBossStageTalkBase
     protected override void Initialize ()
 	{
 		m_TutorialTxt = GetComponent<DHInGameTutorialTxt>();
-		DHNotificationCenter.instance.AddObserver(this,(DHNotificationCenter.NTCFunction)OnInGameTalk, "OnInGameTalk");
+		DHNotificationCenter.instance.AddObserver(this,OnInGameTalk, "OnInGameTalk");
 
 		// The boss talk camera is looked up by tag only when none was assigned, then hidden until
 		// the dialogue starts.

@@ -11,7 +11,7 @@ public class PNGResourceLoader : MonoBehaviour {
 	/// </summary>
 	public static Object GetPrefabAsset( string _Path )
 	{
-		Object pObject = (Object)Resources.Load( string.Format("Prefabs/{0}",_Path) ) as Object;
+		Object pObject = Resources.Load( string.Format("Prefabs/{0}",_Path) );
 		if( pObject == null )
 		{
 			Debug.Log( "===========RESOURCE LOAD ERROR=============================" + _Path );
@@ -23,7 +23,7 @@ public class PNGResourceLoader : MonoBehaviour {
 	
 	public static Object GetPrefab( string _Path )
 	{
-		Object pObject = (Object)Resources.Load( string.Format("Prefabs/{0}",_Path) ) as Object;
+		Object pObject = Resources.Load( string.Format("Prefabs/{0}",_Path) );
 		if( pObject == null )
 		{
 			Debug.Log( "===========RESOURCE LOAD ERROR=============================" + _Path );
@@ -44,32 +44,32 @@ public class PNGResourceLoader : MonoBehaviour {
 
 	public static Object GetPath( string _Path )
 	{
-		Object pObject = (Object)Resources.Load( string.Format("Path/{0}",_Path) ) as Object;
+		Object pObject = Resources.Load( string.Format("Path/{0}",_Path) );
 		return pObject;
 	}
 	
 	public static Material GetMateral( string _Path )
 	{
-		Material pObject = (Object)Resources.Load( string.Format("Material/{0}",_Path) ) as Material;
+		Material pObject = Resources.Load( string.Format("Material/{0}",_Path) ) as Material;
 		return pObject;
 	}
 	
 	public static Object GetLoadMap( string _Path )
 	{
-		Object pObject = (Object)Resources.Load( string.Format("Map/{0}",_Path) ) as Object;
+		Object pObject = Resources.Load( string.Format("Map/{0}",_Path) );
 		return pObject;
 	}
 	
 	public static Texture GetLoadTexture( string _Path )
 	{
-		Texture pObject = (Object)Resources.Load( string.Format("Texture/{0}",_Path) ) as Texture;
+		Texture pObject = Resources.Load( string.Format("Texture/{0}",_Path) ) as Texture;
 		return pObject;
 	}
 
 	public static Texture GetLoadingBGTexture( string _Path )
 	{
 		// Loading backgrounds live under Texture/LoadingImg, not directly in Texture.
-		Texture pObject = (Object)Resources.Load( string.Format("Texture/LoadingImg/{0}",_Path) ) as Texture;
+		Texture pObject = Resources.Load( string.Format("Texture/LoadingImg/{0}",_Path) ) as Texture;
 		return pObject;
 	}
 }

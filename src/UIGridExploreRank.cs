@@ -52,7 +52,7 @@ public class UIGridExploreRank : UIGridExplreRankBase, ISoundMessage
     {
         Noti_Player data = new Noti_Player();
         data.player = this.gameObject;
-        data.playerEvent = DHPlayerEvent.Create(EventType) as DHPlayerEvent;
+        data.playerEvent = DHPlayerEvent.Create(EventType);
         DHNotificationCenter.instance.PostNotification("PLAYER_NOTIFICATION", data);
     }
 
