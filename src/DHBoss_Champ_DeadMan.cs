@@ -136,10 +136,10 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 		enemy_hp = DHGameBalance.GetAddHPByChapter_ChampBoss(iCurrentChapter, CHAMP_BOSS.BIG_DEADMAN) + HpLv + AddHP_By_Slider;
 		if(m_bIamFinalExplodeMode_Boss == true)
 		{
-			int iOračLv = TPlayerPrefs.GetInt("ExploreLv", 0);
+			int iExploreLv = TPlayerPrefs.GetInt("ExploreLv", 0);
 			// Health is multiplied by (1 + explore level). For example, 1000 HP at level 2 becomes
 			// 3000, and level 0 leaves it unchanged.
-			enemy_hp = enemy_hp + ((enemy_hp) * iOračLv);
+			enemy_hp = enemy_hp + ((enemy_hp) * iExploreLv);
 		}
 		
 		if(SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
