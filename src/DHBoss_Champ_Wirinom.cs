@@ -133,25 +133,25 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
         {
             SingltonBase<DHGlobal>.Instance.m_iGameLevel = DHUtility.GetBossLevel();
         }
-        int value = DHGameBalance.GetAtkLv();
-        int value2 = DHGameBalance.GetDefLv();
-        int value3 = DHGameBalance.GetHpLevel();
-        int value4 = DHGameBalance.GetEXP();
-        int value5 = DHGameBalance.GetBossEXP();
-        int value6 = TPlayerPrefs.GetInt("cur_chap_normal", 0);
+        int Atk = DHGameBalance.GetAtkLv();
+        int Def = DHGameBalance.GetDefLv();
+        int HP = DHGameBalance.GetHpLevel();
+        int EXP = DHGameBalance.GetEXP();
+        int BossEXP = DHGameBalance.GetBossEXP();
+        int cur_chapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
         {
-            value6 = TPlayerPrefs.GetInt("max_chap_lv", 0);
+            cur_chapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
         // The chapter is the normal-chapter progress, or the highest chapter reached in
         // CRACK_OF_TIME.
-        this.enemy_hp = DHGameBalance.GetAddHPByChapter_ChampBoss(value6, CHAMP_BOSS.WIRINOM) + value3 + this.AddHP_By_Slider;
+        this.enemy_hp = DHGameBalance.GetAddHPByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.WIRINOM) + HP + this.AddHP_By_Slider;
         if (this.m_bIamFinalExplodeMode_Boss)
         {
-            int value7 = TPlayerPrefs.GetInt("ExploreLv", 0);
+            int iExploreFactor = TPlayerPrefs.GetInt("ExploreLv", 0);
             // The bonus multiplies the whole HP, e.g. 1000 HP at ExploreLv 2 becomes 1000 + 2000 =
             // 3000. With ExploreLv 0 it is unchanged.
-            this.enemy_hp += this.enemy_hp * value7;
+            this.enemy_hp += this.enemy_hp * iExploreFactor;
         }
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
         {
@@ -159,8 +159,8 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             // value, e.g. 3000 becomes 3600.
             this.enemy_hp += this.enemy_hp * 0.2f;
         }
-        this.fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_ChampBoss(value6, CHAMP_BOSS.WIRINOM) + value + this.AddATK_By_Slider;
-        this.fEnemyDef = DHGameBalance.GetAddDefByChapter_ChampBoss(value6, CHAMP_BOSS.WIRINOM) + value2 + this.AddDef_By_Slider;
+        this.fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.WIRINOM) + Atk + this.AddATK_By_Slider;
+        this.fEnemyDef = DHGameBalance.GetAddDefByChapter_ChampBoss(cur_chapter, CHAMP_BOSS.WIRINOM) + Def + this.AddDef_By_Slider;
         // Rewards always come from row 5 of the champ boss table, whatever the chapter.
         this.nCoin_Bunus = DHGlobal.s_ScriptCSVPool.ChampBossTable[5].rewardcoin;
         // Player and pet damage are both derived from the same base attack, so slider and chapter
@@ -169,11 +169,11 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
         this.fAtkDemagePetByEnemy = DHPetInfo.fEnemyAtkPet(this.fOrinAtkDmgByEnemy);
         if (SingltonBase<DHGlobal>.Instance.m_bHardMode)
         {
-            this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.ChampBossTable[5].hard_exp + value4 + value5;
+            this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.ChampBossTable[5].hard_exp + EXP + BossEXP;
         }
         else
         {
-            this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.ChampBossTable[5].normal_exp + value4 + value5;
+            this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.ChampBossTable[5].normal_exp + EXP + BossEXP;
         }
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
         {
@@ -377,15 +377,15 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             {
                 Transform Player = this.OnFocusTransform(SubWarriorFocusState.IDLE_STATE);
                 Vector3 difference = Player.position - this.m_Transform.position;
-                float num = difference.sqrMagnitude;
+                float fSqrDistance = difference.sqrMagnitude;
                 // Attack is checked before follow, so a close target goes straight to ATTACKING.
-                if (num < this._minAttackEffectRangeSquared * 0.65)
+                if (fSqrDistance < this._minAttackEffectRangeSquared * 0.65)
                 {
                     this.SetNextState(EnemyState.ATTACKING, 12);
                 }
                 else
                 {
-                    if (num < this._idleDistanceSquared)
+                    if (fSqrDistance < this._idleDistanceSquared)
                     {
                         this.SetNextState(EnemyState.FOLLOWING, 4);
                         yield return new WaitForEndOfFrame();
@@ -600,10 +600,10 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             this.OnEventSound(base.gameObject, eID.SND_WIRINOM_ATTACK);
         }
         Vector3 difference = this.OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - this.m_Transform.position;
-        float num = difference.sqrMagnitude;
+        float fSqrDistance = difference.sqrMagnitude;
         // Direct damage is applied only within a squared distance of 2.5, about 1.58 units, which
         // is tighter than the attack range. The ground strike below spawns either way.
-        if (num <= 2.5f)
+        if (fSqrDistance <= 2.5f)
         {
             this.OnEnemyHitUs(eID.PLAYER_HITED_BY_ENEMY, false);
         }

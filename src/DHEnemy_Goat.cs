@@ -108,35 +108,35 @@ public class DHEnemy_Goat : EnemyAIBase
 		{
 			DHGlobal.Instance.m_iGameLevel = DHUtility.GetBossLevel();
 		}
-		int num = DHGameBalance.GetAtkLv();
-		int num2 = DHGameBalance.GetDefLv();
-		int num3 = DHGameBalance.GetHpLevel();
-		int num4 = DHGameBalance.GetEXP();
+		int Atk = DHGameBalance.GetAtkLv();
+		int Def = DHGameBalance.GetDefLv();
+		int HP = DHGameBalance.GetHpLevel();
+		int EXP = DHGameBalance.GetEXP();
 		// The chapter falls back to 0 when nothing is saved. In Crack of Time mode the highest
 		// chapter is used instead of the current one.
-		int num5 = TPlayerPrefs.GetInt("cur_chap_normal", 0);
+		int cur_chapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
 		
 		if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 		{
-			num5 = TPlayerPrefs.GetInt("max_chap_lv", 0);
+			cur_chapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
 		}
-		this.enemy_hp = (float)DHGameBalance.GetAddHPByChapter_Monster(num5, MONSTER.GOAT) + (float)num3 + this.AddHP_By_Slider;
+		this.enemy_hp = (float)DHGameBalance.GetAddHPByChapter_Monster(cur_chapter, MONSTER.GOAT) + (float)HP + this.AddHP_By_Slider;
 		if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 		{
 			// Crack of Time adds 30% HP, so 100 becomes 130.
 			this.enemy_hp = this.enemy_hp + this.enemy_hp * 0.3f;
 		}
-		this.fOrinAtkDmgByEnemy = (float)DHGameBalance.GetAddAtkByChapter_Monster(num5, MONSTER.GOAT) + (float)num + this.AddATK_By_Slider;
-		this.fEnemyDef = (float)DHGameBalance.GetAddDefByChapter_Monster(num5, MONSTER.GOAT) + (float)num2 + this.AddDef_By_Slider;
+		this.fOrinAtkDmgByEnemy = (float)DHGameBalance.GetAddAtkByChapter_Monster(cur_chapter, MONSTER.GOAT) + (float)Atk + this.AddATK_By_Slider;
+		this.fEnemyDef = (float)DHGameBalance.GetAddDefByChapter_Monster(cur_chapter, MONSTER.GOAT) + (float)Def + this.AddDef_By_Slider;
 		// Index 6 is this monster's row in MonsterTable.
 		this.nCoin_Bunus = DHGlobal.s_ScriptCSVPool.MonsterTable[6].rewardcoin;
 		if (DHGlobal.Instance.m_bHardMode)
 		{
-			this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MonsterTable[6].hard_exp + num4;
+			this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MonsterTable[6].hard_exp + EXP;
 		}
 		else
 		{
-			this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MonsterTable[6].normal_exp + num4;
+			this.iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MonsterTable[6].normal_exp + EXP;
 		}
 		this.fAttackDemageByEnemy = DHCharacterInfo.fEnemyAtk((float)this.fOrinAtkDmgByEnemy);
 		this.fAtkDemagePetByEnemy = DHPetInfo.fEnemyAtkPet((float)this.fOrinAtkDmgByEnemy);

@@ -71,17 +71,17 @@ public class DHJumpToFront : MonoBehaviour {
 			yield return new WaitForFixedUpdate();
 		}
 
-		GameObject obj4 = (GameObject)Instantiate(m_objSpider, Vector3.zero, Quaternion.identity);
+		GameObject spider = (GameObject)Instantiate(m_objSpider, Vector3.zero, Quaternion.identity);
 		// Parenting to this object first places the spawn at its position. Moving it to this
 		// object's parent keeps that world position.
-		obj4.transform.parent = this.transform;
-		obj4.transform.localPosition = Vector3.zero;
-		obj4.transform.parent = transform.parent;
-		obj4.SetActive(true);
+		spider.transform.parent = this.transform;
+		spider.transform.localPosition = Vector3.zero;
+		spider.transform.parent = transform.parent;
+		spider.SetActive(true);
 		
 
 		if(SingltonBase<DHGlobal>.Instance.SpiderEnemyList != null)
-			SingltonBase<DHGlobal>.Instance.SpiderEnemyList.Add(obj4);
+			SingltonBase<DHGlobal>.Instance.SpiderEnemyList.Add(spider);
 		
 		yield return new WaitForEndOfFrame();
 		// Waits one frame so the spawn is in place before this object goes.

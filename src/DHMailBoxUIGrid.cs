@@ -93,8 +93,8 @@ public class DHMailBoxUIGrid : MonoBehaviour
     {
         // Seconds left until the entry expires; zero or less drops it from the player's list and
         // shows no row.
-        int num = InPostItem.iStartTime - this.iCurrentTotalTime;
-        if (num <= 0)
+        int iLeftSeconds = InPostItem.iStartTime - this.iCurrentTotalTime;
+        if (iLeftSeconds <= 0)
         {
             SingltonBase<DHGlobal>.Instance.g_MailBoxList[(int)DHGlobal.g_CurrentPlayerIndex].g_MailBoxElementList.Remove(InPostItem);
             return;
@@ -103,26 +103,26 @@ public class DHMailBoxUIGrid : MonoBehaviour
         gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
         // Whole days and whole hours left; the hour figure is then cut to what is left after the
         // days.
-        int num2 = num / 3600 / 24;
-        int num3 = num / 3600;
+        int iLeftDays = iLeftSeconds / 3600 / 24;
+        int iLeftHours = iLeftSeconds / 3600;
         // With two or more days left the hours beyond the whole days are shown, e.g. 200000 s
         // gives 2 days 7 hours.
-        if (num2 >= 2)
+        if (iLeftDays >= 2)
         {
-            num3 -= num2 * 24;
+            iLeftHours -= iLeftDays * 24;
         }
-        else if (num2 == 1)
+        else if (iLeftDays == 1)
         {
             // One day left: 100000 s gives 27 hours, shown as 1 day 3 hours.
-            num3 -= 24;
+            iLeftHours -= 24;
         }
         if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{
-				num2,
+				iLeftDays,
 				"일",
-				num3,
+				iLeftHours,
 				"시간 이 남아 있습니다."
 			});
             gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = "출석 체크 보상";
@@ -131,7 +131,7 @@ public class DHMailBoxUIGrid : MonoBehaviour
         }
         else
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + num2 + "Day" + num3 + "Hours.";
+            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
             gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = "Reward for Join Game";
         }
         gameObject.GetComponent<DHPostItem>().m_GiftImg.spriteName = DHPostOfficeUtil.GetSprName(InPostItem.RewardType);
@@ -159,31 +159,31 @@ public class DHMailBoxUIGrid : MonoBehaviour
     }
     protected void OnSendDataPoint(MailBox_Element InPostItem)
     {
-        int num = InPostItem.iStartTime - this.iCurrentTotalTime;
-        if (num <= 0)
+        int iLeftSeconds = InPostItem.iStartTime - this.iCurrentTotalTime;
+        if (iLeftSeconds <= 0)
         {
             SingltonBase<DHGlobal>.Instance.g_MailBoxList[(int)DHGlobal.g_CurrentPlayerIndex].g_MailBoxElementList.Remove(InPostItem);
             return;
         }
         UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
         gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
-        int num2 = num / 3600 / 24;
-        int num3 = num / 3600;
-        if (num2 >= 2)
+        int iLeftDays = iLeftSeconds / 3600 / 24;
+        int iLeftHours = iLeftSeconds / 3600;
+        if (iLeftDays >= 2)
         {
-            num3 -= num2 * 24;
+            iLeftHours -= iLeftDays * 24;
         }
-        else if (num2 == 1)
+        else if (iLeftDays == 1)
         {
-            num3 -= 24;
+            iLeftHours -= 24;
         }
         if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
             gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{
-				num2,
+				iLeftDays,
 				"일",
-				num3,
+				iLeftHours,
 				"시간 이 남아 있습니다."
 			});
             // Mission names above 149 have no own text: the chapter 1 event keeps its text, and
@@ -206,7 +206,7 @@ public class DHMailBoxUIGrid : MonoBehaviour
         }
         else
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + num2 + "Day" + num3 + "Hours.";
+            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
             if ((int)InPostItem.MissionName > 149)
             {
                 if (InPostItem.MissionName == eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR)
