@@ -614,16 +614,16 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
     {
         if (!this.m_bGround)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.m_HitGround, Vector3.zero, Quaternion.Euler(-90f, 0f, 0f)) as GameObject;
-            gameObject.transform.parent = this.m_Dummy_Bottom;
+            GameObject hitGround = UnityEngine.Object.Instantiate(this.m_HitGround, Vector3.zero, Quaternion.Euler(-90f, 0f, 0f)) as GameObject;
+            hitGround.transform.parent = this.m_Dummy_Bottom;
             // Random.Range with ints excludes the max, so x is -2 to 1 and z is 1 to 4. Setting
             // the position under the bottom dummy and then reparenting to the boss's parent keeps
             // the world spot, so the strike doesn't follow the boss.
-            gameObject.transform.localPosition = new Vector3((float)UnityEngine.Random.Range(-2, 2), 0f, (float)UnityEngine.Random.Range(1, 5));
-            gameObject.transform.parent = this.m_Transform.parent;
-            gameObject.SetActive(true);
+            hitGround.transform.localPosition = new Vector3((float)UnityEngine.Random.Range(-2, 2), 0f, (float)UnityEngine.Random.Range(1, 5));
+            hitGround.transform.parent = this.m_Transform.parent;
+            hitGround.SetActive(true);
             // A ground strike deals half of the boss's attack damage to the player.
-            gameObject.GetComponent<DHBossGround>().SetDemage(this.fAttackDemageByEnemy * 0.5f, this.m_Transform);
+            hitGround.GetComponent<DHBossGround>().SetDemage(this.fAttackDemageByEnemy * 0.5f, this.m_Transform);
         }
     }
 

@@ -467,8 +467,8 @@ public class DHEnemy_Goat : EnemyAIBase
 		this.isPassAleady = true;
 		// The blood effect is placed 0.5 units above the pivot and parented to this enemy's
 		// parent, so it survives when the enemy is destroyed.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(InBlood, base.transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
-		gameObject.transform.parent = this.m_Transform.parent;
+		GameObject blood = (GameObject)UnityEngine.Object.Instantiate(InBlood, base.transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+		blood.transform.parent = this.m_Transform.parent;
 		this.SetNextState(EnemyState.DIE_STAND, 13);
 		this.NextState();
 	}

@@ -99,8 +99,8 @@ public class DHMailBoxUIGrid : MonoBehaviour
             SingltonBase<DHGlobal>.Instance.g_MailBoxList[(int)DHGlobal.g_CurrentPlayerIndex].g_MailBoxElementList.Remove(InPostItem);
             return;
         }
-        UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
-        gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
+        UnityEngine.GameObject postItem = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
+        postItem.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
         // Whole days and whole hours left; the hour figure is then cut to what is left after the
         // days.
         int iLeftDays = iLeftSeconds / 3600 / 24;
@@ -118,33 +118,33 @@ public class DHMailBoxUIGrid : MonoBehaviour
         }
         if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
+            postItem.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{
 				iLeftDays,
 				"일",
 				iLeftHours,
 				"시간 이 남아 있습니다."
 			});
-            gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = "출석 체크 보상";
+            postItem.GetComponent<DHPostItem>().m_uimsgContext.text = "출석 체크 보상";
 
 
         }
         else
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
-            gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = "Reward for Join Game";
+            postItem.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
+            postItem.GetComponent<DHPostItem>().m_uimsgContext.text = "Reward for Join Game";
         }
-        gameObject.GetComponent<DHPostItem>().m_GiftImg.spriteName = DHPostOfficeUtil.GetSprName(InPostItem.RewardType);
-        gameObject.GetComponent<DHPostItem>().m_uiValue.text = InPostItem.iVlaue.ToString();
-        gameObject.GetComponent<DHPostItem>().m_Button.GetComponent<LVUIEventListener>().m_OnClickParam = InPostItem.MissionName.ToString();
+        postItem.GetComponent<DHPostItem>().m_GiftImg.spriteName = DHPostOfficeUtil.GetSprName(InPostItem.RewardType);
+        postItem.GetComponent<DHPostItem>().m_uiValue.text = InPostItem.iVlaue.ToString();
+        postItem.GetComponent<DHPostItem>().m_Button.GetComponent<LVUIEventListener>().m_OnClickParam = InPostItem.MissionName.ToString();
         // The row is parented first and then reset, so scale, position and rotation are local to
         // the grid.
-        gameObject.transform.parent = this.m_grid.transform;
-        gameObject.transform.localScale = Vector3.one;
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localRotation = Quaternion.identity;
+        postItem.transform.parent = this.m_grid.transform;
+        postItem.transform.localScale = Vector3.one;
+        postItem.transform.localPosition = Vector3.zero;
+        postItem.transform.localRotation = Quaternion.identity;
         // Takes the panel's layer so the UI camera that draws the panel also draws the row.
-        gameObject.layer = this.m_grid.transform.parent.gameObject.layer;
+        postItem.layer = this.m_grid.transform.parent.gameObject.layer;
         if (this.m_grid == null)
         {
             this.m_grid = base.transform.GetComponent<UIGrid>();
@@ -165,8 +165,8 @@ public class DHMailBoxUIGrid : MonoBehaviour
             SingltonBase<DHGlobal>.Instance.g_MailBoxList[(int)DHGlobal.g_CurrentPlayerIndex].g_MailBoxElementList.Remove(InPostItem);
             return;
         }
-        UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
-        gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
+        UnityEngine.GameObject postItem = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PostItem"), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
+        postItem.GetComponent<DHPostItem>().m_uimsgContext.text = InPostItem.Msg;
         int iLeftDays = iLeftSeconds / 3600 / 24;
         int iLeftHours = iLeftSeconds / 3600;
         if (iLeftDays >= 2)
@@ -179,7 +179,7 @@ public class DHMailBoxUIGrid : MonoBehaviour
         }
         if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
+            postItem.GetComponent<DHPostItem>().m_uiRestTimeShow.text = string.Concat(new object[]
 			{
 				iLeftDays,
 				"일",
@@ -192,45 +192,45 @@ public class DHMailBoxUIGrid : MonoBehaviour
             {
                 if (InPostItem.MissionName == eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR)
                 {
-                    gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR);
+                    postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR);
                 }
                 else
                 {
-                    gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EQUIPMENT_ARRIVE);
+                    postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EQUIPMENT_ARRIVE);
                 }
             }
             else
             {
-                gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(InPostItem.MissionName);
+                postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(InPostItem.MissionName);
             }
         }
         else
         {
-            gameObject.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
+            postItem.GetComponent<DHPostItem>().m_uiRestTimeShow.text = "Leave" + iLeftDays + "Day" + iLeftHours + "Hours.";
             if ((int)InPostItem.MissionName > 149)
             {
                 if (InPostItem.MissionName == eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR)
                 {
-                    gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR);
+                    postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EVENT_WP_CHAPTER_1_CLEAR);
                 }
                 else
                 {
-                    gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EQUIPMENT_ARRIVE);
+                    postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(eMISSION_NAME.EQUIPMENT_ARRIVE);
                 }
             }
             else
             {
-                gameObject.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(InPostItem.MissionName);
+                postItem.GetComponent<DHPostItem>().m_uimsgContext.text = this.m_BWMissionLoadText.GetList(InPostItem.MissionName);
             }
         }
-        gameObject.GetComponent<DHPostItem>().m_GiftImg.spriteName = DHPostOfficeUtil.GetSprName(InPostItem.RewardType);
-        gameObject.GetComponent<DHPostItem>().m_uiValue.text = InPostItem.iVlaue.ToString();
-        gameObject.GetComponent<DHPostItem>().m_Button.GetComponent<LVUIEventListener>().m_OnClickParam = InPostItem.MissionName.ToString();
-        gameObject.transform.parent = this.m_grid.transform;
-        gameObject.transform.localScale = Vector3.one;
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localRotation = Quaternion.identity;
-        gameObject.layer = this.m_grid.transform.parent.gameObject.layer;
+        postItem.GetComponent<DHPostItem>().m_GiftImg.spriteName = DHPostOfficeUtil.GetSprName(InPostItem.RewardType);
+        postItem.GetComponent<DHPostItem>().m_uiValue.text = InPostItem.iVlaue.ToString();
+        postItem.GetComponent<DHPostItem>().m_Button.GetComponent<LVUIEventListener>().m_OnClickParam = InPostItem.MissionName.ToString();
+        postItem.transform.parent = this.m_grid.transform;
+        postItem.transform.localScale = Vector3.one;
+        postItem.transform.localPosition = Vector3.zero;
+        postItem.transform.localRotation = Quaternion.identity;
+        postItem.layer = this.m_grid.transform.parent.gameObject.layer;
         if (this.m_grid == null)
         {
             this.m_grid = base.transform.GetComponent<UIGrid>();
