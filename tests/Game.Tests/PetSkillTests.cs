@@ -84,17 +84,22 @@ public class PetSkillTests
 		}
 	}
 
+	/// <summary>A new player who has put a pet in his party; returns the data folder his game saved.</summary>
+	static string NewPlayerWithAPartyPet()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToTown(run);
+			run.Type(GotoPetStore, "wait 5", "click PartyJoin", "wait 1", "click OnExitPetStore", "wait 5");
+			return run.DataDir;
+		}
+	}
+
 	// The party's pet comes back in the lobby beside the hero it shows, and finds him there.
 	[Fact]
 	public void APartyPetStandsBesideTheLobbysHero()
 	{
-		string data;
-		using (var run = new GameRun())
-		{
-			data = run.DataDir;
-			NewPlayerToTown(run);
-			run.Type(GotoPetStore, "wait 5", "click PartyJoin", "wait 1", "click OnExitPetStore", "wait 5");
-		}
+		string data = NewPlayerWithAPartyPet();
 		using (var again = new GameRun(data))
 		{
 			string log = PersistenceTests.LogOf(again, "wait 4", "tap", "wait 6");
@@ -155,13 +160,7 @@ public class PetSkillTests
 	[InlineData("crocodile_1")]
 	public void APetStruckWhileItGreetsInAStageTakesTheBlowAndGoesOn(string kind)
 	{
-		string data;
-		using (var run = new GameRun())
-		{
-			data = run.DataDir;
-			NewPlayerToTown(run);
-			run.Type(GotoPetStore, "wait 5", "click PartyJoin", "wait 1", "click OnExitPetStore", "wait 5");
-		}
+		string data = NewPlayerWithAPartyPet();
 		using (var run = new GameRun(data))
 		{
 			// A returning player whose party pet is of that kind, past the first stage's tutorial.
