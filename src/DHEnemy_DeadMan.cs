@@ -420,10 +420,10 @@ public class DHEnemy_DeadMan : EnemyAIBase
 			{
 				if (m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
 				{
-					fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
-
 					if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
 					{
+						fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
 						// Under 4 squared units, 2 units, a ranged Deadman swings by hand; from
 						// there out to the ranged reach it summons hands.
 						if (4.0f > fDistanceBWN)
