@@ -47,8 +47,8 @@ public class DHDayRewardManager : MonoBehaviour
 		StartCoroutine( "OnPopUpOpen", nCount );
 	}
 	/// <summary>
-	/// Restores the controls hidden in Start and hides the board, but does not stop the running
-	/// coroutine, which dies with the deactivation and may then skip the counter update.
+	/// Restores the controls hidden in Start and hides the board. The deactivation ends the stamp
+	/// animation, which is all that is left of the coroutine by then: the day is already counted.
 	/// </summary>
 	void OnExitDayReward()
 	{
@@ -58,8 +58,8 @@ public class DHDayRewardManager : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 	/// <summary>
-	/// Runs once per board opening: builds the reward for day nCount, mails it, animates that day's
-	/// stamp for about six seconds, then saves the advanced counter.
+	/// Runs once per board opening: builds the reward for day nCount, mails it, saves the advanced
+	/// counter, then animates that day's stamp for about six seconds.
 	/// </summary>
 	IEnumerator OnPopUpOpen( int nCount )
 	{
@@ -537,6 +537,19 @@ public class DHDayRewardManager : MonoBehaviour
 			// player slot is active when the board opens.
 			SingltonBase<DHGlobal>.Instance.g_MailBoxList[ currentPlayerOrder ].g_MailBoxElementList.Add( PostGift );
 		}
+		// Saved with the mail, before the stamp animation that closing the board cuts short. The
+		// counter is re-read rather than taken from nCount, so a wrapped or clamped nCount does
+		// not alter what is saved.
+		int count = TPlayerPrefs.GetInt( "JoinDayCount", 0 );
+		Debug.Log( "==========BEFORE ===========>>>>>>>>>>>>>>>>>>" + count );
+		count++;
+		// After the last day the counter returns to 0 so a new 28-day cycle begins.
+		if ( count >= ( int )eDAY_ATTENDANCE_REWARD.TOTAL )
+		{
+			count = 0;
+		}
+		Debug.Log( "==========AFTER ===========>>>>>>>>>>>>>>>>>>" + count );
+		TPlayerPrefs.SetInt( "JoinDayCount", count );
 		// Short pause before the stamp drops so the board is visible first.
 		yield return new WaitForSeconds( 0.5f );
 		float fStartScale = 10.0f;
@@ -583,19 +596,6 @@ public class DHDayRewardManager : MonoBehaviour
 			m_CheckStamp[ nCount ].transform.parent.GetComponent<UISprite>().color = new Color( 1, 1, fStartScale, 1 );
 			yield return new WaitForEndOfFrame();
 		}
-
-		// The counter is re-read rather than taken from nCount, so a wrapped or clamped nCount
-		// does not alter what is saved.
-		int count = TPlayerPrefs.GetInt( "JoinDayCount", 0 );
-		Debug.Log( "==========BEFORE ===========>>>>>>>>>>>>>>>>>>" + count );
-		count++;
-		// After the last day the counter returns to 0 so a new 28-day cycle begins.
-		if ( count >= ( int )eDAY_ATTENDANCE_REWARD.TOTAL )
-		{
-			count = 0;
-		}
-		Debug.Log( "==========AFTER ===========>>>>>>>>>>>>>>>>>>" + count );
-		TPlayerPrefs.SetInt( "JoinDayCount", count );
 	}
 	// Update is called once per frame
 	void Update () 

@@ -237,6 +237,16 @@ public class TownTests
 	}
 
 	[Fact]
+	public void Attendance_ClosingTheBoardDuringTheStampStillAdvancesTheDay()
+	{
+		using (var run = Returning())
+		{
+			ToTown(run, "click OnExitDayReward", "wait 8");
+			Assert.Equal(1, run.Int("JoinDayCount"));
+		}
+	}
+
+	[Fact]
 	public void MailBox_ListsWithTimeLeft_ReceivesOneThenAll()
 	{
 		using (var run = Returning(("mygold", 0)))
