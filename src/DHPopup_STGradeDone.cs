@@ -785,9 +785,7 @@ public class DHPopup_STGradeDone : DHPopUpBase, ISoundMessage {
                     m_MainSprite.spriteName = sprNameBase;
 
                     m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(DHGlobal.Instance.g_eItemClassAsReinforce);
-                    // This test is `<=`, so equal levels also enter. With temp 0, the single-step
-                    // branch runs and adds the gain of PreviousSelectedLv once.
-                    if (DHGlobal.Instance.PreviousSelectedLv <= DHGlobal.Instance.CurrentSelectedLv)
+                    if (DHGlobal.Instance.PreviousSelectedLv < DHGlobal.Instance.CurrentSelectedLv)
                     {
                         int temp = DHGlobal.Instance.CurrentSelectedLv - DHGlobal.Instance.PreviousSelectedLv;
 
@@ -907,9 +905,7 @@ public class DHPopup_STGradeDone : DHPopUpBase, ISoundMessage {
                     m_MainSprite.spriteName = sprNameBase;
 
                     m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(DHGlobal.Instance.g_eItemClassAsReinforce);
-                    // This test is also `<=`. When the levels are equal, temp is 0 and one level's
-                    // gain, at PreviousSelectedLv, is still added.
-                    if (DHGlobal.Instance.PreviousSelectedLv <= DHGlobal.Instance.CurrentSelectedLv)
+                    if (DHGlobal.Instance.PreviousSelectedLv < DHGlobal.Instance.CurrentSelectedLv)
                     {
                         int temp = DHGlobal.Instance.CurrentSelectedLv - DHGlobal.Instance.PreviousSelectedLv;
 

@@ -217,6 +217,34 @@ public class InventoryTests
 		}
 	}
 
+	// A bag foot or wing item fed too little EXP for a level keeps its attack and defence.
+	[Theory]
+	[InlineData("ft", "m_Check_Foot")]
+	[InlineData("wg", "m_Check_Wing")]
+	public void ReinforceWithoutALevelKeepsTheStats(string part, string tab)
+	{
+		using (var run = new GameRun(CopyOfSaved()))
+		{
+			run.SetInt("s_0_" + part, 2);
+			for (int i = 0; i < 2; i++)
+			{
+				run.SetStr("s_0_" + part + "_name" + i, part.ToUpper() + "_2");
+				run.Call("TPlayerPrefs", "SetFloat", "s_0_" + part + "_iatk" + i, 5f);
+				run.Call("TPlayerPrefs", "SetFloat", "s_0_" + part + "_idef" + i, 5f);
+				run.SetInt("s_0_" + part + "_eqlimit" + i, 1);
+				run.SetInt("s_0_" + part + "_coin" + i, 20);
+				run.SetInt("s_0_" + part + "_nexp" + i, 50);
+			}
+			Returning(run);
+			Assert.Contains("EXP 50/100", run.Type("send " + tab + " OnClick", "send Item(Clone)#1 OnClick", "click OnMakeStrong_UIGrid",
+				"send Item(Clone)#1 OnClick", "wait 1", "show"));
+			run.Type("click OnMakeReInfoceItem", "wait 2", "click OnReInfoceDone", "click OnExitInventory", "wait 5");
+			Assert.Equal(0, run.Int("s_0_" + part + "_ulv0"));
+			Assert.Equal(5f, Float(run, "s_0_" + part + "_iatk0"));
+			Assert.Equal(5f, Float(run, "s_0_" + part + "_idef0"));
+		}
+	}
+
 	// Class-up is offered from level 5; it costs the level-6 row of the class's column and raises the class.
 	[Theory]
 	[InlineData(0, 1000, 600)]
