@@ -2959,7 +2959,7 @@ public class DHGlobal : SingltonBase<DHGlobal>
 
         Debug.Log("Authenticated:" + Authenticated);
 
-        if (Authenticated && !mbUnlockedAchievements.ContainsKey(achId))
+        if (Authenticated && !(mbUnlockedAchievements.ContainsKey(achId) && mbUnlockedAchievements[achId]))
         {
 
             Social.ReportProgress(achId, 100.0f, (bool success) =>

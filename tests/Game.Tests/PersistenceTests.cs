@@ -122,9 +122,12 @@ public class PersistenceTests
 			Assert.Contains("[DHTown_]", run.Type(With(signInAndName.Concat(NewPlayerToTown.Skip(10)).ToArray(), "show")));
 			run.SetInt("mygold", 4321);
 			run.SetInt("ExplpreModeOpen", 1);
+			run.SetInt("p_0_iachive_0", 40);
+			run.Global.UpdateAchievements();	// as a stage's result does: level 40 reached
 			string shown = LogOf(run, "click SaveData", "click OnAchieve", "click OnLeaderBoard");
 			Assert.True(File.Exists(Path.Combine(data, "SavedGames", "Autosaved.data")));
 			Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_EXPLORE_MODE - 100 - True", shown);
+			Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_LEVEL_40 - 100 - True", shown);
 			Assert.Contains("Leaderboard: YOUR_LEADERBOARD_ID_ATTACK - ", shown);
 			Assert.Equal(0, run.Int("ExplpreModeOpen"));	// the flag is cleared once the achievement is posted
 		}
