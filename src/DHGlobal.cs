@@ -3377,7 +3377,7 @@ Debug.Log ("No image avail");
 		Social.LoadUsers(userIDs.ToArray(), (users => {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 sb.Append("Leaderboard loading: " + lb.title + " count = " + lb.scores.Length);
-                for (int i = 0; i < max; i++)
+                for (int i = 0; i < max && i < lb.scores.Length; i++)
                 {
 					sb.Append("\n" + lb.scores[i].rank + " " + lb.scores[i].userID + " "+lb.scores[i].value);
 

@@ -124,6 +124,9 @@ public class PersistenceTests
 			run.SetInt("ExplpreModeOpen", 1);
 			run.SetInt("p_0_iachive_0", 40);
 			run.Global.UpdateAchievements();	// as a stage's result does: level 40 reached
+			// A board loaded before any score is on it lists no one.
+			object board = ((dynamic)run.Call("GooglePlayGames.PlayGamesPlatform", "get_Instance")).CreateLeaderboard();
+			((object)run.Global).GetType().GetMethod("LoadUsersAndDisplay", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(run.Global, new[] { board });
 			string shown = LogOf(run, "click SaveData", "click OnAchieve", "click OnLeaderBoard");
 			Assert.True(File.Exists(Path.Combine(data, "SavedGames", "Autosaved.data")));
 			Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_EXPLORE_MODE - 100 - True", shown);
