@@ -304,6 +304,7 @@ public class DHGiftCheck : MonoBehaviour {
             case 3:
             case 10:
             case 11:
+                pet.m_ePetProperty = ePetProperty.HP;
                 pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Hp_Info[pet_rand].Ui_Prefabe_Name;
                 pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameHpTable[pet_rand].strPetName;
                 pet.AtkUpToPlayer = DHGlobal.s_ScriptCSVPool.PetTypeTB_Hp_Info[pet_rand].Ability_AtkUp;
@@ -323,6 +324,7 @@ public class DHGiftCheck : MonoBehaviour {
             case 6:
             case 7:
             case 9:
+                pet.m_ePetProperty = ePetProperty.DEF;
                 pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Def_Info[pet_rand].Ui_Prefabe_Name;
                 pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameDefTable[pet_rand].strPetName;
                 pet.AtkUpToPlayer = DHGlobal.s_ScriptCSVPool.PetTypeTB_Def_Info[pet_rand].Ability_AtkUp;

@@ -280,6 +280,21 @@ public class TownTests
 		}
 	}
 
+	[Theory]
+	[InlineData(1, "HP")]
+	[InlineData(4, "DEF")]
+	public void AccountRestore_AGivenPetHasThePropertyOfItsType(int type, string property)
+	{
+		var restore = ("GAME_SERVER_RESTORES", "Hero/secret=lv:10&gem:0&gold:0&max_stage:0&hm_lv:0&sh_lv:0&pt_lv:0&sd_lv:0"
+			+ "&ft_lv:0&rg_lv:0&nk_lv:0&wp_lv:0&pet_lv:1&pet:" + type + "&pet_rnd:1&noadsok:0");
+		using (var run = Returning(new[] { restore }))
+		{
+			Assert.Contains("SUCCESS ,Goto Inventory and check it !", ToTown(run, "type RestoreInput secret", "click OnGiftBtn", "wait 1", "show"));
+			dynamic pets = run.Global.PetStoreSlot;
+			Assert.Equal(property, pets[pets.Count - 1].m_ePetProperty.ToString());
+		}
+	}
+
 	[Fact]
 	public void AccountRestore_MasterKey_GemTransfer_AsTheServerAnswers()
 	{
