@@ -6,7 +6,7 @@
     */
 using UnityEngine;
 
-public class Android_PhoneNumber
+public class Android_PhoneNumber : MonoBehaviour
 {
 	 static AndroidJavaObject currentActivity = null;
 
@@ -14,8 +14,8 @@ public class Android_PhoneNumber
         static string _PhoneNumber = null;
         
         /// <summary>
-        /// Awake is a Unity message, but this class is not a MonoBehaviour, so only GetPhoneNumber
-        /// starts the request.
+        /// Sends the first request when the component wakes; the Java side answers through a Unity
+        /// message to this component's object.
         /// </summary>
         void Awake( )
         {

@@ -206,6 +206,19 @@ public class PersistenceTests
 		}
 	}
 
+	[Fact]
+	public void PhoneNumber_TheNumberTheAndroidSideSendsToItsObjectIsKept()
+	{
+		using (var run = new GameRun())
+		{
+			// On Android the Java side answers the request with a Unity message to the object that holds the component.
+			dynamic holder = Activator.CreateInstance(run.Game.GetType("UnityEngine.GameObject"), "PhoneNumber");
+			holder.AddComponent(run.Game.GetType("Android_PhoneNumber"));
+			holder.SendMessage("CheckPhoneNumber", (object)"01012345678");
+			Assert.Equal("01012345678", run.Call("Android_PhoneNumber", "GetPhoneNumber"));
+		}
+	}
+
 	[Theory]
 	[InlineData(null, "DHLobby")]					// the server no longer lists the player: the title's check clears the flag
 	[InlineData("offline.example", "FraudScene")]	// the server cannot be reached: the flag stands
