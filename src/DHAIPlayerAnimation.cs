@@ -45,11 +45,8 @@ public class DHAIPlayerAnimation : MonoBehaviour {
 		if( bDie)
 			return;
 		
-		m_PlayerAiAnimationID = InAnimID;
-		
-		// This is set to the new id and not the old one, so GetPrevAnimation returns the current
-		// animation.
 		m_PrevPlayerAiAnimationID = m_PlayerAiAnimationID;
+		m_PlayerAiAnimationID = InAnimID;
 							
 		string _strName = null;
 						
