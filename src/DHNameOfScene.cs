@@ -171,8 +171,7 @@ public class DHNameOfScene : MonoBehaviour
 
 		case "DHChapter9_2":
 		case "DHChapter4_2":
-			// These two stages load the graveyard 2 banner, not a wasteland one.
-			this.m_texMat.mainTexture = PNGResourceLoader.GetLoadingBGTexture("graveyard_2");
+			this.m_texMat.mainTexture = PNGResourceLoader.GetLoadingBGTexture("wasteland_2");
 			break;
 
 		case "DHChapter9_3":

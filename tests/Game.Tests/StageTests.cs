@@ -124,6 +124,24 @@ public class StageTests
 		}
 	}
 
+	// A stage's title banner (DHNameOfScene, on a renderer of the stage's scene) follows its chapter: 4_2 is the wasteland's
+	// second.
+	[Fact]
+	public void StageTitleBannerOf4_2IsTheWastelands()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_4_2");
+			Enter(run, "4_2");
+			object banner = Activator.CreateInstance(run.Game.GetType("UnityEngine.GameObject"), "Banner");
+			MethodInfo add = banner.GetType().GetMethod("AddComponent", new[] { typeof(Type) });
+			add.Invoke(banner, new object[] { run.Game.GetType("UnityEngine.MeshRenderer") });
+			object name = add.Invoke(banner, new object[] { run.Game.GetType("DHNameOfScene") });
+			run.Type("wait 0.1");
+			Assert.Equal("wasteland_2", Get(Get(Get(name, "m_texMat"), "mainTexture"), "name"));
+		}
+	}
+
 	[Fact]
 	public void StageBuildsHeroAndHudTakesTheButtonsPausesAndADeathOffersTheReviveAdOrTheWayBack()
 	{
