@@ -956,9 +956,9 @@ public class DHTownUIManager : BWUIManagerBase
  
         float fNeedExp = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[player_lv].fNeed_EXP;
         var pPecente = fExp / fNeedExp ; 
-        m_sliderPetHP.value = pPecente;
+        m_Exp_Slider.value = pPecente;
 
-        if( pPecente >= 1.0f )
+        if( SingltonBase<DHGlobal>.Instance.PetStoreSlot.Count > 0 && SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp >= DHGlobal.s_ScriptCSVPool.PetExpTable[Math.Min(SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV, 40)].fNeedExp )
         {
 			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV+=1 ;
 			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp = 0 ;

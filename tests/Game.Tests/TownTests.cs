@@ -395,6 +395,19 @@ public class TownTests
 		}
 	}
 
+	// The hero's bar full at the town's start (110 of 110 at level 1: a level is gained only past it) is the hero's:
+	// his pet keeps its level and its experience.
+	[Fact]
+	public void Hud_TheHerosFullExpBarLeavesThePetsLevelAndExp()
+	{
+		using (var run = Returning(("p_0_exp", 110), ("pet_0_exp", 10)))
+		{
+			Assert.Contains("110/110", ToTown(run, "wait 2", "show"));
+			Assert.Equal(1, (int)run.Global.PetStoreSlot[0].LV);
+			Assert.Equal(10, (int)run.Global.PetStoreSlot[0].iExp);
+		}
+	}
+
 	// ---- the rules they rest on ----
 
 	[Theory]
