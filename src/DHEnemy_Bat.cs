@@ -478,8 +478,8 @@ public class DHEnemy_Bat : EnemyAIBase
                 - m_Transform.position).sqrMagnitude;
 
         // Each pass either keeps attacking while the target is within
-        // _minAttackEffectRangeSquared, or rewrites eCurrentState directly. It becomes IDLE
-        // when OnFocusTransform returns nothing, which ends the loop.
+        // _minAttackEffectRangeSquared, or rewrites eCurrentState directly, which ends the loop:
+        // FOLLOWING when the target is out of range, IDLE when OnFocusTransform returns nothing.
         while (eCurrentState == EnemyState.ATTACKING)
         {
             if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
@@ -500,12 +500,12 @@ public class DHEnemy_Bat : EnemyAIBase
                     // reset to time 0 so a leftover clip does not carry into the next state.
                     if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                     {
-                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
+                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
                         m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                     }
                     else
                     {
-                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE;
+                        eCurrentState = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.FOLLOWING : EnemyState.IDLE;
                     }
                 }
             }

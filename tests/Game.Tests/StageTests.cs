@@ -256,6 +256,25 @@ public class StageTests
 		}
 	}
 
+	// Monsters that came at the hero and struck follow him when he steps out of their reach: 1_3's bats (standing still
+	// brings the first area's wave).
+	[Theory]
+	[InlineData("1_3")]
+	public void MonstersThatStruckFollowTheHeroWhoStepsAway(string stage)
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_" + stage);
+			Enter(run, stage);
+			Untouchable(run);
+			double near, away, later;
+			GameRun.Nearest(run.Type("wait 6", "show"), out near);
+			GameRun.Nearest(run.Type("drag 200 200 200 100", "drag 200 200 200 100", "drag 200 200 200 100", "show"), out away);
+			GameRun.Nearest(run.Type("wait 2", "show"), out later);
+			Assert.True(near < 2 && away > 2 && later < away, near + " m, " + away + " m, then " + later + " m");
+		}
+	}
+
 	// A stage cleared before offers auto attack: the hero fights what comes and walks the way points from area to area.
 	[Fact]
 	public void AutoAttackOnAClearedStageWalksTheWayAndWins()
