@@ -297,6 +297,11 @@ public class DHEnemy_Goat : EnemyAIBase
 			// goes back to a trigger when attacking.
 			base.GetComponent<CapsuleCollider>().isTrigger = false;
 		}
+		// The attack and the boss show stop the agent, and only Resume lets it move again.
+		if (!this.m_bCurrentDie() && this.agent.enabled)
+		{
+			this.agent.Resume();
+		}
 		yield return new WaitForEndOfFrame();
 		while (this.eCurrentState == EnemyState.FOLLOWING)
 		{

@@ -256,10 +256,11 @@ public class StageTests
 		}
 	}
 
-	// Monsters that came at the hero and struck follow him when he steps out of their reach: 1_3's bats (standing still
-	// brings the first area's wave).
+	// Monsters that came at the hero and struck follow him when he steps out of their reach: 1_3's bats, 3_7's goats
+	// (standing still brings the first area's wave).
 	[Theory]
 	[InlineData("1_3")]
+	[InlineData("3_7")]
 	public void MonstersThatStruckFollowTheHeroWhoStepsAway(string stage)
 	{
 		using (var run = new GameRun())
