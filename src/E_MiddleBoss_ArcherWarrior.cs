@@ -409,6 +409,9 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
 			GetComponent<CapsuleCollider>().isTrigger = false;
 
 		}
+		// The attack and the boss show stop the agent, and only Resume lets it move again.
+		if(this.m_bCurrentDie() == false && agent.enabled == true)
+			agent.Resume();
 		yield return new WaitForEndOfFrame();
 		while(this.eCurrentState == EnemyState.FOLLOWING)
 		{
@@ -524,9 +527,9 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
 				{
 					if( !m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) )
 					{
-						// Once the attack clip ends, the state stays ATTACKING when a target
-						// exists and goes to IDLE when none does.
-						this.eCurrentState 	= (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) == true ? EnemyState.ATTACKING : EnemyState.IDLE);
+						// Once the attack clip ends, the state goes to FOLLOWING when a target
+						// exists and to IDLE when none does.
+						this.eCurrentState 	= (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) == true ? EnemyState.FOLLOWING : EnemyState.IDLE);
 						m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
 					}
 					

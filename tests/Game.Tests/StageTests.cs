@@ -276,6 +276,26 @@ public class StageTests
 		}
 	}
 
+	// So does 1_4's middle boss, the skeleton warrior of the last area, met after its talk.
+	[Fact]
+	public void MiddleBossThatStruckFollowsTheHeroWhoStepsAway()
+	{
+		using (var run = new GameRun())
+		{
+			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_1_4");
+			Enter(run, "1_4");
+			Untouchable(run);
+			string screen = run.Fight(s => s.Contains("E_MiddleBoss_Skel_Warrior"));
+			Func<string, Match> boss = s => Regex.Match(s, @"E_MiddleBoss_Skel_Warrior HP \S+, (\d+\.\d) m, (drag 200 200 -?\d+ -?\d+)");
+			for (int i = 0; i < 40 && !(boss(screen).Success && double.Parse(boss(screen).Groups[1].Value) < 1.5); i++)
+				screen = run.Type(screen.Contains("Touch the screen") ? "tap" : boss(screen).Groups[2].Value, "wait 0.5", "show");
+			run.Type("wait 3");
+			double away = double.Parse(boss(run.Type("drag 200 200 200 100", "drag 200 200 200 100", "drag 200 200 200 100", "show")).Groups[1].Value);
+			double later = double.Parse(boss(run.Type("wait 2", "show")).Groups[1].Value);
+			Assert.True(away > 2 && later < away, away + " m, then " + later + " m");
+		}
+	}
+
 	// A stage cleared before offers auto attack: the hero fights what comes and walks the way points from area to area.
 	[Fact]
 	public void AutoAttackOnAClearedStageWalksTheWayAndWins()
