@@ -133,10 +133,9 @@ public class StageTests
 		{
 			NewPlayerToWorldMap(run, "tutor_stage1", "chap_normal_4_2");
 			Enter(run, "4_2");
-			object banner = Activator.CreateInstance(run.Game.GetType("UnityEngine.GameObject"), "Banner");
-			MethodInfo add = banner.GetType().GetMethod("AddComponent", new[] { typeof(Type) });
-			add.Invoke(banner, new object[] { run.Game.GetType("UnityEngine.MeshRenderer") });
-			object name = add.Invoke(banner, new object[] { run.Game.GetType("DHNameOfScene") });
+			dynamic banner = Activator.CreateInstance(run.Game.GetType("UnityEngine.GameObject"), "Banner");
+			banner.AddComponent(run.Game.GetType("UnityEngine.MeshRenderer"));
+			object name = banner.AddComponent(run.Game.GetType("DHNameOfScene"));
 			run.Type("wait 0.1");
 			Assert.Equal("wasteland_2", Get(Get(Get(name, "m_texMat"), "mainTexture"), "name"));
 		}
